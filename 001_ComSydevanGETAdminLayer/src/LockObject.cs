@@ -1,0 +1,13 @@
+namespace Com.Sydevan.GET.AdminLayer {
+	/// <summary>
+	/// Description of LockObject.
+	/// </summary>
+	public class LockObject {
+		/// <summary>
+		/// LockObject
+		/// </summary>
+		public LockObject()
+		{
+		}
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data;
+
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using System.Xml;
+
+namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
+{
+    /// <summary>
+    /// Container which groups all the information needed to display the project evolution indicators.
+    /// </summary>
+    public class EvolutionStatisticalData : IXmlSerializable
+    {
+        public EvolutionStatisticalData()
+        {
+            this.CasesTable = new DataTable("GetWlcWndCaseStats");
+            this.ProjectsList = new BOList();
+        }
+
+        /// <summary>
+        /// The number of opened projects
+        /// </summary>
+        public Int32 CountOpenedProject
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The number of closed projects
+        /// </summary>
+        public Int32 CountClosedProject
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The number of defitely cancelled projects
+        /// </summary>
+        public Int32 CountCancelledProject
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The table of case statistics
+        /// </summary>
+        public DataTable CasesTable
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The list of projects
+        /// </summary>
+        public BOList ProjectsList
+        {
+            get;
+            set;
+        }
+
+        #region IXmlSerializable Membres
+
+        /// <summary>
+        /// Not used
+        /// </summary>
+        /// <returns></returns>
+        public System.Xml.Schema.XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Restores the object from XML, so that a previously stored calculation can be reused.
+        /// </summary>
+        public void ReadXml(System.Xml.XmlReader reader)
+        {
+            reader.ReadStartElement();
+
+            // Read the Cases table
+            if(reader.IsStartElement("CasesTable"))
+            {
+                this.CasesTable.ReadXml(reader);
+            }
+
+            // Read the list of Projects
+            if (reader.IsStartElement("ProjectsList"))
+            {
+                List<BO> projectsList = new List<BO>();
+
+                reader.ReadStartElement();
+
+                while (reader.IsStartElement("BOelement"))
+                {
+                    reader.ReadStartElement();
+
+                    // Get the class name
+                    String projectClassName = reader.GetAttribute("type");
+                    Type projectClassType = typeof(BO);
+                    Type elementType = (projectClassName == null) ? null : projectClassType.Assembly.GetType(projectClassName);
+                    if (elementType == null || elementType.IsAbstract || !projectClassType.IsAssignableFrom(elementType))
+                        throw new XmlException(String.Format("Unexpected project type '{0}'", projectClassName));
+                    
+                    BO project = (BO)Activator.CreateInstance(elementType);
+                    project.ReadXml(reader);
+                    projectsList.Add(project);
+
+                    reader.ReadEndElement();
+                }
+
+                reader.ReadEndElement();
+                this.ProjectsList.AddRange(projectsList);
+            }
+
+            reader.ReadStartElement();
+        }
+
+        /// <summary>
+        /// Writes the current objet to XML, so that the calculation can be re-used later.
+        /// </summary>
+        public void WriteXml(System.Xml.XmlWriter writer)
+        {
+            // Store the Cases table
+            if (this.CasesTable!= null)
+            {
+                this.CasesTable.WriteXml(writer);
+            }
+
+            // Store the projects list
+            if (this.ProjectsList != null)
+            {
+                writer.WriteStartElement("ProjectsList");
+                foreach (BO project in this.ProjectsList)
+                {
+                    writer.WriteStartElement("BOelement");
+                    project.WriteXml(writer);
+                    writer.WriteEndElement();
+                }
+                writer.WriteEndElement();
+            }
+        }
+
+        #endregion
+    }
+}

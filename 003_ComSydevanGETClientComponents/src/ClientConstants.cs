@@ -1,0 +1,75 @@
+using System;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ConfigurationLayer;
+
+namespace Com.Sydevan.GET.ClientComponents
+{
+	[Flags()]
+	public enum ColumnType: byte
+	{
+		/// <summary>
+		/// Zero means no flags; HasFlag(Standard) is always true.
+		/// </summary>
+		Standard = 0x00,
+		Alert = 0x01,
+		WithXml = 0x02,
+		
+		/// <summary>
+		/// Flag combinations: test one bit with HasFlag, since an alert column with XML is not
+		/// equal to Alert.
+		/// </summary>
+		AlertWithXml = Alert | WithXml,
+
+		Trend = 0x04,
+		TrendWithXml = Trend | WithXml,
+	}
+
+	public enum BOColumnMarker: byte
+	{
+		Property,
+		ObjectID,
+		DisplayName,
+		Icon,
+		TagObject
+	}
+
+	public enum Access: byte
+	{
+		Public,
+		Licensed
+	}
+
+	public enum DashboardFilterSpecialItem { None, CaseStatus };
+
+	public enum DashboardLoadError : byte
+	{
+		NoError,
+		FileNotFound,
+		MissingSignature,
+		BadSignature,
+		XmlError
+	};
+
+	public enum FilterControlType
+	{
+		None,
+		TextBox,
+		Slider,
+		ComboBox,
+		ComboBoxDistinct,
+		AlarmRange,
+		TriStateComboBox,
+		Interval,
+		MultiSelect,
+		OpIdSelector,
+		DateInterval,
+		NumericUpDown,
+	};
+
+	[Obsolete("Used only by the GridView version of dashboard component")]
+	public delegate object QueryTagValueDelegate(object tag);
+	[Obsolete("Used only by the GridView version of dashboard component")]
+	public delegate string QueryTagTooltipDelegate(object tag);
+	[Obsolete("Used only by the GridView version of dashboard component")]
+	public delegate string QueryTagNameDelegate(object tag);
+}

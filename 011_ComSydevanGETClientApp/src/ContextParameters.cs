@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+
+namespace Com.Sydevan.GET.ClientApp
+{
+    /// <summary>
+    /// Holds key/value pairs parsed from a string of the form "k1=v1;k2=v2".
+    /// </summary>
+    public class ContextParameters
+    {
+        private Dictionary<string, object> parms;
+
+        public ContextParameters()
+        {
+            parms = new Dictionary<string, object>();
+        }
+
+        public ContextParameters(string parms)
+            : this()
+        {
+            ParseParameters(parms);
+        }
+
+        private void ParseParameters(string parms)
+        {
+            // Every ';'-separated token needs an '=': an empty token, such as one left by a
+            // trailing ';', makes kvp[1] throw, and a repeated key makes Add throw. Text after a
+            // second '=' is dropped.
+            string[] toks = parms.Split(';');
+            foreach (string t in toks)
+            {
+                // further parse them into key value pairs and save it into dictionary
+                string[] kvp = t.Split('=');
+                this.parms.Add(kvp[0], kvp[1]);
+            }
+        }
+
+        /// <summary>
+        /// Read-only lookup that returns null for unknown keys instead of throwing.
+        /// </summary>
+        public object this[string key]
+        {
+            get
+            {
+                return parms.ContainsKey(key) ? parms[key] : null;
+            }
+        }
+
+        ~ContextParameters()
+        {
+            if (parms != null)
+            {
+                parms.Clear();
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace Com.Sydevan.GET.ClientApp.Windows
+{
+    public delegate void OnPageLoadedDelegate(WebBrowser browser);
+}
