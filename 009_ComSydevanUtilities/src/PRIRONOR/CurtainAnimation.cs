@@ -3,6 +3,16 @@ using System.ComponentModel;
 namespace PRIRONOR
 {
     /// <summary>
+    /// A way of hiding a CurtainForm: Begin once, Animate on each step of the timer, End at the last.
+    /// </summary>
+    public interface CurtainAnimation
+    {
+        void Begin(CurtainForm curtain);
+        void Animate(CurtainForm curtain, int step, int totalSteps);
+        void End(CurtainForm curtain);
+    }
+
+    /// <summary>
     /// Hides on the first step, so AnimationDuration has no effect.
     /// </summary>
     class HideCurtain : CurtainAnimation
