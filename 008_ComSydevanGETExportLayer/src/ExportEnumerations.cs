@@ -44,6 +44,30 @@ namespace Com.Sydevan.GET.ExportLayer
         /// Table relation, usually spreadsheet
         /// </summary>
         Table,
+
+        /// <summary>
+        /// List of the objects with their relations below them
+        /// </summary>
+        HierarchicalList,
+
+        /// <summary>
+        /// The single layout of an exporter that offers no choice
+        /// </summary>
+        ExportDefault,
+
+        /// <summary>
+        /// Graph of the objects and their relations
+        /// </summary>
+        BasicGraph,
+
+        /// <summary>
+        /// Graph of the objects and their relations, with their properties
+        /// </summary>
+        ExtendedGraph,
+
+        // Other names the code uses for the types above
+        Unknown = Undefined,
+        GenericTable = Table,
     }
 
  

@@ -6,7 +6,7 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 
 namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 {
-    public enum BOListTypeEnum { Entities, Relations, Empty, Undefined };
+    // BOListTypeEnum stood here too; the copy built is the one in GenericReturnEnums.cs.
 
     /// <summary>
     /// Cette classe sert pour représenter une collection d'objets métier.

@@ -12,6 +12,35 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         /// <summary>The business object can either be source or destination in the relation</summary>
         Any = 2,
         /// <summary>This object does not relate to the relation</summary>
-        None = 99
+        None = 99,
+        Parent = Source,
+        Child = Dest,
+        Target = Dest,
+        Destination = Dest,
+        Neither = None,
+        Aggregated = 3,
+        Alternate = 4,
+        Client = 5,
+        GeoReference = 6,
+        ReadOnly = 7,
+        SYSTEM = 8,
+        Supplier = 9,
+        viewer = 10,
+        SOURCE = Source,
+        SourceEntity = Source,
+        SourceRole = Source,
+        Forward = Source,
+        Superordination = Source,
+        DESTINATION = Dest,
+        DestEntity = Dest,
+        DestinationRole = Dest,
+        B = Dest,
+        Backward = Dest,
+        Subordinate = Dest,
+        Either = Any,
+        EitherRole = Any,
+        BothRoles = Any,
+        Undefined = None,
+        Unknown = None
     }
 }

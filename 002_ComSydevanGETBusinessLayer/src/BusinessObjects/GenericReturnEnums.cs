@@ -20,7 +20,15 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         /// <summary>
         /// Empty list
         /// </summary>
-        Empty = 3
+        Empty = 3,
+        Relation = Relations,
+        Reference = Relations,
+        MixedMode = 4,
+        RemoteBusinessObjects = 5,
+        BOEntities = Entities,
+        BORelations = Relations,
+        RelationList = Relations,
+        BOLTE_LINKS = Relations
     }
 
     /// <summary>
@@ -47,6 +55,9 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         /// <summary>
         /// Required partial data
         /// </summary>
-        Partial
+        Partial,
+        Deleted,
+        Local,
+        EditedByOtherUsers
     }
 }

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.DataAccessLayer;
 using Com.Sydevan.GET.BusinessLayer.Admin;
-using Com.Sydevan.GET.BusinessLayer.BusinessRules;
-using Sydevan.Utils.SearchExpression;
 using System.Data.SqlClient;
-using Com.Sydevan.GET.Utils.Data.Query;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using System.Xml;
 using System.Globalization;

@@ -14,7 +14,13 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
         Opened = 1,
         Ongoing = 2,
         Closing = 3,
-        Closed = 4
+        Closed = 4,
+        WORKING = Ongoing,
+        CLOSED = Closed,
+        CLOSING = Closing,
+        ONGOING = Ongoing,
+        OPENED = Opened,
+        UNASSIGNED = Unassigned
     }
 
     /// <summary>
@@ -44,7 +50,9 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
         /// <summary>
         /// Associated to the Supervisor role
         /// </summary>
-        Supervisor = 3
+        Supervisor = 3,
+        NOT_SET = None,
+        SUPERVISOR = Supervisor
     }
 
     /// <summary>

@@ -114,7 +114,12 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         Information,
         Warning,
         AdminMessage,
-        LicenseSeatAvailable
+        LicenseSeatAvailable,
+        ClientRestartNeeded,
+        Context,
+        Permission,
+        SystemError,
+        UserWarning
     }
 
     /// <summary>
@@ -135,7 +140,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         NoActiveConnection, //< should never occur, but can be returned due to an implementation defect.\n Returned if a command execution has been requested but no connection is available.
         CurrentReaderNotClosed, //< should never occur, but can be returned due to an implementation defect.\n Returned if a command execution has been requested but the connection currently has an open reader.
         CannotCreateReader, //< should never occur, but can be returned due to an implementation defect.\n Returned when executing a query that returns a reader; but while the reader is supposed to be open, the connection encounters difficulties in opening it (${inner:Exception.Message}).
-        IllegalObject
+        IllegalObject,
+        Default = Unknown
     }
 
     /// <summary>
@@ -148,7 +154,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         /// </summary>
         None,
         InvalidFullTextExpression,
-        Unknown
+        Unknown,
+        Default = None
     }
 
     /// <summary>
@@ -232,6 +239,116 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         /// Server error
         /// </summary>
         ServerError,
+        /// <summary>
+        /// The call failed
+        /// </summary>
+        Failure,
+        /// <summary>
+        /// The call succeeded with a warning
+        /// </summary>
+        Warning,
+        /// <summary>
+        /// The operation was cancelled
+        /// </summary>
+        Cancelled,
+        /// <summary>
+        /// The call was given wrong or missing parameters
+        /// </summary>
+        BadParameters,
+        /// <summary>
+        /// The server could not be reached
+        /// </summary>
+        ComunnicationError,
+        /// <summary>
+        /// The server's web service version does not match the client's
+        /// </summary>
+        WSVersion,
+        /// <summary>
+        /// The user could not be authenticated
+        /// </summary>
+        AuthenticationError,
+        /// <summary>
+        /// The seat of the session was lost
+        /// </summary>
+        AccessLost,
+        CouldNotFindAssembly,
+        CouldNotInstantiateClass,
+        DataException,
+        ImpersonationFailed,
+        /// <summary>
+        /// The messaging layer failed
+        /// </summary>
+        InternalMessagingError,
+        /// <summary>
+        /// The server returned no usable data
+        /// </summary>
+        NoValidDataError,
+        /// <summary>
+        /// The result goes beyond the requested bounds
+        /// </summary>
+        OutOfBounds,
+        /// <summary>
+        /// The requested object was not found
+        /// </summary>
+        NotFoundError,
+        /// <summary>
+        /// Only a part of the details is licensed
+        /// </summary>
+        NotLicensedForFullDetails,
+
+        // Other names the code uses for the statuses above
+        Ok = NoError,
+        OK = NoError,
+        Success = NoError,
+        SUCCESS = NoError,
+        Normal = NoError,
+        Norm = NoError,
+        Passed = NoError,
+        RequestSucceeded = NoError,
+        NoData = NoRecord,
+        NothingFound = NoRecord,
+        NotFound = NoRecord,
+        EmptyResult = NoRecord,
+        DbNoRecordsFound = NoRecord,
+        ERR_NO_RECORDS = NoRecord,
+        EmptyDescriptorResult = NoRecord,
+        EntityDoesNotExist = NotFoundError,
+        ToManyRecords = TooManyRecords,
+        MaxRecords = TooManyRecords,
+        WarningTooManyRecords = TooManyRecords,
+        OK_BUT_TRUNCATED = TooManyRecords,
+        UnknownError = Unknown,
+        Offline = ServerOffline,
+        InternalError = ServerError,
+        InvalidSession = ClientSessionNotFound,
+        NotLogged = ClientSessionNotFound,
+        SESSION_DOWN = ClientSessionNotFound,
+        NotAuthorized = AccessForbidden,
+        PermissionDeniedError = AccessForbidden,
+        RejectedByPolicy = AccessForbidden,
+        NotLicensed = NotAllowedByLicensing,
+        Unlicensed = NotAllowedByLicensing,
+        NotImplemented = FunctionNotAvailable,
+        NotSupported = FunctionNotAvailable,
+        ServerMethodNotImplementedError = FunctionNotAvailable,
+        NOT_CONFIGURED = FunctionNotAvailable,
+        ERR_XSD_NF_4_UPLOAD = UploadError,
+        Fail = Failure,
+        FAIL = Failure,
+        Failed = Failure,
+        Error = Failure,
+        OperationCancelled = Cancelled,
+        ValueMissing = BadParameters,
+        InvalidQuery = BadParameters,
+        ConnectionRefused = ComunnicationError,
+        ServiceNotAvailable = ComunnicationError,
+        UnableToPerformOperationOnWebService = ComunnicationError,
+        ProxyFailure = ComunnicationError,
+        WSE = ComunnicationError,
+        WrappedServiceAuthenticationError = AuthenticationError,
+        MessagingFatalError = InternalMessagingError,
+        FailApplication = InternalMessagingError,
+        SevereFailure = InternalMessagingError,
     }
 
     /// <summary>
@@ -254,7 +371,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         /// <summary>
         /// Offline for update. The server is waiting for some change in the data. 
         /// </summary>
-        OfflineForUpdate = 3
+        OfflineForUpdate = 3,
+        Offline = 4
     }
 
     /// <summary>
@@ -281,6 +399,11 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         /// The response contains no restricted data.
         /// </summary>
         Accepted,
+        Single,
+        None = NoStatus,
+        Partial = PartialListRejected,
+        Success = Accepted,
+        NoResultForIsolationFilter = FullListRejected
     }
     #endregion
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Xml.Serialization;
 using System.Globalization;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.Authorization;
 
 namespace Com.Sydevan.GET.BusinessLayer.Communication
 {

@@ -433,6 +433,10 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         }
     }
 
+    // BooleanContent and StringContent stand here again over the ones in Containers/, which
+    // are the copies built (they hold everything these add); files that use both namespaces
+    // could not name them otherwise.
+#if COMMUNICATION_CONTENT_REPEATS
     /// <summary>
     /// Obsolete but kept for backwards compatibility
     /// </summary>
@@ -469,4 +473,5 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
         {
         }
     }
+#endif
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Globalization;
-using Com.Sydevan.GET.BusinessLayer.Authorization;
 
 namespace Com.Sydevan.GET.BusinessLayer.Communication
 {

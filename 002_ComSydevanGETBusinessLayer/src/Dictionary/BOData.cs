@@ -29,7 +29,14 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
         /// Combines bits 0x1, 0x2 and 0x4 into value 7. It does not include the case-management,
         /// observable, historical or licensed bits.
         /// </summary>
-        AllVisibilities = List | Detail | Export
+        AllVisibilities = List | Detail | Export,
+        ALL = AllVisibilities,
+        All = AllVisibilities,
+        NONE = None,
+        Visible = List | Detail,
+        Searchable = List,
+        Customizable = List | Export,
+        Design = Detail | Export
     }
 
     #region Enumerations
@@ -49,7 +56,25 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
         Dimension,
         Vector,
         Table,
-        XML
+        XML,
+        BOINTEGER = Integer,
+        Int = Integer,
+        BODOUBLE = Float,
+        Real = Float,
+        Decimal = Money,
+        BOBOOLEAN = Boolean,
+        Bool = Boolean,
+        BOB_STRING = String,
+        BOB_LONGSTRING = String,
+        Date = DateTime,
+        Time = DateTime,
+        Enumeration = Enum,
+        Picklist = Enum,
+        LIST = Vector,
+        REFERENCE = Dimension,
+        Link = Dimension,
+        RELATION = Dimension,
+        BINARY = XML
     }
 
     /// <summary>
@@ -66,7 +91,12 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
         Indexed = 1,
         Covered = 2,
         FullTextIndexed = 4,
+        InMemory = 8,
         Undefined = 128,
+        SimpleWords = 16,
+        FullWords = FullTextIndexed,
+        NO = None,
+        Other = Undefined
     }
     #endregion
 }

@@ -42,7 +42,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
         /// <param name="level">Network level</param>
         /// <param name="insideNodes">Nodes of the network</param>
         /// <param name="insideEdges">Edges of the network (those whose both extremes are nodes of the network will be considered "inside edges")</param>
-        public BONetwork(int id, TData data, int level, IEnumerable<INetNode> insideNodes, IEnumerable<INetEdge> insideEdges)
+        public BONetwork(int id, TData data, int level = 0, IEnumerable<INetNode> insideNodes = null, IEnumerable<INetEdge> insideEdges = null)
             : this()
         {
             this.id = id;

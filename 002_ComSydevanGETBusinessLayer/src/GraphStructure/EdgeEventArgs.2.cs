@@ -1,6 +1,5 @@
 using System;
 
-using NU.OJP.Graph.Interfaces;
 
 namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
 {

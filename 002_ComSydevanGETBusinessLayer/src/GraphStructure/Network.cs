@@ -149,6 +149,8 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
         Any = Source | Dest,
         Source = 0x1,
         Dest = 0x2,
+        FromNode = Source,
+        ToNode = Dest,
     }
 
     /// <summary>

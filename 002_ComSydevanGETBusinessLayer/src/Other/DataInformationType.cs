@@ -10,6 +10,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Other
         /// </summary>
         HistoricalData = 0,
         DataDelivery = 1,
-        VerticalizedXml = 2
+        VerticalizedXml = 2,
+        DataDeliveryStatistics = 3,
+        RiskCalculationResult = 4
     }
 }

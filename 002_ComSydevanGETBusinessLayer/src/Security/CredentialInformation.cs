@@ -13,7 +13,11 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         Disabled = 2,
         Banned = 3,
         Valid = 4,
-        Error = 255
+        Error = 255,
+        Unknown = 0,
+        MustChange = 5,
+        NotExists = NotFound,
+        Locked = Banned
     }
 
     /// <summary>
@@ -46,7 +50,18 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         EcasError = 18,
         EcasGrantedTicketEmpty = 19,
         NoCredentials = 20,
-        PasswordRetryCountExceeded = 21
+        PasswordRetryCountExceeded = 21,
+        AccessDeniedEcas = 22,
+        Success = NoError,
+        Normal = NoError,
+        WrongLogin = UnknownUserInSystem,
+        AccountLocked = UserIsBanned,
+        AccountDisabled = UserIsDisabled,
+        MustChangePassword = PasswordExpired,
+        ServerIsNotReady = SystemNotInitialized,
+        NoLicenseLeft = NoMoreSeat,
+        ECAS_ERROR = EcasError,
+        UserCurrentlyLoggedIn = AlreadyInStack
     }
 
     /// <summary>

@@ -36,6 +36,43 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         ExAnteSystem = 16,
         ExAnteDashboard = 17,
         ExAnteUpload = 18,
+        AccessLicensingXMLFile,
+        Alerts,
+        DashboardSettingsLevel,
+        DatabaseRefresh,
+        ExcludeEntity,
+        ExpertRules,
+        ExtendedSearch,
+        KPINavigator,
+        MANAGE_RELATIONS,
+        ModifyDatabase,
+        PrivateVintage,
+        RemoveAlerts,
+        Threads,
+        USE_BUSINESS_CARDS,
+        USE_CM_RISK_PROFILER,
+        USE_QUICK_MERGE,
+        USE_SH_SUBS,
+        USE_VIEWS,
+        WorkingSets,
+        Rules = ExpertRules,
+        CaseManagement = CaseManagementSystem,
+        CaseManagementInterface = CaseManagementSystem,
+        DATA_UPLOAD_ACCESS = DataUpload,
+        UploadXMLFile = DataUpload,
+        UPLOAD_XML_ACCESS = DataUpload,
+        UPLOAD_XML_EX_ANTE_ACCESS = ExAnteUpload,
+        DashboardInterface = Dashboard,
+        USE_DASHBOARD = Dashboard,
+        USE_BASKET = Basket,
+        ExecuteExpertSearch = ExpertSearch,
+        ShowExpertSearch = ExpertSearch,
+        ExportSearchResults = Export,
+        Settings = Customize,
+        ShowEntitySearchHelper = EntitySearch,
+        EntityMenu = EntityExplore,
+        RelationMenu = RelationExplore,
+        USE_REPORTING = Print
     }
 
     /// <summary>
@@ -51,7 +88,10 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         None = 0x0,
         EndUser = 0x01,
         CustomerAdmin = 0x02,
-        SystemAdmin = 0x04
+        SystemAdmin = 0x04,
+        ENDUSER = EndUser,
+        CUSTOMERADMIN = CustomerAdmin,
+        SYSTEMADMIN = SystemAdmin
     }
 
     /// <summary>
@@ -123,7 +163,16 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         Unknown = 0,
         NoSeat = 1,
         LimitedAccess = 2,
-        FullAccess = 3
+        FullAccess = 3,
+        SuperUser = 4,
+        None = NoSeat,
+        Anonymous = NoSeat,
+        ReadOnly = LimitedAccess,
+        Restricted = LimitedAccess,
+        License_READ = LimitedAccess,
+        ReadWrite = FullAccess,
+        Full = FullAccess,
+        Advanced = FullAccess
     }
 
     /// <summary>
@@ -133,17 +182,15 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
     public enum DataRightsEnum
     {
         /// <summary>
-        /// Despite the Flags attribute, the values are sequential rather than single bits. Update
-        /// is 3, the same value as List | Detail, so these values should be compared for equality
-        /// rather than tested with bit operations.
+        /// Single bits, since DataRights combines the rights of an entry with bit operations.
         /// </summary>
         None = 0,
         List = 1,
         Detail = 2,
-        Update = 3,
-        Delete = 4,
-        Create = 5,
-        Backup = 6
+        Update = 4,
+        Delete = 8,
+        Create = 16,
+        Backup = 32
     }
 
     /// <summary>
@@ -161,6 +208,9 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         Licensed = 1,
         FreeSeat = 2,
         LicensedWithFreeSeat = 3,
-        InvalidLicense = 4
+        InvalidLicense = 4,
+        Unspecified = 0x80,
+        PerUser = NoLicensingSystem,
+        InvalidServerLicense = InvalidLicense
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Com.Sydevan.GET.Misc;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using System.Collections;
 

@@ -9,7 +9,6 @@ using System.Xml.Schema;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Utils;
 namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
 {
     /// <summary>

@@ -34,7 +34,46 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         /// <summary>Value is out of [V1,V2]</summary>
         OutBetween,
         /// <summary>Value contains any fragment </summary>
-        ContainsFragment
+        ContainsFragment,
+        IsNotNull,
+        NOTLIKE,
+        NotIn,
+        Dynamic,
+        None = NoOp,
+        EQ = Equal,
+        EQU = Equal,
+        Equals_To = Equal,
+        GT = Greater,
+        GreaterThan = Greater,
+        GE = GreaterOrEqual,
+        GTE = GreaterOrEqual,
+        GreaterOrEq = GreaterOrEqual,
+        GreaterThanOrEqual = GreaterOrEqual,
+        LT = Less,
+        LessThan = Less,
+        LE = LessOrEqual,
+        LTE = LessOrEqual,
+        LessOrEq = LessOrEqual,
+        LessThanOrEqual = LessOrEqual,
+        StartsWith = BeginsWith,
+        LIKE = Contains,
+        Like = Contains,
+        Matches = 19,
+        FreeText = ContainsFragment,
+        IN = WithinList,
+        INLIST = WithinList,
+        In = WithinList,
+        IsContainedIn = WithinList,
+        MultiSelect = WithinList,
+        Within = WithinList,
+        Between = InBetween,
+        BetwIn = InBetween,
+        InRange = InBetween,
+        InlineInterval = InBetween,
+        OutOfRange = OutBetween,
+        NotInBetween = OutBetween,
+        ExclusiveInterval = OutBetween,
+        IsEmpty = IsNull
     };
 
     /// <summary>
@@ -47,6 +86,8 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         /// <summary>A or B</summary>
         Or,
         /// <summary>Not A</summary>
-        Not
+        Not,
+        AND = And,
+        OR = Or
     };
 }

@@ -10,6 +10,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         /// <summary>Ascending order</summary>
         Ascending = 0,
         /// <summary>Descending order</summary>
-        Descending = 1
+        Descending = 1,
+        NotSignificant = None
     }
 }

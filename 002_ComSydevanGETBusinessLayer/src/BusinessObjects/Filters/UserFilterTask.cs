@@ -11,6 +11,8 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         None = 0,
         Search = 1,
         Dashboard = 2,
-        WelcomeWindow = 3
+        WelcomeWindow = 3,
+        Viewer = 4,
+        DashboardFilter = Dashboard
     }
 }

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
-using Com.Sydevan.GET.BusinessLayer.Module.Exceptions;
 namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Lightweight
 {
     [Serializable]

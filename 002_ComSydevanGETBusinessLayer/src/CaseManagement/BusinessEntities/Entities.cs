@@ -16,7 +16,11 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities
             [Description("m_year")]
             Y,
             [Description("m_day")]
-            D
+            D,
+            MONTH = M,
+            Month = M,
+            YEAR = Y,
+            Year = Y
         }
 
         /// <summary>
@@ -54,7 +58,19 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities
             [Description("m_whitelisted")]
             W,
             [Description("m_blacklisted")]
-            B
+            B,
+            All,
+            BlackWhite,
+            Black = B,
+            BlackList = B,
+            White = W,
+            WhiteList = W,
+            Whitelisted = W,
+            Closed = closed,
+            CRD_STATUS_CLOSED = closed,
+            CRD_STATUS_CREATED = created,
+            CRD_STATUS_UNKNOWN = None,
+            Closure = closing
         }
 
         /// <summary>
@@ -104,7 +120,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities
             BLACKLISTED = 8,
             // cancelled
             [Description("m_cancelled")]
-            CANCELLED = 9
+            CANCELLED = 9,
+            SUBMITTED,
+            REJECTED,
+            WORK_IN_PROGRESS,
+            NEW = CREATED,
+            REopened = REOPEN
         }
 
         /// <summary>
@@ -156,7 +177,9 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities
             [Description("DESC")]
             Descending = 0,
             [Description("ASC")]
-            Ascending
+            Ascending,
+            ASC = Ascending,
+            DESC = Descending
         }
     }
 }

@@ -40,7 +40,22 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
         Processed=7,
         Aborted = -1,
         Deleted = -2,
-        Error = -3
+        Error = -3,
+        Processing = 8,
+        Timeout = 9,
+        Cancelled = Aborted,
+        Fail = Error,
+        Success = Processed,
+        Done = Processed,
+        Created = Pending,
+        Queued = Pending,
+        Waiting = Pending,
+        InProgress = Uploading,
+        Sending = Uploading,
+        Transfer = Uploading,
+        Compress = Compressing,
+        CheckingSchema = Validating,
+        CheckedSchema = Validated
     }
     #endregion
 

@@ -7,7 +7,6 @@
 // </auto-generated>
 // ------------------------------------------------------------------------------
 using System;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Interfaces.Common;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Interfaces;
 
 

@@ -12,6 +12,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
         [System.ComponentModel.Description("m_none")] NONE = 0,
         [System.ComponentModel.Description("m_guest")] GUEST = 1,
         [System.ComponentModel.Description("m_supervisor")] SUPERVISOR = 3,
-        [System.ComponentModel.Description("m_assignedGuest")] GUEST_ASSIGNED = 6
+        [System.ComponentModel.Description("m_assignedGuest")] GUEST_ASSIGNED = 6,
+        CE = 7,
+        Unknown = NONE,
+        CaseReadOnlyRole = GUEST,
+        CaseAdministratorRole = SUPERVISOR,
+        Admin = SUPERVISOR,
+        CeSuprv = SUPERVISOR
     }
 }

@@ -11,6 +11,10 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerat
         [System.ComponentModel.Description("BlackListed")]
         B = 0,
         [System.ComponentModel.Description("WhiteListed")]
-        W = 1
+        W = 1,
+        None = 2,
+        Intermediary = 3,
+        Black = B,
+        White = W
     }
 }

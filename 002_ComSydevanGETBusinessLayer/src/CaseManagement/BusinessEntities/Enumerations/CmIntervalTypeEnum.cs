@@ -9,6 +9,9 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerat
         /// The single letters are the stored codes.
         /// </summary>
         M = 0, //monthly
-        Y = 1  //yearly
+        Y = 1,  //yearly
+        MONTH = M,
+        YEAR = Y,
+        Year = Y
     }
 }

@@ -1,0 +1,38 @@
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+
+namespace GET.Tests.BusinessLayer
+{
+    /// <summary>A business dictionary with one entity, Company (Name, Turnover), loaded for the tests.</summary>
+    public static class TestDictionary
+    {
+        static readonly BODictionary dict = Build();
+
+        static BODictionary Build()
+        {
+            var text = new BOTypeDef("Text", BOBaseTypeEnum.String);
+            var amount = new BOTypeDef("Amount", BOBaseTypeEnum.Float);
+            var props = new BOPropertyDefList
+            {
+                { "Name", new BOPropertyDef("Name", text) },
+                { "Turnover", new BOPropertyDef("Turnover", amount) },
+            };
+            var company = new BOEntityDef("Company", "$Name$", props, new BOKPICategory("root"), false, false);
+            return new BODictionary(new BOTypeDefList { { "Text", text }, { "Amount", amount } },
+                new BOEntityDefList { { "Company", company } }, new BORelationDefList(), null);
+        }
+
+        public static BOEntityDef Company
+        {
+            get { BODictionary.Instance = dict; return BODictionary.GetEntityDef("Company"); }
+        }
+
+        public static BOEntity NewCompany(int id, string name, double turnover)
+        {
+            var bo = new BOEntity(Company, id);
+            bo["Name"] = name;
+            bo["Turnover"] = turnover;
+            return bo;
+        }
+    }
+}
