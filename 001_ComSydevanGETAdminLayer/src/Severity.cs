@@ -51,5 +51,14 @@ namespace Com.Sydevan.GET.AdminLayer
 		/// Errors and Warnings
 		/// </summary>
         WarningsAndErrors = Warning | Error | Critical,
+		/// <summary>
+		/// The other names its callers use for the same levels
+		/// </summary>
+		INF = Informational, INFO = Informational, Info = Informational, INFORMATION = Informational, Information = Informational,
+		MESSAGE = Informational, Normal = Informational, Notice = Informational, Low = Informational,
+		WARN = Warning, Warn = Warning, WARNING = Warning, WNG = Warning, Alert = Warning, MEDIUM = Warning, Minor = Warning,
+		ERROR = Error, Exception = Error, ARROW = Error, PROBLEM_MINOR = Error,
+		CRITICAL = Critical, FATAL = Critical, Fatal = Critical, Severe = Critical, Stop = Critical,
+		DEBUG = Debug, Verbose = Debug, Spam = Debug, Trace = Debug, TRACE = Debug, DETAIL = Debug, Details = Debug,
 	}
 }

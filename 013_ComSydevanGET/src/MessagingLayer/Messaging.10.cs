@@ -167,7 +167,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 				error = new MessagingError( rDRRAC.Status, rDRRAC.Exception, rDRRAC.Message, rDRRAC.ExtraValue );
 				if ( rDRRAC.Status != ResponseStatus.Success )
 					return null;
-				legalLinks = new BOList( rDRRAC.Content.Array );
+				legalLinks = (BORelationList)new BOList( rDRRAC.Content.Array );
 			}
 			else
 				legalLinks = new BORelationList();
@@ -179,7 +179,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 				error = new MessagingError( rDRRAC.Status, rDRRAC.Exception, rDRRAC.Message, rDRRAC.ExtraValue );
 				if( rDRRAC.Status != ResponseStatus.Success )
 					return null;
-				managementLinks = new BOList( rDRRAC.Content.Array );
+				managementLinks = (BORelationList)new BOList( rDRRAC.Content.Array );
 			}
 			else
 				managementLinks = new BORelationList();
@@ -261,7 +261,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 			if( r2.Status != ResponseStatus.Success )
 				return new MessagingError( r2.Status, r2.Exception, r2.Message, r2.ExtraValue );
 			ggLinks = r2.Content.Array;
-			BORelationList links = new BOList( ggLinks );
+			BORelationList links = (BORelationList)new BOList( ggLinks );
 			// replace copies with shared objects
 			Dictionary<int, BOEntity> uoid2group = new Dictionary<int, BOEntity>();
 			foreach( BORelation link in links )

@@ -18,8 +18,6 @@ using Com.Sydevan.GET.MessagingLayer;
 using Model.WelcomeWindow;
 using Com.Sydevan.GET.MessagingLayer.NonGeneric;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.WCFContracts;
-using Com.Sydevan.GET.BusinessLayer.Security.Generic;
 
 namespace Com.Sydevan.GET.MessagingLayer
 {
@@ -296,7 +294,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
 
             // Cargar entidades
-            MessagingError myerr = LoadBOs(new BOList(companyDict.Values), null);
+            MessagingError myerr = LoadBOs(new BOList(companyDict.Values), (BOPropertyDef)null);
 
             if (myerr.Status != ResponseStatus.Success)
             {

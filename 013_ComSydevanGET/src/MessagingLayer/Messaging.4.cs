@@ -16,14 +16,10 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
-using Com.Sydevan.GET.BusinessLayer.Communication.Query;
 using Com.Sydevan.GET.BusinessLayer.Security;
-using Com.Sydevan.GET.BusinessLayer.Security.Authorization;
-using Com.Sydevan.GET.BusinessLayer.UserBasedConfiguration;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer.WSDL;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.MessagingLayer.Data;
 
 namespace Com.Sydevan.GET.MessagingLayer
 {

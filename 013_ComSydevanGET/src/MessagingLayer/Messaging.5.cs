@@ -14,10 +14,7 @@ using Com.Sydevan.GET.Exceptions;
 using Model.Enumerations;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.MessagingLayer.WSDL;
-using Com.Sydevan.Utilities.Licensing;
-using Com.Sydevan.SecurityProvider;
 
-using ClientSettings = Com.Sydevan.GET.ConfigurationLayer.ClientSettings.ClientSettings;
 
 namespace Com.Sydevan.GET.MessagingLayer
 {

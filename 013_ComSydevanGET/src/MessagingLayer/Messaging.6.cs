@@ -25,7 +25,14 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             Unknown,
             Present,
-            Absent
+            Absent,
+            // The names the windows test for a session that the server no longer holds
+            CanceledByServer = Absent,
+            NotAuthorized = Absent,
+            DISCONNECTED = Absent,
+            InvalidSession = Absent,
+            // A session without a signed-in user; GetSessionStatus does not report it
+            ANONYMOUS
         }
 
         public static BOList GetBOsMatchingEx(BOFilter f, ICollection<BOPropertyDef> properties, bool dispfields, out MessagingError error)
@@ -77,7 +84,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             return l;
         }
 
-        public static BOList GetMatchingEntitySearchWithFilteredPaging(BOFilter f, ICollection<BOPropertyDef> properties, int pageSz, int pageNumber, out MessagingError error, out int totalRows, out int totalPages, RelationsRoleId beneficiaryRoleId = RelationsRoleId.NONE)
+        public static BOList GetMatchingEntitySearchWithFilteredPaging(BOFilter f, ICollection<BOPropertyDef> properties, int pageSz, int pageNumber, out MessagingError error, out int totalRows, out int totalPages, RelationsRoleId beneficiaryRoleId = RelationsRoleId.None)
         {
             totalRows = 0;
             totalPages = 0;
@@ -506,7 +513,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                _caseManagementRoleRights = Messaging.GetCaseManagementRoleRightsFunctions();
+                _caseManagementRoleRights = Messaging.GetCaseManagementRoleRightsFunctions(null);
             }
             catch (Exception ex)
             {
@@ -576,7 +583,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new Exceptions.MessagingException("Failed to authenticate user", e);
             }
             // A dummy token means the server cannot hand out sessions yet; the token is dropped so
-            // UserConnected-style checks do not see a half-open session, and Rejected is raised
+            // UserConnected-style checks do not see a half-open session, and UserConnectionFailed is raised
             // before returning.
             if (token.IsDummy)
             {
@@ -584,8 +591,8 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                 UserDescriptor nready = new UserDescriptor(AuthenticationFailErrorCodeEnum.ServerIsNotReady);
 
-                if (Rejected != null)
-                    Rejected(null, new MessagingEventArgs(nready));
+                if (UserConnectionFailed != null)
+                    UserConnectionFailed(null, new MessagingEventArgs(nready));
 
                 return nready;
             }
@@ -595,8 +602,8 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                 UserDescriptor nseat = new UserDescriptor(AuthenticationFailErrorCodeEnum.NoLicenseLeft);
 
-                if (Rejected != null)
-                    Rejected(null, new MessagingEventArgs(nseat));
+                if (UserConnectionFailed != null)
+                    UserConnectionFailed(null, new MessagingEventArgs(nseat));
 
                 return nseat;
             }
@@ -621,13 +628,13 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new Exceptions.MessagingException("Failed to authenticate user", e);
             }
 
-            // The descriptor is stored only on Success, yet Authenticated is raised and the group
+            // The descriptor is stored only on Success, yet UserIsConnected is raised and the group
             // map is loaded for every returned descriptor, including failures.
             if (d.Error == AuthenticationFailErrorCodeEnum.Success)
                 descriptor = d;
 
-            if (Authenticated != null)
-                Authenticated(null, new MessagingEventArgs(d));
+            if (UserIsConnected != null)
+                UserIsConnected(null, new MessagingEventArgs(d));
 
             // Loading user groups
             groupmap = new GroupMap();
@@ -675,14 +682,14 @@ namespace Com.Sydevan.GET.MessagingLayer
                 {
                     throw new Exceptions.MessagingException("Failed to disconnect", e);
                 }
-                // Local state is cleared and Disconnected raised only when the server confirms; on
+                // Local state is cleared and UserIsDisconnected raised only when the server confirms; on
                 // false the client keeps its session data.
                 if (resp)
                 {
                     ClearLocalSessionState();
 
-                    if (Disconnected != null)
-                        Disconnected(null, new MessagingEventArgs((Exception)null));
+                    if (UserIsDisconnected != null)
+                        UserIsDisconnected(null, new MessagingEventArgs((Exception)null));
                 }
 
                 return resp;

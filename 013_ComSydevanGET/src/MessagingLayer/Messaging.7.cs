@@ -10,7 +10,6 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement;
 using Com.Sydevan.GET.BusinessLayer.Communication;
-using Com.Sydevan.GET.BusinessLayer.Communication.Requests;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;

@@ -11,7 +11,6 @@ using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
 using Com.Sydevan.GET.BusinessLayer.Other;
-using Com.Sydevan.GET.BusinessLayer.Utility;
 using Com.Sydevan.GET.AdminLayer;
 using System.Net;
 using Com.Sydevan.GET.ClientApp.Config;
@@ -332,15 +331,15 @@ namespace Com.Sydevan.GET.MessagingLayer
                     }
                     else
                     {
-                        if (k != null)
-                            k(null, 
+                        if (MessagingErrorHappened != null)
+                            MessagingErrorHappened(null, 
                                 new MessagingErrorEventArgs(Descriptor, err));
                     }                    
                 }
                 catch (Exception ex)
                 {
-                    if (j != null)
-                        j(null, 
+                    if (MessagingErrorHappened != null)
+                        MessagingErrorHappened(null, 
                             new MessagingErrorEventArgs(Descriptor, ex, "Error while loading user filters"));                    
                     // Subscribers are notified before the exception is rethrown, so callers of
                     // UserFilters and SupportsUserFilters must still handle it.
@@ -807,7 +806,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return false;
             }
 
-            DataResponse<Com.Sydevan.GET.BusinessLayer.Communication.BooleanContent> res = null;
+            DataResponse<Com.Sydevan.GET.BusinessLayer.Communication.Containers.BooleanContent> res = null;
 
             try
             {

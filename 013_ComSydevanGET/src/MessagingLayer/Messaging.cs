@@ -12,9 +12,6 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.Exceptions;
-using Com.Sydevan.GET.BusinessLayer.Entities;
-using Com.Sydevan.GET.MessagingLayer.Custom;
-using Com.Sydevan.GET.Utilities;
 
 namespace Com.Sydevan.GET.MessagingLayer
 {
