@@ -174,6 +174,9 @@ namespace Com.Sydevan.GET.BusinessLayer.WoCo
 
                 article.Urls = urls;
             }
+            else
+                // Step past the empty Urls element, as the loop above steps past a full one.
+                reader.Skip();
         }
 
         /// <summary>
