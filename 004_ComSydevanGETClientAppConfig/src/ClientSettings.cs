@@ -43,7 +43,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 
         public enum AuthenticationTypesEnum : byte { Local = 0, LDAP = 1, Database = 2 };
 
-        public enum LocationModeEnum : byte { Local = 0, RemoteHTTP = 1 };
+        public enum LocationModeEnum : byte { Local = 0, RemoteHTTP = 1, User = 2 };
         
         public enum ProtocolTypeEnum : byte {HTTP=1, HTTPS=2, TCP=3};
 
@@ -366,7 +366,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<TriStateEnum>("Connection.UseProxy", TriStateEnum.Undefined);
+				return _settings.GetValueOrDefault<TriStateEnum>("Connection.UseProxy", TriStateEnum.Auto);
 			}
 		}
 

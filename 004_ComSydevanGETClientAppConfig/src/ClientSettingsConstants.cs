@@ -319,10 +319,10 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		/// </summary>
 		public const String CNX_USEPROXY =			"Connection.UseProxy";
 		/// <summary>
-		/// TriStateEnum has a third state, Undefined, besides true and false. This default is
+		/// TriStateEnum has a third state, Auto, besides true and false. This default is
 		/// neither an explicit yes nor an explicit no.
 		/// </summary>
-		public const TriStateEnum CNX_USEPROXY_DFLT = TriStateEnum.Undefined;
+		public const TriStateEnum CNX_USEPROXY_DFLT = TriStateEnum.Auto;
 
 		/// <summary>
 		/// Name of the proxy name.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.Sydevan.GET.ConfigurationLayer;
-using Com.Sydevan.GET.Utilities;
 using System;
 
 

@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.Utilities;
-using Com.Sydevan.GET.Utilities;
 
 namespace Com.Sydevan.GET.ClientApp.Config
 {

@@ -571,7 +571,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
       return returnStr;
     }
 
-    public static BOPropertyDefList DefaultColumnsFor(string bo, string task)
+    public static BOPropertyDefList DefaultColumnsFor(string bo, string task = null)
     {
       bool useTaskCols = true;
       if (task == null)

@@ -1,5 +1,6 @@
 using NGenerics.DataStructures.General;
 using System.Collections.Generic;
+using Com.Sydevan.GET.Business.Graph.GraphInterface;
 
 namespace Com.Sydevan.GET.Business.Graph {
     /// <summary>
@@ -9,6 +10,10 @@ namespace Com.Sydevan.GET.Business.Graph {
         private List<AVertex> Children;
 
         public AVertex(VEntity e): base(e) {
+            Children = new List<AVertex>();
+        }
+
+        public AVertex(IEntity e): base(e) {
             Children = new List<AVertex>();
         }
 

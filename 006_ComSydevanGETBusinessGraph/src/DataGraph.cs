@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NGenerics.DataStructures.General;
-using NGenerics.Extensions;
 using NGenerics.Visitors;
 using Com.Sydevan.GET.Business.Graph.GraphInterface;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;

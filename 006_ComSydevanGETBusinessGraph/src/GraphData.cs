@@ -1,5 +1,4 @@
 using NGenerics.DataStructures.General;
-using NGenerics.DataStructures.Trees;
 using System.Collections.Generic;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 

@@ -27,6 +27,13 @@ namespace Com.Sydevan.GET.Business.Graph {
         } 
 
         /// <summary>
+        /// LVertex is both a Vertex and an IVertex; this form settles which of the two above applies.
+        /// </summary>
+        public LEdge(LVertex a, LVertex b, double w, bool d, object o)
+            : this((Vertex<VEntity>)a, (Vertex<VEntity>)b, w, d, o) {
+        }
+
+        /// <summary>
         /// because Path uses weight to rank 
         /// </summary>
         public double dataLinkWeight {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NGenerics.DataStructures.General;
-using NGenerics.DataStructures.Mathematical;
 using Com.Sydevan.GET.Business;
 using Com.Sydevan.GET.Business.Graph.GraphInterface;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Text;
 using System.Xml;
-using Utilities;
 using Com.Sydevan.GET.BusinessLayer;
 using System.Reflection;
 

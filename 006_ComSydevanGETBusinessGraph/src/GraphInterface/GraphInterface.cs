@@ -18,6 +18,13 @@ namespace Com.Sydevan.GET.Business.Graph.GraphInterface
         int IncomingEdgeCount { get; }
         IEntity Data { get; set; }
     }
+
+    /// <summary>
+    /// Edge as seen by IGraph callers, which hand it back to the graph unchanged.
+    /// </summary>
+    public interface IEdge
+    {
+    }
     
     /// <summary>
     /// Graph operations exposed to callers. reverseEdges toggles, and removeWeakLinks must be
