@@ -39,7 +39,7 @@ namespace Com.Sydevan.GET.ClientComponents
 		Licensed
 	}
 
-	public enum DashboardFilterSpecialItem { None, CaseStatus };
+	public enum DashboardFilterSpecialItem { None, CaseStatus, clsCompetentCRD };
 
 	public enum DashboardLoadError : byte
 	{
@@ -64,6 +64,16 @@ namespace Com.Sydevan.GET.ClientComponents
 		OpIdSelector,
 		DateInterval,
 		NumericUpDown,
+		NumericBox,
+		IntegerBox,
+		AlarmOperator,
+		IntegerInterval,
+		SubString,
+		ComboOrTree,
+		MultipleSelection,
+		TrackBar,
+		BOOLEAN,
+		Combobox = ComboBox,
 	};
 
 	[Obsolete("Used only by the GridView version of dashboard component")]

@@ -482,6 +482,7 @@ namespace GoVisualLib
             this.goView1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.goView1_MouseDown);
             this.goView1.ObjectSingleClicked += new Northwoods.Go.GoObjectEventHandler(this.goView1_ObjectSingleClicked);
             this.goView1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.goView1_KeyUp);
+            this.goView1.BackgroundSingleClicked += new Northwoods.Go.GoInputEventHandler(this.goView1_BackgroundSingleClicked);
             this.goView1.ObjectDoubleClicked += new Northwoods.Go.GoObjectEventHandler(this.goView1_ObjectDoubleClicked);
             // 
             // ViewGraphForce

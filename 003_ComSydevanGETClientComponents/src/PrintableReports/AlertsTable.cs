@@ -9,10 +9,8 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
     using System.Xml;
     using Telerik.Reporting;
     using Com.Sydevan.GET.AdminLayer;
-    using Com.Sydevan.GET.AdminLayer.Queries;
     using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
     using Com.Sydevan.GET.BusinessLayer.Dictionary;
-    using Com.Sydevan.GET.BusinessLayer.Visualisation;
     using Com.Sydevan.GET.ClientComponents;
     using Com.Sydevan.GET.ClientComponents.Controls.Dashboard;
     using Com.Sydevan.GET.ConfigurationLayer;

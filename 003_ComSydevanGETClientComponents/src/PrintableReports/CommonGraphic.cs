@@ -5,7 +5,6 @@ using System.Drawing;
 using Telerik.Reporting.Drawing;
 using Com.BelroNex;
 
-using Com.Sydevan.GET.ClientSettings;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.BusinessLayer;
 

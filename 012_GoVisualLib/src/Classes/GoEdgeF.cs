@@ -3,7 +3,6 @@ using Northwoods.Go;
 using NGenerics.DataStructures.General;
 using System.Drawing;
 using Com.Sydevan.GET.Business.Graph;
-using Com.Sydevan.GET.DataGraphAlgorithm.Algorithm;
 using GoVisualLib.Classes;
 using Com.Sydevan.GET.BusinessLayer;
 

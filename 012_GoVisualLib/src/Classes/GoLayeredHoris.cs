@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using Northwoods.Go;
 using Northwoods.Go.Layout;
 using GoVisualLib.Classes;
-using DataGraphAlgorithm.Classes;
-using MDictionary;
 using Com.Sydevan.GET.Business;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.Configuration;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using BusinessLayer;
 
 namespace GoVisualLib.Classes
 {

@@ -1,9 +1,7 @@
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.Business.Globals;
 using Northwoods.Go;
 using System.Collections.Generic;
-using Com.Sydevan.GET.BaseLayer;
 using System.Drawing;
 using System;
 using Northwoods.Go.Layout;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Sydevan.GET.Business.Globals;
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Northwoods.Go;

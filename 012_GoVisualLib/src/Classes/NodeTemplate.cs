@@ -48,6 +48,7 @@ namespace GoVisualLib.Classes
 		public NodeTemplate()
 		{
 			bullet = '>';
+			aggTextFormat = "{0}";
 		}
 
 		public Color NavigableNodeTextColor { get { return navigableColor; } set { navigableColor = value; } }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Com.Sydevan.GET.Business.Graph;
-using Com.Sydevan.GET.Common;
 using NGenerics.DataStructures.General;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 
@@ -13,7 +12,6 @@ using Com.Sydevan.GET.BusinessLayer;
 using Northwoods.Go;
 using Northwoods.Go.Layout;
 using Graph = NGenerics.DataStructures.General.Graph<Com.Sydevan.GET.Business.Graph.VEntity>;
-using GoSSControl;
 
 
 

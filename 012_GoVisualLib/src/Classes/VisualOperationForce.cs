@@ -1,6 +1,5 @@
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm;
-using Com.Prinonix.Sydevan.DataGraph;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientComponents.PrintableReports;
+using GET.Tests.BusinessLayer;
+using Telerik.Reporting;
+using Xunit;
+
+namespace GET.Tests.ClientComponents
+{
+    /// <summary>Runs alone: it loads the process-wide client settings, which other tests read.</summary>
+    [CollectionDefinition("ClientSettings users", DisableParallelization = true)]
+    public class ClientSettingsUsers { }
+
+    [Collection("ClientSettings users")]
+    public class PrintableReportTests
+    {
+        [Fact]
+        public void SignaleticsOfARecordAreDrawnOnTheReport()
+        {
+            string[] names = { "ProjectID", "MS", "ProjectIncome", "ProjectCost", "OtherContribution", "ECFinancialAssistance" };
+            string[] values = { "P-42", "BE", "1.00", "2.00", "3.00", "4.00" };
+            var signaletics = new DataTable("Signaletics");
+            foreach (string n in names)
+                signaletics.Columns.Add(n);
+            signaletics.Rows.Add(values);
+            var ds = new DataSet();
+            ds.Tables.Add(signaletics);
+
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "settings.xml"), "<Settings/>");
+            File.WriteAllText(Path.Combine(dir, "ProjectWindowReport.xml"), "<DetailScreen><Signaletics>" +
+                string.Concat(names.Select(n => "<property name=\"" + n + "\"/>")) + "</Signaletics></DetailScreen>");
+            try
+            {
+                ClientSettings.Load(Path.Combine(dir, "settings.xml"), dir, dir, dir);
+                var panel = new Panel();
+                foreach (string n in new[] { "txtboxRefLabel", "txtboxRefValue", "txtboxRefLabelColRight", "txtboxRefValueColRight" })
+                    panel.Items.Add(new TextBox { Name = n });
+                // A rooted report type names the layout file directly.
+                new SectionTable().LoadDynamicSignaletics(Path.Combine(dir, "Project"), ds, panel, null);
+
+                List<string> drawn = panel.Items.OfType<TextBox>().Select(t => t.Value).ToList();
+                Assert.Contains("P-42", drawn);
+                Assert.Contains("BE", drawn);
+                Assert.Contains("3.00 EUR", drawn);
+                Assert.DoesNotContain(panel.Items, i => i.Name == "txtboxRefValue");
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void TemplateListsTheLayoutCellsAndRefusesUnknownProperties()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "<DetailScreen><Signaletics><property name=\"Name\"/><placeholder/></Signaletics>" +
+                    "<ExtraGroups><Group label=\"Money\"><property name=\"Turnover\" type=\"Alert\"/></Group></ExtraGroups></DetailScreen>");
+                ReportTemplate t = ReportTemplate.LoadTemplate(file, TestDictionary.Company);
+                Assert.Equal("Name", t.Signaletics.First().Property.Name);
+                Assert.True(t.Signaletics.Last().IsPlaceholder);
+                ReportTemplate.ReportTemplateSection money = t.Sections.Single();
+                Assert.Equal("Money", money.Title);
+                Assert.True(money.Cells.Single().IsAlert);
+
+                File.WriteAllText(file, "<DetailScreen><Signaletics><property name=\"Nope\"/></Signaletics></DetailScreen>");
+                Assert.Throws<System.Exception>(() => ReportTemplate.LoadTemplate(file, TestDictionary.Company));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}

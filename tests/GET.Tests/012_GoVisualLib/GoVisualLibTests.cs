@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Linq;
+using Com.Sydevan.GET.Business.Graph;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using GoVisualLib.Classes;
+using NGenerics.DataStructures.General;
+using Northwoods.Go;
+using Northwoods.Go.Layout;
+using Xunit;
+
+namespace GET.Tests.GoVisualLib
+{
+    public class GoVisualLibTests
+    {
+        private static BOEntity Entity(string name, int id)
+        {
+            return new BOEntity(new BOEntityDef("Company") { DisplayFormatString = name }, id);
+        }
+
+        [Fact]
+        public void VisualOperation_RenderLayout_PutsNodesOnTheirLevels()
+        {
+            var g = new DataGraph();
+            var v = new[] { 3, 4, 4 }.Select((level, i) => new AVertex(new VEntity(Entity("N" + i, i + 1)) { level = level })).ToList();
+            v.ForEach(g.AddVertex);
+            // v2 -> v0 runs against the levels: the levels, not the links, decide the layers.
+            g.AddEdge(v[0], v[1], 1, null);
+            g.AddEdge(v[2], v[0], 1, null);
+            var view = new GoView();
+
+            var layout = new VisualOperation().RenderLayout(g, view, null);
+
+            var n = v.Select(x => view.Document.OfType<GoNodeH>().Single(h => h.id == x.Data.ID)).ToList();
+            Assert.Equal(new[] { 0, 1, 1 }, n.Select(x => layout.Network.FindNode(x).Layer));
+            Assert.True(n[1].Top > n[0].Bottom && n[1].Top == n[2].Top);
+            Assert.False(n[1].Bounds.IntersectsWith(n[2].Bounds));
+        }
+
+        [Fact]
+        public void GoNodeH_ShowsHowManyVerticesItAggregates()
+        {
+            var inner = new[] { new AVertex(new VEntity(Entity("B", 2))), new AVertex(new VEntity(Entity("C", 3))) };
+            var node = new GoNodeH(Entity("A", 1), inner, new NodeTemplate());
+
+            Assert.True(node.IsAggregated);
+            Assert.Contains(node.OfType<GoText>(), t => t.Text == "2");
+        }
+
+        [Fact]
+        public void GoLayeredForce_SpreadsNodesThatStartOnOneSpot()
+        {
+            var doc = new GoDocument();
+            var nodes = new List<GoNodeF>();
+            for (int i = 0; i < 4; i++)
+            {
+                var m = new MEntity(i) { type = BoType.logique };
+                m.AddEntity(Entity("E" + i, i));
+                nodes.Add(new GoNodeF(m, new NodeTemplate()));
+                doc.Add(nodes[i]);
+            }
+            for (int i = 1; i < 4; i++)
+            {
+                var e = new Edge<MEntity>(new Vertex<MEntity>(nodes[0].m), new Vertex<MEntity>(nodes[i].m), true);
+                doc.Add(new GoEdgeF(nodes[0], nodes[i], e, new EdgeTemplate()));
+            }
+            Assert.True(nodes.All(n => n.Center == nodes[0].Center));
+
+            new GoLayeredForce { Document = doc, RandomNumberGenerator = new System.Random(1) }.PerformLayout();
+
+            for (int i = 0; i < 4; i++)
+                for (int j = i + 1; j < 4; j++)
+                    Assert.False(nodes[i].Bounds.IntersectsWith(nodes[j].Bounds));
+        }
+    }
+}
