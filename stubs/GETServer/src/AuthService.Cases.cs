@@ -1,0 +1,402 @@
+// Stand-in for the GET server: the case-management web methods of the authentication service (AuthService.asmx),
+// as the client's AuthServiceProxy calls them: cases, their states, comments, links, black/white lists, filters,
+// users, lists and statistics, on the cases held by Store (see CaseBook).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Web.Services;
+using Com.Sydevan.GET.BusinessLayer.Admin;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
+
+namespace GETServer
+{
+    public partial class AuthService
+    {
+        static DataResponsePaged<DataTable> Paged(IEnumerable<CmCase> cases, int? page, int? rows)
+        {
+            int total, pages;
+            DataTable t = CaseBook.Page(CaseBook.Table(cases), page, rows, out total, out pages);
+            return new DataResponsePaged<DataTable>(ResponseStatus.NoError, ResponseIsolationStatus.NoStatus, t, TimeSpan.Zero, null, 0, false, null, pages, total);
+        }
+
+        static DataResponsePaged<DataTable> PagedRun(string cid, Func<User, IEnumerable<CmCase>> cases, int? page, int? rows)
+        {
+            lock (Store.Lock)
+            {
+                User u = Store.Session(cid);
+                return u == null ? new DataResponsePaged<DataTable>(ResponseStatus.ClientSessionNotFound, ResponseIsolationStatus.NoStatus, null, TimeSpan.Zero, "No session", 0, false, null, 0, 0)
+                    : Paged(cases(u), page, rows);
+            }
+        }
+
+        /// <summary>Runs the work on the case of that id (false when there is none).</summary>
+        static bool OnCase(string cid, int? caseId, Action<User, CmCase> work)
+        {
+            return Do(cid, u =>
+            {
+                CmCase c = CaseBook.Get(caseId);
+                if (c == null)
+                    return false;
+                work(u, c);
+                c.ModifiedDate = DateTimeOffset.Now;
+                c.ModifiedBy = u.Info;
+                return true;
+            });
+        }
+
+        static bool AssignedTo(CmCase c, long? userId)
+        {
+            return c.LatestCaseChange.AssignedUser != null && c.LatestCaseChange.AssignedUser.ID == userId;
+        }
+
+        [WebMethod] public bool CheckExistsCaseId(string cid, int? caseId) { return Do(cid, u => CaseBook.Get(caseId) != null); }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<CmCase>> CreateAndGetCase(string clientid, string typeName, int boId, BOEntity bo, string title, string description, string opProgId)
+        {
+            return Run(clientid, u =>
+            {
+                // the proxy sends the title and description Base64-encoded
+                CmCase c = CaseBook.New(u, typeName, boId, title.DecodeFromBase64String(), description.DecodeFromBase64String(), opProgId, DateTimeOffset.Now);
+                // the entity as it stands when the case is opened (the stored one, else the client's)
+                BO initial = (BO)Store.Entity(boId) ?? bo;
+                if (initial != null && initial.Properties.Count > 0)
+                {
+                    StringBuilder sb = new StringBuilder();
+                    using (XmlWriter w = XmlWriter.Create(sb, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+                    {
+                        w.WriteStartElement("Elmt");
+                        initial.WriteXml(w);
+                        w.WriteEndElement();
+                    }
+                    c.BoEntityInitialStateString = sb.ToString();
+                    c.TargetBoEntity = c.TargetBoEntity ?? initial;
+                }
+                return List(new[] { c });
+            });
+        }
+
+        [WebMethod] public DataResponse<ArrayContainer<CmCase>> GetCaseInformation(string clientId, int? caseId) { return Run(clientId, u => List(Store.Cases.Where(c => c.CaseId == caseId))); }
+        [WebMethod] public DataResponse<BooleanContent> IsCaseCreatedForBo(string cid, int boId) { return Run(cid, u => Bool(Store.Cases.Any(c => c.CaseBoId == boId))); }
+
+        [WebMethod]
+        public bool CreateBlackWhiteListCase(string clientId, int? caseId, string mask, string mode, string caseConclusion)
+        {
+            return OnCase(clientId, caseId, (u, c) => c.LatestBlackWhiteListedCase = new CmCaseBlackWhiteList
+                { CaseId = caseId, Mask = mask, Mode = mode, CaseConclusion = caseConclusion, BlackWhiteListDate = DateTimeOffset.Now, CreatedBy = u.Info });
+        }
+
+        [WebMethod]
+        public bool CreateCaseInfo(string cid, int caseId, DateTimeOffset createdDate, string caseTitle, string caseDescription)
+        {
+            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
+        }
+
+        /// <summary>The proxy sends the title and description Base64-encoded.</summary>
+        [WebMethod]
+        public bool UpdateCaseInfo(string cid, int caseId, string sCreatedDate, string caseTitle, string caseDescription)
+        {
+            return CreateCaseInfo(cid, caseId, DateTimeOffset.Now, caseTitle.DecodeFromBase64String(), caseDescription.DecodeFromBase64String());
+        }
+
+        [WebMethod]
+        public bool CreateCaseLink(string clientId, int caseId, string linkTitle, string link)
+        {
+            return OnCase(clientId, caseId, (u, c) => c.CaseLinkList.Add(new CmCaseLink { LinkTitle = linkTitle, Link = link, LinkDate = DateTimeOffset.Now, ModifiedBy = u.Info }));
+        }
+
+        [WebMethod]
+        public bool CreateCmCaseComment(string clientId, int caseId, string commentTitle, string comment)
+        {
+            return OnCase(clientId, caseId, (u, c) => c.CaseCommentList.Add(new CmCaseComment { CommentTitle = commentTitle, CommentDescription = comment, CommentDate = DateTimeOffset.Now, UserCommentInfo = u.Info }));
+        }
+
+        /// <summary>Changes the user's latest comment on the case (adds one when there is none).</summary>
+        [WebMethod]
+        public bool UpdateCaseComment(string clientId, int caseId, string commentTitle, string comment)
+        {
+            return OnCase(clientId, caseId, (u, c) =>
+            {
+                CmCaseComment last = c.CaseCommentList.LastOrDefault(m => m.UserCommentInfo != null && m.UserCommentInfo.ID == u.Id);
+                if (last == null)
+                    c.CaseCommentList.Add(last = new CmCaseComment { UserCommentInfo = u.Info });
+                last.CommentTitle = commentTitle;
+                last.CommentDescription = comment;
+                last.CommentDate = DateTimeOffset.Now;
+            });
+        }
+
+        [WebMethod]
+        public bool UpdateCaseLink(string clientId, int caseId, string linkTitle, string link)
+        {
+            return OnCase(clientId, caseId, (u, c) =>
+            {
+                CmCaseLink last = c.CaseLinkList.LastOrDefault(l => l.LinkTitle == linkTitle) ?? c.CaseLinkList.LastOrDefault();
+                if (last == null)
+                    c.CaseLinkList.Add(last = new CmCaseLink());
+                last.LinkTitle = linkTitle;
+                last.Link = link;
+                last.LinkDate = DateTimeOffset.Now;
+                last.ModifiedBy = u.Info;
+            });
+        }
+
+        [WebMethod] public DataResponse<ArrayContainer<CmCaseComment>> GetLatestCaseComments(string clientId, int? caseId) { return Run(clientId, u => List(Items(caseId, c => c.CaseCommentList.AsEnumerable().Reverse()))); }
+        [WebMethod] public DataResponse<ArrayContainer<CmCaseLink>> GetLatestCaseLinks(string clientId, int? caseId) { return Run(clientId, u => List(Items(caseId, c => c.CaseLinkList.AsEnumerable().Reverse()))); }
+
+        static IEnumerable<T> Items<T>(int? caseId, Func<CmCase, IEnumerable<T>> items)
+        {
+            CmCase c = CaseBook.Get(caseId);
+            return c == null ? new T[0] : items(c);
+        }
+
+        [WebMethod]
+        public DataResponse<DataTable> GetCaseCommentsTable(string clientId, int? caseId)
+        {
+            return Run(clientId, u =>
+            {
+                DataTable t = CaseBook.Columns("Comments", "m_case_id:int", "m_title", "m_details", "m_user", "m_case_comment_link_state_date:date");
+                foreach (CmCaseComment m in Items(caseId, c => c.CaseCommentList))
+                    t.Rows.Add(caseId, m.CommentTitle, m.CommentDescription, m.UserCommentInfo != null ? m.UserCommentInfo.FullName : "", m.CommentDate.Value.DateTime);
+                return Ok(t);
+            });
+        }
+
+        /// <summary>The comments, links and state changes of the case, by date.</summary>
+        [WebMethod]
+        public DataResponse<DataTable> GetAllCommentsAndLinksToDate(string clientId, int? caseId)
+        {
+            return Run(clientId, u =>
+            {
+                DataTable t = CaseBook.Columns("History", "m_case_id:int", "m_Type", "m_action", "m_details", "m_user", "m_case_comment_link_state_date:date");
+                var rows = Items(caseId, c => c.CaseCommentList.Select(m => new object[] { caseId, "comment", m.CommentTitle, m.CommentDescription, m.UserCommentInfo.FullName, m.CommentDate.Value.DateTime })
+                    .Concat(c.CaseLinkList.Select(l => new object[] { caseId, "link", l.LinkTitle, l.Link, l.ModifiedBy.FullName, l.LinkDate.Value.DateTime }))
+                    .Concat(CaseBook.History.Where(h => h.Key == caseId).Select(h => new object[] { caseId, "state", h.Value.StateAction.Action.Name, h.Value.StateAction.TargetState.Name, h.Value.ModifiedBy.FullName, h.Value.CaseChangeDate.Value.DateTime })));
+                foreach (object[] r in rows.OrderBy(r => (DateTime)r[5]))
+                    t.Rows.Add(r);
+                return Ok(t);
+            });
+        }
+
+        /// <summary>The role's rights: every case-management function for a supervisor, reading ones for a guest.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<CmRoleRight>> GetCaseManagementRoleRightsFunctions(string clientId, int? roleTypeId)
+        {
+            string[] functions = { "view", "comment", "link", "assign", "close", "blackwhitelist", "statistics" };
+            return Run(clientId, u => List(functions.Select((f, i) => new CmRoleRight { RoleRightId = i + 1, RoleType = new CmRoleType { RoleTypeId = roleTypeId },
+                Function = new CmFunction { FunctionId = i + 1, Name = f, Description = "m_" + f, IsAllowedFunctionByDefault = roleTypeId == 3 || i < 3 } })));
+        }
+
+        [WebMethod] public DataResponse<ArrayContainer<CmStateAction>> GetCaseManagementStateActions(string clientId, int? roleTypeId) { return Run(clientId, u => List(CaseBook.AllMoves)); }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<CmStateAction>> GetNextStateActionByTargetStateId(string clientId, int? caseId, int? stateId)
+        {
+            return Run(clientId, u => List(CaseBook.From(stateId ?? (CaseBook.Get(caseId) != null ? CaseBook.StateOf(CaseBook.Get(caseId)) : 1))));
+        }
+
+        /// <summary>Applies the state action (or the move to the state), the assignment, the new title and description, the
+        /// black/white list mark and the reason of the change.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<CmCase>> UpdateCmCase(string clientId, int? caseId, int? assignedUserId, string caseTitle, string caseDescription, int? stateActionId, int? stateId, int? actionId, string mask, string mode, string caseConclusion, CmStateChangeReason stateChangeReason)
+        {
+            return Run(clientId, u =>
+            {
+                CmCase c = CaseBook.Get(caseId);
+                if (c == null)
+                    return No<ArrayContainer<CmCase>>(ResponseStatus.NoRecord, "No such case");
+                int from = CaseBook.StateOf(c);
+                CmStateAction move = CaseBook.From(from).FirstOrDefault(m => m.StateActionId == stateActionId || stateActionId == null
+                    && (m.Action.ActionId == actionId || actionId == null && m.TargetState.StateId == stateId));
+                if (move == null && (stateActionId != null || actionId != null || stateId != null && stateId != from))
+                    return No<ArrayContainer<CmCase>>(ResponseStatus.AccessForbidden, "No such move from state " + from);
+                User assigned = Store.UserById(assignedUserId);
+                if (move != null || assigned != null)
+                    CaseBook.SetState(c, u, move ?? c.LatestCaseChange.StateAction, assigned, DateTimeOffset.Now);
+                if (caseTitle != null || caseDescription != null)
+                    c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle ?? c.LatestCaseInfo.CaseInfoTitle, CaseInfoDescription = caseDescription ?? c.LatestCaseInfo.CaseInfoDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info };
+                if (!string.IsNullOrEmpty(mode))
+                    c.LatestBlackWhiteListedCase = new CmCaseBlackWhiteList { CaseId = caseId, Mask = mask, Mode = mode, CaseConclusion = caseConclusion, BlackWhiteListDate = DateTimeOffset.Now, CreatedBy = u.Info };
+                if (stateChangeReason != null)
+                    AddReason(u, c, stateChangeReason);
+                return List(new[] { c });
+            });
+        }
+
+        static void AddReason(User u, CmCase c, CmStateChangeReason r)
+        {
+            r.CaseId = c.CaseId;
+            r.CmCaseStateReasonChangeId = c.StateChangeReasonList.Count + 1;
+            r.CmCaseStateReasonChangeDate = DateTimeOffset.Now;
+            r.StateChangeUserInfo = u.Info;
+            c.StateChangeReasonList.Add(r);
+        }
+
+        [WebMethod]
+        public DataResponse<BooleanContent> CmCreateCaseStateChangeReason(string clientId, CmStateChangeReason stateChangeReason)
+        {
+            return Run(clientId, u =>
+            {
+                CmCase c = CaseBook.Get((int?)stateChangeReason.CaseId);
+                if (c != null)
+                    AddReason(u, c, stateChangeReason);
+                return Bool(c != null);
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<BooleanContent> CmUpdateCaseStateChangeReason(string clientId, CmStateChangeReason stateChangeReason)
+        {
+            return Run(clientId, u =>
+            {
+                CmCase c = CaseBook.Get((int?)stateChangeReason.CaseId);
+                int i = c == null ? -1 : c.StateChangeReasonList.FindIndex(r => r.CmCaseStateReasonChangeId == stateChangeReason.CmCaseStateReasonChangeId);
+                if (i >= 0)
+                    c.StateChangeReasonList[i] = stateChangeReason;
+                return Bool(i >= 0);
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<CaseMgmtFilter>> GetCaseManagementUserFilters(string clientId, List<string> userOpIds)
+        {
+            return Run(clientId, u => List(Store.CaseFilters.Where(f => f.Owner == u.Id).Select(f => f.Filter)));
+        }
+
+        [WebMethod]
+        public DataResponse<BooleanContent> SaveCaseManagementUserFilter(string clientId, CaseMgmtFilter cmFilter)
+        {
+            return Run(clientId, u =>
+            {
+                Store.CaseFilters.RemoveAll(f => f.Owner == u.Id && f.Filter.FilterName == cmFilter.FilterName);
+                Store.CaseFilters.Add(new CaseMgmtFilterEntry { Owner = u.Id, Filter = cmFilter });
+                return Bool(true);
+            });
+        }
+
+        [WebMethod] public DataResponse<BooleanContent> DeleteCaseManagementUserFilter(string clientId, string filterName) { return Run(clientId, u => Bool(Store.CaseFilters.RemoveAll(f => f.Owner == u.Id && f.Filter.FilterName == filterName) > 0)); }
+
+        [WebMethod] public DataResponsePaged<DataTable> GetCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage); }
+
+        [WebMethod]
+        public DataResponse<DataTable> GetUsersForAssign(string clientId, string caseOpProgId)
+        {
+            return Run(clientId, u =>
+            {
+                DataTable t = CaseBook.Columns("Users", "m_user_id:int", "m_user_full_name", "m_total:int");
+                foreach (User x in Store.Users)
+                    t.Rows.Add(x.Id, x.Info.FullName, Store.Cases.Count(c => CaseBook.IsOpen(c) && AssignedTo(c, x.Id)));
+                return Ok(t);
+            });
+        }
+
+        [WebMethod] public List<CmUserInfo> GetCaseCreatorUsers(string clientId, List<string> opidList) { return Do(clientId, u => People(opidList, c => c.CreatedBy)); }
+        [WebMethod] public List<CmUserInfo> GetUpdatedByUsers(string clientId, List<string> opidList) { return Do(clientId, u => People(opidList, c => c.ModifiedBy)); }
+        [WebMethod] public List<CmUserInfo> GetUsersAssignedToCases(string clientId) { return Do(clientId, u => People(null, c => c.LatestCaseChange.AssignedUser)); }
+
+        /// <summary>The people of the cases (of those operating programmes, all without).</summary>
+        static List<CmUserInfo> People(List<string> opids, Func<CmCase, CmUserInfo> who)
+        {
+            return Store.Cases.Where(c => opids == null || opids.Contains(c.OpProgId)).Select(who).Where(p => p != null).Select(p => p.ID).Distinct().Select(id => Store.UserById(id).Info).ToList();
+        }
+
+        [WebMethod]
+        public DataResponse<UserInfo> CheckAndGetUserAssignedToCase(string clientId, int? userId, int? caseId)
+        {
+            return Run(clientId, u =>
+            {
+                CmCase c = CaseBook.Get(caseId);
+                return c != null && AssignedTo(c, userId) ? Ok(Info(Store.UserById(userId))) : No<UserInfo>(ResponseStatus.NoRecord, "Not assigned");
+            });
+        }
+
+        [WebMethod] public DataResponse<BooleanContent> IsUserAssignedToCase(string clientId, long? caseId) { return Run(clientId, u => Bool(Store.Cases.Any(c => c.CaseId == caseId && AssignedTo(c, u.Id)))); }
+        [WebMethod] public DataResponse<BooleanContent> IsUserSupervisor(string clientId, long? caseId) { return Run(clientId, u => Bool(u.Descriptor.Profile.CaseManagementRole.ToString() == "Supervisor")); }
+
+        [WebMethod]
+        public DataResponse<CmUserInfo> GetUserDetails(string clientId, long? requiredUserId, int? caseId)
+        {
+            return Run(clientId, u =>
+            {
+                User x = Store.UserById(requiredUserId ?? u.Id);
+                return x == null ? No<CmUserInfo>(ResponseStatus.NoRecord, "No such user") : Ok(x.Info);
+            });
+        }
+
+        [WebMethod] public CmUserInfo GetCmUserInfo(string clientId, List<string> opIdList, int? userId) { return Do(clientId, u => (Store.UserById(userId ?? u.Id) ?? u).Info); }
+
+        /// <summary>Per user: open cases assigned, and how many of them are new, in progress or closing (ordered by a column).</summary>
+        [WebMethod]
+        public DataResponse<DataTable> GetUsersWithMostOutStandingCasesStats(string clientId, int? orderBy, CaseMgmtFilter cmFilter)
+        {
+            return Run(clientId, u =>
+            {
+                DataTable t = CaseBook.Columns("Outstanding", "m_user_id:int", "m_user_full_name", "m_total:int", "m_new_reopen:int", "m_open_reopen:int", "m_closing:int");
+                foreach (User x in Store.Users)
+                {
+                    int[] s = CaseBook.Select(cmFilter).Where(c => AssignedTo(c, x.Id)).Select(CaseBook.StateOf).ToArray();
+                    t.Rows.Add(x.Id, x.Info.FullName, s.Count(i => i < 6), s.Count(i => i <= 2), s.Count(i => i == 3 || i == 4), s.Count(i => i == 5));
+                }
+                t.DefaultView.Sort = t.Columns[Math.Min(Math.Max(orderBy ?? 2, 0), t.Columns.Count - 1)].ColumnName + " DESC";
+                return Ok(t.DefaultView.ToTable("Outstanding"));
+            });
+        }
+
+        /// <summary>Per entity type: cases, open ones, closed ones.</summary>
+        [WebMethod]
+        public DataResponse<DataTable> TotalsFromUsersWithMostOutstEntityBasedStats(string clientId, CaseMgmtFilter cmFilter)
+        {
+            return Run(clientId, u =>
+            {
+                DataTable t = CaseBook.Columns("Totals", "m_entityType", "m_total:int", "m_open_reopen:int", "m_closedTotal:int");
+                foreach (var g in CaseBook.Select(cmFilter).GroupBy(c => c.CaseBoTypeName))
+                    t.Rows.Add(g.Key, g.Count(), g.Count(CaseBook.IsOpen), g.Count(c => CaseBook.StateOf(c) == 6));
+                return Ok(t);
+            });
+        }
+
+        /// <summary>Per period (day, week, month or year of creation): new, closed, reopened and cancelled cases.</summary>
+        static DataTable Evolution(CaseMgmtFilter f, string intervalType)
+        {
+            DataTable t = CaseBook.Columns("Evolution", "m_date:date", "m_newTotalCases:int", "m_closedTotal:int", "m_reopenTotal:int", "m_totalCancelled:int");
+            string i = (intervalType ?? "").ToLowerInvariant();
+            Func<DateTime, DateTime> period = d => i.StartsWith("y") ? new DateTime(d.Year, 1, 1) : i.StartsWith("m") ? new DateTime(d.Year, d.Month, 1)
+                : i.StartsWith("w") ? d.Date.AddDays(-(int)d.DayOfWeek) : d.Date;
+            foreach (var g in CaseBook.Select(f).GroupBy(c => period(c.CreatedDate.Value.DateTime)).OrderBy(g => g.Key))
+                t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == 6), g.Count(c => CaseBook.StateOf(c) == 4), g.Count(c => CaseBook.StateOf(c) == 7));
+            return t;
+        }
+
+        [WebMethod] public DataTable GetEvolutionCasesStatsTablePerLongPeriod(string clientId, string intervalType, CaseMgmtFilter cmFilter) { return Do(clientId, u => Evolution(cmFilter, intervalType)); }
+        [WebMethod] public DataTable GetEvolutionCasesStatsTablePerSinglePeriod(string clientId, string intervalType, string tempTableName, CaseMgmtFilter cmFilter) { return Do(clientId, u => Evolution(cmFilter, intervalType)); }
+
+        /// <summary>Totals and average ages in days of the cases by state.</summary>
+        [WebMethod]
+        public DataTable GetTotalAndAvgStateTimeStats(string clientId, string intervalType, CaseMgmtFilter cmFilter)
+        {
+            return Do(clientId, u =>
+            {
+                CmCase[] all = CaseBook.Select(cmFilter).ToArray();
+                Func<int[], double> age = s => all.Where(c => s.Contains(CaseBook.StateOf(c))).Select(c => (DateTimeOffset.Now - c.CreatedDate.Value).TotalDays).DefaultIfEmpty(0).Average();
+                Func<int[], int> count = s => all.Count(c => s.Contains(CaseBook.StateOf(c)));
+                DataTable t = CaseBook.Columns("StateTime", "m_newTotalCases:int", "m_newAvg:double", "m_reopenTotal:int", "m_reopenAvg:double", "m_closedTotal:int", "m_closedAvg:double",
+                    "m_totalCancelled:int", "m_cancelledAvg:double", "m_totalClosedWhiteListed:int", "m_totalClosedBlackListed:int");
+                t.Rows.Add(count(new[] { 1, 2, 3 }), age(new[] { 1, 2, 3 }), count(new[] { 4 }), age(new[] { 4 }), count(new[] { 6 }), age(new[] { 6 }), count(new[] { 7 }), age(new[] { 7 }),
+                    all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "W"), all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "B"));
+                return t;
+            });
+        }
+    }
+}

@@ -1,0 +1,153 @@
+// Stand-in for the GET server: the upload web methods of the authentication service (AuthService.asmx), as the
+// client's AuthServiceProxy calls them: files sent in chunks and checked against their MD5, listed back, deleted,
+// resubmitted, and the upload schemas (XSD) of the data file with their operating programmes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web.Services;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
+
+namespace GETServer
+{
+    public partial class AuthService
+    {
+        static DataResponse<ArrayContainer<UploadStatusInfo>> Status(Upload up, UploadStatus status, bool result)
+        {
+            return List(new[] { new UploadStatusInfo(up.Id, status, result) });
+        }
+
+        static UploadStatus StatusOf(Upload up)
+        {
+            return up.Deleted ? UploadStatus.Deleted : up.Complete ? UploadStatus.Uploaded : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+        }
+
+        /// <summary>Runs the work on the user's upload of that id (NoRecord when there is none).</summary>
+        static DataResponse<ArrayContainer<UploadStatusInfo>> OnUpload(string cid, int id, Func<Upload, DataResponse<ArrayContainer<UploadStatusInfo>>> work)
+        {
+            return Run(cid, u =>
+            {
+                Upload up = Store.Uploads.FirstOrDefault(x => x.Id == id && x.Owner == u.Id);
+                return up == null ? No<ArrayContainer<UploadStatusInfo>>(ResponseStatus.NoRecord, "No such upload") : work(up);
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> BeginDataUpload(string cidstr, string filename, string file_upload_path, long file_size, string uploader_ad_credentials, string uploader_computer_name, int xsdid, string desc, byte[] checksum, DateTime file_modification_date, DateTime file_create_date)
+        {
+            return BeginDataUpload2(cidstr, filename, file_upload_path, file_size, uploader_ad_credentials, uploader_computer_name, xsdid, desc, null, checksum, file_modification_date, file_create_date);
+        }
+
+        /// <summary>Announces a file; the same file (name, size, checksum) already uploaded by the user is refused.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> BeginDataUpload2(string cidstr, string filename, string file_upload_path, long file_size, string uploader_ad_credentials, string uploader_computer_name, int xsdid, string desc, string opid, byte[] checksum, DateTime file_modification_date, DateTime file_create_date)
+        {
+            return Run(cidstr, u =>
+            {
+                if (!Store.Xsds.ContainsKey(xsdid))
+                    return No<ArrayContainer<UploadStatusInfo>>(ResponseStatus.UploadError, "Unknown schema " + xsdid);
+                if (Store.Uploads.Any(x => x.Owner == u.Id && !x.Deleted && x.Name == filename && x.Size == file_size && x.Checksum != null && checksum != null && x.Checksum.SequenceEqual(checksum)))
+                    return No<ArrayContainer<UploadStatusInfo>>(ResponseStatus.UploadWarning, "File already uploaded");
+                Upload up = new Upload { Id = Store.Uploads.Count + 1, Owner = u.Id, Xsd = xsdid, Name = filename, Path = file_upload_path, Description = desc, OpId = opid,
+                    Size = file_size, Checksum = checksum, Modified = file_modification_date, Created = file_create_date, Computer = uploader_computer_name, Uploaded = DateTime.Now };
+                Store.Uploads.Add(up);
+                return Status(up, UploadStatus.Pending, true);
+            });
+        }
+
+        /// <summary>Writes the chunk at its offset.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> UploadDataChunk(string cidstr, byte[] data, long offset, int documentid)
+        {
+            return OnUpload(cidstr, documentid, up =>
+            {
+                if (up.Complete || up.Deleted || offset + data.Length > up.Size)
+                    return Status(up, StatusOf(up), false);
+                up.Data.Position = offset;
+                up.Data.Write(data, 0, data.Length);
+                return Status(up, UploadStatus.Uploading, true);
+            });
+        }
+
+        /// <summary>Completes the upload when the bytes received have the size announced and the MD5 checksum given.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> EndDataUpload(string cidstr, int documentid, byte[] checksum)
+        {
+            return OnUpload(cidstr, documentid, up =>
+            {
+                byte[] md5;
+                using (MD5 h = MD5.Create())
+                    md5 = h.ComputeHash(up.Data.ToArray());
+                up.Complete = up.Data.Length == up.Size && (checksum == null || md5.SequenceEqual(checksum));
+                return Status(up, up.Complete ? UploadStatus.Uploaded : UploadStatus.Error, up.Complete);
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> DeleteUploadedFile(string cidstr, int documentid)
+        {
+            return OnUpload(cidstr, documentid, up =>
+            {
+                up.Deleted = true;
+                return Status(up, UploadStatus.Deleted, true);
+            });
+        }
+
+        /// <summary>A deleted or failed upload goes back to pending, with its bytes, to be sent again.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<UploadStatusInfo>> ResubmitUploadedFile(string cidstr, int documentid)
+        {
+            return OnUpload(cidstr, documentid, up =>
+            {
+                up.Deleted = up.Complete = false;
+                up.Data = new MemoryStream();
+                return Status(up, UploadStatus.Pending, true);
+            });
+        }
+
+        static DataUpload Listed(Upload up, User u)
+        {
+            return new DataUpload { ID = up.Id, FileName = up.Name, FileUploadPath = up.Path, Description = up.Description, OpID = up.OpId, XsdId = up.Xsd, Status = StatusOf(up),
+                ProgressPercentage = up.Size == 0 ? 100 : (int)(100 * up.Data.Length / up.Size), FileSize = up.Size, Totalbyte = up.Data.Length, Md5 = up.Checksum,
+                FileModificationDate = up.Modified, Filecreationdate = up.Created, UploadDate = up.Uploaded, UploaderName = Store.UserById(up.Owner).Login,
+                UploaderComputerName = up.Computer, Owned = up.Owner == u.Id };
+        }
+
+        [WebMethod] public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList(string cidstr, int xsd_type) { return GetUploadedFilesList2(cidstr, false, xsd_type); }
+
+        /// <summary>The user's uploads (and those of the user's group with forgroups) of that schema, all schemas for 0 or less.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList2(string cidstr, bool forgroups, int xsd_type)
+        {
+            return Run(cidstr, u => List(Store.Uploads.Where(x => (x.Owner == u.Id || forgroups && Store.UserById(x.Owner).Group == u.Group)
+                && (xsd_type <= 0 || x.Xsd == xsd_type)).Select(x => Listed(x, u))));
+        }
+
+        /// <summary>The schemas (for data uploads: type 0), each sent as a zip archive of its one .xsd file, as the client reads it.</summary>
+        static IEnumerable<UploadXsd> Xsds(Func<int, bool> which)
+        {
+            foreach (var x in Store.Xsds.Where(x => which(x.Key)))
+            {
+                MemoryStream zip = new MemoryStream();
+                using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+                using (StreamWriter w = new StreamWriter(archive.CreateEntry(x.Value[0] + ".xsd").Open(), new UTF8Encoding(false)))
+                    w.Write(x.Value[1]);
+                yield return new UploadXsd(x.Value[0] + ".xsd", x.Value[0], x.Key, zip.ToArray());
+            }
+        }
+
+        [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsd(string cidstr) { return Run(cidstr, u => List(Xsds(id => true))); }
+        [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsdById(string cidstr, int id) { return Run(cidstr, u => List(Xsds(x => x == id))); }
+
+        /// <summary>Each schema serves each of the user's operating programmes.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<XsdMapElement>> GetXsdMapElements(string cidstr, int xsd_type)
+        {
+            return Run(cidstr, u => List(Store.Xsds.Keys.Where(x => xsd_type <= 0 || x == xsd_type).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x)))));
+        }
+    }
+}

@@ -1,0 +1,172 @@
+// Stand-in for the GET server: the case-management work (cases, their states and actions, comments, links,
+// lists and counts) on the cases held by Store.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+
+namespace GETServer
+{
+    /// <summary>A case-management filter saved by a user.</summary>
+    public class CaseMgmtFilterEntry
+    {
+        public int Owner;
+        public CaseMgmtFilter Filter;
+    }
+
+    public static class CaseBook
+    {
+        // states and actions by the numbers of the client's CmStatusEnum and CmActionEnum
+        static readonly string[] States = { "None", "unassigned", "assigned", "open", "reopen", "closing", "closed", "cancelled" };
+        static readonly string[] Actions = { "None", "act_accept", "act_refuse", "act_assign", "act_cancel", "act_reassign", "act_reopen", "act_closing", "act_decline", "act_create" };
+        // state action id, from state, action, to state
+        static readonly int[,] Moves = { { 1, 1, 3, 2 }, { 2, 1, 4, 7 }, { 3, 2, 1, 3 }, { 4, 2, 2, 1 }, { 5, 2, 5, 2 }, { 6, 3, 7, 5 }, { 7, 3, 5, 2 },
+            { 8, 4, 7, 5 }, { 9, 4, 5, 2 }, { 10, 5, 1, 6 }, { 11, 5, 8, 3 }, { 12, 6, 6, 4 }, { 13, 7, 6, 4 }, { 14, 0, 9, 1 } };
+
+        /// <summary>Every change of every case (case id, change), oldest first.</summary>
+        public static readonly List<KeyValuePair<int, CmCaseChange>> History = new List<KeyValuePair<int, CmCaseChange>>();
+
+        public static CmState State(int id)
+        {
+            return new CmState { StateId = id, Name = States[id], Description = "m_" + States[id] };
+        }
+
+        static CmStateAction Move(int row)
+        {
+            return new CmStateAction
+            {
+                StateActionId = Moves[row, 0], CurrentState = State(Moves[row, 1]), TargetState = State(Moves[row, 3]),
+                Action = new CmAction { ActionId = Moves[row, 2], Name = Actions[Moves[row, 2]], Description = "m_" + Actions[Moves[row, 2]] },
+                RoleType = new CmRoleType { RoleTypeId = 3, Name = "SUPERVISOR" },
+            };
+        }
+
+        public static IEnumerable<CmStateAction> AllMoves
+        {
+            get { return Enumerable.Range(0, Moves.GetLength(0)).Select(Move); }
+        }
+
+        public static List<CmStateAction> From(int state)
+        {
+            return AllMoves.Where(m => m.CurrentState.StateId == state && m.Action.ActionId != 9).ToList();
+        }
+
+        public static int StateOf(CmCase c)
+        {
+            return c.LatestCaseChange.StateAction != null ? c.LatestCaseChange.StateAction.TargetState.StateId ?? 1 : 1;
+        }
+
+        public static CmCase Get(int? id)
+        {
+            return Store.Cases.FirstOrDefault(c => c.CaseId == id);
+        }
+
+        public static CmCase New(User creator, string botype, int boid, string title, string description, string opid, DateTimeOffset when)
+        {
+            CmCase c = new CmCase
+            {
+                CaseId = Store.Cases.Count == 0 ? 1 : Store.Cases.Max(x => x.CaseId.Value) + 1, CaseBoId = boid, CaseBoTypeName = botype ?? "",
+                OpProgId = opid ?? "", CreatedDate = when, ModifiedDate = when, CreatedBy = creator.Info, ModifiedBy = creator.Info,
+                TargetBoEntity = Store.Entity(boid),
+            };
+            c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = 3, User = creator.Info };
+            c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = creator.Info };
+            Store.Cases.Add(c);
+            SetState(c, creator, AllMoves.Last(), null, when);
+            return c;
+        }
+
+        /// <summary>Applies a state action to a case (assignment optional), as its latest change.</summary>
+        public static void SetState(CmCase c, User by, CmStateAction move, User assigned, DateTimeOffset when)
+        {
+            CmCaseChange last = c.LatestCaseChange;
+            c.LatestCaseChange = new CmCaseChange
+            {
+                CaseChangeDate = when, ModifiedBy = by.Info, StateAction = move, NextStateActions = From(move.TargetState.StateId.Value),
+                AssignedUser = assigned != null ? assigned.Info : last != null ? last.AssignedUser : null,
+                AssignmentDate = assigned != null ? when : last != null ? last.AssignmentDate : null,
+            };
+            History.Add(new KeyValuePair<int, CmCaseChange>(c.CaseId.Value, c.LatestCaseChange));
+            c.ModifiedDate = when;
+            c.ModifiedBy = by.Info;
+        }
+
+        public static bool IsOpen(CmCase c)
+        {
+            return StateOf(c) < 6;
+        }
+
+        /// <summary>The cases a case-management filter selects (statuses, operating programmes, entity types, number, title, dates, people).</summary>
+        public static IEnumerable<CmCase> Select(CaseMgmtFilter f)
+        {
+            IEnumerable<CmCase> q = Store.Cases;
+            if (f == null)
+                return q;
+            if (f.StatusList != null && f.StatusList.Count > 0)
+                q = q.Where(c => f.StatusList.Contains(StateOf(c)));
+            if (f.OpIdList != null && f.OpIdList.Count > 0)
+                q = q.Where(c => f.OpIdList.Contains(c.OpProgId));
+            if (f.BoTypeNameList != null && f.BoTypeNameList.Count > 0)
+                q = q.Where(c => f.BoTypeNameList.Contains(c.CaseBoTypeName));
+            if (!string.IsNullOrEmpty(f.CaseId))
+                q = q.Where(c => c.CaseId.ToString() == f.CaseId.Trim());
+            if (!string.IsNullOrEmpty(f.CaseName))
+                q = q.Where(c => (c.LatestCaseInfo.CaseInfoTitle ?? "").IndexOf(f.CaseName, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (f.DateFrom != null)
+                q = q.Where(c => c.CreatedDate >= f.DateFrom);
+            if (f.DateTo != null)
+                q = q.Where(c => c.CreatedDate <= f.DateTo);
+            if (f.CaseCreatedBy != null && f.CaseCreatedBy.ID != null)
+                q = q.Where(c => c.CreatedBy.ID == f.CaseCreatedBy.ID);
+            if (f.CaseUpdatedBy != null && f.CaseUpdatedBy.ID != null)
+                q = q.Where(c => c.ModifiedBy.ID == f.CaseUpdatedBy.ID);
+            if (f.CaseAssignedTo != null && f.CaseAssignedTo.ID != null)
+                q = q.Where(c => c.LatestCaseChange.AssignedUser != null && c.LatestCaseChange.AssignedUser.ID == f.CaseAssignedTo.ID);
+            return q;
+        }
+
+        /// <summary>The rows of a case list, with the columns the client's case grids read.</summary>
+        public static DataTable Table(IEnumerable<CmCase> cases)
+        {
+            DataTable t = Columns("Cases", "m_caseid:int", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus", "m_blackwhitelistedind",
+                "m_overallscore:int", "m_amount:double", "m_creationdate:date", "m_modifieddate:date", "m_assignmentdate:date", "m_createdby",
+                "m_assignedTo", "m_OperatingProgram", "m_os_minval:int", "m_os_maxVal:int", "m_os_reverseGrad:bool", "CaseChangeDate:date");
+            foreach (CmCase c in cases)
+            {
+                CmCaseChange ch = c.LatestCaseChange;
+                t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, c.TargetBoEntity != null ? c.TargetBoEntity.Name : "",
+                    States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "", 0, 0.0,
+                    c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
+                    c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime);
+            }
+            return t;
+        }
+
+        /// <summary>A table with columns "name" or "name:type" (int, double, date, bool; string by default).</summary>
+        public static DataTable Columns(string name, params string[] columns)
+        {
+            DataTable t = new DataTable(name);
+            foreach (string c in columns)
+            {
+                string[] p = c.Split(':');
+                Type type = p.Length == 1 ? typeof(string) : p[1] == "int" ? typeof(int) : p[1] == "double" ? typeof(double) : p[1] == "bool" ? typeof(bool) : typeof(DateTime);
+                t.Columns.Add(p[0], type);
+            }
+            return t;
+        }
+
+        /// <summary>One page of rows (pages count from 1), with the total row and page counts.</summary>
+        public static DataTable Page(DataTable all, int? page, int? rows, out int totalRows, out int totalPages)
+        {
+            int size = rows.GetValueOrDefault() > 0 ? rows.Value : Math.Max(all.Rows.Count, 1);
+            totalRows = all.Rows.Count;
+            totalPages = (totalRows + size - 1) / size;
+            DataTable t = all.Clone();
+            foreach (DataRow r in all.Rows.Cast<DataRow>().Skip((Math.Max(page.GetValueOrDefault(1), 1) - 1) * size).Take(size))
+                t.ImportRow(r);
+            return t;
+        }
+    }
+}

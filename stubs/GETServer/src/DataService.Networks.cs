@@ -1,0 +1,75 @@
+// Stand-in for the GET server: the graph web methods of the data service (DataService.asmx) that answer a network
+// of entities (nodes) and relations (edges): surroundings, paths and a group's graph, walked over the data file.
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Services;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.GraphStructure;
+
+namespace GETServer
+{
+    public partial class DataService
+    {
+        /// <summary>The network of the entities reached and the relations walked between them.</summary>
+        static BONetwork<BOEntity> Network(IEnumerable<int> reached, IEnumerable<BORelation> walked)
+        {
+            Dictionary<int, BONode<BOEntity>> nodes = reached.Select(Store.Entity).Where(e => e != null).ToDictionary(e => e.ID, e => new BONode<BOEntity>(e.ID, e));
+            List<BOEdge<BORelation>> edges = walked.Where(r => nodes.ContainsKey(r.SourceID) && nodes.ContainsKey(r.DestID))
+                .Select(r => new BOEdge<BORelation>(r.ID, r, nodes[r.SourceID], nodes[r.DestID], true, (float)r.Weight)).ToList();
+            return new BONetwork<BOEntity>(0, null, 0, nodes.Values.Cast<INetNode>(), edges.Cast<INetEdge>());
+        }
+
+        /// <summary>From the entities, along the relationships named ("A+B"; all when none), "depth" steps (1 by default).</summary>
+        [WebMethod]
+        public DataResponse<BONetwork<BOEntity>> GetSurroundings(string cidstring, string bodef, int[] ids, string relationships, string parms)
+        {
+            return Run(cidstring, u =>
+            {
+                List<BORelation> walked = new List<BORelation>();
+                HashSet<int> reached = Graph.Walk(ids, Graph.Names(relationships), Graph.Parm(parms, "depth", 1), Graph.Parm(parms, "max", int.MaxValue), walked);
+                return Ok(Network(reached, walked));
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<BONetwork<BOEntity>> GetSurroundings_V2(string cidstring, string bodef, int[] ids, string relationships, string parms)
+        {
+            return GetSurroundings(cidstring, bodef, ids, relationships, parms);
+        }
+
+        /// <summary>From the entity, one step along each relation of the path in turn ("A>B>C"), over the relations the
+        /// parameters allow ("rel=A+B"; all when none).</summary>
+        [WebMethod]
+        public DataResponse<BONetwork<BOEntity>> GetPathGraph(string cidstring, string bodef, int id, string pathExpr, string parmString)
+        {
+            return Run(cidstring, u =>
+            {
+                List<string> allowed = Graph.Names(parmString);
+                List<BORelation> walked = new List<BORelation>();
+                HashSet<int> reached = new HashSet<int> { id }, front = new HashSet<int> { id };
+                foreach (string step in Graph.Names(pathExpr).Where(s => allowed.Count == 0 || allowed.Contains(s)))
+                {
+                    List<BORelation> stepWalked = new List<BORelation>();
+                    front = new HashSet<int>(Graph.Walk(front, new[] { step }, 1, int.MaxValue, stepWalked).Except(front));
+                    walked.AddRange(stepWalked);
+                    reached.UnionWith(front);
+                }
+                return Ok(Network(reached, walked));
+            });
+        }
+
+        /// <summary>The group, its member companies and the legal links between them.</summary>
+        [WebMethod]
+        public DataResponse<BONetwork<BOEntity>> V2_GetGroupGraph(string cidstring, int groupId)
+        {
+            return Run(cidstring, u =>
+            {
+                List<BORelation> walked = Graph.Around("MEMBERSHIP", new[] { groupId }, BORole.Dest).ToList();
+                HashSet<int> reached = new HashSet<int>(walked.Select(r => r.SourceID)) { groupId };
+                walked.AddRange(Store.Relations.Where(r => r.TypeName == "LEGALLINK" && reached.Contains(r.SourceID) && reached.Contains(r.DestID)));
+                return Ok(Network(reached, walked));
+            });
+        }
+    }
+}

@@ -1,0 +1,262 @@
+// Stand-in for the GET server: the data service (DataService.asmx), with the web methods the client's
+// DataServiceProxy calls: entities and relations of the data file by id, by filter and by neighbourhood, distinct
+// values, aggregates, the affinity, group and local graphs, and the revised case scores.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Services;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Other;
+using Model.Enumerations;
+
+namespace GETServer
+{
+    [WebService(Namespace = Store.Ns), WebServiceBinding(Name = "DataServiceSoap", ConformsTo = WsiProfiles.None)]
+    public partial class DataService : Service
+    {
+        /// <summary>Revised case scores set by SetCaseRevised*: case id to "Min", "Max" or "None".</summary>
+        public static readonly Dictionary<int, string> Revised = new Dictionary<int, string>();
+
+        [WebMethod] public string GetVersion() { return Store.Version; }
+
+        /// <summary>The stand-in's data is the current state only: no history, deliveries or XML sources.</summary>
+        [WebMethod]
+        public DataResponse<BooleanContent> DataContainsInformation(string cidstr, DataInformationType type)
+        {
+            return Run(cidstr, u => Bool(false));
+        }
+
+        static DataResponse<ArrayContainer<BO>> Bos(IEnumerable<BO> bos, string[] properties)
+        {
+            return Ok(new ArrayContainer<BO>(Graph.Project(bos, properties)));
+        }
+
+        static DataResponse<ArrayContainer<BORelation>> Rels(IEnumerable<BORelation> rels, string[] properties)
+        {
+            return Ok(new ArrayContainer<BORelation>(Graph.Project(rels, properties).Cast<BORelation>().ToArray()));
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<BO>> GetBOs(string cidstring, string typeName, int[] ids, string[] properties, bool noLimit)
+        {
+            return Run(cidstring, u => Bos(Graph.OfType(typeName).Where(b => ids != null && ids.Contains(b.ID)), properties));
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<BORelation>> GetRelations(string cidstring, string relationType, int[] entityIDs, BORole role, string[] properties, bool noLimit)
+        {
+            return Run(cidstring, u => Rels(Graph.Around(relationType, entityIDs, role), properties));
+        }
+
+        /// <summary>The relations around the entities whose other end the filter selects.</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<BORelation>> GetFilteredNeighbors(string cidstring, string relationType, int[] entityIDs, BORole role, string[] properties, BOFilter filter)
+        {
+            return Run(cidstring, u => Rels(Graph.Around(relationType, entityIDs, role).Where(r =>
+            {
+                BOEntity other = entityIDs.Contains(r.SourceID) ? r.DestEntity : r.SourceEntity;
+                return filter == null || filter.RootCondition == null || other.Type != filter.BOType || filter.Match(other);
+            }), properties));
+        }
+
+        /// <summary>The relations from the first ids to the second (either way round with sourceAsDest).</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<BORelation>> GetRelationsEx(string cidstring, string relationType, int[] srcEntityIds, int[] destEntityIDs, bool sourceAsDest, string[] properties, bool noLimit)
+        {
+            return Run(cidstring, u => Rels(Store.Relations.Where(r => r.TypeName == relationType
+                && (srcEntityIds.Contains(r.SourceID) && destEntityIDs.Contains(r.DestID) || sourceAsDest && srcEntityIds.Contains(r.DestID) && destEntityIDs.Contains(r.SourceID))), properties));
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<BO>> GetBOsMatchingEx(string cidstring, string[] properties, BOFilter f, bool noLimit)
+        {
+            return Run(cidstring, u => Bos(Graph.Match(f), properties));
+        }
+
+        /// <summary>The matches from the page offset on (pages of the filter's top count, or 50).</summary>
+        [WebMethod]
+        public DataResponse<ArrayContainer<BO>> GetBOsMatchingExWithPaging(string cidstring, string[] properties, int pageOfs, BOFilter f)
+        {
+            return Run(cidstring, u =>
+            {
+                int size = f.TopRecords > 0 ? f.TopRecords : 50;
+                f.TopRecords = -1;
+                return Bos(Graph.Match(f).Skip(pageOfs * size).Take(size), properties);
+            });
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<BO>> GetMatchingExWithFilteredPaging(RelationsRoleId beneficiaryRoleId, string cidstring, int pagenumber, int rowsperpage, string[] properties, BOFilter filter, out int totalRows, out int totalPages)
+        {
+            int rows = 0, pages = 0;
+            DataResponse<ArrayContainer<BO>> r = Run(cidstring, u =>
+            {
+                List<BO> all = Graph.Match(filter);
+                int size = rowsperpage > 0 ? rowsperpage : Math.Max(all.Count, 1);
+                rows = all.Count;
+                pages = (rows + size - 1) / size;
+                return Bos(all.Skip((Math.Max(pagenumber, 1) - 1) * size).Take(size), properties);
+            });
+            totalRows = rows;
+            totalPages = pages;
+            return r;
+        }
+
+        [WebMethod]
+        public DataResponse<ArrayContainer<BORelation>> GetRelationsMatchingEx(string cidstring, string[] properties, BORelationFilter f, bool noLimit)
+        {
+            return Run(cidstring, u => Rels(Graph.Match(f).Cast<BORelation>(), properties));
+        }
+
+        /// <summary>The value of the property on the entity, as the detail of its alert.</summary>
+        [WebMethod]
+        public DataResponse<StringContent> GetAlertDetails(string cidstr, string bodef, string pdef, int alertId)
+        {
+            return Run(cidstr, u =>
+            {
+                BO b = Graph.OfType(bodef).FirstOrDefault(x => x.ID == alertId);
+                return b == null || !b.HasPropertyValue(pdef) ? No<StringContent>(ResponseStatus.NoRecord, "No such alert")
+                    : Ok(new StringContent(string.Format("{0} {1}: {2}", b.Name, pdef, b[pdef])));
+            });
+        }
+
+        /// <summary>From a person: the people and companies within the affinity (AFFINITY, P2P) jumps, then the companies within
+        /// the legal jumps (LEGALLINK); out, the legal links walked and the groups of those companies.</summary>
+        [WebMethod]
+        public DataResponse<Int32ArrayContainer> GetAffinityGraph(string cidstring, int pID, int nAffinityJumps, int nLegalJumps, int maxPeople, int maxComp, out int[] LLIds, out int[] mgIds)
+        {
+            int[] ll = new int[0], mg = new int[0];
+            DataResponse<Int32ArrayContainer> r = Run(cidstring, u =>
+            {
+                HashSet<int> near = Graph.Walk(new[] { pID }, new[] { "AFFINITY", "P2P" }, nAffinityJumps, maxPeople + maxComp, null);
+                List<BORelation> legal = new List<BORelation>();
+                HashSet<int> all = Graph.Walk(near, new[] { "LEGALLINK" }, nLegalJumps, near.Count + maxComp, legal);
+                ll = legal.Select(x => x.ID).ToArray();
+                mg = Graph.Around("MEMBERSHIP", all, BORole.Source).Select(x => x.DestID).Distinct().ToArray();
+                return Ok(new Int32ArrayContainer(all.ToArray()));
+            });
+            LLIds = ll;
+            mgIds = mg;
+            return r;
+        }
+
+        /// <summary>The groups within the jumps over G2G links of at least the weight; out, the links walked.</summary>
+        [WebMethod]
+        public DataResponse<Int32ArrayContainer> GetGroupGroupGraph(string cidstring, int intGroupID, int intNbJumpMax, double dblMinWeight, int intMaxGraphSize, out int[] arGroupLegalLinkId)
+        {
+            int[] links = new int[0];
+            DataResponse<Int32ArrayContainer> r = Run(cidstring, u =>
+            {
+                List<BORelation> walked = new List<BORelation>();
+                HashSet<int> groups = Graph.Walk(new[] { intGroupID }, new[] { "G2G" }, intNbJumpMax, intMaxGraphSize, walked);
+                links = walked.Where(x => x.Weight >= dblMinWeight).Select(x => x.ID).ToArray();
+                return Ok(new Int32ArrayContainer(groups.ToArray()));
+            });
+            arGroupLegalLinkId = links;
+            return r;
+        }
+
+        [WebMethod]
+        public DataResponse<Int32ArrayContainer> GetDistinctEnumPropertyValues(string cidstring, string boName, string propName)
+        {
+            return Run(cidstring, u => Ok(new Int32ArrayContainer(Values(Graph.OfType(boName), propName).Select(Convert.ToInt32).Distinct().OrderBy(i => i).ToArray())));
+        }
+
+        [WebMethod]
+        public DataResponse<StringArrayContainer> GetDistinctPropertyValues(string cidstring, string boName, string propName)
+        {
+            return Run(cidstring, u => Ok(Distinct(Graph.OfType(boName), propName)));
+        }
+
+        [WebMethod]
+        public DataResponse<StringArrayContainer> GetDistinctPropertyValuesFiltered(string cidstring, string boName, string propName, BOFilter filter)
+        {
+            return Run(cidstring, u => Ok(Distinct(filter == null ? Graph.OfType(boName) : Graph.Match(filter), propName)));
+        }
+
+        /// <summary>The distinct (member state, managing authority, operating programme) of the entities of those types, read
+        /// from the three properties named.</summary>
+        [WebMethod]
+        public DataResponse<EcSelector> GetDistinctEcSelectorPropertiesValues(string cidstring, List<string> boNameList, List<string> propNames)
+        {
+            return Run(cidstring, u =>
+            {
+                EcSelector sel = new EcSelector();
+                Func<BO, int, object> at = (b, i) => propNames.Count > i && b.HasPropertyValue(propNames[i]) ? b[propNames[i]] : null;
+                foreach (var g in boNameList.SelectMany(Graph.OfType).Select(b => new { ms = at(b, 0), ma = at(b, 1), op = at(b, 2) })
+                    .Where(x => x.ms != null || x.ma != null || x.op != null).Distinct())
+                    sel.EcSelectorList.Add(new EcSelectorItem(g.ms == null ? (int?)null : Convert.ToInt32(g.ms), g.ma == null ? (int?)null : Convert.ToInt32(g.ma), g.op == null ? null : g.op.ToString()));
+                return Ok(sel);
+            });
+        }
+
+        static IEnumerable<object> Values(IEnumerable<BO> bos, string prop)
+        {
+            return bos.Where(b => b.HasPropertyValue(prop) && b[prop] != null).Select(b => b[prop]);
+        }
+
+        static StringArrayContainer Distinct(IEnumerable<BO> bos, string prop)
+        {
+            return new StringArrayContainer(Values(bos, prop).Select(v => v.ToString()).Distinct().OrderBy(s => s).ToArray());
+        }
+
+        /// <summary>The operation (Average, Sum, Minimum, Maximum, Count) over the property of the selection, per value of the
+        /// group-by property (one group keyed DBNull without it).</summary>
+        [WebMethod]
+        public DataResponse<AggregatedValues> GetAggregatedValue(string cidstring, string botype, string operation, string propName, string gbPropName, BOFilter selection)
+        {
+            return Run(cidstring, u =>
+            {
+                BODef def = BODictionary.GetBODef(botype);
+                AggregateOperationCode op = (AggregateOperationCode)Enum.Parse(typeof(AggregateOperationCode), operation, true);
+                bool grouped = !string.IsNullOrEmpty(gbPropName);
+                AggregatedValues result = new AggregatedValues(def, grouped ? def.Properties[gbPropName] : null, op);
+                IEnumerable<BO> bos = selection != null ? Graph.Match(selection) : Graph.OfType(botype);
+                foreach (var g in bos.GroupBy(b => grouped && b.HasPropertyValue(gbPropName) ? b[gbPropName] ?? DBNull.Value : DBNull.Value))
+                {
+                    double[] v = Values(g, propName).Select(Convert.ToDouble).ToArray();
+                    result.Set(g.Key, op == AggregateOperationCode.Count ? g.Count() : v.Length == 0 ? 0 : op == AggregateOperationCode.Sum ? v.Sum()
+                        : op == AggregateOperationCode.Minimum ? v.Min() : op == AggregateOperationCode.Maximum ? v.Max() : v.Average());
+                }
+                return Ok(result);
+            });
+        }
+
+        /// <summary>The entities within depth of the centre over any relation, that the filter (if any) selects, at most maxNodes,
+        /// sorted by the property when one is given.</summary>
+        [WebMethod]
+        public DataResponse<Int32ArrayContainer> GetLocalView(string cidstring, int centerID, int depth, int maxNodes, BOFilter filter, string pdefSort)
+        {
+            return Run(cidstring, u =>
+            {
+                IEnumerable<BOEntity> near = Graph.Walk(new[] { centerID }, null, depth, int.MaxValue, null).Select(Store.Entity).Where(e => e != null);
+                if (filter != null && filter.RootCondition != null)
+                    near = near.Where(e => e.ID == centerID || e.Type != filter.BOType || filter.Match(e));
+                if (!string.IsNullOrEmpty(pdefSort))
+                    near = near.OrderBy(e => e.HasPropertyValue(pdefSort) ? e[pdefSort] : null);
+                return Ok(new Int32ArrayContainer(near.Take(maxNodes > 0 ? maxNodes : int.MaxValue).Select(e => e.ID).ToArray()));
+            });
+        }
+
+        [WebMethod] public System.Data.DataSet FetchDataSetGeneric(string cidstr, string opDesc, string spName, string spParams) { return Do(cidstr, u => Procedures.Run(spName, spParams)); }
+
+        [WebMethod] public bool SetCaseRevisedMin(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Min"); }
+        [WebMethod] public bool SetCaseRevisedMax(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Max"); }
+        [WebMethod] public bool SetCaseRevisedNone(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "None"); }
+
+        static bool Revise(string cid, int caseId, string how)
+        {
+            return Do(cid, u =>
+            {
+                if (CaseBook.Get(caseId) == null)
+                    return false;
+                Revised[caseId] = how;
+                return true;
+            });
+        }
+    }
+}

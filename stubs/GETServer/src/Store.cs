@@ -1,0 +1,183 @@
+// Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
+// (business dictionary, entities and relations, users, cases, filters, upload schemas), and the sessions.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Other;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Security;
+using Com.Sydevan.Utilities;
+
+namespace GETServer
+{
+    /// <summary>A user of the data file, with the descriptor that its sign-in answers.</summary>
+    public class User
+    {
+        public int Id;
+        public string Login, Password, First, Last;
+        public int Group;
+        public UserDescriptor Descriptor;
+        public Token Token;
+        public bool SignedIn;
+        public SettingsData Settings = new SettingsData();
+
+        public string[] OpIds = new string[0];
+
+        /// <summary>The user as cases name it, with its role (supervisor 3, guest 1) on each of its operating programmes.</summary>
+        public CmUserInfo Info
+        {
+            get
+            {
+                CmUserInfo i = new CmUserInfo { ID = Id, FirstName = First, LastName = Last, Company = "Stand-in", Department = "Group " + Group,
+                    OpidRoleDict = new SerializableDictionary<string, int>() };
+                foreach (string op in OpIds)
+                    i.OpidRoleDict[op] = Descriptor.Profile.CaseManagementRole.ToString() == "Supervisor" ? 3 : 1;
+                return i;
+            }
+        }
+    }
+
+    /// <summary>A saved user filter and its owner.</summary>
+    public class StoredFilter
+    {
+        public int Owner;
+        public UserFilter Filter;
+    }
+
+    /// <summary>An uploaded file: what BeginDataUpload announced, and the bytes received so far.</summary>
+    public class Upload
+    {
+        public int Id, Owner, Xsd;
+        public string Name, Path, Description, OpId, Computer;
+        public byte[] Checksum;
+        public long Size;
+        public DateTime Modified, Created, Uploaded;
+        public MemoryStream Data = new MemoryStream();
+        public bool Complete, Deleted;
+    }
+
+    public static class Store
+    {
+        public const string Ns = "http://GET.sydevan.com/";
+        public const string Version = "1.1.0.1600";
+
+        /// <summary>Every web method runs under this lock: the data is shared by all requests.</summary>
+        public static readonly object Lock = new object();
+
+        public static BODictionary Dictionary;
+        public static string DictionaryHash;
+        public static readonly List<BOEntity> Entities = new List<BOEntity>();
+        public static readonly List<BORelation> Relations = new List<BORelation>();
+        public static readonly List<User> Users = new List<User>();
+        public static readonly List<CmCase> Cases = new List<CmCase>();
+        public static readonly List<StoredFilter> Filters = new List<StoredFilter>();
+        public static readonly Dictionary<int, string[]> Xsds = new Dictionary<int, string[]>();
+        public static readonly List<Upload> Uploads = new List<Upload>();
+        public static readonly List<CaseMgmtFilterEntry> CaseFilters = new List<CaseMgmtFilterEntry>();
+
+        static Store()
+        {
+            Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GETServer.data.xml"));
+        }
+
+        public static void Load(string file)
+        {
+            XDocument doc = XDocument.Load(file);
+            XElement root = doc.Root;
+
+            Dictionary = Read<BODictionary>(root.Element("BODictionary"));
+            BODictionary.Instance = Dictionary;
+            DictionaryHash = BODictionary.InstanceHash;
+
+            Entities.AddRange(Read<ArrayContainer<BO>>(root.Element("Entities")).Array.Cast<BOEntity>());
+            foreach (BORelation r in Read<ArrayContainer<BO>>(root.Element("Relations")).Array.Cast<BORelation>())
+            {
+                // the relation's ends become the stored entities, so that filters on them see their properties
+                r.SourceEntity = Entity(r.SourceID) ?? r.SourceEntity;
+                r.DestEntity = Entity(r.DestID) ?? r.DestEntity;
+                Relations.Add(r);
+            }
+
+            foreach (XElement u in root.Element("Users").Elements("User"))
+                Users.Add(new User
+                {
+                    Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
+                    First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
+                    Descriptor = Read<UserDescriptor>(u.Element("UDesc")), OpIds = ((string)u.Attribute("opids")).Split(','),
+                });
+
+            foreach (XElement c in root.Element("Cases").Elements("Case"))
+            {
+                User creator = UserById((int)c.Attribute("creator"));
+                CmCase cm = CaseBook.New(creator, (string)c.Attribute("botype"), (int)c.Attribute("boid"), (string)c.Attribute("title"),
+                    (string)c.Attribute("description"), (string)c.Attribute("opid"), DateTimeOffset.Parse((string)c.Attribute("created")));
+                foreach (XElement m in c.Elements("Comment"))
+                    cm.CaseCommentList.Add(new CmCaseComment { CommentTitle = (string)m.Attribute("title"), CommentDescription = m.Value,
+                        CommentDate = DateTimeOffset.Parse((string)m.Attribute("date")), UserCommentInfo = UserById((int)m.Attribute("user")).Info });
+            }
+
+            foreach (XElement f in root.Element("Filters").Elements("Filter"))
+                Filters.Add(new StoredFilter
+                {
+                    Owner = (int)f.Attribute("user"),
+                    Filter = new UserFilter((int)f.Attribute("id"), (string)f.Attribute("target"),
+                        (UserFilterTask)Enum.Parse(typeof(UserFilterTask), (string)f.Attribute("task")), (string)f.Attribute("name"),
+                        Convert.ToBase64String(Encoding.UTF8.GetBytes(f.Value)), DateTime.Now, DateTime.Now),
+                });
+
+            foreach (XElement x in root.Element("UploadXsds").Elements("Xsd"))
+                Xsds[(int)x.Attribute("id")] = new[] { (string)x.Attribute("name"), x.Value };
+        }
+
+        /// <summary>Reads an element of the data file with the wire type's own reader.</summary>
+        public static T Read<T>(XElement e) where T : System.Xml.Serialization.IXmlSerializable, new()
+        {
+            T t = new T();
+            using (XmlReader reader = XmlReader.Create(new StringReader(e.ToString()), new XmlReaderSettings { IgnoreWhitespace = true, IgnoreComments = true }))
+            {
+                reader.MoveToContent();
+                t.ReadXml(reader);
+            }
+            return t;
+        }
+
+        public static BOEntity Entity(int id)
+        {
+            return Entities.FirstOrDefault(e => e.ID == id);
+        }
+
+        public static User UserById(long? id)
+        {
+            return Users.FirstOrDefault(u => u.Id == id);
+        }
+
+        /// <summary>The user that the client's session chunk names (login and machine id), or null.</summary>
+        public static User UserOf(string cid)
+        {
+            try
+            {
+                string login = ClientID.DecodeFromChunk(cid).Login;
+                return Users.FirstOrDefault(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>The signed-in user of the session, or null.</summary>
+        public static User Session(string cid)
+        {
+            User u = UserOf(cid);
+            return u != null && u.SignedIn ? u : null;
+        }
+    }
+}

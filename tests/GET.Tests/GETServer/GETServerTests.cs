@@ -1,0 +1,166 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Security;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.MessagingLayer;
+using Com.Sydevan.Utilities.DataStructures;
+using Xunit;
+
+namespace GET.Tests.GETServer
+{
+    /// <summary>Starts the server stand-in on a free port, points the client's settings at it and initializes Messaging.</summary>
+    public sealed class StandIn : IDisposable
+    {
+        readonly string script, port;
+        string dir;
+
+        public StandIn()
+        {
+            DirectoryInfo root = new DirectoryInfo(Environment.CurrentDirectory);
+            while (root != null && !File.Exists(Path.Combine(root.FullName, "stubs", "GETServer", "run")))
+                root = root.Parent;
+            if (root == null)
+                throw new InvalidOperationException("Run the tests from the repository (stubs/GETServer/run not found)");
+            script = Path.Combine(root.FullName, "stubs", "GETServer");
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
+            l.Stop();
+            Run("run");
+            try
+            {
+                Configure();
+            }
+            catch
+            {
+                Run("stop");
+                throw;
+            }
+        }
+
+        void Configure()
+        {
+            dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(dir, "config"));
+            File.WriteAllText(Path.Combine(dir, "ClientSettings.xml"), "<Settings><Section name=\"Connection\"><Value key=\"ServerURL\">127.0.0.1/</Value>" +
+                "<Value key=\"HttpPort\" type=\"System.Int32\">" + port + "</Value></Section></Settings>");
+            File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings/>");
+            ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
+            // Messaging reads this application setting when first touched, and the test host's configuration (the
+            // runner's, or System.Web's once a test has used it) has none: Messaging starts on a configuration that has it.
+            FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            object saved = field.GetValue(null);
+            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            object system = Activator.CreateInstance(client, true);
+            Configuration config = (Configuration)client.GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+            config.AppSettings.Settings.Add("GlobalWebServiceEndpointUri", "http://127.0.0.1:" + port + "/");
+            field.SetValue(null, system);
+            try
+            {
+                Initialize();
+            }
+            finally
+            {
+                field.SetValue(null, saved);
+            }
+        }
+
+        // Apart, so that Messaging's type initializer runs only once the setting is there.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void Initialize()
+        {
+            Messaging.Initialize(Path.Combine(dir, "MessagingSettings.xml"), "GET.Tests ", TriStateEnum.False, null);
+        }
+
+        void Run(string command)
+        {
+            Process p = Process.Start(new ProcessStartInfo("bash", Path.Combine(script, command) + " " + port) { UseShellExecute = false });
+            p.WaitForExit();
+            if (p.ExitCode != 0)
+                throw new InvalidOperationException(command + " failed");
+        }
+
+        /// <summary>Signs in as the data file's first user and loads the server's business dictionary.</summary>
+        public void SignIn()
+        {
+            Assert.True(Messaging.Authenticate("alice", "alice-pass", false).Succeeded);
+            Messaging.CheckDictionary();
+        }
+
+        public void Dispose()
+        {
+            Run("stop");
+            Directory.Delete(dir, true);
+        }
+    }
+
+    [CollectionDefinition("GETServer", DisableParallelization = true)]
+    public class GETServerCollection : ICollectionFixture<StandIn>
+    {
+    }
+
+    [Collection("GETServer")]
+    public class GETServerTests
+    {
+        readonly StandIn server;
+
+        public GETServerTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void LicenceModeIsRefused()
+        {
+            Assert.Equal(LicenseMode.InvalidServerLicense, Messaging.GetLicenseMode());
+        }
+
+        [Fact]
+        public void SignsInADataFileUserAndRefusesAWrongPassword()
+        {
+            Messaging.Disconnect();
+            UserDescriptor wrong = Messaging.Authenticate("bruno", "not-his", false);
+            Assert.False(wrong.Succeeded);
+            Assert.Equal(AuthenticationFailErrorCodeEnum.WrongPasswordForUser, wrong.Error);
+            UserDescriptor right = Messaging.Authenticate("bruno", "bruno-pass", false);
+            Assert.True(right.Succeeded);
+            Assert.Equal("bruno", right.Profile.Name);
+            Messaging.Disconnect();
+        }
+
+        [Fact]
+        public void SearchWithAFilterReturnsTheMatchingEntitiesOnly()
+        {
+            server.SignIn();
+            BOEntityDef company = BODictionary.GetEntityDef("COMPANY");
+            BOFilter f = new BOFilter(company, new BOAtomicFilterNode(company.Properties["COUNTRY"], AtomicOperatorEnum.Equal, new object[] { "BB" }));
+            MessagingError err;
+            BOList found = Messaging.GetBOsMatchingEx(f, company.Properties.Values, false, out err);
+            Assert.Equal(new[] { "Bristane Works", "Elmsfarrow Logistics" }, found.Cast<BO>().Select(b => (string)b["NAME"]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void ACreatedCaseIsListed()
+        {
+            server.SignIn();
+            BOEntity target = new BOEntity(BODictionary.GetEntityDef("COMPANY"), 5);
+            CmCase created = Messaging.CreateAndGetCase(target, "Late filings", "Three years late", "OP1");
+            int? rows, pages;
+            DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
+            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && (string)r["m_casetitle"] == "Late filings");
+        }
+    }
+}
