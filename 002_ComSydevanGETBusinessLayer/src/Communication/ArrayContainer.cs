@@ -155,7 +155,6 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
                 else
                 {
                     string instanceType = reader.GetAttribute("type");
-                    // Not used below.
                     bool isEmpty = reader.IsEmptyElement;
                     if (instanceType == null)
                     {
@@ -166,10 +165,10 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
                     T newInstance;
                     newInstance = CreateElement(instanceType);
                     serializedItems.Add(newInstance);
-                    // The element's own ReadXml decides where it leaves the reader, and the checks
-                    // below cover both empty and non-empty endings.
+                    // The element's own ReadXml decides where it leaves the reader: on an empty
+                    // element, on its end tag, or past it (then on the next Elmt, which stays unread).
                     newInstance.ReadXml(reader);
-                    if (reader.IsEmptyElement)
+                    if (isEmpty && reader.IsEmptyElement)
                     {
                         reader.Read();
                     }

@@ -5,6 +5,7 @@ using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Encryption;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Xunit;
@@ -40,6 +41,33 @@ namespace GET.Tests.BusinessLayer
             Assert.All(back.Content.Array, b => Assert.Equal("Company", ((BOEntity)b).Type.Name));
             Assert.Equal("Zeta", back.Content.Array[1]["Name"]);
             Assert.Equal(12.5, back.Content.Array[0]["Turnover"]);
+        }
+
+        [Fact]
+        public void ARelationWithoutPropertiesAfterOneWithThemIsReadBack()
+        {
+            BOEntity acme = TestDictionary.NewCompany(1, "Acme", 1), zeta = TestDictionary.NewCompany(2, "Zeta", 2);
+            BORelationDef owns = BODictionary.GetRelationDef("Owns");
+            var first = new BORelation(owns, 7, acme, zeta);
+            first["Share"] = 0.5;
+            var rels = new[] { first, new BORelation(owns, 8, zeta, acme) };
+
+            var sw = new StringWriter();
+            using (var w = XmlWriter.Create(sw))
+            {
+                w.WriteStartElement("Relations");
+                new ArrayContainer<BORelation>(rels).WriteXml(w);
+                w.WriteEndElement();
+            }
+            var back = new ArrayContainer<BORelation>();
+            using (var r = XmlReader.Create(new StringReader(sw.ToString())))
+            {
+                r.MoveToContent();
+                back.ReadXml(r);
+            }
+
+            Assert.Equal(new[] { 7, 8 }, back.Array.Select(b => b.ID));
+            Assert.Equal(0.5, back.Array[0]["Share"]);
         }
 
         [Fact]

@@ -3,7 +3,8 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 
 namespace GET.Tests.BusinessLayer
 {
-    /// <summary>A business dictionary with one entity, Company (Name, Turnover), loaded for the tests.</summary>
+    /// <summary>A business dictionary with one entity, Company (Name, Turnover), and one relation, Owns (Share) from a
+    /// company to a company, loaded for the tests.</summary>
     public static class TestDictionary
     {
         static readonly BODictionary dict = Build();
@@ -18,8 +19,10 @@ namespace GET.Tests.BusinessLayer
                 { "Turnover", new BOPropertyDef("Turnover", amount) },
             };
             var company = new BOEntityDef("Company", "$Name$", props, new BOKPICategory("root"), false, false);
+            var owns = new BORelationDef("Owns", company, company, "owner", "owned", new BOKPICategory("root"));
+            owns.Properties.Add("Share", new BOPropertyDef("Share", amount));
             return new BODictionary(new BOTypeDefList { { "Text", text }, { "Amount", amount } },
-                new BOEntityDefList { { "Company", company } }, new BORelationDefList(), null);
+                new BOEntityDefList { { "Company", company } }, new BORelationDefList { { "Owns", owns } }, null);
         }
 
         public static BOEntityDef Company

@@ -59,15 +59,12 @@ namespace GET.Tests.GETServer
                 "<Value key=\"HttpPort\" type=\"System.Int32\">" + port + "</Value></Section></Settings>");
             File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings/>");
             ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
-            // Messaging reads this application setting when first touched, and the test host's configuration (the
-            // runner's, or System.Web's once a test has used it) has none: Messaging starts on a configuration that has it.
+            // Messaging reads GlobalWebServiceEndpointUri from App.config when first touched; once System.Web has been
+            // used (by earlier tests: this collection runs last), Mono reads appSettings from System.Web's configuration
+            // instead, which has none: Messaging starts on the test assembly's own configuration.
             FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
             object saved = field.GetValue(null);
-            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            object system = Activator.CreateInstance(client, true);
-            Configuration config = (Configuration)client.GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
-            config.AppSettings.Settings.Add("GlobalWebServiceEndpointUri", "http://127.0.0.1:" + port + "/");
-            field.SetValue(null, system);
+            field.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             try
             {
                 Initialize();
@@ -78,7 +75,7 @@ namespace GET.Tests.GETServer
             }
         }
 
-        // Apart, so that Messaging's type initializer runs only once the setting is there.
+        // Apart, so that Messaging's type initializer runs only once the configuration is swapped.
         [MethodImpl(MethodImplOptions.NoInlining)]
         void Initialize()
         {

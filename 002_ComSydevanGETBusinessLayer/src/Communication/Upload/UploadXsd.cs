@@ -40,7 +40,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
             ID = UploadXmlHelper.Int(reader, "id", 0);
             FileName = UploadXmlHelper.Text(reader, "file");
             Description = UploadXmlHelper.Text(reader, "desc");
-            XsdType = UploadXmlHelper.Int(reader, "type", 0);
+            XsdType = UploadXmlHelper.Int(reader, "xsdtype", 0);
             File_Content = UploadXmlHelper.Bytes(reader, "content");
             UploadXmlHelper.End(reader);
         }
@@ -50,7 +50,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
             UploadXmlHelper.Write(writer, "id", ID);
             UploadXmlHelper.Write(writer, "file", FileName);
             UploadXmlHelper.Write(writer, "desc", Description);
-            UploadXmlHelper.Write(writer, "type", XsdType);
+            UploadXmlHelper.Write(writer, "xsdtype", XsdType);
             UploadXmlHelper.Write(writer, "content", File_Content);
         }
 

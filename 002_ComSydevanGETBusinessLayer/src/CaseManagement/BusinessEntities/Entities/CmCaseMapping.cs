@@ -211,6 +211,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 RoleTypeId = Int32.Parse(reader.GetAttribute("RoleTypeId"));
                 
             }
+            if (reader.IsEmptyElement) { reader.Read(); return; }
             // read element
             reader.ReadStartElement();
 

@@ -176,6 +176,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 this.ContactAddress = (reader.GetAttribute("ContactAddress").ToString());
             }
 
+            if (reader.IsEmptyElement) { reader.Read(); return; }
             reader.ReadStartElement();
 
             // The two dictionaries are read only in this order, matching WriteXml. Each is
