@@ -38,11 +38,11 @@ namespace Com.Sydevan.GET.ClientApp
         /// <summary>
         /// Read-only lookup that returns null for unknown keys instead of throwing.
         /// </summary>
-        public object this[string key]
+        public string this[string key]
         {
             get
             {
-                return parms.ContainsKey(key) ? parms[key] : null;
+                return parms.ContainsKey(key) ? (string)parms[key] : null;
             }
         }
 

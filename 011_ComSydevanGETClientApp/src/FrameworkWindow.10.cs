@@ -9,7 +9,6 @@ using System.Xml;
 using System.Net;
 
 using WeifenLuo.WinFormsUI.Docking;
-using WeifenLuo.WinFormsUI.Docking.Helpers;
 using System.Collections;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Config;
@@ -17,13 +16,10 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.ClientApp.Common;
-using Com.Sydevan.GET.ClientApp.Delegates;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.Utilities;
-using Com.Sydevan.Utilities.DataStructures;
 using Com.Sydevan.Utilities.IO;
-using Com.Sydevan.GET.DataGraph.Model;
+using Com.Sydevan.Utilities.DataStructures;
 
 namespace Com.Sydevan.GET.ClientApp
 {

@@ -355,7 +355,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (nAdded > 0)
             {
                 Util.Beep();
-                GETWindow.BlinkCursor(this, Cursors.WaitCursor);
+                GETWindow.BlinkCursor(this, Cursors.WaitCursor, 3);
             }
         }
 

@@ -6,50 +6,29 @@ using System.ComponentModel;
 
 using WeifenLuo.WinFormsUI.Docking;
 using Telerik.WinControls;
-using Telerik.WinControls.KeyboardNavigation;
 using Telerik.WinControls.UI;
-using ExportLayer;
 using Model;
 
 using Com.BelroNex.Helpers;
-using Com.BelroNex.Skin;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.Config.TabConfig;
-using Com.Sydevan.GET.ClientApp.Controller;
 using Com.Sydevan.GET.ClientApp.Controls;
-using Com.Sydevan.GET.ClientApp.Docking;
 using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.GoComponents;
-using Com.Sydevan.GET.ClientApp.Helpers;
 using Com.Sydevan.GET.ClientApp.Properties;
-using Com.Sydevan.GET.ClientApp.Shortcuts;
-using Com.Sydevan.GET.ClientApp.Tasks;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
-using Com.Sydevan.GET.ClientApp.Windows.SearchWindow;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Evaluation;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
-using Com.Sydevan.GET.BusinessLayer.Data;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Tasks;
-using Com.Sydevan.GET.BusinessLayer.User;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.Utilities.Data.Collections;
-using GETClient.WindowsAndControls.Grid.Menu;
 using Telerik.Reporting;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.ErrorDialogs;
-using Telerik.WinControls.Primitives;
 using Telerik.WinControls.Data;
-using Telerik.WinControls.RenderObjects;
-using Com.Sydevan.GET.ClientApp.Tasks.Contextual;
 using Com.Sydevan.GET.AdminLayer;
-using Com.Sydevan.Framework.UserControls;
 using Com.Sydevan.Utilities;
 
 
@@ -58,7 +37,6 @@ namespace Com.Sydevan.GET.ClientApp
 {
     public sealed partial class FrameworkWindow
     {
-        public Com.Sydevan.GET.ClientApp.FrameworkDialogs.LegendDlgEx LegendWindow { get { return _LegendWindow; } }
 
         #region Contextual Action handling
 
@@ -571,10 +549,9 @@ namespace Com.Sydevan.GET.ClientApp
                             // Post filter
                             if (postFilter != null)
                             {
-                                // Match may return something that is not a BORelationList; the
-                                // "as" cast then gives null, and that case is reported as an empty
-                                // result below.
-                                neighbours = postFilter.Match(neighbours) as BORelationList;
+                                // Match returns a BOList, turned back into the relation list; an
+                                // empty result is reported below.
+                                neighbours = (BORelationList)postFilter.Match(neighbours);
                             }
 
                             // An empty result after post filtering is reported as EmptyResult with
@@ -697,7 +674,7 @@ namespace Com.Sydevan.GET.ClientApp
                     // Post filter
                     if (postFilter != null)
                     {
-                        neighbours = postFilter.Match(neighbours) as BORelationList;
+                        neighbours = (BORelationList)postFilter.Match(neighbours);
                     }
 
                     if (neighbours == null || neighbours.Count == 0)

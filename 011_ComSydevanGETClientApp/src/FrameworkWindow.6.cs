@@ -10,9 +10,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 using Com.BelroNex.Helpers;
-using Com.Sydevan.GET.UCFacilities.Windows;
-using Com.Sydevan.GET.ClientApp.CSManagerLayer;
-using Com.Sydevan.GET.ClientApp.Security;
 using Com.Sydevan.Utilities;
 using XPExplorerBar;
 using WeifenLuo.WinFormsUI.Docking;
@@ -22,10 +19,8 @@ using Telerik.WinControls.UI;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Dictionary.Services;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.BusinessLayer.Communication;
-using Com.Sydevan.GET.BusinessLayer.Filters;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.AdminLayer;
@@ -33,34 +28,12 @@ using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 
-using Com.Sydevan.GET.Model;
-using Com.Sydevan.GET.Model.Business;
-using Com.Sydevan.GET.Model.Languages.Data.Prop;
-using Com.Sydevan.GET.Model.Languages.Data.Type;
-using Com.Sydevan.GET.Model.Business.BOContainers;
-using Com.Sydevan.GET.Model.Business.Collections;
-using Com.Sydevan.GET.Model.Security.Accounts;
-using Com.Sydevan.GET.Model.Windows;
-using Com.Sydevan.GET.Model.Utils;
-using Com.Sydevan.GET.Model.Windows.Metamodel.Xml;
-using Com.Sydevan.GET.Model.Windows.DockingSystem;
 
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends;
-using Com.Sydevan.GET.ClientApp.ContextualActions;
 using Com.Sydevan.GET.ClientApp.Extensions;
 using System.Reflection;
-using Com.GET.Model;
 using Com.Sydevan.GET.ClientApp.Controls.Expandos;
-using Com.Sydevan.GET.ClientApp.Renderers;
-using Com.Sydevan.GET.ClientApp.Windows.UserControls.Panel;
-using Com.GET.Model.Business.DataAccess;
-using Com.GET.Model.Business.Metamodel;
-using Com.Sydevan.GET.ClientApp.Windows.UserControls.Specific.STTRACE;
-using Com.Sydevan.NotifyIconLib;
-using Com.Sydevan.GET.Model.Transactions;
-using Com.Sydevan.GUIFramework.Buildings.STSDK.Compliance;
-using Com.Sydevan.GET.ClientApp.Windows.UserControls.Stock10;
 
 #endregion
 
@@ -144,7 +117,7 @@ namespace Com.Sydevan.GET.ClientApp
 			GETMessageBox.Show(title, message, MessageBoxButtons.OK, icon);
 		}
 
-		public void ManageMessagingError(MessagingError error, int recordCount)
+		public void ManageMessagingError(MessagingError error, int recordCount = 0)
 		{
 			GETWindow.ManageMessagingErrorStatic(this, error, recordCount);
 		}
@@ -442,7 +415,7 @@ namespace Com.Sydevan.GET.ClientApp
 
 		private void tskMain_ExpandoAdded(object sender, XPExplorerBar.ExpandoEventArgs e)
 		{
-			e.Expando.SetExpandoGETStyle();
+			ExpandoDraw.SetExpandoGETStyle(e.Expando);
 		}
 
 		private void treeNavigate_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -460,7 +433,7 @@ namespace Com.Sydevan.GET.ClientApp
 			{
 				parms = string.Format("fn={0}", fn);
 			}
-			ContextTaskSendToCaseManagement(null, new BOList(), parms, frameworkDockPanel);
+			ContextTaskSendToCaseManagement(null, new BOList(), parms, frameworkDockPanel, null);
 		}
 
 		//AUTO-UPDATE

@@ -26,33 +26,21 @@ using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.Utilities;
-using Com.Sydevan.Utilities.UserInterface.Dialogs;
 using Telerik.WinControls.Localization;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Localization;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Subscriptions;
-using Com.Sydevan.GET.ClientApp.Windows.Dashboard;
 using System.Timers;
 using System.Net.Security;
 using Com.Sydevan.Utilities.DataStructures;
 using Timer = System.Windows.Forms.Timer;
 using TaskBand = XPExplorerBar.Expando;
-using Com.Sydevan.GET.BusinessLayer.Maintenance;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Lifecycle;
-using Com.Sydevan.GET.BusinessLayer.Abstract;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Relational;
-using Com.Sydevan.GET.ClientApp.Windows.BOWindows.Wizards;
-using Com.Sydevan.GET.ClientApp.Windows.DashboardWindows;
 #if (WITH_DEVOVERFLOW)
 using Com.Sydevan.GET.ClientApp.Windows.DevOverflow;
 #endif
 
 using Com.Sydevan.GET.BusinessLayer;
 using System.Windows.Forms.Design;
-using Com.Sydevan.GET.ClientApp.Windows.BOWindows;
-using Com.Sydevan.GET.BusinessLayer.Models.Entities.Myria;
-using Com.Sydevan.GET.ClientApp.Windows.Dashboard.FichePointWindow;
 
 #endregion
 
@@ -73,14 +61,14 @@ namespace Com.Sydevan.GET.ClientApp
                 // Check if the global _opIdList has any elements and get opids only with role assigned
                 if ((this._opIdList != null) && this._opIdList.Any())
                 {
-                    cmUserInfo = Messaging.GetCmUserInfo(OpIdList: _opIdList);
+                    cmUserInfo = Messaging.GetCmUserInfo(opIdList: _opIdList);
                     filteredOpIds = cmUserInfo.OpidRoleDict.Where(x => x.Value > -1).Select(y => y.Key).ToList();
                 }
 
 
                 else if ((opIdList != null) && opIdList.Any())
                 {
-                    cmUserInfo = Messaging.GetCmUserInfo(OpIdList: opIdList);
+                    cmUserInfo = Messaging.GetCmUserInfo(opIdList: opIdList);
                     filteredOpIds = ((cmUserInfo != null) && (cmUserInfo.OpidRoleDict != null) && (cmUserInfo.OpidRoleDict.Keys != null) && cmUserInfo.OpidRoleDict.Keys.Any())
                         ? cmUserInfo.OpidRoleDict.Where(x => x.Value > -1).Select(y => y.Key).ToList()
                         : new List<string>();

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 using System.ComponentModel;
-using NGenerics.Patterns;
 using System.Net;
 using System.Xml;
 
@@ -19,14 +18,10 @@ using Northwoods.Go;
 
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.List;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Security;
-using Com.Sydevan.GET.BusinessLayer.ClientConfiguration;
-using Com.Sydevan.GET.BusinessLayer.Transfer;
-using Com.Sydevan.GET.BusinessLayer.Misc;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 
 using Com.Sydevan.GET.Exceptions;
@@ -39,8 +34,6 @@ using Com.Sydevan.GET.ClientApp.Windows;
 using DashDescriptor = Com.Sydevan.GET.ClientComponents.DashboardDescriptor;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientComponents;
-using Com.Sydevan.GET.BusinessLayer.Alert;
-using Com.Sydevan.GET.BusinessLayer.UserSettings;
 
 
 

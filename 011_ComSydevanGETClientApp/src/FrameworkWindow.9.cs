@@ -9,38 +9,26 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Export;
-using Com.Sydevan.GET.BusinessLayer.Graph;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.GoComponents.Graph;
 using Com.Sydevan.GET.ClientApp.GoComponents.IconManagement;
-using Com.Sydevan.GET.ClientApp.GoComponents.Layout;
-using Com.Sydevan.GET.ClientApp.Graph;
 using Com.Sydevan.GET.ClientApp.Windows;
-using Com.Sydevan.GET.ClientApp.Windows.DatabusManager;
 using Com.Sydevan.GET.Exceptions;
-using Com.Sydevan.GET.ExportLayer.Excel;
 using Com.Sydevan.GET.MessagingLayer;
 using System.IO;
 using WeifenLuo.WinFormsUI.Docking;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Graph;
-using Com.Sydevan.GET.DataGraph.Graph;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ConfigurationLayer;
-using ClientLockMode = Com.Sydevan.GET.ClientApp.Config.UserSettings.ClientLockMode;
 using XPExplorerBar;
 using System.Diagnostics;
-using Com.Sydevan.GET.ClientApp.GoComponents.PCFX;
 using Telerik.WinControls.UI;
-using Com.Sydevan.GET.ClientApp.Panels;
 using Telerik.WinControls;
 using System.Xml;
 using System.Resources;
-using GeneralResources = Com.Sydevan.GET.ClientApp.Config.GeneralResources;
+using GeneralResources = Com.Sydevan.GET.ClientApp.GeneralResources;
 using System.Xml.XPath;
 
 namespace Com.Sydevan.GET.ClientApp
@@ -56,7 +44,7 @@ namespace Com.Sydevan.GET.ClientApp
       {
          // #642: file is now configurable
          string xmlflowDefinitionFilePath = ClientSettings.FlowDefinitionFileName;
-         ResourceManager rm = new ResourceManager(typeof(Com.Sydevan.GET.ClientApp.Config.GeneralResources)); // change this if you want to pickup a specific ResourceSet
+         ResourceManager rm = new ResourceManager(typeof(Com.Sydevan.GET.ClientApp.GeneralResources)); // change this if you want to pickup a specific ResourceSet
          XmlDocument xmlDoc = new XmlDocument();
          // With no resolver, a DTD or external entity in the flow definition file is never fetched
          // while loading it.
@@ -418,12 +406,11 @@ namespace Com.Sydevan.GET.ClientApp
             // reads connected.
             switch (Config.ClientSettings.ConnectionProtocol)
             {
-               case ClientSettings.ProtocolTypeEnum.Http:
+               case ClientSettings.ProtocolTypeEnum.HTTP:
                   stripConnection.Image = GeneralResources.connected_http;
                   stripConnection.ToolTipText = _T(GeneralResources._sp_m_UnsecuredCnx);
                   break;
-               case ClientSettings.ProtocolTypeEnum.Https:
-               case ClientSettings.ProtocolTypeEnum.HttpsDev:
+               case ClientSettings.ProtocolTypeEnum.HTTPS:
                   stripConnection.Image = GeneralResources.connected_https;
                   stripConnection.ToolTipText = _T(GeneralResources._sp_m_SecuredCnx);
                   break;

@@ -8,22 +8,15 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.ClientApp.Windows.Helpers;
-using Com.Sydevan.GET.ClientApp.Windows.ViewModel;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ClientApp.Config;
 using System.IO;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.BusinessLayer.SharedObjects;
-using Com.Sydevan.GET.ClientApp.Windows.ViewWindows;
 using Com.Sydevan.GET.ClientComponents;
-using Com.Sydevan.GET.BusinessLayer.GraphLayer;
 using System.Diagnostics;
-using Com.Sydevan.GET.BusinessLayer.DataProvider;
 using Com.Sydevan.Utilities;
-using Com.Sydevan.GET.Utilities;
 
 namespace Com.Sydevan.GET.ClientApp
 {
@@ -39,7 +32,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (Messaging.GetSessionStatus(false) == Messaging.SessionStatus.CanceledByServer)
             {
                 MessagingError error = new MessagingError(ResponseStatus.Failed, null, null, 0);
-                Abstract.GETWindow.ManageMessagingErrorStatic(this, error, 0);
+                Windows.Abstract.GETWindow.ManageMessagingErrorStatic(this, error, 0);
                 return;
             }
 
@@ -144,7 +137,7 @@ namespace Com.Sydevan.GET.ClientApp
 
                     TaskMapElement tme = _taskMap[args.Task];
 
-                    CaseMgmtRole cmRole = Messaging.UserInfo.CaseManagementRole;
+                    BusinessLayer.CaseManagement.CaseUserRole cmRole = Messaging.UserInfo.CaseManagementRole;
 
                     // Shoud we send these tasks to Case Management ?
                     if (tme.FunctionCode.Equals(EUFunctionsEnum.USE_CM_RISK_PROFILER))

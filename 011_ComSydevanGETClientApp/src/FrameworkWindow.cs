@@ -6,51 +6,26 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using WeifenLuo.WinFormsUI.Docking;
 using Telerik.WinControls.UI;
-using WorldComplianceObjects;
-using WorldComplianceObjects.GraphDataProcess;
 
 using System.Linq;
-using Com.Sydevan.GET.ClientApp.Windows.Documentation;
 
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Communication;
-using Com.Sydevan.GET.BusinessLayer.Communication.Responses;
-using Com.Sydevan.GET.BusinessLayer.Communication.Requests;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Exceptions;
 using Com.Sydevan.GET.BusinessLayer.Security;
-using Com.Sydevan.GET.BusinessLayer.Communication.Requests.Tabular;
-using Com.Sydevan.GET.BusinessLayer.Communication.Responses.ClientServer;
 
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ConfigurationLayer;
-using Com.Sydevan.GET.ConfigurationLayer.Alerts;
 using Com.Sydevan.GET.ExportLayer;
-using Com.Sydevan.GET.ExportLayer.Reports;
-using Com.Sydevan.GET.Utilities;
 using Com.Sydevan.GET.ClientApp.Controls.Expandos;
-using Com.Sydevan.GET.Model;
 using Com.Sydevan.GET.ClientApp;
-using Com.Sydevan.GET.ClientApp.Graph;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Reporting;
-using Com.Sydevan.GET.ClientApp.Windows.Selection;
-using Com.Sydevan.GET.ClientComponents.Controls.Pagers;
-using Com.Sydevan.GET.ClientComponents.Controls.Grids;
-using Com.Sydevan.GET.ClientComponents.Components.Filtering;
-using Com.Sydevan.GET.ClientComponents.Controls.Printables;
-using Com.Sydevan.GET.ClientComponents.Controls.SideTable;
-using Com.Sydevan.GET.ClientComponents.Controls.Reporting;
-using Com.Sydevan.GET.ClientComponents.Controls.Grouping;
-using Com.Sydevan.GET.ClientComponents.Farm;
 using Com.Sydevan.GET.ClientComponents.PrintableReports;
-using Com.Sydevan.GET.ExportLayer.Entities;
 using Telerik.WinControls.Data;
-using Com.Sydevan.GET.ClientApp.ECWWorkflow;
 using Microsoft.Win32;
 using Com.Sydevan.GET.ClientApp.Windows.UploadXML;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement;
@@ -253,12 +228,12 @@ namespace Com.Sydevan.GET.ClientApp
         private void menuExAnte_Upload_Click(object sender, EventArgs e)
         {
             // The session is checked before any window opens. When the session is down, the
-            // standard session error path is used and no rollback is requested, because nothing
-            // has been sent yet.
+            // standard session error path is used with no record count, because nothing has been
+            // sent yet.
             if (Messaging.GetSessionStatus(false) == Messaging.SessionStatus.DISCONNECTED)
             {
                 MessagingError err = new MessagingError(ResponseStatus.SESSION_DOWN);
-                ManageMessagingError(err, LocalRequestManager.RollBackMode.ROLLBACK_NOT_REQUIRED);
+                ManageMessagingError(err, 0);
                 return;
             }
 
@@ -270,7 +245,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (Messaging.GetSessionStatus(false) == Messaging.SessionStatus.DISCONNECTED)
             {
                 MessagingError err = new MessagingError(ResponseStatus.SESSION_DOWN);
-                ManageMessagingError(err, LocalRequestManager.RollBackMode.ROLLBACK_NOT_REQUIRED);
+                ManageMessagingError(err, 0);
                 return;
             }
 
@@ -466,7 +441,7 @@ namespace Com.Sydevan.GET.ClientApp
         {
             if (transferWnd == null)
             {
-                transferWnd = new UploadTransferXMLWindow();
+                transferWnd = new UploadTransferXMLWindow(false);
                 transferWnd.Show(frameworkDockPanel, DockState.Document);
             }
             else
@@ -480,7 +455,7 @@ namespace Com.Sydevan.GET.ClientApp
         {
             if (uploadselectedWnd == null)
             {
-                uploadselectedWnd = new UploadSelectXMLWindow();
+                uploadselectedWnd = new UploadSelectXMLWindow(false);
                 uploadselectedWnd.EventSelectXMLhandler += RefreshStatusUploadXMLWindow;
 
                 if (show)
@@ -604,7 +579,7 @@ namespace Com.Sydevan.GET.ClientApp
         {
             WorkerParams parms = e.Argument as WorkerParams;
             MessagingError err;
-            bool result = Messaging.LoadBO(parms.Entity,
+            Messaging.LoadBO(parms.Entity,
                                            (from p in parms.Entity.Type.Properties.Values
                                             where !p.Name.StartsWith("$HH$")
                                             select p).ToList(), out err); 

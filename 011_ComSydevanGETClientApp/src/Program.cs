@@ -19,8 +19,6 @@ using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.Model;
-using Com.Sydevan.GET.WorldComplianceObjects;
 using Com.Sydevan.Utilities;
 using System.Globalization;
 using System.IO;

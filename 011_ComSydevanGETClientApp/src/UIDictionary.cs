@@ -8,7 +8,6 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.AdminLayer;
-using Com.BelroNex.Controls;
 using ComboBox = System.Windows.Forms.ComboBox;
 
 using Telerik.WinControls.UI;

@@ -8,7 +8,6 @@ using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.AdminLayer;
-using Com.Sydevan.Framework.Util;
 
 
 namespace Com.Sydevan.GET.ClientApp

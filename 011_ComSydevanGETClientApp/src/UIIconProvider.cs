@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.GenericBrowseForm;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
@@ -17,7 +16,6 @@ using System.IO;
 using System.Drawing;
 using System.Resources;
 using System.Web.Services.Protocols;
-using Com.Sydevan.GET.ClientApp.DataGraphUI;
 #endregion
 
 namespace Com.Sydevan.GET.ClientApp

@@ -134,7 +134,7 @@ namespace Com.Sydevan.GET.ClientApp
     public bool IsAdvanced
     {
       // Mode is tested as flags, so one entry can be both advanced and standard, or neither.
-      get { return (mode & SearchMenuMode.ADVANCED) > 0; }
+      get { return (mode & SearchMenuMode.Advanced) > 0; }
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ namespace Com.Sydevan.GET.ClientApp
     /// <value>true if this menu point to a standard filter</value>
     public bool IsStandard
     {
-      get { return (mode & SearchMenuMode.STANDARD) > 0; }
+      get { return (mode & SearchMenuMode.Standard) > 0; }
     }
 
     /// <summary>

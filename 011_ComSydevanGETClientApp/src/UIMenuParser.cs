@@ -14,7 +14,6 @@ using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.Forms;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
@@ -22,8 +21,6 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Controls;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.Resources.Language;
-using FrameworkWindow;
 using System.Linq;
 
 namespace Com.Sydevan.GET.ClientApp
@@ -84,7 +81,7 @@ namespace Com.Sydevan.GET.ClientApp
 
 		// The Initialize Subroutine allows me to load an XML file and feed it to the UIMenuParser class.
 
-		public static void Initialize(string xmlDoc, Dictionary<string, TaskMapElement> taskmap)
+		public static void Initialize(string xmlDoc, Dictionary<string, FrameworkWindow.TaskMapElement> taskmap)
 		{
 			UIMenuParser.taskmap = taskmap;
 			if (!File.Exists(xmlDoc))
@@ -647,7 +644,7 @@ namespace Com.Sydevan.GET.ClientApp
 					}
 					else
 					{
-						((ToolStripSeparator)itemSep).Tag = new UIMenu(SearchMenuMode.BasketSearchBoth);
+						((ToolStripSeparator)itemSep).Tag = new UIMenu(SearchMenuMode.Any);
 					}
 					continue;
 				}

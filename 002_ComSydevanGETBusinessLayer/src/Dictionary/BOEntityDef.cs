@@ -304,6 +304,15 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
         }
         #endregion
 
+        /// <summary>
+        /// Whether entities of this type are entities of the given type. The dictionary holds no
+        /// type hierarchy, so a type is only itself.
+        /// </summary>
+        public bool IsA(BOEntityDef def)
+        {
+            return this.Equals(def);
+        }
+
         #region IEquatable<BOEntityDef> Members
 
         public bool Equals(BOEntityDef other)

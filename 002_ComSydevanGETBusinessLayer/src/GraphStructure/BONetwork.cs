@@ -284,6 +284,20 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
         }
 
         /// <summary>
+        /// Gets the inside node holding a certain object, or null when none holds it
+        /// </summary>
+        /// <param name="data">Node data, compared with Equals</param>
+        public INetNode FindInsideNodeByData(TData data)
+        {
+            foreach (INetNode node in insideNodes.Values)
+            {
+                if (Object.Equals(node.Data, data))
+                    return node;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Gets a certain internal edge
         /// </summary>
         /// <param name="from">First node</param>

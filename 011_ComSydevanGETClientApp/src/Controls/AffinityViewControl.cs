@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Sydevan.GET.Business.Exports;
 using System.Drawing;
 using Northwoods.Go;
 using GoVisualLib;
@@ -9,8 +8,6 @@ using GoVisualLib.Classes;
 using System.Windows.Forms;
 using NGenerics.DataStructures.General;
 using System.ComponentModel;
-using Com.Sydevan.GET.Business.Model;
-using Com.Sydevan.GET.Business.IntelligenceGraph;
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;

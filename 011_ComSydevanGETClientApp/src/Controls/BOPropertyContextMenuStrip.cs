@@ -29,21 +29,21 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			// existing key such as "DateTime" does not replace the first image.
 			if (_typeicons == null) {
 				_typeicons = new ImageList();
-				_typeicons.Images.Add("Folder", Properties.GeneralResources.kpicat1);
-				_typeicons.Images.Add("Boolean", Properties.GeneralResources.kpi_bool);
-				_typeicons.Images.Add("Float", Properties.GeneralResources.kpi_float);
-				_typeicons.Images.Add("String", Properties.GeneralResources.kpi_string);
-				_typeicons.Images.Add("Integer", Properties.GeneralResources.kpi_integer);
-				_typeicons.Images.Add("Enum", Properties.GeneralResources.kpi_enum);
-				_typeicons.Images.Add("DateTime", Properties.GeneralResources.kpi_datetime);
-				_typeicons.Images.Add("Money", Properties.GeneralResources.kpinode1);
-				_typeicons.Images.Add("DateTime", Properties.GeneralResources.kpinode1);
-				_typeicons.Images.Add("IBoolean", Properties.GeneralResources.kpi_bool_i);
-				_typeicons.Images.Add("IFloat", Properties.GeneralResources.kpi_float_i);
-				_typeicons.Images.Add("IString", Properties.GeneralResources.kpi_string_i);
-				_typeicons.Images.Add("IInteger", Properties.GeneralResources.kpi_integer_i);
-				_typeicons.Images.Add("IEnum", Properties.GeneralResources.kpi_enum_i);
-				_typeicons.Images.Add("IDateTime", Properties.GeneralResources.kpi_datetime_i);
+				_typeicons.Images.Add("Folder", GeneralResources.kpicat1);
+				_typeicons.Images.Add("Boolean", GeneralResources.kpi_bool);
+				_typeicons.Images.Add("Float", GeneralResources.kpi_float);
+				_typeicons.Images.Add("String", GeneralResources.kpi_string);
+				_typeicons.Images.Add("Integer", GeneralResources.kpi_integer);
+				_typeicons.Images.Add("Enum", GeneralResources.kpi_enum);
+				_typeicons.Images.Add("DateTime", GeneralResources.kpi_datetime);
+				_typeicons.Images.Add("Money", GeneralResources.kpinode1);
+				_typeicons.Images.Add("DateTime", GeneralResources.kpinode1);
+				_typeicons.Images.Add("IBoolean", GeneralResources.kpi_bool_i);
+				_typeicons.Images.Add("IFloat", GeneralResources.kpi_float_i);
+				_typeicons.Images.Add("IString", GeneralResources.kpi_string_i);
+				_typeicons.Images.Add("IInteger", GeneralResources.kpi_integer_i);
+				_typeicons.Images.Add("IEnum", GeneralResources.kpi_enum_i);
+				_typeicons.Images.Add("IDateTime", GeneralResources.kpi_datetime_i);
 			}
 			this.bodef = bodef;
 			this.menuItems = new List<ToolStripMenuItem>();
@@ -66,7 +66,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			foreach (BOKPICategory subcat in kpiCat.SubCategories) {
 				ToolStripMenuItem submenu = new ToolStripMenuItem();
 				submenu.Text = _T(string.Format("m_kpicat_{0}", subcat.Name));
-				submenu.Image = Properties.GeneralResources.kpicat1;
+				submenu.Image = GeneralResources.kpicat1;
 				submenu.CheckOnClick = true;
 				submenu.CheckStateChanged += OnSubCategoryMenuCheckStateChanged;
 				FillStrip(submenu.DropDown, subcat);

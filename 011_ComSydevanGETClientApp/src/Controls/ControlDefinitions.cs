@@ -67,7 +67,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
     {
         None = 0,
         ShortList = 1,
-        AsTree = 2
+        AsTree = 2,
+        TreeViewButton = AsTree
     }
 
     public interface IFilterControl

@@ -10,7 +10,6 @@ using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.Resources;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 

@@ -4,7 +4,6 @@ namespace Com.Sydevan.GET.ClientApp.Controls {
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Com.Sydevan.GET.ClientApp.Dictionary;
 
 	public class GETUserControl: UserControl {
 		bool _translated;

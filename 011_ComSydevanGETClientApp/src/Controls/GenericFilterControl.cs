@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.Client.Controller;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.ClientApp.Config;
 using System.Drawing;

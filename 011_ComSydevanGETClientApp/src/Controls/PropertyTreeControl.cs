@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using System.ComponentModel;
-using NGenerics.Comparers;
 using System.Drawing;
 using System;
 using System.Text.RegularExpressions;
-using Com.Sydevan.GET.BusinessLayer.Accounting;
 
 namespace Com.Sydevan.GET.ClientApp.Controls
 {

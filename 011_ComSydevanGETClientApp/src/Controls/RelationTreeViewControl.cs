@@ -10,7 +10,6 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Filters;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Printing;

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.ComponentModel;
-using Com.BelroNex.Design;
 using Com.BelroNex.Elements;
-using ExportLayer;
 using Com.Sydevan.GET.ConfigurationLayer;
 using GODEF = Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 

@@ -197,7 +197,7 @@ namespace Com.Sydevan.GET.ClientApp.Executors
 					// edge as sub-data rather than drawn as a parallel edge.
 					if (edge == null)
 					{
-						edge = new BOEdge<BORelation>(nextEdgeID++, rel, sourceNode, destNode);
+						edge = new BOEdge<BORelation>(nextEdgeID++, rel, sourceNode, destNode, true, System.Convert.ToSingle(rel.Weight));
 						network.Add(edge);
 					}
 					else

@@ -226,6 +226,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
         /// </summary>
         public void Export(Stream stream)
         {
+            ExportAsCSV(stream, null);
         }
 
         /// <summary>

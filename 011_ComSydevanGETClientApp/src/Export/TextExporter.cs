@@ -498,7 +498,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
             // The same -1 rule applies to relations and entities reaching here directly, so no
             // Type or ID lines are written for them.
             if (obj.ID == -1) { return; }
-            BOType type = obj.Type;
+            BODef type = obj.Type;
 
             //Type and Id first
             WriteFormatted(wr, tabbed, "Type", obj.TypeName);

@@ -8,28 +8,21 @@ using Com.Sydevan.GET.ClientApp.GoComponents.GoColors;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Telerik.WinControls.UI;
-using MessageBox = Com.Sydevan.GET.ClientApp.GETMessageBox;
+using MessageBox = Com.Sydevan.GET.ClientApp.FrameworkDialogs.GETMessageBox;
 using Telerik.WinControls.UI.Docking;
-using Com.Sydevan.GET.Utilities.Graphics;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Controls;
 using System.Drawing;
-using Com.Sydevan.GET.ClientApp.ColorChooser.Controller;
-using Com.Sydevan.GET.ClientApp.ColorChooser.Color;
-using Com.Sydevan.GET.ClientApp.ColorChooser.Models;
 using Com.BelroNex;
 using Com.BelroNex.Helpers;
 using Com.BelroNex.Helpers;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends;
 using System.Windows.Forms;
-using Com.Sydevan.GET.BusinessLayer.Dictionary.SpecialPurposes;
 using Com.Sydevan.GET.ClientApp.Windows;
-using Com.Sydevan.GET.Utilities.Internationalization;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.ClientApp.Properties;
-using Com.Sydevan.GET.Utilities;
 #endregion
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs

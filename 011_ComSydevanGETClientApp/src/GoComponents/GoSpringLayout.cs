@@ -3,7 +3,6 @@ using Northwoods.Go;
 using Northwoods.Go.Layout;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
-using Com.Sydevan.GET.DataGraphDataTypes;
 
 namespace Com.Sydevan.GET.ClientApp.GoComponents
 {

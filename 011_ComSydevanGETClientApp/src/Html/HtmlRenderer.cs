@@ -5,8 +5,6 @@ using System.Linq;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Messaging;
-using Com.Sydevan.GET.BusinessLayer.User;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientComponents;

@@ -1,13 +1,11 @@
 #region using directives
 
 using System.Collections.Generic;
-using Com.Sydevan.GET.ClientApp.AdministrationInterface;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using System.Text.RegularExpressions;
-using Com.Sydevan.GET.BusinessLayer.Common.BusinessEntities.Entities;
 
 #endregion
 namespace Com.Sydevan.GET.ClientApp.Reports {

@@ -4,13 +4,7 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using System.Drawing;
-using Com.Sydevan.GET.ClientComponents.Preview;
-using Com.Sydevan.GET.BusinessLayer.BusinessRules;
-using Com.Sydevan.GET.Model;
 using Com.Sydevan.GET.ClientComponents;
-using Com.Sydevan.GET.ClientApp.Common.Views.HistoricalStatus;
-using Com.Sydevan.GET.Utilities.Configuration;
-using Com.Sydevan.GET.ClientSettings;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.Reports;
 

@@ -22,5 +22,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// unused bits 8, 16, 32 or 64.
         /// </summary>
         Inverted = 128,    // OR 128 = 0x0080
+        Reverse = Inverted,    // the name KPIEventArgs uses
     }
 }

@@ -14,7 +14,6 @@ using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Html;
 using Com.Sydevan.GET.ClientApp.Printing;
-using Com.Sydevan.GET.ClientApp.ResultObject;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;

@@ -301,7 +301,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         /// <summary>
         /// Retrieves the Cm User Information for a particular user
         /// </summary>
-        public static CmUserInfo GetCmUserInfo(int? userId, List<string> opIdList)
+        public static CmUserInfo GetCmUserInfo(int? userId = null, List<string> opIdList = null)
         {
             CmUserInfo response = null;
 

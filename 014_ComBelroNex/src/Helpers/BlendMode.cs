@@ -5,6 +5,7 @@ namespace Com.BelroNex.Helpers {
     /// Selects the gradient blend used for control backgrounds.
     /// </summary>
     public enum BlendMode {
-        None, Blend3D, BlendGlass, BlendWindow, BlendSimple, BlendSunken
+        None, Blend3D, BlendGlass, BlendWindow, BlendSimple, BlendSunken,
+        NoBlend = None
     }
 }

@@ -15,8 +15,13 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
         {
             ID = -1;
             CopyOf = -1;
-            Status = UploadStatus.Pending;
+            status = UploadStatus.Pending;
         }
+
+        /// <summary>
+        /// Raised when the Status of any upload is set to a new value; the sender is the upload.
+        /// </summary>
+        public static event EventHandler<DataUploadEventArgs> DataUploadStatusChanged;
 
         /// <summary>Document id on the server; -1 while the file is only chosen locally.</summary>
         public int ID { get; set; }
@@ -25,7 +30,20 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
         public string Description { get; set; }
         public string OpID { get; set; }
         public int XsdId { get; set; }
-        public UploadStatus Status { get; set; }
+        public UploadStatus Status
+        {
+            get { return status; }
+            set
+            {
+                if (status == value) return;
+                UploadStatus previous = status;
+                status = value;
+                EventHandler<DataUploadEventArgs> handler = DataUploadStatusChanged;
+                if (handler != null)
+                    handler(this, new DataUploadEventArgs(previous, value));
+            }
+        }
+        private UploadStatus status;
         public string ErrorMessage { get; set; }
         /// <summary>Progress of the current step; null when none is running.</summary>
         public int? ProgressPercentage { get; set; }
@@ -62,7 +80,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
             Description = UploadXmlHelper.Text(reader, "desc") ?? string.Empty;
             OpID = UploadXmlHelper.Text(reader, "opid");
             XsdId = UploadXmlHelper.Int(reader, "xsd", 0);
-            Status = UploadXmlHelper.Enum(reader, "status", UploadStatus.Pending);
+            // Read into the field: a freshly read upload has no status change to report.
+            status = UploadXmlHelper.Enum(reader, "status", UploadStatus.Pending);
             ErrorMessage = UploadXmlHelper.Text(reader, "err");
             FileSize = UploadXmlHelper.Long(reader, "size");
             Totalbyte = UploadXmlHelper.Long(reader, "total");
@@ -106,5 +125,22 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Upload
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Event data of a DataUpload status change.
+    /// </summary>
+    public class DataUploadEventArgs : EventArgs
+    {
+        public DataUploadEventArgs(UploadStatus previousStatus, UploadStatus status)
+        {
+            PreviousStatus = previousStatus;
+            Status = status;
+        }
+
+        /// <summary>Status before the change.</summary>
+        public UploadStatus PreviousStatus { get; private set; }
+        /// <summary>Status after the change.</summary>
+        public UploadStatus Status { get; private set; }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using BusinessLayer.BusinessObjects;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;

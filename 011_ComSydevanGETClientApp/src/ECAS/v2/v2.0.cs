@@ -70,8 +70,8 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
 
         private void panel1_Paint(object sender, PaintEventArgs e)
         {
-            Color backgroundColorLight = BackColor.Lighter(20);
-            Color backgroundColorDark = BackColor.Darker(20);
+            Color backgroundColorLight = CustomControlDraw.Lighter(BackColor, 20);
+            Color backgroundColorDark = CustomControlDraw.Darker(BackColor, 20);
 
             Rectangle rect = panel1.ClientRectangle;
             rect.Inflate(-1, -1);

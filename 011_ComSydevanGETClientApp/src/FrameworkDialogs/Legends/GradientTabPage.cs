@@ -6,7 +6,6 @@ using System.Drawing;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.BelroNex;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Attributes;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 {

@@ -8,7 +8,6 @@ using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoColors;
 using Com.Sydevan.GET.ClientApp.Controls;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Attributes;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 {
@@ -199,6 +198,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 				picker.AutoSize = true;
 				picker.AllowColorChange = false;
 				picker.Selectable = false;
+				picker.Click += OnPickerClick;
 			}
 			catch(Exception)
 			{

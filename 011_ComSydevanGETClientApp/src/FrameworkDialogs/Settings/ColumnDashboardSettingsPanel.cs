@@ -3,23 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.Controls;
-using Com.Sydevan.GET.ClientApp.Modeling;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.ClientApp.Windows;
 using System.Xml.Serialization;
 using Com.BelroNex.Elements;
-using Com.BelroNex.Behavior;
 using System.Linq;
 using Com.Sydevan.GET.ClientComponents;
 using Com.BelroNex;
 using Telerik.WinControls.UI;
-using Com.Sydevan.GET.ClientApp.Dashboards;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI.Data;
-using Com.Sydevan.GET.ClientComponents.ValidationDecorators;
-using Com.Sydevan.GET.BusinessLayer.ValidationRules;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.ClientApp.Object;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.BelroNex.Elements;
 using Com.Sydevan.GET.ClientApp.Controls;

@@ -3,8 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.Automation;
-using Com.Sydevan.GET.ClientApp.Core;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ConfigurationLayer;
 

@@ -13,7 +13,6 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.ClientApp.GoComponents.IconManagement;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoColors;
-using Com.Sydevan.GET.ClientApp.Graph;
 
 namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
 {

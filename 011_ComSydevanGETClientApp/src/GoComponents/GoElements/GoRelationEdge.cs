@@ -10,8 +10,6 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoColors;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.ClientComponents.InformationControls.Filters;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.AdditionalInfo;
 using System.Globalization;
 using System.Drawing.Drawing2D;
 

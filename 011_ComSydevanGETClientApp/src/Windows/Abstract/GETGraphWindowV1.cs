@@ -6,27 +6,15 @@ using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.KPIWindows;
 using Com.Sydevan.GET.ClientApp.Properties;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.BelroNex;
 using Com.BelroNex.Helpers;
-using Com.Sydevan.Framework;
-using Com.Sydevan.GET.Model;
-using Com.Sydevan.GET.ClientApp.Dialogs.SubDialogs;
-using Com.Sydevan.GET.ClientApp.Dialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Reporting;
-using Com.Sydevan.GET.ClientApp.Windows.EMailWindows;
 using System.ComponentModel;
 using WeifenLuo.WinFormsUI.Docking;
-using Com.Sydevan.GET.ClientApp.Windows.Wizards;
-using Com.Sydevan.GET.ClientApp.Windows.Editors;
-using Com.Sydevan.GET.Common;
 using Com.Sydevan.Utilities;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
-using Com.Sydevan.GET.Common.Helpers;
-using Com.Sydevan.GET.FrameworkCore.Common;
 namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 {
     public class GETGraphWindowV1 : GETEntityWindow
@@ -69,7 +57,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
                     menuItem.Image = typeImages.Images[prop.TypeDef.BaseType.ToString()];
                     menuItem.Text = Com.Sydevan.GET.ConfigurationLayer.TranslationDictionary.TranslateKey(string.Format("m_property_{0}", prop.Name));
                     // The description tooltip is wrapped at 60 characters per line.
-                    menuItem.ToolTipText = Com.Sydevan.GET.ConfigurationLayer.TranslationDictionary.TranslateKey("m_propdesc_" + prop.Name).AddLineFeeds(60);
+                    menuItem.ToolTipText = Util.AddLineFeeds(Com.Sydevan.GET.ConfigurationLayer.TranslationDictionary.TranslateKey("m_propdesc_" + prop.Name), 60);
                     menuItem.Click += function;
                     menudd.Items.Add(menuItem);
                 }

@@ -19,7 +19,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
     using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 	using Com.Sydevan.GET.ClientApp.Config;
 
-    using SydevanCommonUtils;
     using Com.Sydevan.GET.MessagingLayer;
     using WeifenLuo.WinFormsUI.Docking;
     using Com.Sydevan.GET.ClientApp.Extensions;
@@ -998,7 +997,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 		/// <param name="parent">Parent window</param>
 		/// <param name="error">The error.</param>
 		/// <param name="recordCount">Number of records retrieved.</param>
-		public static void ManageMessagingErrorStatic(Form parent, MessagingError error, int recordCount)
+		public static void ManageMessagingErrorStatic(Form parent, MessagingError error, int recordCount = 0)
 		{
 			// The wait cursor is cleared first so it does not stay on behind the dialog or on an
 			// early return.

@@ -11,13 +11,10 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Dictionary.Attributes;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Controls;
-using Com.Sydevan.GET.ClientApp.Windows.Common;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.ClientComponents.CmCaseManagement;
-using Com.Sydevan.GET.ClientSettings.Configuration;
 using Com.Sydevan.GET.MessagingLayer;
 using Model.WelcomeWindow;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Communication.Specific;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common.PivotData;
 using Com.Sydevan.GET.ClientApp.Windows.Specific.Graphs;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.Specific

@@ -2,13 +2,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
     #region Using directives
 
     using Com.Sydevan.GET.AdminLayer;
-    using Com.Sydevan.GET.AdminLayer.ImageLibraries;
-    using Com.Sydevan.GET.AdminLayer.Translation;
     using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
     using Com.Sydevan.GET.BusinessLayer.Dictionary;
     using Com.Sydevan.GET.BusinessLayer.Other;
     using Com.Sydevan.GET.ClientApp.Controls;
-    using Com.Sydevan.GET.ClientApp.Utils;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
     using Com.Sydevan.GET.MessagingLayer;
     using System;
@@ -20,7 +17,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
     using System.Windows.Forms;
     using Telerik.WinControls;
     using Telerik.WinControls.Data;
-    using Telerik.WinControls.Primitives;
     using Telerik.WinControls.UI;
     using Telerik.WinControls.UI.Data;
     using ResponseStatus = Com.Sydevan.GET.BusinessLayer.Communication.ResponseStatus;

@@ -6,7 +6,6 @@ using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
 using System.Security.Cryptography;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.AdminLayer;
-using Com.Sydevan.GET.ClientSettings;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using System.Xml.Schema;
 

@@ -10,11 +10,9 @@ using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
 using System.Security.Cryptography;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.AdminLayer;
-using Com.Sydevan.GET.ClientSettings;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using System.Xml.Schema;
 using System.Text;
-using Northwoods.Go.Model;
 using System.Threading;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML

@@ -79,7 +79,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             }            
 		}
 
-        void UploadSelectXMLWindow_ErrorHappened(object sender, Controls.Helpers.EventArgs<MessagingError> e)
+        void UploadSelectXMLWindow_ErrorHappened(object sender, Com.BelroNex.Helpers.EventArgs<MessagingError> e)
         {
             ManageMessagingError(e.Content, e.Content.ExtraValue);
         }

@@ -74,6 +74,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerat
         O,
         P,
         R,
+        F,
         AddComment = CommentAdded,
         CASE_COMMENTED_ADDED = CommentAdded,
         AddLink = LinkAdded,

@@ -3,9 +3,10 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Controllers
 {
     /// <summary>
-    /// This is an empty IController implementation with no members of its own.
+    /// The controller of the case management pop-up views (add a link, open a link): an IController with no
+    /// members of its own. The views create it and are handed it through SetController.
     /// </summary>
-    public class ICmPopUpController : IController
+    public class CmPopUpController : IController
     {
     }
 }

@@ -4,10 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Controllers;
 using Com.Sydevan.GET.ClientApp.Windows;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Views;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Messages;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls
 {

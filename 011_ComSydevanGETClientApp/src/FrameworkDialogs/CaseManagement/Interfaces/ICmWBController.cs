@@ -3,10 +3,6 @@
 
 #endregion
 
-using Com.Sydevan.GET.ClientApp.CaseManagement.Wizard.Model;
-using Com.Sydevan.GET.ClientApp.CaseManagement.Wizard.MvcViews;
-using Com.Sydevan.WorldCompliance.GET.Webservice;
-using Com.Sydevan.GET.ClientApp.CaseManagement.Wizard.Views;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Interfaces

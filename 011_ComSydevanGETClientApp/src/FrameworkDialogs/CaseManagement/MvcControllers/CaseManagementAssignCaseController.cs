@@ -5,7 +5,6 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 
-using DataGridModelObject = Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcModels.CaseAssignmentModel;
 using System.Data;
 
 #endregion

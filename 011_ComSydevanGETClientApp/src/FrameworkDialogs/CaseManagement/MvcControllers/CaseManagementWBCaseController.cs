@@ -1,15 +1,11 @@
 #region Referenced Assemblies
 
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Interfaces;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcModels;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 
-using DocUtils;
 
-using Com.Sydevan.GET.Utilities;
 using Com.Sydevan.GET.ConfigurationLayer;
 
-using Model = Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcModels.CaseManagementModel;
 
 #endregion
 

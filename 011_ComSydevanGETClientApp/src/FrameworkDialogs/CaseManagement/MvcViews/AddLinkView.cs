@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Controllers;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Views;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Telerik.WinControls.UI;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews

@@ -6,13 +6,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcControllers;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcModels;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using Telerik.WinControls.UI;
 using System.Data;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 #endregion
 

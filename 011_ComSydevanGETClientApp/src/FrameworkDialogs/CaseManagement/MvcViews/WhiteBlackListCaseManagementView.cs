@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using Com.Sydevan.GET.BusinessLayer.Administration.BusinessEntities.Interface;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
-using Com.Sydevan.GET.ClientApp.Common;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;

@@ -4,7 +4,6 @@
 #endregion
 
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
-using Com.Sydevan.GET.ClientApp.CaseManagement.Wizard.Controllers;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;

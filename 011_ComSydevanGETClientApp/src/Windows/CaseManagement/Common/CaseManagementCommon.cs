@@ -56,7 +56,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
         /// </summary>
         /// <param name="value">The enum value</param>
         /// <returns>Retrurns the enum descrption if exists otherwise return the enum name </returns>
-        public static string GetEnumDescription(Enum value)
+        public static string GetEnumDescription(this Enum value)
         {
             // Finds the enum member's field by its name, so its attributes can be read.
             System.Reflection.FieldInfo fi = value.GetType().GetField(value.ToString());
@@ -183,7 +183,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 case "Project": // if Project
                     if (cmCase.TargetBoEntity.Type.Properties.HasProperty("MS"))
                     {
-                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyCollection)["MS"];
+                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyDefList)["MS"];
                         // The formatted property text, using the program's number format, is
                         // itself used as the translation key.
                         _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
@@ -193,7 +193,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 case "Contract":// if Contract
                     if (cmCase.TargetBoEntity.Type.Properties.HasProperty("CCT_MemberStates"))
                     {
-                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyCollection)["CCT_MemberStates"];
+                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyDefList)["CCT_MemberStates"];
                         _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
                     }
                     break;

@@ -8,7 +8,6 @@ using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.CaseMgmtMgrs;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
 {
@@ -47,7 +46,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
             // Both lookups run on every call, so each result reflects the current configuration
             // and user.
             var currentOpIds = GetOpIdList();
-            var cmUserInfo = Messaging.GetCmUserInfo();
+            var cmUserInfo = Messaging.GetCmUserInfo(null, null);
             List<string> returnOpList = new List<string>();
             noAccessOpIds = new List<string>();
             if (opIdList == null)
@@ -93,7 +92,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
         {
             List<string> returnOpList = new List<string>();
             var currentOpIds = GetOpIdList();
-            var cmUserInfo = Messaging.GetCmUserInfo();
+            var cmUserInfo = Messaging.GetCmUserInfo(null, null);
             returnOpList = new List<string>();
             noAccessOpIds = new List<string>();
             if (cmFilter == null)
@@ -148,7 +147,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
         public static List<string> GetCmFilteredOpIds(this List<string> opids)
         {
             var currentOpIds = GetOpIdList();
-            var cmUserInfo = Messaging.GetCmUserInfo();
+            var cmUserInfo = Messaging.GetCmUserInfo(null, null);
             List<string> returnOpList = new List<string>();
 
             if (opids != null && opids.Any())

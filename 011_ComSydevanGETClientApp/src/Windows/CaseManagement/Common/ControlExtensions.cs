@@ -31,7 +31,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
             control.BackColor = _waterMarkColor;
         }
 
-        public static IEnumerable<string> SplitToLines(string stringToSplit, int maxLineLength)
+        public static IEnumerable<string> SplitToLines(this string stringToSplit, int maxLineLength)
         {
             // Text with spaces is split into words; text without spaces is cut into maxLineLength
             // chunks, e.g. 250 characters at 100 gives (250+99)/100 = 3 chunks of 100, 100 and 50.
@@ -75,7 +75,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
         /// Breaks by measured pixel width rather than characters; maxLineLength is used only to
         /// chunk text that has no spaces.
         /// </summary>
-        public static List<string> WrapText(string text, int maxWidthInPixels, Font font, int maxLineLength = 100)
+        public static List<string> WrapText(this string text, int maxWidthInPixels, Font font, int maxLineLength = 100)
         {
             string[] words = null;
             if(text.Contains(" "))
@@ -263,7 +263,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
             value = value.ToString(cultureinfo);
         }
 
-        public static string SetCurrencyTextFormat(string value, string culture, int decimalPlaces)
+        public static string SetCurrencyTextFormat(this string value, string culture, int decimalPlaces)
         {
             // An empty value is treated as zero; a null value throws.
             value = value.Equals(string.Empty) ? "0.0" : value;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.Charting;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Padding = System.Windows.Forms.Padding;
 

@@ -9,8 +9,6 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.Model.Common;
-using Com.Sydevan.GET.BusinessLayer.Admin.BusinessEntities.Filters;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
 {

@@ -1,4 +1,3 @@
-using Com.Sydevan.GET.BusinessLayer.Authentication;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
@@ -581,7 +580,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
             var currentCase = Messaging.GetCaseInformation(_cmUpdateCaseDetailsView.CaseId, out messagingError);
             if (currentCase != null)
             {
-                var userCmInfo = Messaging.GetCmUserInfo(opProgIds: new List<string> { currentCase.OpProgId });
+                var userCmInfo = Messaging.GetCmUserInfo(null, new List<string> { currentCase.OpProgId });
                 // Requires at least one role value greater than 0. An empty or null dictionary
                 // means no action rights.
                 var canPerformAction = userCmInfo != null && userCmInfo.OpidRoleDict != null &&

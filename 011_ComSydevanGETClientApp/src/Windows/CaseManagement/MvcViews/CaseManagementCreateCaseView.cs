@@ -3,20 +3,16 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Attributes;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Controllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Util;
-using Com.Sydevan.GET.ClientApp.Windows.Home;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
-using Com.Sydevan.GET.ClientApp.ClientComponents.Forms.User_Interface.Report;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Telerik.WinControls.UI;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

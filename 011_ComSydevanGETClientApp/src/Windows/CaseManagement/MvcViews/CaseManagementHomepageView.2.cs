@@ -2,31 +2,18 @@
 
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.Providers;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.SupportClasses;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.SupportClasses.Filters;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.SupportClasses.NodeDescriptors;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.SupportClasses.Providers;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.SupportClasses.Providers.TemporalRouting;
 using Com.Sydevan.GET.ClientApp.Windows.Specific;
 using Com.Sydevan.GET.ConfigurationLayer;
-using Com.Sydevan.GET.FrameworkSupport.DataPaging;
-using Com.Sydevan.GET.FrameworkSupport.Exceptions;
-using Com.Sydevan.GET.FrameworkSupport.Resources;
-using Com.Sydevan.GET.Model;
-using Com.Sydevan.GET.Model.Abstract;
-using Com.Sydevan.GET.Utilities;
-using Com.Sydevan.GET.Utilities.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 #endregion
 
@@ -315,7 +302,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews {
         /// Returns None without showing anything when the label key is empty; otherwise the
         /// translated label is used as a format string with the message as argument {0}.
         /// </summary>
-        public DialogResult SetWarningMessage(string warningLabel, string formattedWarningMessage) {
+        public DialogResult SetWarningMessage(string warningLabel, string formattedWarningMessage = "") {
             DialogResult result = DialogResult.None;
             if (string.IsNullOrEmpty(warningLabel))
                 return result;

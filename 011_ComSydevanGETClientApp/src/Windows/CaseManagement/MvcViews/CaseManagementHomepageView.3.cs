@@ -1,20 +1,9 @@
 using Com.Sydevan.GET.AdminLayer;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Commun;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.Commun;
-using Com.Sydevan.GET.ClientApp.CmBusiness;
-using Com.Sydevan.GET.ClientApp.Common;
 using Com.Sydevan.GET.ClientApp.Controls;
-using Com.Sydevan.GET.ClientApp.Controls.Commun;
-using Com.Sydevan.GET.ClientApp.Controls.Entity.GetChart;
-using Com.Sydevan.GET.ClientApp.FrameworkConfig;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Windows;
-using Com.Sydevan.GET.ClientApp.Windows.Common;
-using Com.Sydevan.GET.Common;
 using Com.Sydevan.GET.MessagingLayer;
 using Model;
 using System;
@@ -26,6 +15,7 @@ using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

@@ -4,13 +4,12 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common.Resources;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

@@ -12,10 +12,7 @@ using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
-using Com.Sydevan.GET.ClientApp.Windows.Forms;
-using Com.Sydevan.GET.ClientApp.Windows.Views;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
@@ -26,6 +23,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 #endregion
 

@@ -2,20 +2,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {
     using Com.Sydevan.GET.AdminLayer;
     using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities;
-    using Com.Sydevan.GET.Business.CaseManagement.BusinessEntities.CaseMgmtMySearches;
     using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
     using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-    using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Searching;
-    using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Sorting;
     using Com.Sydevan.GET.ClientApp.Controls;
     using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-    using Com.Sydevan.GET.ClientApp.Interfaces;
-    using Com.Sydevan.GET.ClientApp.Windows.Abstract;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
-    using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.ToolWindow;
     using Com.Sydevan.GET.MessagingLayer;
+    using Com.Sydevan.GET.ClientApp.Windows.Abstract;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.MessagingLayer;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

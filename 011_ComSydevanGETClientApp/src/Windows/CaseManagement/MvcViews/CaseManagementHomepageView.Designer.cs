@@ -321,7 +321,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             // btnEraseItem
             this.btnEraseItem.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnEraseItem.Image = ClientApp.Windows.GeneralResources.eraser;
+            this.btnEraseItem.Image = ClientApp.GeneralResources.eraser;
             this.btnEraseItem.Location = new System.Drawing.Point(1159, 17);
             this.btnEraseItem.Name = "btnEraseItem";
             this.btnEraseItem.Size = new System.Drawing.Size(23, 23);
@@ -332,7 +332,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             // btnSaveItem
             this.btnSaveItem.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnSaveItem.Image = ClientApp.Windows.GeneralResources.disksave;
+            this.btnSaveItem.Image = ClientApp.GeneralResources.disksave;
             this.btnSaveItem.Location = new System.Drawing.Point(1132, 17);
             this.btnSaveItem.Name = "btnSaveItem";
             this.btnSaveItem.Size = new System.Drawing.Size(23, 23);
@@ -343,7 +343,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             // btnNewItem
             this.btnNewItem.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnNewItem.Image = ClientApp.Windows.GeneralResources.newitem;
+            this.btnNewItem.Image = ClientApp.GeneralResources.newitem;
             this.btnNewItem.Location = new System.Drawing.Point(1106, 17);
             this.btnNewItem.Name = "btnNewItem";
             this.btnNewItem.Size = new System.Drawing.Size(23, 23);
@@ -868,7 +868,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             // tripBtnRefresh
             this.tripBtnRefresh.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tripBtnRefresh.Image = ClientApp.Windows.GeneralResources.refresh;
+            this.tripBtnRefresh.Image = ClientApp.GeneralResources.refresh;
             this.tripBtnRefresh.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tripBtnRefresh.Name = "tripBtnRefresh";
             this.tripBtnRefresh.Size = new System.Drawing.Size(23, 22);

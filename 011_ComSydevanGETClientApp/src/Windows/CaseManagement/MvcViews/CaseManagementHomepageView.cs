@@ -1,5 +1,6 @@
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {
+  using Com.Sydevan.GET.ClientApp.Windows.Abstract;
   using System;
   using System.Collections.Generic;
   using System.ComponentModel;
@@ -13,14 +14,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
   using BusinessLayer.CaseManagement.BusinessEntities.Entities;
   using BusinessLayer.CaseManagement.BusinessEntities.Filter;
-  using BusinessLayer.CaseManagement.BusinessLogicLayer;
-  using BusinessLayer.CaseManagement.BusinessLogicLayer.Controllers;
-  using BusinessLayer.CaseManagement.BusinessLogicLayer.Search;
-  using BusinessLayer.LinkUrls;
 
-  using ClientAppFramework;
 
-  using ClientApp.Windows.Abstract;
   using ClientApp.Windows.CaseManagement.Common;
   using ClientApp.Windows.CaseManagement.Graphs;
   using ClientApp.Windows.CaseManagement.Interfaces;
@@ -28,14 +23,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
   using ClientApp.Windows.Specific;
 
   using ClientComponents.CmCaseManagement;
-  using ClientComponents.Common;
-  using ClientComponents.MVCControls;
 
-  using ClientSettings;
 
-  using Common.Types;
 
-  using GET.Interfaces;
 
   using Telerik.Charting;
   using Telerik.WinControls;
@@ -45,7 +35,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
   using Telerik.WinControls.UI.Data;
 
   using BelroNex;
-  using Sydevan.Core.Tooltips;
   using Sydevan.Utilities;
 
   #region class CaseManagementHomepageView

@@ -2,6 +2,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {
     #region Using Directives
 
+    using Com.Sydevan.GET.ClientApp.Windows.Abstract;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -10,16 +11,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
     using System.Linq;
     using System.Windows.Forms;
 
-    using Com.Sydevan.GET.ClientApp.Common;
     using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
-    using Com.Sydevan.GET.ClientApp.Windows.Abstract;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
     using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
-    using Com.Sydevan.GET.ClientApp.Windows.MessageDisplayState;
-    using Com.Sydevan.GET.ClientApp.Windows.MessageDisplayState.Enum;
     using Com.Sydevan.GET.MessagingLayer;
-    using Com.Sydevan.GET.BusinessLayer.Common.BusinessEntities.Pagination;
     using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
     using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
     using Telerik.WinControls;

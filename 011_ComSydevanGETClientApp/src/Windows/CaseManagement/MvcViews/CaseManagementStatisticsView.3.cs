@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Telerik.WinControls.UI;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.ReportLayer;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using System.Data;
@@ -19,6 +17,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using System.ComponentModel;
 using Com.BelroNex;
 using Com.Sydevan.GET.ClientApp.Controls;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

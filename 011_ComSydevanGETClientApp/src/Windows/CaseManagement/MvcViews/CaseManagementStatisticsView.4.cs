@@ -1,14 +1,11 @@
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.BusinessLayer;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
-using Telerik.WinControls.Primitives;
 using Telerik.WinControls;
-using Telerik.WinControls.Charting;
-using Com.Sydevan.GET.ClientComponents.VWC;
 using System.Drawing.Drawing2D;
 using Com.Sydevan.GET.ClientComponents;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Com.BelroNex;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.Business.BusinessEntities.Security_Objects;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Controls;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Graphs;
@@ -15,16 +13,13 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.ClientComponents.CmCaseManagement;
-using Com.Sydevan.GET.ClientComponents.EntityViewProvider;
 using Telerik.Charting;
-using Telerik.WinControls.Primitives;
-using Com.Sydevan.GET.ClientSettings;
 using System.ComponentModel;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
-using Telerik.WinControls.Layouts;
 using Telerik.WinControls.UI;
 using Com.Sydevan.GET.ClientApp.Windows.Specific;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

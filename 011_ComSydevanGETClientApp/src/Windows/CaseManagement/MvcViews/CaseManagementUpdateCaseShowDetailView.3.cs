@@ -1,5 +1,6 @@
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {
+	using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 	using System;
 	using System.Data;
 	using System.Collections.Generic;
@@ -13,7 +14,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 	using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Controllers;
 	using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 	using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
-	using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 	using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 	using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 	using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;

@@ -18,14 +18,15 @@ using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientComponents;
+using CmCaseManagement = Com.Sydevan.GET.ClientComponents.CmCaseManagement;
 
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.MessagingLayer;
 using Telerik.WinControls.UI;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Reports;
 #endregion
 
@@ -36,7 +37,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         private void txtDescription_TextChanged(object sender, EventArgs e)
         {
 
-            RefreshCharLeftDescription();
+            RefreshCharLeftDescription(false);
             _caseDescription = txtDescription.Text;
 
             // An empty description leaves the save button visible but disabled, so a description
@@ -173,7 +174,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         {
             if (CmCaseDetail != null && CmCaseDetail.TargetBoEntity != null)
             {
-                DisplayInteractiveReport(CmCaseDetail.TargetBoEntity);
+                DisplayInteractiveReport((BOEntity)CmCaseDetail.TargetBoEntity);
                
             }
         }

@@ -12,7 +12,6 @@ using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.Controllers;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Attributes;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
@@ -22,6 +21,7 @@ using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Linq;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

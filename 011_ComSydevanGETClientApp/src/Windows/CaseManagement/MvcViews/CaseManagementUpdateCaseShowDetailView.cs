@@ -5,36 +5,23 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Com.Sydevan.GET.ClientApp.Windows.ClientWindows;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.MessagingLayer;
-using Com.Sydevan.GET.ClientApp.RepositoryClientMessaging;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
-using Com.Sydevan.GET.ClientApp.Windows.Common;
-using Com.Sydevan.GET.ClientApp.Windows.ContractSearch.MvcViews;
 using Com.BelroNex;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
-using Com.Sydevan.GET.ClientApp.Windows.Abstract;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Attributes;
-using Common;
-using Com.Sydevan.GET.ClientApp.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Attributes;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 
-using Com.Sydevan.GET.BusinessLayer.DataContract;
-using Com.Sydevan.GET.BusinessLayer.DataContractModel;
-using DataGraphInfo;
-using Com.Sydevan.GET.ClientApp.Windows.DataGraph.Info;
-using Com.Sydevan.GET.ClientApp.Windows.Popup.MvcViews;
-using Com.Sydevan.GET.ClientApp.Windows.Forms;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 {

@@ -2,7 +2,6 @@ using System.Data;
 using System.Drawing;
 
 using Telerik.WinControls;
-using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 using Com.Sydevan.GET.ConfigurationLayer;
 

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
+using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.GETServer;
+using Xunit;
+
+namespace GET.Tests.CaseManagement
+{
+    [Collection("GETServer")]
+    public class CaseManagementTests
+    {
+        readonly StandIn server;
+
+        public CaseManagementTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        /// <summary>The create-case view: records the messages the controller shows.</summary>
+        class CreateCaseView : ICmCreateCaseView
+        {
+            public readonly List<string> Messages = new List<string>();
+            public CaseManagementCreateCaseController Controller;
+
+            public DialogResult SetWarningMessage(string warningLabel, string formattedWarningMessage)
+            {
+                Messages.Add(warningLabel + ":" + formattedWarningMessage);
+                return DialogResult.OK;
+            }
+
+            public void SetController(CaseManagementCreateCaseController controller)
+            {
+                Controller = controller;
+            }
+        }
+
+        [Fact]
+        public void CreateCaseSaveSendsTheCaseToTheServerOnce()
+        {
+            server.SignIn();
+            CreateCaseView view = new CreateCaseView();
+            ICmCreateCaseController controller = new CaseManagementCreateCaseController(view);
+            Assert.Same(controller, view.Controller);
+            BOEntity target = new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1);
+            target.Properties["OPID"] = "OP1";
+            controller.BoEntity = target;
+            controller.CaseTitle = "Missing accounts";
+            controller.CaseDescription = "No accounts since 2024";
+            controller.Save();
+
+            string created = Assert.Single(view.Messages);
+            Assert.StartsWith("m_newcasecreated:", created);
+            int id = int.Parse(created.Split(':')[1]);
+            int? rows, pages;
+            DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
+            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == id && (string)r["m_casetitle"] == "Missing accounts");
+
+            // a second case for the same entity is refused
+            controller.Save();
+            Assert.StartsWith("m_caseAlreadyCreated:", view.Messages[1]);
+        }
+
+        [Fact]
+        public void ValidatorPassesOnlyEmptySearchInput()
+        {
+            ICaseManagementValidator validator = new CaseManagementValidator();
+            Assert.True(validator.IsCaseIdSearchValidInput(""));
+            Assert.False(validator.IsFilterNameValidInput("my filter"));
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.ExportLayer;
+using GET.Tests.BusinessLayer;
+using Xunit;
+
+namespace GET.Tests.ClientControls
+{
+    public class ExportTests
+    {
+        // The exporters are internal to the program, so they are made by reflection and driven through IExporter.
+        static IExporter Make(string name)
+        {
+            var asm = typeof(Com.Sydevan.GET.ClientApp.ECAS.v2.EcasIdentity).Assembly;
+            return (IExporter)Activator.CreateInstance(asm.GetType("Com.Sydevan.GET.ClientApp.Export." + name), true);
+        }
+
+        static void Set(object o, string prop, object value)
+        {
+            var p = o.GetType().GetProperty(prop);
+            p.SetValue(o, p.PropertyType.IsEnum ? Enum.Parse(p.PropertyType, (string)value) : value);
+        }
+
+        static BOList TwoCompanies()
+        {
+            return new BOList(new BO[] { TestDictionary.NewCompany(1, "Acme", 1), TestDictionary.NewCompany(2, "Zéta", 2) });
+        }
+
+        [Fact]
+        public void SeparatedFieldsExporterWritesTwoRowsWithTheGivenSeparatorInUtf8()
+        {
+            var exporter = Make("SeparatedFieldsExporter");
+            Set(exporter.Parameters, "Separator", "Pipe");
+            Set(exporter.Parameters, "LineFeedMode", "Lf");
+            exporter.SetItems(TwoCompanies(), new[] { TestDictionary.Company.Properties["Name"] }, null, null);
+            var ms = new MemoryStream();
+            exporter.Export(ms);
+
+            string text = new UTF8Encoding(false).GetString(ms.ToArray()).TrimStart('\uFEFF');
+            Assert.Equal("m_BOID|m_property_Name\n1|\"Acme\"\n2|\"Zéta\"\n", text);
+        }
+
+        [Fact]
+        public void XmlExporterOutputReadsBackAsTwoEntitiesWithTheirProperties()
+        {
+            var exporter = Make("XmlExporter");
+            exporter.SetItems(TwoCompanies(), new[] { TestDictionary.Company.Properties["Name"] }, null, null);
+            var ms = new MemoryStream();
+            exporter.Export(ms);
+
+            var doc = new XmlDocument();
+            doc.Load(new MemoryStream(ms.ToArray()));
+            var entities = doc.DocumentElement.ChildNodes.OfType<XmlElement>().ToList();
+            Assert.Equal("2", doc.DocumentElement.GetAttribute("size"));
+            Assert.Equal(new[] { "Acme", "Zéta" }, entities.Select(e => e.FirstChild.InnerText));
+            Assert.Equal(new[] { "Company", "Company" }, entities.Select(e => e.GetAttribute("type")));
+        }
+    }
+}
