@@ -351,7 +351,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (transferExAnteWnd.UploadCtrlTransfer.Worker == null && uploadExAnteWnd.UploadSelectCtrl.Data != null)
             {
                 transferExAnteWnd.UploadCtrlTransfer.EnqueueFileTransfers(uploadExAnteWnd.UploadSelectCtrl.Data);
-                transferExAnteWnd.UpdateContent(inProcess: false, uploadinfo: uploadExAnteWnd.UploadSelectCtrl.Data);
+                transferExAnteWnd.UpdateContent(false, uploadExAnteWnd.UploadSelectCtrl.Data);
 
                 // No background worker is started for an empty queue.
                 if (transferExAnteWnd.UploadCtrlTransfer.TotalData > 0)

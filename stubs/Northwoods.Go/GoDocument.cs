@@ -93,7 +93,7 @@ namespace Northwoods.Go
         {
             if (obj == null || obj.layer == this) return;
             if (obj.Parent != null) obj.Parent.Remove(obj);
-            if (obj.layer != null) obj.layer.Remove(obj);
+            if (obj.layer != null) obj.layer.Detach(obj);
             objects.Add(obj);
             obj.layer = this;
             Document.RaiseChanged();
@@ -105,9 +105,20 @@ namespace Northwoods.Go
             foreach (GoObject o in coll.ToList()) Add(o);
         }
 
+        /// <summary>Removes the object; a node takes its links out of the document with it.</summary>
         public bool Remove(GoObject obj)
         {
-            if (obj == null || !objects.Remove(obj)) return false;
+            if (obj == null || !objects.Contains(obj)) return false;
+            if (obj is IGoNode)
+                foreach (IGoLink l in ((IGoNode)obj).Links)
+                    if (l.GoObject.layer != null) l.GoObject.layer.Detach(l.GoObject);
+            return Detach(obj);
+        }
+
+        /// <summary>Takes the object out of this layer alone, to put it elsewhere.</summary>
+        internal bool Detach(GoObject obj)
+        {
+            if (!objects.Remove(obj)) return false;
             obj.layer = null;
             Document.RaiseChanged();
             return true;

@@ -31,7 +31,7 @@ namespace Northwoods.Go
         {
             if (obj == null) return;
             if (obj.Parent != null) obj.Parent.Remove(obj);
-            if (obj.layer != null) obj.layer.Remove(obj);
+            if (obj.layer != null) obj.layer.Detach(obj);
             parts.Insert(System.Math.Min(index, parts.Count), obj);
             obj.Parent = this;
             OnChildChanged(obj);
@@ -58,6 +58,9 @@ namespace Northwoods.Go
         {
             return childNames[name] as GoObject;
         }
+
+        /// <summary>The part registered under a name.</summary>
+        public GoObject this[string name] { get { return FindChild(name); } }
 
         /// <summary>The union of the visible parts' bounds; setting it moves every part.</summary>
         public override RectangleF Bounds
@@ -130,7 +133,8 @@ namespace Northwoods.Go
 
         public IEnumerable<IGoPort> Ports { get { return this.OfType<IGoPort>(); } }
 
-        public IEnumerable<IGoLink> Links { get { return Ports.SelectMany(p => p.Links).Distinct().ToList(); } }
+        /// <summary>The links at its ports that lie in the node's document (or, like it, in none).</summary>
+        public IEnumerable<IGoLink> Links { get { return Ports.SelectMany(p => p.Links).Where(l => l.GoObject.Document == Document).Distinct().ToList(); } }
 
         public IEnumerable<IGoNode> Sources
         {

@@ -96,7 +96,12 @@ namespace Model.WelcomeWindow
                 LastWeek,
                 LastMonth,
                 LastDataSourcing,
-                FreeDate
+                FreeDate,
+                // Other names of the same periods; the names above stay the ones written to XML.
+                SinceLastWeek = LastWeek,
+                SinceLastMonth = LastMonth,
+                SinceCurrentDelivery = LastDataSourcing,
+                SinceDeliveryDate = FreeDate
             }
 
             /// <summary>

@@ -7,6 +7,7 @@ using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.Windows.GenericGraph;
 using Com.Sydevan.GET.MessagingLayer;
+using Com.Sydevan.Utilities;
 
 namespace Com.Sydevan.GET.ClientApp.Executors
 {

@@ -713,6 +713,18 @@ namespace Com.Sydevan.GET.MessagingLayer
             return GetNeighbours(relType, el, role, relProperties,
                                             neighboursProperties, noLimit, null, out error);
         }
+
+        /// <summary>
+        /// The list overload without a filter: all the neighbours of the given entities.
+        /// </summary>
+        public static BORelationList GetNeighbours(BORelationDef relType, BOEntityList entities, BORole role,
+                                                    ICollection<BOPropertyDef> relProperties,
+                                                   ICollection<BOPropertyDef> neighboursProperties,
+                                                   bool noLimit, out MessagingError error)
+        {
+            return GetNeighbours(relType, entities, role, relProperties,
+                                            neighboursProperties, noLimit, null, out error);
+        }
         #endregion
     }
 }

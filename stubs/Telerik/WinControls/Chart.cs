@@ -404,8 +404,25 @@ namespace Telerik.WinControls.UI
         }
     }
 
+    /// <summary>A point under the trackball and the series it belongs to.</summary>
+    public class DataPointInfo
+    {
+        internal DataPointInfo(DataPoint point, ChartSeries series) { DataPoint = point; Series = series; }
+        public DataPoint DataPoint { get; }
+        public ChartSeries Series { get; }
+    }
+
     /// <summary>Follows the pointer across categories, showing the points of the category under it.</summary>
-    public class ChartTrackballController : ChartViewController { }
+    public class ChartTrackballController : ChartViewController
+    {
+        /// <summary>The text shown for the points under the pointer: each series' value, one a line.</summary>
+        protected virtual string GetTrackballText(List<DataPointInfo> points)
+        {
+            return string.Join("\n", points.Select(i => (i.Series?.LegendTitle ?? i.Series?.Name) + ": " + i.DataPoint.Amount.ToString(CultureInfo.CurrentCulture)));
+        }
+
+        internal string TextFor(List<DataPointInfo> points) { return GetTrackballText(points); }
+    }
 
     public class ChartViewControllerCollection : Collection<ChartViewController> { }
 
@@ -447,6 +464,7 @@ namespace Telerik.WinControls.UI
         private ChartArea area;
         private readonly ToolTip tip = new ToolTip();
         private readonly List<KeyValuePair<RectangleF, DataPointElement>> hits = new List<KeyValuePair<RectangleF, DataPointElement>>();
+        private readonly List<KeyValuePair<RectangleF, string>> bands = new List<KeyValuePair<RectangleF, string>>();
         private string lastTip;
 
         public RadChartView()
@@ -456,6 +474,7 @@ namespace Telerik.WinControls.UI
             ChartElement = new RadChartElement();
             RootElement.Children.Add(ChartElement);
             BackColor = Color.White;
+            Controllers.Add(new ChartTrackballController());
         }
 
         public ChartSeriesCollection Series { get; }
@@ -543,6 +562,7 @@ namespace Telerik.WinControls.UI
             Graphics g = pe.Graphics;
             g.SmoothingMode = SmoothingMode.AntiAlias;
             hits.Clear();
+            bands.Clear();
             foreach (ChartSeries s in Series)
                 if (s.DataSource != null && s.DataPoints.Count == 0)
                     s.Bind();
@@ -650,6 +670,7 @@ namespace Telerik.WinControls.UI
             for (int ci = 0; ci < categories.Count; ci++)
             {
                 float cx = plot.Left + ci * catW;
+                bands.Add(new KeyValuePair<RectangleF, string>(new RectangleF(cx, plot.Top, catW, plot.Height), categories[ci]));
                 TextRenderer.DrawText(g, categories[ci], font, new Rectangle((int)cx, plot.Bottom + 2, (int)catW, font.Height + 4), ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
                 if (slots.Count == 0)
                     continue;
@@ -803,6 +824,14 @@ namespace Telerik.WinControls.UI
                 text = over.DataPoint.CategoryText + ": " + over.DataPoint.Amount.ToString(CultureInfo.CurrentCulture);
                 foreach (ChartTooltipController c in Controllers.OfType<ChartTooltipController>())
                     text = c.TextFor(over.DataPoint, text);
+            }
+            ChartTrackballController trackball = Controllers.OfType<ChartTrackballController>().LastOrDefault();
+            string category = bands.LastOrDefault(b => b.Key.Contains(e.Location)).Value;
+            if (text == null && ShowTrackBall && trackball != null && category != null)
+            {
+                List<DataPointInfo> points = Series.SelectMany(s => s.DataPoints.Where(p => p.CategoryText == category).Select(p => new DataPointInfo(p, s))).ToList();
+                if (points.Count > 0)
+                    text = trackball.TextFor(points);
             }
             if (text != lastTip)
             {

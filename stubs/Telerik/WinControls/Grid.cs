@@ -27,8 +27,14 @@ namespace Telerik.WinControls.Data
 
     public class GroupDescriptor
     {
-        public GroupDescriptor(params string[] names) { GroupNames = names; }
-        public string[] GroupNames { get; }
+        public GroupDescriptor(params string[] names)
+        {
+            foreach (string n in names)
+                GroupNames.Add(new SortDescriptor(n, ListSortDirection.Ascending));
+        }
+
+        /// <summary>The grouped properties, each with its sort direction.</summary>
+        public SortDescriptorCollection GroupNames { get; } = new SortDescriptorCollection();
     }
 }
 

@@ -209,7 +209,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
                 //Finally, handle the case where the operation succeeded.
                 if (e.Result != null)
                     if (e.Result is MessagingError)
-                        ManageMessagingError(e.Result as MessagingError);
+                        ManageMessagingError(e.Result as MessagingError, 0);
 
                 // Warnings count against the file as well, so a file with only warnings is still
                 // reported as invalid.

@@ -1,5 +1,6 @@
 using System;
 using Com.Sydevan.GET.ClientApp.Controls;
+using Com.Sydevan.Utilities;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.GenericGraph
 {
