@@ -48,6 +48,24 @@ namespace Com.Sydevan.Utilities
             _values[name] = value;
         }
 
+        /// <summary>
+        /// Adds a parameter not given yet; a name given already throws ArgumentException.
+        /// </summary>
+        public void Add(string name, string value)
+        {
+            _values.Add(name, value);
+            _order.Add(name);
+        }
+
+        /// <summary>
+        /// Drops the named parameter; false when it was not given.
+        /// </summary>
+        public bool Remove(string name)
+        {
+            _order.Remove(name);
+            return _values.Remove(name);
+        }
+
         public object Clone()
         {
             return new Parameters(ToString(), _separator, _assign);

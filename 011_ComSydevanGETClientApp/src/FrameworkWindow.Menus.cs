@@ -460,7 +460,7 @@ namespace Com.Sydevan.GET.ClientApp
             stripFrameworkProgress.Visible = false;
         }
 
-        private void SetStatusText(string text)
+        public void SetStatusText(string text)
         {
             if (InvokeRequired)
             {
@@ -470,7 +470,7 @@ namespace Com.Sydevan.GET.ClientApp
             stripStatus.Text = text;
         }
 
-        private void ClearStatusText()
+        public void ClearStatusText()
         {
             if (InvokeRequired)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -15,8 +16,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 {
 	/// <summary>
 	/// The basket: a side window keeping the entities the user puts aside (tasks ToBasket and RemoveFromBasket).
-	/// Its content is an EntityPool; once loaded from a pool file with keepFile set, every change is saved back
-	/// to that file, so the basket is restored at the next start.
+	/// Its content is an EntityPool; every change is saved to its pool file (basket.bsk in the configuration folder,
+	/// or the file it was loaded from with keepFile), so the basket is restored at the next start.
 	/// </summary>
 	public class BasketWindow : GETWindow
 	{
@@ -133,11 +134,17 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			}
 		}
 
+		/// <summary>
+		/// Shows the new content and saves it: to the pool file it was loaded from, else to basket.bsk in the
+		/// configuration folder (the file the frame restores at start-up) when that folder is a local one.
+		/// </summary>
 		private void ContentChanged()
 		{
 			_table.Clear();
 			if (_pool.Count > 0)
 				_table.Add(_pool.ToBOList(), true);
+			if (_poolFile == null && Directory.Exists(ClientSettings.ConfigurationPath))
+				_poolFile = Path.Combine(ClientSettings.ConfigurationPath, "basket.bsk");
 			if (_poolFile != null && !_pool.SaveToFile(_poolFile, false))
 				TraceLog.Append(Severity.ERROR, "Failed to save the basket to {0}: {1}", _poolFile, _pool.LastError);
 		}

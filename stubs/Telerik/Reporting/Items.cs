@@ -237,6 +237,8 @@ namespace Telerik.Reporting
     {
         public string Name { get; set; }
         public object Value { get; set; }
+        /// <summary>The parameter's label, read by "= Parameters.X.Text".</summary>
+        public string Text { get; set; }
     }
 
     /// <summary>The report's parameters by name; a parameter is defined by its first use.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Telerik Reporting: lays a report out on pages and draws them, evaluating the "=Fields.x" and
-// "=Parameters.x.Value" expressions of items and bindings against the data. Written from the GET client's calls.
+// "=Parameters.x.Value" / ".Text" expressions of items and bindings against the data. Written from the GET client's calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -190,7 +190,7 @@ namespace Telerik.Reporting
         }
 
         private static readonly Regex FieldExpr = new Regex(@"^\s*Fields\.(\w+)\s*$");
-        private static readonly Regex ParameterExpr = new Regex(@"^\s*Parameters\.(\w+)(\.Value)?\s*$");
+        private static readonly Regex ParameterExpr = new Regex(@"^\s*Parameters\.(\w+)(?:\.(Value|Text))?\s*$");
 
         /// <summary>Evaluates a value: text starting with "=" is an expression, anything else is itself.</summary>
         internal object Evaluate(object value, object record)
@@ -204,7 +204,10 @@ namespace Telerik.Reporting
                 return Field(record, m.Groups[1].Value);
             m = ParameterExpr.Match(expr);
             if (m.Success)
-                return ReportParameters[m.Groups[1].Value].Value;
+            {
+                ReportParameter p = ReportParameters[m.Groups[1].Value];
+                return m.Groups[2].Value == "Text" ? p.Text : p.Value;
+            }
             if (expr.Length >= 2 && (expr[0] == '"' || expr[0] == '\'') && expr[expr.Length - 1] == expr[0])
                 return expr.Substring(1, expr.Length - 2);
             return expr;

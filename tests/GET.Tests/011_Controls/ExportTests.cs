@@ -10,6 +10,11 @@ using Xunit;
 
 namespace GET.Tests.ClientControls
 {
+    // Mono loads the preserialized resources' reader badly when another thread loads resources at the same time.
+    [CollectionDefinition("Resources", DisableParallelization = true)]
+    public class ResourcesCollection { }
+
+    [Collection("Resources")]
     public class ExportTests
     {
         // The exporters are internal to the program, so they are made by reflection and driven through IExporter.

@@ -10,17 +10,11 @@ namespace Com.Sydevan.GET.ClientApp.Config
     public class SettingsPanel : GETUserControl
     {
         private int disabledEvents;
-        private bool changed;
 
         /// <summary>
-        /// Raised each time the page reports a change.
+        /// True once the page has changed a setting: the hosting dialog then has something to save.
         /// </summary>
-        public event EventHandler SettingsChanged;
-
-        /// <summary>
-        /// True once the page has changed a setting.
-        /// </summary>
-        public bool IsChanged { get { return changed; } }
+        public bool SettingsChanged { get; protected set; }
 
         /// <summary>
         /// True between DisableEvents and EnableEvents: the change handlers then return at once, so
@@ -48,9 +42,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 
         protected void HasChanged()
         {
-            changed = true;
-            if (SettingsChanged != null)
-                SettingsChanged(this, EventArgs.Empty);
+            SettingsChanged = true;
         }
     }
 }

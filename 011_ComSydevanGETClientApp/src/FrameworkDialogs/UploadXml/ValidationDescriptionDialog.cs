@@ -193,7 +193,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
 
             if (e.Error != null)
             {
-                ManageExceptionDialog(e.Error);
+                ManageExceptionDialogStatic(this, e.Error);
             }
             else if (e.Cancelled)
             {

@@ -1129,7 +1129,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             }
         }
 
-		protected void ManageMessagingError(MessagingError error, int recordCount)
+		protected void ManageMessagingError(MessagingError error, int recordCount = 0)
 		{
 			ManageMessagingErrorStatic(this, error, recordCount);
 		}

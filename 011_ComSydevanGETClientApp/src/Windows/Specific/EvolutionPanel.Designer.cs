@@ -61,7 +61,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific
             // pbClose
             // 
             this.pbClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.pbClose.Image = global::GeneralResources.close_12;
+            this.pbClose.Image = global::Com.Sydevan.GET.ClientApp.GeneralResources.close_12;
             this.pbClose.Location = new System.Drawing.Point(767, 2);
             this.pbClose.Name = "pbClose";
             this.pbClose.Size = new System.Drawing.Size(12, 12);
