@@ -34,6 +34,16 @@ namespace Com.Sydevan.GET.ClientComponents
             this.color = color;
         }
 
+        public BOColumnTag(BORole role)
+            : this(role, null)
+        {
+        }
+
+        public BOColumnTag(BORole role, BOPropertyDef pdef)
+            : this(role, pdef, null, Access.Public, SortDirection.None, Color.Transparent)
+        {
+        }
+
         /// <summary>
         /// Gets the role
         /// </summary>

@@ -11,6 +11,8 @@ namespace Com.Sydevan.GET.ClientComponents
 		/// Zero means no flags; HasFlag(Standard) is always true.
 		/// </summary>
 		Standard = 0x00,
+		Default = Standard,
+		Normal = Standard,
 		Alert = 0x01,
 		WithXml = 0x02,
 		
@@ -22,6 +24,14 @@ namespace Com.Sydevan.GET.ClientComponents
 
 		Trend = 0x04,
 		TrendWithXml = Trend | WithXml,
+
+		/// <summary>
+		/// Kinds of content a column shows, set alongside the flags above.
+		/// </summary>
+		Geo = 0x08,
+		Normalizable = 0x10,
+		Image = 0x20,
+		Numeric = 0x40,
 	}
 
 	public enum BOColumnMarker: byte
@@ -30,13 +40,26 @@ namespace Com.Sydevan.GET.ClientComponents
 		ObjectID,
 		DisplayName,
 		Icon,
-		TagObject
+		TagObject,
+		NbrCaseAlerts,
+
+		NONE = Property,
+		None = Property,
+		Name = ObjectID,
+		Label = DisplayName,
+		GEO = Icon,
+		BusinessIcon = Icon,
+		Delegated_Content = TagObject,
 	}
 
 	public enum Access: byte
 	{
 		Public,
-		Licensed
+		Licensed,
+
+		ReadOnly = Public,
+		readonly_ = Public,
+		ReadWrite = Public,
 	}
 
 	public enum DashboardFilterSpecialItem { None, CaseStatus, clsCompetentCRD };

@@ -7,9 +7,9 @@ using NGenerics.Visitors;
 namespace NGenerics.DataStructures.General
 {
     /// <summary>
-    /// Directed or undirected graph; enumerating it gives the data of each vertex.
+    /// Directed or undirected graph; as a collection it holds the data of each vertex.
     /// </summary>
-    public class Graph<T> : IEnumerable<T>
+    public class Graph<T> : ICollection<T>
     {
         private readonly List<Vertex<T>> vertices = new List<Vertex<T>>();
         private readonly List<Edge<T>> edges = new List<Edge<T>>();
@@ -33,6 +33,37 @@ namespace NGenerics.DataStructures.General
         public ICollection<Edge<T>> Edges
         {
             get { return edges; }
+        }
+
+        public int Count
+        {
+            get { return vertices.Count; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return false; }
+        }
+
+        public void Add(T item)
+        {
+            AddVertex(item);
+        }
+
+        public bool Contains(T item)
+        {
+            return GetVertex(item) != null;
+        }
+
+        public bool Remove(T item)
+        {
+            return RemoveVertex(item);
+        }
+
+        public void CopyTo(T[] array, int arrayIndex)
+        {
+            foreach (Vertex<T> vertex in vertices)
+                array[arrayIndex++] = vertex.Data;
         }
 
         public Vertex<T> AddVertex(T data)

@@ -726,7 +726,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 // delegate's output.
                 case BOColumnMarker.Delegated_Content:
                     {
-                        CaseStatus status;
+                        string status;
                         if (item is BORelation)
                         {
                             BORelation rel = item as BORelation;

@@ -19,7 +19,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         {
             this._csf = new Com.Sydevan.GET.ClientApp.Controls.SortingFields();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.dynamicForm = new Com.Sydevan.GET.ClientApp.DynamicFormPanel();
+            this.dynamicForm = new Com.Sydevan.GET.ClientApp.Controls.DynamicFormPanel();
             this.panelright = new System.Windows.Forms.Panel();
             this.btnReset = new System.Windows.Forms.Button();
             this.btnSearch = new System.Windows.Forms.Button();

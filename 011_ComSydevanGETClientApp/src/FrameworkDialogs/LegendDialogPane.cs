@@ -34,6 +34,17 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             Translate();
         }
 
+        /// <summary>
+        /// Shows the KPI's description in the legend's description label, which stays hidden for a
+        /// KPI that has none.
+        /// </summary>
+        public static void UpdatePropertyDesc(Label lbl, BOPropertyDef kpi)
+        {
+            string desc = kpi == null ? null : kpi.Description;
+            lbl.Text = desc ?? string.Empty;
+            lbl.Visible = !string.IsNullOrEmpty(desc);
+        }
+
         public void LoadLegend(BOPropertyDef kpi, List<string> values, IColorPalette palette)
         {
             LoadLegend(kpi, values.ConvertAll(v => (object)v), palette);

@@ -91,6 +91,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
                 tr.AppendChild(th);
                 th.Attributes.Append(document.CreateAttribute("colspan"));
                 th.Attributes["colspan"].Value = ncols.ToString();
+                th.InnerText = title;
                 table.AppendChild(tr);
 
             }

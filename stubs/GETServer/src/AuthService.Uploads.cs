@@ -59,21 +59,23 @@ namespace GETServer
             });
         }
 
-        /// <summary>Writes the chunk at its offset.</summary>
+        /// <summary>Appends the chunk's first bytes: the client sends the number of bytes to take (its last, short chunk
+        /// comes in the whole 32 KB buffer), the chunks in order.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<UploadStatusInfo>> UploadDataChunk(string cidstr, byte[] data, long offset, int documentid)
         {
             return OnUpload(cidstr, documentid, up =>
             {
-                if (up.Complete || up.Deleted || offset + data.Length > up.Size)
+                if (up.Complete || up.Deleted || offset < 0 || offset > data.Length)
                     return Status(up, StatusOf(up), false);
-                up.Data.Position = offset;
-                up.Data.Write(data, 0, data.Length);
+                up.Data.Seek(0, SeekOrigin.End);
+                up.Data.Write(data, 0, (int)offset);
                 return Status(up, UploadStatus.Uploading, true);
             });
         }
 
-        /// <summary>Completes the upload when the bytes received have the size announced and the MD5 checksum given.</summary>
+        /// <summary>Completes the upload when the bytes received (the zipped file, whose size is not the file's size
+        /// announced) have the MD5 checksum given.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<UploadStatusInfo>> EndDataUpload(string cidstr, int documentid, byte[] checksum)
         {
@@ -82,7 +84,7 @@ namespace GETServer
                 byte[] md5;
                 using (MD5 h = MD5.Create())
                     md5 = h.ComputeHash(up.Data.ToArray());
-                up.Complete = up.Data.Length == up.Size && (checksum == null || md5.SequenceEqual(checksum));
+                up.Complete = up.Data.Length > 0 && (checksum == null || md5.SequenceEqual(checksum));
                 return Status(up, up.Complete ? UploadStatus.Uploaded : UploadStatus.Error, up.Complete);
             });
         }
@@ -112,7 +114,7 @@ namespace GETServer
         static DataUpload Listed(Upload up, User u)
         {
             return new DataUpload { ID = up.Id, FileName = up.Name, FileUploadPath = up.Path, Description = up.Description, OpID = up.OpId, XsdId = up.Xsd, Status = StatusOf(up),
-                ProgressPercentage = up.Size == 0 ? 100 : (int)(100 * up.Data.Length / up.Size), FileSize = up.Size, Totalbyte = up.Data.Length, Md5 = up.Checksum,
+                ProgressPercentage = up.Complete ? 100 : (int)Math.Min(99, 100 * up.Data.Length / Math.Max(up.Size, 1)), FileSize = up.Size, Totalbyte = up.Data.Length, Md5 = up.Checksum,
                 FileModificationDate = up.Modified, Filecreationdate = up.Created, UploadDate = up.Uploaded, UploaderName = Store.UserById(up.Owner).Login,
                 UploaderComputerName = up.Computer, Owned = up.Owner == u.Id };
         }

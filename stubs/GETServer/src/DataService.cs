@@ -226,19 +226,21 @@ namespace GETServer
             });
         }
 
-        /// <summary>The entities within depth of the centre over any relation, that the filter (if any) selects, at most maxNodes,
-        /// sorted by the property when one is given.</summary>
+        /// <summary>The legal links (LEGALLINK relations) walked from the centre, depth steps at most and reaching at most
+        /// maxNodes entities, whose ends the filter (if any) selects, sorted by that property of their ends when one is given:
+        /// the client loads them as legal links.</summary>
         [WebMethod]
         public DataResponse<Int32ArrayContainer> GetLocalView(string cidstring, int centerID, int depth, int maxNodes, BOFilter filter, string pdefSort)
         {
             return Run(cidstring, u =>
             {
-                IEnumerable<BOEntity> near = Graph.Walk(new[] { centerID }, null, depth, int.MaxValue, null).Select(Store.Entity).Where(e => e != null);
-                if (filter != null && filter.RootCondition != null)
-                    near = near.Where(e => e.ID == centerID || e.Type != filter.BOType || filter.Match(e));
+                List<BORelation> links = new List<BORelation>();
+                Graph.Walk(new[] { centerID }, new[] { "LEGALLINK" }, depth, maxNodes > 0 ? maxNodes : int.MaxValue, links);
+                Func<BOEntity, bool> keep = e => e.ID == centerID || filter == null || filter.RootCondition == null || e.Type != filter.BOType || filter.Match(e);
+                IEnumerable<BORelation> near = links.Where(r => keep(r.SourceEntity) && keep(r.DestEntity));
                 if (!string.IsNullOrEmpty(pdefSort))
-                    near = near.OrderBy(e => e.HasPropertyValue(pdefSort) ? e[pdefSort] : null);
-                return Ok(new Int32ArrayContainer(near.Take(maxNodes > 0 ? maxNodes : int.MaxValue).Select(e => e.ID).ToArray()));
+                    near = near.OrderBy(r => r.DestEntity.HasPropertyValue(pdefSort) ? r.DestEntity[pdefSort] : null);
+                return Ok(new Int32ArrayContainer(near.Select(r => r.ID).ToArray()));
             });
         }
 

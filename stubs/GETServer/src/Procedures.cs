@@ -1,7 +1,7 @@
 // Stand-in for the GET server: the named procedures that the client asks for through FetchDataSetGeneric, answered
-// from the data file's entities and cases. The stand-in keeps one version of the data (the dictionary's "Orbis" date):
-// a programme (OPID) is the cases' operating programme, its projects the entities of its cases, a project's
-// contracts the entities linked to it.
+// from the data file's entities and cases. The stand-in keeps one version of the data (the dictionary's "Orbis" date,
+// its VersionID yyyyMMdd): a programme (OPID) has the Project entities of that OPID, a project the Contract entities
+// naming it (PROJECT), and their risk scores are their AR_... properties.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,12 +20,16 @@ namespace GETServer
                 .ToDictionary(kv => kv[0].TrimStart('@'), kv => kv[1].Trim('[', ']'), StringComparer.OrdinalIgnoreCase);
             string name = spName.Replace("dbo.", "");
             DateTime version = Store.Dictionary.DataVersion["Orbis"] != null ? Store.Dictionary.DataVersion["Orbis"].Date : DateTime.Today;
+            int versionId = int.Parse(version.ToString("yyyyMMdd"));
             DataTable t;
             if (name.StartsWith("sp_Hist_Get") && name.EndsWith("RiskEvolution"))
             {
-                t = CaseBook.Columns("RiskEvolution", "VersionID:int", "Date:date", "alertName", "alertValue:double", "alertNorm:double", "alertMax:double");
-                foreach (var a in Alerts(Entity(p, name.Substring(11, name.Length - 24) + "Id")))
-                    t.Rows.Add(1, version, a.Key, a.Value, a.Value / 3, 3.0);
+                // Project, Contract, or the company's role (Beneficiary, Contractor): one point per category, at the version
+                t = CaseBook.Columns("RiskEvolution", "Category", "Period", "RiskScore:double");
+                BO target = Entity(p, name.Substring(11, name.Length - 24) + "Id");
+                foreach (string[] c in Categories)
+                    if (Score(target, c[1]) != null)
+                        t.Rows.Add(c[0], version.ToString(Get(p, "isWeekly") == "Y" ? "yyyy-MM-dd" : "yyyy-MM"), Score(target, c[1]));
             }
             else
                 switch (name)
@@ -37,15 +41,41 @@ namespace GETServer
                             t.Rows.Add(target.ID, target.TypeName, target.Name, Value(target, "COUNTRY"));
                         break;
                     case "sp_Hist_GetOP_History":
-                        t = CaseBook.Columns("OPHistory", "VersionID:int", "Date:date", "m_newTotalCases:int", "m_closedTotal:int");
-                        CmCase[] cases = Cases(Get(p, "operationProgram")).ToArray();
-                        t.Rows.Add(1, version, cases.Length, cases.Count(c => !CaseBook.IsOpen(c)));
+                        // one delivery (the version) per allowed programme: its projects' average scores, none before it
+                        t = CaseBook.Columns("OP_History", "OPID", "VersionFrom:int", "VersionTo:int");
+                        foreach (string[] c in Categories)
+                        {
+                            t.Columns.Add("OP_AR_PRJ_" + c[1] + "_Avg_Previous", typeof(double));
+                            t.Columns.Add("OP_AR_PRJ_" + c[1] + "_Avg", typeof(double));
+                        }
+                        DateTime day;
+                        bool inPeriod = (!DateTime.TryParse(Get(p, "startDay"), out day) || day <= version) && (!DateTime.TryParse(Get(p, "endDay"), out day) || version <= day);
+                        foreach (string op in Get(p, "allowedOPIDs").Split(',').Select(o => o.Trim().Trim('\'')).Where(o => o != "" && inPeriod && (Get(p, "operationProgram") == "" || o == Get(p, "operationProgram"))))
+                        {
+                            BO[] projects = Graph.OfType("Project").Where(b => Value(b, "OPID") == op).ToArray();
+                            DataRow r = t.Rows.Add(op, versionId, versionId);
+                            foreach (string[] c in Categories)
+                            {
+                                double?[] scores = projects.Select(b => Score(b, c[1])).Where(v => v != null).ToArray();
+                                r["OP_AR_PRJ_" + c[1] + "_Avg"] = scores.Length > 0 ? (object)scores.Average().Value : DBNull.Value;
+                            }
+                        }
                         break;
                     case "sp_Hist_Get_Project_TopN":
                         t = CaseBook.Columns("ProjectNumber", "ProjectNumber:int");
                         t.Rows.Add(Projects(p).Count());
                         break;
                     case "sp_Hist_Get_Project_TopN_Lst":
+                        t = CaseBook.Columns("ProjectList", "ID:int", "ProjectID", "projectName");
+                        foreach (string[] c in Categories)
+                            t.Columns.Add("$HH$AR_PRJ_" + c[1], typeof(double));
+                        foreach (BO b in Projects(p))
+                        {
+                            DataRow r = t.Rows.Add(b.ID, Value(b, "PROJECTID"), b.Name);
+                            foreach (string[] c in Categories)
+                                r["$HH$AR_PRJ_" + c[1]] = (object)Score(b, c[1]) ?? DBNull.Value;
+                        }
+                        break;
                     case "sp_Hist_Get_ProjectNameLst":
                         t = Named("Projects", "Project", Projects(p));
                         break;
@@ -54,17 +84,21 @@ namespace GETServer
                         break;
                     case "sp_Hist_Get_ProjectHistory":
                     case "sp_Hist_Get_ContractHistory":
+                        // the entity at that version: one row, a column per property
                         BO e = Entity(p, name.Contains("Contract") ? "ContractID" : "ProjectID");
-                        t = CaseBook.Columns("History", "VersionID:int", "Date:date", "Property", "Value");
-                        if (e != null)
+                        t = new DataTable("History");
+                        if (e != null && (Get(p, "ProjectDate") == "" || Get(p, "ProjectDate") == versionId.ToString()))
+                        {
                             foreach (var kv in e.Properties)
-                                t.Rows.Add(1, version, kv.Key, Convert.ToString(kv.Value));
+                                t.Columns.Add(kv.Key, kv.Value != null ? kv.Value.GetType() : typeof(string));
+                            t.Rows.Add(e.Properties.Select(kv => kv.Value ?? DBNull.Value).ToArray());
+                        }
                         break;
                     case "sp_Hist_Get_ProjectDateLst":
                     case "sp_Hist_Get_ContractDateLst":
-                        t = CaseBook.Columns("Dates", "VersionID:int", "Date:date");
+                        t = CaseBook.Columns("Dates", "VersionID:int");
                         if (Entity(p, name.Contains("Contract") ? "ContractID" : "ProjectID") != null)
-                            t.Rows.Add(1, version);
+                            t.Rows.Add(versionId);
                         break;
                     case "sp_GetNewsBroadcastByMS":
                         // the news of a member state: the cases on its entities
@@ -99,38 +133,37 @@ namespace GETServer
             return b.HasPropertyValue(prop) ? Convert.ToString(b[prop]) : "";
         }
 
-        /// <summary>The entity's numeric and enumerated properties, as its alerts.</summary>
-        static IEnumerable<KeyValuePair<string, double>> Alerts(BO b)
+        /// <summary>The risk categories of the history charts, each with the score it is read from: the entity's
+        /// property that ends with it (AR_PRJ_... for a project).</summary>
+        static readonly string[][] Categories = {
+            new[] { "overall", "OverallAlert" }, new[] { "procurement", "Procurement_OverallScore" },
+            new[] { "contractMgt", "ContractManagement_OverallScore" }, new[] { "elegibility", "Eligibility_OverallScore" },
+            new[] { "performance", "Performance_OverallScore" }, new[] { "concentration", "Concentration_OverallScore" },
+            new[] { "other", "Reasonability_OverallScore" }, new[] { "reputationAndFraud", "ReputationalFraudAlerts_OverallScore" } };
+
+        static double? Score(BO b, string score)
         {
-            if (b == null)
-                yield break;
-            foreach (var kv in b.Properties)
-                if (kv.Value is int || kv.Value is double || kv.Value is float || kv.Value is long)
-                    yield return new KeyValuePair<string, double>(kv.Key, Convert.ToDouble(kv.Value));
+            string key = b == null ? null : b.Properties.Keys.FirstOrDefault(k => k.EndsWith("_" + score) && b[k] != null);
+            return key == null ? (double?)null : Convert.ToDouble(b[key]);
         }
 
-        static IEnumerable<CmCase> Cases(string opid)
-        {
-            return Store.Cases.Where(c => string.IsNullOrEmpty(opid) || c.OpProgId == opid);
-        }
-
+        /// <summary>The projects of the programme (all for none).</summary>
         static IEnumerable<BO> Projects(Dictionary<string, string> p)
         {
-            return Cases(Get(p, "OPID")).Where(c => c.TargetBoEntity != null).Select(c => (BO)Store.Entity(c.TargetBoEntity.ID) ?? c.TargetBoEntity).Distinct();
+            return Graph.OfType("Project").Where(b => Get(p, "OPID") == "" || Value(b, "OPID") == Get(p, "OPID"));
         }
 
+        /// <summary>The contracts of the project.</summary>
         static IEnumerable<BO> Contracts(Dictionary<string, string> p)
         {
-            BO project = Entity(p, "ProjectID");
-            return project == null ? new BO[0] : Graph.Around(null, new[] { project.ID }, Com.Sydevan.GET.BusinessLayer.BusinessObjects.BORole.Any)
-                .Select(r => r.SourceID == project.ID ? r.DestEntity : r.SourceEntity).Distinct().Cast<BO>();
+            return Graph.OfType("Contract").Where(b => Value(b, "PROJECT") == Get(p, "ProjectID"));
         }
 
         static DataTable Named(string table, string kind, IEnumerable<BO> bos)
         {
-            DataTable t = CaseBook.Columns(table, kind + "ID:int", kind + "Name");
+            DataTable t = CaseBook.Columns(table, "ID:int", kind + "ID", kind + "Name");
             foreach (BO b in bos)
-                t.Rows.Add(b.ID, b.Name);
+                t.Rows.Add(b.ID, Value(b, kind.ToUpperInvariant() + "ID"), b.Name);
             return t;
         }
     }

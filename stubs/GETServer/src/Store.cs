@@ -29,7 +29,11 @@ namespace GETServer
         public bool SignedIn;
         public SettingsData Settings = new SettingsData();
 
-        public string[] OpIds = new string[0];
+        /// <summary>The user's operating programmes: the tags of its profile.</summary>
+        public string[] OpIds
+        {
+            get { return Descriptor.Profile.AllTags.Split(';'); }
+        }
 
         /// <summary>The user as cases name it, with its role (supervisor 3, guest 1) on each of its operating programmes.</summary>
         public CmUserInfo Info
@@ -111,7 +115,7 @@ namespace GETServer
                 {
                     Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
                     First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
-                    Descriptor = Read<UserDescriptor>(u.Element("UDesc")), OpIds = ((string)u.Attribute("opids")).Split(','),
+                    Descriptor = Read<UserDescriptor>(u.Element("UDesc")),
                 });
 
             foreach (XElement c in root.Element("Cases").Elements("Case"))

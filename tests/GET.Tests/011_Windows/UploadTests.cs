@@ -46,9 +46,7 @@ namespace GET.Tests.Windows
             Directory.Delete(dir, true);
         }
 
-        // The server stand-in takes UploadDataChunk's length as an offset, compares the zip bytes with the file's size
-        // and its schema 1 refuses OperationalProgramId: skipped until the stand-in takes uploads as the client sends them.
-        [Fact(Skip = "waits for the server stand-in's upload fixes")]
+        [Fact]
         public void TwoFilesAreZippedSentInChunksAndAcceptedByTheirChecksum()
         {
             server.SignIn();

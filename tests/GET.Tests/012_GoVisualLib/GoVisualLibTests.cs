@@ -1,12 +1,11 @@
-using System.Collections.Generic;
 using System.Linq;
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using GoVisualLib;
 using GoVisualLib.Classes;
 using NGenerics.DataStructures.General;
 using Northwoods.Go;
-using Northwoods.Go.Layout;
 using Xunit;
 
 namespace GET.Tests.GoVisualLib
@@ -47,30 +46,45 @@ namespace GET.Tests.GoVisualLib
             Assert.Contains(node.OfType<GoText>(), t => t.Text == "2");
         }
 
-        [Fact]
-        public void GoLayeredForce_SpreadsNodesThatStartOnOneSpot()
+        /// <summary>A star: the first entity linked to each of the others.</summary>
+        private static Graph<MEntity> Star(params int[] ids)
         {
-            var doc = new GoDocument();
-            var nodes = new List<GoNodeF>();
-            for (int i = 0; i < 4; i++)
+            var g = new Graph<MEntity>(false);
+            var v = ids.Select(i =>
             {
-                var m = new MEntity(i) { type = BoType.logique };
+                var m = new MEntity(i);
                 m.AddEntity(Entity("E" + i, i));
-                nodes.Add(new GoNodeF(m, new NodeTemplate()));
-                doc.Add(nodes[i]);
-            }
-            for (int i = 1; i < 4; i++)
-            {
-                var e = new Edge<MEntity>(new Vertex<MEntity>(nodes[0].m), new Vertex<MEntity>(nodes[i].m), true);
-                doc.Add(new GoEdgeF(nodes[0], nodes[i], e, new EdgeTemplate()));
-            }
-            Assert.True(nodes.All(n => n.Center == nodes[0].Center));
+                return g.AddVertex(m);
+            }).ToList();
+            foreach (var x in v.Skip(1)) g.AddEdge(v[0], x);
+            return g;
+        }
 
-            new GoLayeredForce { Document = doc, RandomNumberGenerator = new System.Random(1) }.PerformLayout();
+        [Fact]
+        public void ViewGraphForce_RenderLayout_SpreadsEveryNode()
+        {
+            var view = new ViewGraphForce { graph = Star(0, 1, 2, 3) };
 
+            view.RenderLayout(false);
+
+            var nodes = view.Document.OfType<GoNodeF>().ToList();
+            Assert.Equal(4, nodes.Count);
             for (int i = 0; i < 4; i++)
                 for (int j = i + 1; j < 4; j++)
                     Assert.False(nodes[i].Bounds.IntersectsWith(nodes[j].Bounds));
+        }
+
+        [Fact]
+        public void ViewGraphForce_RenderLayoutDiff_KeepsOnlyTheNewGraph()
+        {
+            var view = new ViewGraphForce { graph = Star(0, 1, 2, 3) };
+            view.RenderLayout(false);
+
+            view.graph = Star(0, 9);
+            view.RenderLayoutDiff();
+
+            Assert.Equal(new[] { 0, 9 }, view.Document.OfType<GoNodeF>().Select(n => n.m.Id).OrderBy(i => i));
+            Assert.Single(view.Document.OfType<GoEdgeF>());
         }
     }
 }

@@ -12,7 +12,9 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.MessagingLayer;
@@ -57,7 +59,8 @@ namespace GET.Tests.GETServer
             Directory.CreateDirectory(Path.Combine(dir, "config"));
             File.WriteAllText(Path.Combine(dir, "ClientSettings.xml"), "<Settings><Section name=\"Connection\"><Value key=\"ServerURL\">127.0.0.1/</Value>" +
                 "<Value key=\"HttpPort\" type=\"System.Int32\">" + port + "</Value></Section></Settings>");
-            File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings/>");
+            File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings><Section name=\"General\"><Value key=\"CompanyEntity\">COMPANY</Value>" +
+                "<Value key=\"LegalLinkRelation\">LEGALLINK</Value></Section></Settings>");
             ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
             // Messaging reads GlobalWebServiceEndpointUri from App.config when first touched; once System.Web has been
             // used (by earlier tests: this collection runs last), Mono reads appSettings from System.Web's configuration
@@ -147,6 +150,18 @@ namespace GET.Tests.GETServer
             MessagingError err;
             BOList found = Messaging.GetBOsMatchingEx(f, company.Properties.Values, false, out err);
             Assert.Equal(new[] { "Bristane Works", "Elmsfarrow Logistics" }, found.Cast<BO>().Select(b => (string)b["NAME"]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void ASuperUsersLocalViewHoldsTheLegalLinksWithinDepth()
+        {
+            Messaging.Disconnect();
+            Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
+            Messaging.CheckDictionary();
+            BONetwork<BOEntity> network;
+            Assert.Equal(ResponseStatus.Success, Messaging.LoadLocalView(3, 2, 100, out network).Status);
+            Assert.Equal(new[] { 101, 102 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
+            Messaging.Disconnect();
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.Controls;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;

@@ -13,7 +13,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         /// </summary>
         public static DialogResult Show(Form parent, string title, string contentText, string defaultText, int maxlen, out string result)
         {
-            return CmTextInputBox.Show(parent, title, contentText, defaultText, maxlen, false, out result);
+            return Show(parent, title, contentText, defaultText, maxlen, false, out result);
+        }
+
+        /// <param name="onmouse">Opens the box at the pointer rather than over the parent.</param>
+        public static DialogResult Show(Form parent, string title, string contentText, string defaultText, int maxlen, bool onmouse, out string result)
+        {
+            return CmTextInputBox.Show(parent, title, contentText, defaultText, maxlen, onmouse, out result);
         }
     }
 }

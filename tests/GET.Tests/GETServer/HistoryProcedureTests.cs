@@ -1,0 +1,59 @@
+using System.Data;
+using System.Linq;
+using Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics;
+using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
+using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
+using Com.Sydevan.GET.MessagingLayer;
+using Telerik.WinControls.UI;
+using Xunit;
+
+namespace GET.Tests.GETServer
+{
+    /// <summary>The history windows' view models, on what the stand-in's named procedures answer.</summary>
+    [Collection("GETServer")]
+    public class HistoryProcedureTests
+    {
+        readonly StandIn server;
+
+        public HistoryProcedureTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void RiskCalculationListsProjectsContractsAndTheirDates()
+        {
+            server.SignIn();
+            RiskCalculationResultVM vm = new RiskCalculationResultVM(new dsRiskCalculationResult());
+            vm.GetProjectList("OP1");
+            Assert.Equal(new[] { "Harbour Renewal", "Valley Rail Link" }, vm.dtProjectList.Rows.Cast<DataRow>().Select(r => (string)r["ProjectName"]).OrderBy(n => n));
+            string project = vm.dtProjectList.Select("ProjectID = 'PRJ-001'")[0]["ID"].ToString();
+            vm.GetContractList("OP1", project);
+            Assert.Equal("CTR-001", Assert.Single(vm.dtContractList.Rows.Cast<DataRow>())["ContractID"]);
+            vm.GetProjectDateList("OP1", project);
+            Assert.Equal("2026-01-01", Assert.Single(vm.dtProjectDateList.Rows.Cast<DataRow>())["Date"]);
+        }
+
+        [Fact]
+        public void DeliveryHistoryAveragesTheProgrammesProjectScores()
+        {
+            server.SignIn();
+            DsDataDeliveryStatistice ds = new DsDataDeliveryStatistice();
+            new DataDeliveryStatisticsVM(ds).SearchOPHistory("", "", "OP1", "", "");
+            DsDataDeliveryStatistice.OP_HistoryRow row = ds.OP_History[0];
+            Assert.Equal(1, ds.OP_History.Rows.Count);
+            Assert.Equal(56.5, row["OP_AR_PRJ_OverallAlert_Avg"]);
+            Assert.True(row.IsOP_AR_PRJ_OverallAlert_Avg_PreviousNull());
+        }
+
+        [Fact]
+        public void RiskEvolutionGivesAPointPerCategory()
+        {
+            server.SignIn();
+            DsRiskEvolution ds = new DsRiskEvolution();
+            new RiskEvolutionVM(new RadChartView(), ds, RiskEvolutionType.Project).ShowChart("15", false);
+            Assert.Equal(8, ds.RiskEvolution.Rows.Count);
+            Assert.Equal(9.0, ds.RiskEvolution.Select("Category = '" + RiskCategory.ReputationAndFraud + "'")[0]["RiskScore"]);
+        }
+    }
+}
