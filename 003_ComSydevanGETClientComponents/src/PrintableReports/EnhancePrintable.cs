@@ -6,6 +6,7 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
+using Telerik.Reporting.Drawing.Shapes;
 
 namespace Com.Sydevan.GET.ClientComponents.PrintableReports
 {

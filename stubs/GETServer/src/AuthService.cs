@@ -63,7 +63,7 @@ namespace GETServer
                 if (!ticket && (u.Token == null || u.Token.Unscramble(scrambledpwd) != u.Password))
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.WrongPasswordForUser);
                 u.SignedIn = true;
-                return new UserDescriptor(u.Descriptor.Profile, requestLimitedAccess ? DataAccessLevel.LimitedAccess : DataAccessLevel.FullAccess);
+                return new UserDescriptor(u.Descriptor.Profile, requestLimitedAccess ? DataAccessLevel.LimitedAccess : u.Descriptor.AccessLevel);
             });
         }
 
@@ -98,7 +98,7 @@ namespace GETServer
                 if (id._dtos(parts[1]) != u.Password)
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.CommandFailed, parts[0], "Wrong password");
                 u.Password = id._dtos(parts[2]);
-                return new UserDescriptor(u.Descriptor.Profile, DataAccessLevel.FullAccess);
+                return new UserDescriptor(u.Descriptor.Profile, u.Descriptor.AccessLevel);
             }, new UserDescriptor(AuthenticationFailErrorCodeEnum.AuthenticationRequired));
         }
 

@@ -498,6 +498,29 @@ namespace Telerik.WinControls.UI
 
         private DateTimePickerFormat format = DateTimePickerFormat.Long;
         private string customFormat;
+        private DateTime? outside;
+        private bool raising;
+
+        /// <summary>The date; one the inner picker cannot show (such as year 1, set before a date is chosen) is kept as it is.</summary>
+        public new DateTime Value
+        {
+            get { return outside ?? base.Value; }
+            set
+            {
+                if (value >= MinDate && value <= MaxDate)
+                {
+                    outside = null;
+                    base.Value = value;
+                }
+                else if (outside != value)
+                {
+                    outside = value;
+                    raising = true;
+                    OnValueChanged(EventArgs.Empty);
+                    raising = false;
+                }
+            }
+        }
 
         public new DateTimePickerFormat Format
         {
@@ -513,6 +536,8 @@ namespace Telerik.WinControls.UI
 
         protected override void OnValueChanged(EventArgs e)
         {
+            if (!raising)
+                outside = null;
             bool wasNull = isNull;
             if (isNull)
             {
