@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Security;
+using Com.Sydevan.GET.ClientApp;
+using Xunit;
+
+namespace GET.Tests.Frame
+{
+    public class FrameTests
+    {
+        // Program is internal to the client, so it is reached by reflection.
+        private static readonly Type ProgramType = typeof(UIMenuParser).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program");
+
+        [Fact]
+        public void ProcessKnownExceptionsSwallowsTheTelerikGridFaultOnly()
+        {
+            MethodInfo process = ProgramType.GetMethod("ProcessKnownExceptions");
+            NullReferenceException known = new NullReferenceException();
+            known.Source = "Telerik.WinControls.GridView";
+            Assert.True((bool)process.Invoke(null, new object[] { known }));
+            Assert.False((bool)process.Invoke(null, new object[] { new ArgumentException("unknown") }));
+        }
+
+        [Fact]
+        public void EntityContextMenuComesFromTheFlowsFileAndAClickRaisesItsTask()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            File.WriteAllText(file, "<FlowDefinition version=\"2.0\"><ContextEntity target=\"Company\"><One>" +
+                "<MenuEntry name=\"m_Card\" task=\"BusinessCard\" parms=\"mode=dynamic\"/><MenuEntry name=\"m_X\" task=\"NoSuchTask\"/>" +
+                "</One><Many/></ContextEntity></FlowDefinition>");
+            FunctionRights<EUFunctionsEnum> rights = new FunctionRights<EUFunctionsEnum>();
+            rights.SetRight(EUFunctionsEnum.USE_BUSINESS_CARDS, true);
+            ProgramType.GetProperty("FnRights").SetValue(null, rights);
+            var map = new Dictionary<string, FrameworkWindow.TaskMapElement>
+            {
+                { "BusinessCard", new FrameworkWindow.TaskMapElement(EUFunctionsEnum.USE_BUSINESS_CARDS, (w, l, p, d) => { }) }
+            };
+            TaskSelectedEventArgs raised = null;
+            EventHandler<TaskSelectedEventArgs> handler = (s, a) => raised = a;
+            try
+            {
+                // At sign-in the icons of the flows file are loaded before the menus are built.
+                UIIconProvider.LoadIcons(file);
+                UIMenuParser.Initialize(file, map);
+                UIMenuParser.evtTaskSelected += handler;
+                BOEntity company = new BOEntity(new BOEntityDef("Company"), 7);
+
+                ContextMenuStrip strip = UIMenuParser.GetContextMenu(company, false);
+                ToolStripMenuItem item = strip.Items.OfType<ToolStripMenuItem>().Single();
+                Assert.True(item.Enabled);
+                UIMenuParser.ContextMenuOptionClicked(item, EventArgs.Empty);
+
+                Assert.Equal("BusinessCard", raised.Task);
+                Assert.Equal("mode=dynamic", raised.TaskParameters);
+                Assert.Same(company, raised.Entities[0]);
+            }
+            finally
+            {
+                UIMenuParser.evtTaskSelected -= handler;
+                File.Delete(file);
+            }
+        }
+    }
+}
