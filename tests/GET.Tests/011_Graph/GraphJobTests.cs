@@ -1,0 +1,53 @@
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.GraphStructure;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Executors;
+using Com.Sydevan.GET.ClientApp.GoComponents;
+using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
+using Com.Sydevan.GET.Exceptions;
+using GET.Tests.GETServer;
+using Xunit;
+
+namespace GET.Tests.ClientAppGraph
+{
+    [Collection("GETServer")]
+    public class GraphJobTests
+    {
+        public GraphJobTests(StandIn server)
+        {
+            server.SignIn();
+            // the executors load the columns the user's settings name for each type
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            try { UserSettings.Load(file); } catch (SettingsException) { UserSettings.SetDefaults(file); }
+        }
+
+        [Fact]
+        public void ExplorationLoadsTheSurroundingsAlongTheChosenRelationsAndConvertsThem()
+        {
+            // Arbelo Trading (1) is owned by Corvalen Holding (3) and owns Dunmerit Supplies (4); its other links are no legal links
+            BOList items = new BOList(new BO[] { new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1) });
+            GraphConverter conv = new GraphConverter(null) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter() };
+            using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=LEGALLINK;depth=1", null, false))
+            {
+                DoWorkEventArgs args = new DoWorkEventArgs(null);
+                executor.BackgroundProcess(new BackgroundWorker { WorkerReportsProgress = true }, args);
+
+                // the executor's graph window put a Windows Forms context on this thread, which no message loop pumps here
+                SynchronizationContext.SetSynchronizationContext(null);
+                conv.Network = (BONetwork<BOEntity>)args.Result;
+                ManualResetEvent done = new ManualResetEvent(false);
+                conv.Done += (s, a) => done.Set();
+                conv.Fail += (s, a) => done.Set();
+                conv.ConvertAsync();
+                Assert.True(done.WaitOne(20000));
+                Assert.Null(conv.Error);
+                Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, conv.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+                Assert.Equal(2, conv.Document.OfType<GoRelationEdge>().Count());
+            }
+        }
+    }
+}
