@@ -37,7 +37,7 @@ namespace GET.Tests.Windows
             return new BOFilter(def, new BOAtomicFilterNode(def.Properties[property], op, new[] { value }));
         }
 
-        [Fact(Skip = "passes alone; after the other GETServer-collection tests its search returns nothing: a state they leave behind, to be found")]
+        [Fact(Skip = "passes alone; after a test that builds Windows Forms controls (HistoryTests, BasketTests) its search never reports back: to be found")]
         public void SearchSendsTheLinkParentAndChildFiltersAsOneRelationFilter()
         {
             server.SignIn();
