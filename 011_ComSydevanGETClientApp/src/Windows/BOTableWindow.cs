@@ -33,21 +33,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         public abstract BOList GetExportableItems();
 
         /// <summary>
-        /// Runs the double-click task of the items' type (UI.Flows.xml), as the other lists do.
-        /// </summary>
-        protected void RunDoubleClickTask(BOList items)
-        {
-            if (!ClientSettings.EnableDblClickDefaultAction || items.Count == 0)
-                return;
-            string[] task = UIMenuParser.GetDoubleClickTask(items.First.Type);
-            if (task == null)
-                return;
-            TaskSelectedEventArgs args = new TaskSelectedEventArgs(task[0], items);
-            args.TaskParameters = task.Length > 1 ? task[1] : null;
-            RaiseCustomTaskSelected(args);
-        }
-
-        /// <summary>
         /// Tells the frame which entities are selected, for the details window.
         /// </summary>
         protected void SelectionChangedTo(BOList selection)

@@ -165,16 +165,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 
 		private void TableElementsDoubleClicked(object sender, BOEventArgs e)
 		{
-			if (!ClientSettings.EnableDblClickDefaultAction || !e.Content.Any())
-				return;
-
-			BOList items = new BOList(e.Content);
-			string[] task = UIMenuParser.GetDoubleClickTask(items.First.Type);
-			if (task == null)
-				return;
-			TaskSelectedEventArgs args = new TaskSelectedEventArgs(task[0], items);
-			args.TaskParameters = task.Length > 1 ? task[1] : null;
-			RaiseCustomTaskSelected(args);
+			RunDoubleClickTask(new BOList(e.Content));
 		}
 		#endregion
 	}
