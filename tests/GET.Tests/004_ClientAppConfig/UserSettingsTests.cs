@@ -7,6 +7,8 @@ using Xunit;
 
 namespace GET.Tests.ClientAppConfig
 {
+    // UserSettings is one static state: never beside the tests that load it for windows (GETServer collection)
+    [Collection("ClientSettings users")]
     public class UserSettingsTests
     {
         [Fact]
