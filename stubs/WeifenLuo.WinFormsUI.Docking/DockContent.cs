@@ -218,9 +218,24 @@ namespace WeifenLuo.WinFormsUI.Docking
             Page.Tag = this;
             Page.Padding = new System.Windows.Forms.Padding(0);
             Page.Controls.Add(this);
-            base.SetVisibleCore(true);
             RefreshTab();
             pane.Add(this);
+            // As WinForms does, the page is in the pane before the window is shown (Load, then Shown); an empty tab
+            // control selects nothing, as Windows reports for it, so that showing can give the focus to it.
+            foreach (TabControl empty in EmptyTabControls(this))
+                empty.SelectedIndex = -1;
+            base.SetVisibleCore(true);
+        }
+
+        private static System.Collections.Generic.IEnumerable<TabControl> EmptyTabControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is TabControl tabControl && tabControl.TabCount == 0 && tabControl.SelectedIndex != -1)
+                    yield return tabControl;
+                foreach (TabControl inner in EmptyTabControls(child))
+                    yield return inner;
+            }
         }
 
         internal void Detach()

@@ -11,12 +11,25 @@ namespace WeifenLuo.WinFormsUI.Docking
     public class DockPane : ContainerControl
     {
         private readonly DockPanel dockPanel;
-        private readonly TabControl tabs = new TabControl();
+        private readonly TabControl tabs = new PaneTabs();
         private readonly Label caption;
         private readonly Control sizer;
         private Point dragStart;
         internal readonly DockState State;
         internal readonly List<DockContent> Contents = new List<DockContent>();
+
+        /// <summary>
+        /// The tabs of a pane. Under Mono a tab control whose last page goes while the focus is in it is entered again,
+        /// and reads the page it no longer has: with no page there is nothing to enter.
+        /// </summary>
+        private class PaneTabs : TabControl
+        {
+            protected override void OnEnter(EventArgs e)
+            {
+                if (TabCount > 0)
+                    base.OnEnter(e);
+            }
+        }
 
         internal DockPane(DockPanel dockPanel, DockState state)
         {

@@ -67,9 +67,6 @@ namespace GET.Tests.Start
                     object alice = Activator.CreateInstance(login, Any, null, new object[] { "alice", "alice-pass", true, null }, null);
                     Assert.True(((UserDescriptor)Call(fw, "AuthenticateUser", alice)).Succeeded);
                     Messaging.CheckDictionary();
-                    // The legend pane is given unshown: under Mono, showing its empty TabControl (SelectedIndex 0) throws.
-                    FieldInfo legend = typeof(FrameworkWindow).GetField("_legenddlg", Any);
-                    legend.SetValue(fw, Activator.CreateInstance(legend.FieldType));
                     Call(fw, "InitAfterLogin");
 
                     ToolStripMenuItem entities = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuEntitiesRoot", Any).GetValue(fw);
