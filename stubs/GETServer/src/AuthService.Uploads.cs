@@ -1,6 +1,7 @@
 // Stand-in for the GET server: the upload web methods of the authentication service (AuthService.asmx), as the
-// client's AuthServiceProxy calls them: files sent in chunks and checked against their MD5, listed back, deleted,
-// resubmitted, and the upload schemas (XSD) of the data file with their operating programmes.
+// client's AuthServiceProxy calls them: files sent in chunks and checked against their MD5, processed once complete
+// (the file checked against its schema: Processed, or in error with the reason), listed back, deleted, resubmitted,
+// and the upload schemas (XSD) of the data file with their operating programmes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +10,8 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web.Services;
+using System.Xml;
+using System.Xml.Schema;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
 
@@ -23,7 +26,24 @@ namespace GETServer
 
         static UploadStatus StatusOf(Upload up)
         {
-            return up.Deleted ? UploadStatus.Deleted : up.Complete ? UploadStatus.Uploaded : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+            return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+        }
+
+        /// <summary>Processes a complete upload: reads the file out of its zip and checks it against the upload's
+        /// schema; returns the reason it fails, or null.</summary>
+        static string Process(Upload up)
+        {
+            XmlReaderSettings settings = new XmlReaderSettings { ValidationType = ValidationType.Schema, DtdProcessing = DtdProcessing.Prohibit };
+            settings.Schemas.Add(null, XmlReader.Create(new StringReader(Store.Xsds[up.Xsd][1])));
+            try
+            {
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(up.Data.ToArray()), ZipArchiveMode.Read))
+                using (XmlReader r = XmlReader.Create(zip.Entries.First().Open(), settings))
+                    while (r.Read()) { }
+                return null;
+            }
+            catch (XmlSchemaException e) { return string.Format("{0}\n\n(Line {1}, Col {2})", e.Message, e.LineNumber, e.LinePosition); }
+            catch (Exception e) { return e.Message; }
         }
 
         /// <summary>Runs the work on the user's upload of that id (NoRecord when there is none).</summary>
@@ -85,7 +105,8 @@ namespace GETServer
                 using (MD5 h = MD5.Create())
                     md5 = h.ComputeHash(up.Data.ToArray());
                 up.Complete = up.Data.Length > 0 && (checksum == null || md5.SequenceEqual(checksum));
-                return Status(up, up.Complete ? UploadStatus.Uploaded : UploadStatus.Error, up.Complete);
+                up.Error = up.Complete ? Process(up) : "The file received does not match its checksum";
+                return Status(up, StatusOf(up), up.Error == null);
             });
         }
 
@@ -106,6 +127,7 @@ namespace GETServer
             return OnUpload(cidstr, documentid, up =>
             {
                 up.Deleted = up.Complete = false;
+                up.Error = null;
                 up.Data = new MemoryStream();
                 return Status(up, UploadStatus.Pending, true);
             });
@@ -113,7 +135,7 @@ namespace GETServer
 
         static DataUpload Listed(Upload up, User u)
         {
-            return new DataUpload { ID = up.Id, FileName = up.Name, FileUploadPath = up.Path, Description = up.Description, OpID = up.OpId, XsdId = up.Xsd, Status = StatusOf(up),
+            return new DataUpload { ID = up.Id, FileName = up.Name, FileUploadPath = up.Path, Description = up.Description, OpID = up.OpId, XsdId = up.Xsd, Status = StatusOf(up), ErrorMessage = up.Error,
                 ProgressPercentage = up.Complete ? 100 : (int)Math.Min(99, 100 * up.Data.Length / Math.Max(up.Size, 1)), FileSize = up.Size, Totalbyte = up.Data.Length, Md5 = up.Checksum,
                 FileModificationDate = up.Modified, Filecreationdate = up.Created, UploadDate = up.Uploaded, UploaderName = Store.UserById(up.Owner).Login,
                 UploaderComputerName = up.Computer, Owned = up.Owner == u.Id };

@@ -61,6 +61,7 @@ namespace GETServer
     {
         public int Id, Owner, Xsd;
         public string Name, Path, Description, OpId, Computer;
+        public string Error; // why the upload is in error (bad checksum, or its file fails its schema); null when not
         public byte[] Checksum;
         public long Size;
         public DateTime Modified, Created, Uploaded;

@@ -94,7 +94,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             {
                 // Paths are compared as exact strings, so a different case or a trailing separator
                 // in the folder counts as a different file.
-                fileuploadpath_filename = du.FileUploadPath + "\\" + du.FileName;
+                fileuploadpath_filename = Path.Combine(du.FileUploadPath, du.FileName);
 
                 if (srcfullfilenamesource == fileuploadpath_filename)
                 {

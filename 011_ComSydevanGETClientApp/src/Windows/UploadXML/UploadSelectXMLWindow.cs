@@ -539,7 +539,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 // With more than two XSD entries (the placeholder plus several schemas), the
                 // schema comes from the OpID-to-XSD map. With exactly two, the only real schema is
                 // taken. Otherwise the row falls back to 0.
-                if (this.XSD.Items.Count > 2)
+                if (((IList)this.XSD.DataSource).Count > 2)
                 {
                     string opid = (opCombo.SelectedValue is KeyValuePair<string, string>) 
                         ? ((KeyValuePair<string, string>)opCombo.SelectedValue).Key
@@ -556,8 +556,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                     else
                         du.XsdId = 0;
                 }
-                else if (this.XSD.Items.Count == 2)
-                    du.XsdId = ((UploadXsd)this.XSD.Items[1]).ID;
+                else if (((IList)this.XSD.DataSource).Count == 2)
+                    du.XsdId = ((UploadXsd)((IList)this.XSD.DataSource)[1]).ID;
                 else
                     du.XsdId = 0;
             }
@@ -728,6 +728,42 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             this.buttonDeleteRow.Enabled = this.dgViewUpload.SelectedRows.Count > 0;
         }
 
+        /// <summary>
+        /// The combo cell of the OPID and XSD columns. Mono's DataGridViewComboBoxCell converts the text shown to the
+        /// value's type (shows the value itself, and opens its list on whatever was picked last) instead of mapping one
+        /// to the other through DisplayMember and ValueMember of its DataSource; this cell maps them.
+        /// </summary>
+        private class MappedComboBoxCell : DataGridViewComboBoxCell
+        {
+            private object Map(object from, string fromMember, string toMember)
+            {
+                foreach (object item in (IEnumerable)this.DataSource ?? new object[0])
+                {
+                    PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(item);
+                    if (Equals(properties[fromMember].GetValue(item), from))
+                        return properties[toMember].GetValue(item);
+                }
+                return null;
+            }
+
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                ComboBox comboBox = (ComboBox)this.DataGridView.EditingControl;
+                comboBox.SelectedIndex = comboBox.FindStringExact(initialFormattedValue as string);
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                return Map(formattedValue, this.DisplayMember, this.ValueMember) ?? base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                return Map(value, this.ValueMember, this.DisplayMember) ?? base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -749,6 +785,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             this.FileDescription = new DataGridViewTextBoxColumn();
             this.OPID = new DataGridViewComboBoxColumn();
             this.XSD = new DataGridViewComboBoxColumn();
+            this.OPID.CellTemplate = new MappedComboBoxCell();
+            this.XSD.CellTemplate = new MappedComboBoxCell();
             this.buttonAdd = new Button();
             this.buttonDeleteRow = new Button();
             this.btnSubmit = new Button();
