@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml;
 using Com.Sydevan.GET.ClientApp.Windows.UploadXML;
+using Com.Sydevan.GET.ConfigurationLayer;
 using GET.Tests.GETServer;
 using Xunit;
 
@@ -20,11 +25,11 @@ namespace GET.Tests.Windows
             this.server = server;
         }
 
-        static DataUpload WriteFile(string dir, string name, int companies)
+        static DataUpload WriteFile(string dir, string name, int companies, string more = "")
         {
             Random r = new Random(companies);
             string body = string.Concat(Enumerable.Range(0, companies).Select(i => "<Company>" + Convert.ToBase64String(BitConverter.GetBytes(r.NextDouble())) + "</Company>"));
-            File.WriteAllText(Path.Combine(dir, name), "<Companies><OperationalProgramId>OP1</OperationalProgramId>" + body + "</Companies>");
+            File.WriteAllText(Path.Combine(dir, name), "<Companies><OperationalProgramId>OP1</OperationalProgramId>" + body + more + "</Companies>");
             return new DataUpload { ID = -1, FileName = name, FileUploadPath = dir, XsdId = 1, OpID = "OP1", Status = UploadStatus.Queued };
         }
 
@@ -47,7 +52,7 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void TwoFilesAreZippedSentInChunksAndAcceptedByTheirChecksum()
+        public void TwoFilesAreZippedSentInChunksProcessedAndOfferedForDeletionInTheStatusList()
         {
             server.SignIn();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -61,9 +66,97 @@ namespace GET.Tests.Windows
             transfer.CreateBackgroundWorker();
 
             Assert.True(done.WaitOne(TimeSpan.FromSeconds(60)));
-            Assert.All(uploads, du => Assert.Equal(UploadStatus.Uploaded, du.Status));
+            Assert.All(uploads, du => Assert.Equal(UploadStatus.Processed, du.Status));
             Assert.All(uploads, du => Assert.True(du.ID > 0, du.ErrorMessage));
+            // the status window lists them from the server and offers to delete them
+            UploadTransferXMLWindow status = new UploadTransferXMLWindow(false);
+            typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { true, null });
+            DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
+            Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => uploads.Any(du => du.ID == ((DataUpload)r.DataBoundItem).ID)),
+                r => Assert.Equal("Delete", r.Cells["DeleteDetails"].Tag));
             Directory.Delete(dir, true);
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static ComboBox Edit(DataGridView grid, DataUpload du, string column)
+        {
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == du).Cells[column];
+            grid.BeginEdit(true);
+            return (ComboBox)grid.EditingControl;
+        }
+
+        [Fact]
+        public void AFileIsAddedOnceAndItsOpIdSetsTheSchemaThatCanAlsoBePickedByHand()
+        {
+            server.SignIn();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, WriteFile(dir, "list.xml", 3).FileName);
+            UploadSelectXMLWindow window = new UploadSelectXMLWindow(false);
+            window.Show();
+            typeof(UploadSelectXMLWindow).GetMethod("DataSetAddFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { file });
+            DataUpload du = window.UploadSelectCtrl.Data.Single();
+            Assert.True(window.UploadSelectCtrl.CheckFileAlreadyExists(file));
+
+            DataGridView grid = (DataGridView)Field(window, "dgViewUpload");
+            ComboBox opid = Edit(grid, du, "OPID");
+            opid.SelectedIndex = opid.FindStringExact("OP1");
+            Assert.True(grid.EndEdit());
+            Assert.Equal("OP1", du.OpID);
+            Assert.Equal(1, du.XsdId);
+            foreach (int xsd in new[] { 0, 1 })
+            {
+                Edit(grid, du, "XSD").SelectedIndex = xsd;
+                Assert.True(grid.EndEdit());
+                Assert.Equal(xsd, du.XsdId);
+            }
+            window.Close();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Mono's WinForms context posts to the thread of the first control ever made (another test's thread): this
+        /// one posts a window's worker callbacks to the window's own thread.</summary>
+        sealed class ToThisThread : SynchronizationContext
+        {
+            readonly Control control;
+            public ToThisThread(Control control) { this.control = control; }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
+        }
+
+        [Fact]
+        public void ValidationReportsAValidAndAnInvalidFileAgainstTheSchemaChosen()
+        {
+            server.SignIn();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            foreach (DataUpload du in new[] { WriteFile(dir, "good.xml", 2), WriteFile(dir, "bad.xml", 2, "<Turnover>1</Turnover>") })
+            {
+                ValidationDescriptionDialog dialog = new ValidationDescriptionDialog("Company list.xsd", 1, Path.Combine(dir, du.FileName), true);
+                SynchronizationContext before = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new ToThisThread(dialog));
+                dialog.Show();
+                ListBox log = (ListBox)Field(dialog, "listBox1");
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while ((log.Items.Count == 0 || Field(dialog, "worker") != null) && DateTime.Now < end)
+                    Application.DoEvents();
+                SynchronizationContext.SetSynchronizationContext(before);
+                Assert.Equal(TranslationDictionary.TranslateKey(du.FileName == "good.xml" ? "m_validFile" : "m_invalidFile"), log.Items[log.Items.Count - 1]);
+                dialog.Close();
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void TheAddAndValidateFileDialogsFindAFilterUnderTheirKeyInTheDictionary()
+        {
+            XElement entry = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UI", "UI.Dictionary.en.xml")).Root.Elements("Element")
+                .Single(e => (string)e.Attribute("key") == "m_XmlSelectionFilter");
+            new OpenFileDialog().Filter = entry.Value; // throws on an invalid filter
         }
     }
 }
