@@ -353,7 +353,7 @@ namespace Com.Sydevan.GET.ClientApp
             dlg.Title = _T("m_SelectXMLDataFileTitle");
             dlg.CheckFileExists = true;
             dlg.CheckPathExists = true;
-            dlg.Filter = _T("m_XmlSelectionFilter");
+            dlg.Filter = _T("m_XmlOnlySelectionFilter");
             dlg.FilterIndex = 1;
             dlg.Multiselect = false;
 
