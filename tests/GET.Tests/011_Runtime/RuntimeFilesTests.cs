@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientComponents;
+using Com.Sydevan.GET.ConfigurationLayer;
+using GET.Tests.GETServer;
+using Xunit;
+
+namespace GET.Tests.Runtime
+{
+    /// <summary>The runtime files that ship with the program (copied beside the tests), read as the program reads them.</summary>
+    public class RuntimeFilesTests
+    {
+        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        static TranslationDictionary Dictionary()
+        {
+            TranslationDictionary d = new TranslationDictionary("test");
+            d.AppendFromXML(Path.Combine(Bin, "UI", "UI.Dictionary.en.xml"), true);
+            foreach (string f in new[] { "UI/UI.Dictionary.TT.en.xml", "config/BO.Dictionary.en.xml", "config/BOTT.Dictionary.en.xml" })
+                d.AppendFromXML(Path.Combine(Bin, f), false);
+            return d;
+        }
+
+        [Fact]
+        public void EveryTaskOfTheTaskMapIsOfferedByANamedContextMenuEntry()
+        {
+            // The task map the frame builds at start; the basket entries are added to every menu by UIMenuParser itself.
+            object frame = FormatterServices.GetUninitializedObject(typeof(FrameworkWindow));
+            typeof(FrameworkWindow).GetMethod("InitializeDelegates", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
+            var map = (Dictionary<string, FrameworkWindow.TaskMapElement>)typeof(FrameworkWindow).GetField("_taskMap", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frame);
+            XElement[] entries = XDocument.Load(Path.Combine(Bin, "config", "UI.Flows.xml")).Root.Elements()
+                .Where(e => e.Name == "ContextEntity" || e.Name == "ContextRelation").Descendants("MenuEntry").ToArray();
+
+            Assert.Empty(map.Keys.Except(new[] { "ToBasket", "RemoveFromBasket" }).Except(entries.Select(e => (string)e.Attribute("task"))));
+            TranslationDictionary d = Dictionary();
+            Assert.Empty(entries.Select(e => (string)e.Attribute("name")).Where(n => d.TranslateInternal(n).StartsWith("*")));
+        }
+
+        [Fact]
+        public void EveryKeyThatTheClientTranslatesLiterallyHasAnEntryWithThePlaceholdersItIsFormattedWith()
+        {
+            DirectoryInfo root = new DirectoryInfo(Bin);
+            while (!Directory.Exists(Path.Combine(root.FullName, "011_ComSydevanGETClientApp")))
+                root = root.Parent;
+            Regex literal = new Regex(@"(?:\b_T|TranslateKey|\.Translate)\(\s*""(m_\w+)""\s*\)|\bText\s*=\s*""(m_\w+)""");
+            Regex formatted = new Regex(@"Format\(\s*(?:\(string\))?(?:this\.|GETUserControl\.)?(?:_T|TranslationDictionary\.TranslateKey|UIDictionary\.Instance\.Translate)\(\s*""(m_\w+)""\s*\)\s*,");
+            TranslationDictionary d = Dictionary();
+            List<string> missing = new List<string>(), unformatted = new List<string>();
+            foreach (string part in new[] { "011_ComSydevanGETClientApp", "003_ComSydevanGETClientComponents" })
+                foreach (string file in Directory.GetFiles(Path.Combine(root.FullName, part, "src"), "*.cs", SearchOption.AllDirectories))
+                {
+                    string code = File.ReadAllText(file);
+                    missing.AddRange(literal.Matches(code).Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value)
+                        .Where(k => d.TranslateInternal(k).StartsWith("*")));
+                    unformatted.AddRange(formatted.Matches(code).Cast<Match>().Select(m => m.Groups[1].Value).Where(k => !d.TranslateInternal(k).Contains("{0}")));
+                }
+            Assert.Empty(missing.Distinct());
+            Assert.Empty(unformatted.Distinct());
+            // The file dialogs take the filter as it stands: "text|pattern|..." pairs.
+            Assert.Equal(0, d.TranslateInternal("m_XmlSelectionFilter").Split('|').Length % 2);
+        }
+    }
+
+    [Collection("GETServer")]
+    public class RuntimeFilesOnTheDataTests
+    {
+        readonly StandIn server;
+
+        public RuntimeFilesOnTheDataTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void EachDashboardLoadsWithTheDependenciesOfItsTypeAndEachReportNamesPropertiesOfItsType()
+        {
+            server.SignIn();
+            DashboardLoadError error;
+            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(Bin, "config", "Dashboards.xml"), out error));
+            DashboardDescriptor[] dashboards = DashboardDescriptor.MenuDescriptors.Where(d => d != DashboardDescriptor.SeparatorDescriptor).ToArray();
+            // Every Dashboard element of the file gave a descriptor (a faulty one is logged and left out).
+            Assert.Equal(XDocument.Load(Path.Combine(Bin, "config", "Dashboards.xml")).Root.Elements("Dashboard").Count(), dashboards.Length);
+            // DashboardBuilder reads the dependencies of the dashboard's type.
+            Assert.All(dashboards, d => Assert.NotNull(DashboardDescriptor.Dependencies.GetDependencies(d.EntityFocus)));
+
+            // Business cards, the enhanced report and the risk calculation result read <type>WindowReport.xml.
+            foreach (BOEntityDef type in BODictionary.EntityTypes)
+            {
+                string report = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", type.Name));
+                XDocument doc = XDocument.Load(Path.Combine(Bin, "Reports", Path.GetFileName(report)));
+                Assert.All(doc.Root.Elements().Where(e => e.Name != "Neighbors").Descendants("property"), p => Assert.True(type.Properties.ContainsKey((string)p.Attribute("name")), type.Name + "." + p.Attribute("name")));
+                Assert.All(doc.Root.Element("Neighbors").Elements("Relation"), r => Assert.NotNull(BODictionary.GetRelationDef((string)r.Attribute("type"))));
+            }
+        }
+    }
+}
