@@ -19,7 +19,7 @@ namespace GET.Tests.Runtime
     /// <summary>The runtime files that ship with the program (copied beside the tests), read as the program reads them.</summary>
     public class RuntimeFilesTests
     {
-        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        internal static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
         static TranslationDictionary Dictionary()
         {
@@ -36,7 +36,7 @@ namespace GET.Tests.Runtime
             // The task map the frame builds at start; the basket entries are added to every menu by UIMenuParser itself.
             object frame = FormatterServices.GetUninitializedObject(typeof(FrameworkWindow));
             typeof(FrameworkWindow).GetMethod("InitializeDelegates", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
-            var map = (Dictionary<string, FrameworkWindow.TaskMapElement>)typeof(FrameworkWindow).GetField("_taskMap", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frame);
+            var map = (Dictionary<string, FrameworkWindow.TaskMapElement>)typeof(FrameworkWindow).GetField("_taskMap", BindingFlags.Static | BindingFlags.NonPublic).GetValue(frame);
             XElement[] entries = XDocument.Load(Path.Combine(Bin, "config", "UI.Flows.xml")).Root.Elements()
                 .Where(e => e.Name == "ContextEntity" || e.Name == "ContextRelation").Descendants("MenuEntry").ToArray();
 
@@ -85,10 +85,10 @@ namespace GET.Tests.Runtime
         {
             server.SignIn();
             DashboardLoadError error;
-            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(Bin, "config", "Dashboards.xml"), out error));
+            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(RuntimeFilesTests.Bin, "config", "Dashboards.xml"), out error));
             DashboardDescriptor[] dashboards = DashboardDescriptor.MenuDescriptors.Where(d => d != DashboardDescriptor.SeparatorDescriptor).ToArray();
             // Every Dashboard element of the file gave a descriptor (a faulty one is logged and left out).
-            Assert.Equal(XDocument.Load(Path.Combine(Bin, "config", "Dashboards.xml")).Root.Elements("Dashboard").Count(), dashboards.Length);
+            Assert.Equal(XDocument.Load(Path.Combine(RuntimeFilesTests.Bin, "config", "Dashboards.xml")).Root.Elements("Dashboard").Count(), dashboards.Length);
             // DashboardBuilder reads the dependencies of the dashboard's type.
             Assert.All(dashboards, d => Assert.NotNull(DashboardDescriptor.Dependencies.GetDependencies(d.EntityFocus)));
 
@@ -96,7 +96,7 @@ namespace GET.Tests.Runtime
             foreach (BOEntityDef type in BODictionary.EntityTypes)
             {
                 string report = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", type.Name));
-                XDocument doc = XDocument.Load(Path.Combine(Bin, "Reports", Path.GetFileName(report)));
+                XDocument doc = XDocument.Load(Path.Combine(RuntimeFilesTests.Bin, "Reports", Path.GetFileName(report)));
                 Assert.All(doc.Root.Elements().Where(e => e.Name != "Neighbors").Descendants("property"), p => Assert.True(type.Properties.ContainsKey((string)p.Attribute("name")), type.Name + "." + p.Attribute("name")));
                 Assert.All(doc.Root.Element("Neighbors").Elements("Relation"), r => Assert.NotNull(BODictionary.GetRelationDef((string)r.Attribute("type"))));
             }
