@@ -201,7 +201,6 @@ namespace Com.Sydevan.GET.ClientApp
         {
             UIFormFilter filter = new UIFormFilter(filterName, ClientSettings.FiltersFileName);
             EntitySearchWindow wnd = new EntitySearchWindow(filter);
-            wnd.CustomTaskSelected += CustomTaskSelected;
             wnd.Show(frameworkDockPanel, DockState.Document);
         }
 

@@ -58,6 +58,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             grid.BorderStyle = BorderStyle.None;
             grid.SelectionChanged += (s, e) => { if (SelectionChanged != null) SelectionChanged(this, EventArgs.Empty); };
             grid.CellDoubleClick += OnCellDoubleClick;
+            grid.CellMouseClick += OnCellMouseClick;
             grid.CellFormatting += OnCellFormatting;
             grid.CellPainting += OnCellPainting;
             grid.SortCompare += OnSortCompare;
@@ -124,6 +125,12 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 btnMoreData.Visible = (value & BOTableControlButtons.MoreData) != 0;
             }
         }
+
+        /// <summary>
+        /// Whether the rows are the basket's: their context menu then offers Remove from basket.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool InBasket { get; set; }
 
         public BOTableAcceptDrop AcceptDrop
         {
@@ -368,6 +375,25 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             BO bo = grid.Rows[e.RowIndex].Tag as BO;
             if (bo != null && ElementsDoubleClicked != null)
                 ElementsDoubleClicked(this, new BOEventArgs(bo));
+        }
+
+        /// <summary>
+        /// Opens the context menu of the selected rows (UI.Flows.xml), on the button the client
+        /// settings give to menus; a click on a row outside the selection selects that row alone.
+        /// </summary>
+        private void OnCellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.Button != (ClientSettings.UseContextClickForMenus ? MouseButtons.Right : MouseButtons.Left))
+                return;
+            if (!grid.Rows[e.RowIndex].Selected)
+            {
+                grid.ClearSelection();
+                grid.Rows[e.RowIndex].Selected = true;
+            }
+            BOList selection = new BOList(Selection);
+            ContextMenuStrip menu = selection.Count == 0 ? null : UIMenuParser.GetContextMenu(selection, InBasket);
+            if (menu != null)
+                menu.Show(grid, grid.PointToClient(Cursor.Position));
         }
 
         private void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

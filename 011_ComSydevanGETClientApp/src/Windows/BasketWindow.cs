@@ -37,6 +37,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			_table = new BOTableControl();
 			_table.Dock = DockStyle.Fill;
 			_table.Buttons = BOTableControlButtons.None;
+			_table.InBasket = true;
 			_table.SelectionChanged += TableSelectionChanged;
 			_table.ElementsDoubleClicked += TableElementsDoubleClicked;
 			Controls.Add(_table);

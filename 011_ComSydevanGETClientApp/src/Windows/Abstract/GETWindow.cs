@@ -22,6 +22,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
     using Com.Sydevan.GET.MessagingLayer;
     using WeifenLuo.WinFormsUI.Docking;
     using Com.Sydevan.GET.ClientApp.Extensions;
+    using Com.Sydevan.GET.ClientApp.Html;
+    using Com.Sydevan.GET.ClientApp.Printing;
 
     using XPExplorerBar;
 
@@ -1227,15 +1229,40 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 		/// </summary>
 		public virtual bool HasPrintFunction
 		{
-			get { return false; }
+			get { return PrintableContent(this) != null; }
 		}
 
 		/// <summary>
-		/// Print the content of the window.
+		/// Print the content of the window: its HTML document is shown in the print window.
 		/// </summary>
 		public virtual void Print()
 		{
-			// Nothing to do.
+			HtmlPrintWindow window = new HtmlPrintWindow();
+			window.LoadDocument(GetPrintDocument().Document);
+			window.Show(Program.MainWindow.frameworkDockPanel, DockState.Document);
+		}
+
+		/// <summary>
+		/// The HTML document of the window's printable content, titled with the window's text.
+		/// </summary>
+		protected HtmlPrintDocument GetPrintDocument()
+		{
+			HtmlPrintDocument document = new HtmlPrintDocument(Text, null);
+			System.Xml.XmlElement content = PrintableContent(this).GetHtmlRepresentation(document);
+			if (content != null)
+				document.Body.AppendChild(content);
+			return document;
+		}
+
+		/// <summary>
+		/// The printable part of a window: the window itself, else the first of its controls that is printable.
+		/// </summary>
+		private static IHtmlPrintable PrintableContent(Control control)
+		{
+			IHtmlPrintable printable = control as IHtmlPrintable;
+			foreach (Control child in control.Controls)
+				printable = printable ?? PrintableContent(child);
+			return printable;
 		}
 
 		/// <summary>
