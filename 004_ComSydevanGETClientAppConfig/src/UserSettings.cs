@@ -984,6 +984,20 @@ namespace Com.Sydevan.GET.ClientApp.Config
         Save();
       }
     }
+
+    /// <summary>
+    /// Settings data holding these settings, and the entries of sd (the server's copy, may be null) that they don't hold
+    /// </summary>
+    /// <param name="sd"></param>
+    public static SettingsData ToSettingsData(SettingsData sd)
+    {
+      SettingsData data = SettingsConverter.FromSettings(_settings);
+      if (sd != null)
+        foreach (string key in sd.Keys)
+          if (!data.HasKey(key))
+            data.Add(key, sd[key].TypeName, sd[key].Value);
+      return data;
+    }
     #endregion
   }
 }

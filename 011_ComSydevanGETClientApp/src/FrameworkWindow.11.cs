@@ -627,6 +627,7 @@ namespace Com.Sydevan.GET.ClientApp
                 {
                     MessagingError error;
                     TraceLog.Append(Severity.Informational, "Updating DB user settings with file content");
+                    Messaging.SettingsData = UserSettings.ToSettingsData(Messaging.SettingsData);
                     // Settings are pushed to the database before Messaging.Disconnect, which needs
                     // the session to still be open.
                     Messaging.SaveUserSettings(out error);

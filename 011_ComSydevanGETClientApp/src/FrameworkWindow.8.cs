@@ -276,6 +276,8 @@ namespace Com.Sydevan.GET.ClientApp
 
                 if (descriptor.Error == AuthenticationFailErrorCodeEnum.NoError)
                 {
+                    UserSettings.LastLoginName = Messaging.UserID.Login;
+                    UserSettings.Save();
                     bool needRestart = InitAfterLogin();
                     if (needRestart)
                     {

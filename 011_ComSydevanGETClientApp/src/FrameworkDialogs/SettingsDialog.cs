@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings;
 using Com.BelroNex.Elements;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.ConfigurationLayer;
+using Com.Sydevan.GET.MessagingLayer;
 
 namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
 {
@@ -37,10 +40,15 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             listPages.SetBounds(8, 8, 180, 462);
             listPages.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             // GeneralSettings and WindowsSettings open the same page: the general and window options.
+            // The other pages follow the rights of their Settings menu items; the dashboard columns
+            // page also needs a dashboard to set.
+            bool settingsRight = Program.FnRights[EUFunctionsEnum.Settings, false];
             foreach (SettingsDialogPanelsEnum page in new[] { SettingsDialogPanelsEnum.WindowsSettings, SettingsDialogPanelsEnum.ColorsSettings,
                 SettingsDialogPanelsEnum.TemplatesSettings, SettingsDialogPanelsEnum.LanguageSettings, SettingsDialogPanelsEnum.ColumnSettings,
                 SettingsDialogPanelsEnum.DashboardColumnSettings })
-                listPages.Items.Add(new ComboBoxElement(TranslationDictionary.TranslateKey("m_" + page), page));
+                if (page == SettingsDialogPanelsEnum.WindowsSettings || settingsRight && (page != SettingsDialogPanelsEnum.DashboardColumnSettings
+                    || Program.FnRights[EUFunctionsEnum.DashboardSettingsLevel, false] && DashboardDescriptor.MenuDescriptors.Any(d => d != DashboardDescriptor.SeparatorDescriptor)))
+                    listPages.Items.Add(new ComboBoxElement(TranslationDictionary.TranslateKey("m_" + page), page));
             listPages.SelectedIndexChanged += (s, e) => ShowPage((SettingsDialogPanelsEnum)((ComboBoxElement)listPages.SelectedItem).Value);
             Controls.Add(listPages);
 
@@ -84,6 +92,9 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             }
         }
 
+        /// <summary>
+        /// Shows the page and hides the others: a page fills its lists when it first becomes visible.
+        /// </summary>
         private void ShowPage(SettingsDialogPanelsEnum page)
         {
             SettingsPanel panel;
@@ -91,10 +102,12 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             {
                 panel = CreatePanel(page);
                 panel.Dock = DockStyle.Fill;
+                panel.Visible = false;
                 panels.Add(page, panel);
+                host.Controls.Add(panel);
             }
-            host.Controls.Clear();
-            host.Controls.Add(panel);
+            foreach (SettingsPanel other in panels.Values)
+                other.Visible = other == panel;
         }
 
         private static SettingsPanel CreatePanel(SettingsDialogPanelsEnum page)
@@ -111,12 +124,14 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         }
 
         /// <summary>
-        /// Saves the settings as the pages left them. A page commits its last edit when it loses
-        /// the focus, which the OK click has already done.
+        /// Saves the settings as the pages left them, and puts them in the server's copy (saved on
+        /// the server at sign-out). A page commits its last edit when it loses the focus, which the
+        /// OK click has already done.
         /// </summary>
         private void Commit()
         {
             UserSettings.Commit();
+            Messaging.SettingsData = UserSettings.ToSettingsData(Messaging.SettingsData);
             committed = true;
         }
 
