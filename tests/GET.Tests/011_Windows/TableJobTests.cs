@@ -56,8 +56,10 @@ namespace GET.Tests.Windows
             };
             string dir = Start(tasks);
             TaskSelectedEventArgs raised = null;
-            EventHandler<TaskSelectedEventArgs> handler = (s, a) => raised = a;
-            UIMenuParser.evtTaskSelected += handler;
+            // the task goes to this test only, not to a frame another test signed in
+            FieldInfo evt = typeof(UIMenuParser).GetField("evtTaskSelected", Any);
+            object frames = evt.GetValue(null);
+            evt.SetValue(null, new EventHandler<TaskSelectedEventArgs>((s, a) => raised = a));
             try
             {
                 BOEntity company = TestDictionary.NewCompany(1, "A", 1);
@@ -79,7 +81,7 @@ namespace GET.Tests.Windows
             }
             finally
             {
-                UIMenuParser.evtTaskSelected -= handler;
+                evt.SetValue(null, frames);
                 Directory.Delete(dir, true);
             }
         }
