@@ -14,17 +14,17 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         /// <summary>This object does not relate to the relation</summary>
         None = 99,
         Parent = Source,
-        Child = Dest,
+        Child = 11,
         Target = Dest,
         Destination = Dest,
-        Neither = None,
+        Neither = Dest,
         Aggregated = 3,
         Alternate = 4,
-        Client = 5,
+        Client = Source,
         GeoReference = 6,
         ReadOnly = 7,
         SYSTEM = 8,
-        Supplier = 9,
+        Supplier = Dest,
         viewer = 10,
         SOURCE = Source,
         SourceEntity = Source,
@@ -40,7 +40,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         Either = Any,
         EitherRole = Any,
         BothRoles = Any,
-        Undefined = None,
+        Undefined = Source,
         Unknown = None
     }
 }

@@ -441,10 +441,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 case BOBaseTypeEnum.Integer:                    
                 case BOBaseTypeEnum.Real:
                     {
-                        // The value is unboxed straight to double, so an Integer property stored
-                        // as a boxed int would throw InvalidCastException. Rounding uses
-                        // Math.Round's default to-even mode: 2.345 with 2 decimals gives 2.34.
-                        return TruncateDecimals((double)obj[PropertyDef.Name]);
+                        // Rounding uses Math.Round's default to-even mode: 2.345 with 2 decimals
+                        // gives 2.34.
+                        return TruncateDecimals(Convert.ToDouble(obj[PropertyDef.Name]));
                     }
 
                 default:

@@ -145,7 +145,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 		private void bw_DoWork(object sender, DoWorkEventArgs e)
 		{
 			BOFilter filter = (BOFilter)e.Argument;
-			List<BOPropertyDef> properties = _descriptor.AllColumns.Where(t => t.Role == BORole.None && t.PropertyDef != null)
+			List<BOPropertyDef> properties = _descriptor.AllColumns.Where(t => t.Role == BORole.Child && t.PropertyDef != null)
 				.Select(t => t.PropertyDef).Distinct().ToList();
 			int pageSize = Math.Max(ClientSettings.MinDashboardPageSize, Math.Min(_descriptor.Top > 0 ? _descriptor.Top : int.MaxValue, ClientSettings.MaxDashboardPageSize));
 			MessagingError error;
