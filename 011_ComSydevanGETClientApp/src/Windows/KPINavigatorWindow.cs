@@ -61,22 +61,31 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 		}
 
 		/// <summary>
-		/// Adds an entity of the first type to the navigator with the entities its relations reach.
+		/// Adds an entity of the first or second type to the navigator with the entities its relations reach (from the
+		/// second type, those of the third type through rel23).
 		/// </summary>
 		public void RefreshTableFromEntity(BOEntity entity)
 		{
-			if (entity == null || !entity.Type.IsA(_types[0]))
+			if (entity == null || !entity.Type.IsA(_types[0]) && !entity.Type.IsA(_types[1]))
 				return;
 			TreeNode root = Node(entity);
-			foreach (BOEntity second in Neighbours(_rel12, _dir12, entity))
+			if (entity.Type.IsA(_types[0]))
 			{
-				TreeNode node = Node(second);
-				root.Nodes.Add(node);
-				foreach (BOEntity third in Neighbours(_rel23, _dir23, second))
-					node.Nodes.Add(Node(third));
+				foreach (BOEntity second in Neighbours(_rel12, _dir12, entity))
+				{
+					TreeNode node = Node(second);
+					root.Nodes.Add(node);
+					foreach (BOEntity third in Neighbours(_rel23, _dir23, second))
+						node.Nodes.Add(Node(third));
+				}
+				foreach (BOEntity third in Neighbours(_rel13, _dir13, entity))
+					root.Nodes.Add(Node(third));
 			}
-			foreach (BOEntity third in Neighbours(_rel13, _dir13, entity))
-				root.Nodes.Add(Node(third));
+			else
+			{
+				foreach (BOEntity third in Neighbours(_rel23, _dir23, entity))
+					root.Nodes.Add(Node(third));
+			}
 			_tree.Nodes.Add(root);
 			root.Expand();
 		}
@@ -93,7 +102,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			MessagingError error;
 			BORelationList list = Messaging.GetNeighbours(rel, from, role, UserSettings.DefaultColumnsFor(rel.Name).Values,
 				UserSettings.DefaultColumnsFor(other.Name).Values, false, out error);
-			if (error.Status != ResponseStatus.OK && error.Status != ResponseStatus.OK_BUT_TRUNCATED)
+			if (error.Status != ResponseStatus.OK && error.Status != ResponseStatus.OK_BUT_TRUNCATED && error.Status != ResponseStatus.NothingFound)
 			{
 				ManageMessagingError(error, list != null ? list.Count : 0);
 				return new BOEntity[0];
