@@ -247,10 +247,8 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
         writer.WriteLine("Cache-Control: no-cache");
         // The blank line ends the header block; the body follows in a separate send.
         writer.WriteLine();
-        // Read before the writer is flushed, so the header bytes still held by the writer may not
-        // yet be in the stream.
-        array = new Byte[stream.Length];
-        stream.GetBuffer().CopyTo(array, 0);
+        writer.Flush();
+        array = stream.ToArray();
       }
 
       return array;
