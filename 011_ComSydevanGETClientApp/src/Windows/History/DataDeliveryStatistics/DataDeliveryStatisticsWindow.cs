@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 {
@@ -95,6 +96,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 			try
 			{
 				_vm.GetDetail(row.OPID, row.VersionFrom, row.VersionTo);
+				// bound again, so that the grid takes the columns the merge added
+				_gridDetail.DataSource = null;
+				_gridDetail.DataSource = _data.ProjectNumber;
 			}
 			catch (Exception ex)
 			{
@@ -126,7 +130,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 			ProjectListWindow list = new ProjectListWindow();
 			list.GridDataSource = _vm.dtProjectList;
 			list.CustomTaskSelected += (s, e) => RaiseCustomTaskSelected(e);
-			list.Show(DockPanel);
+			list.Show(DockPanel, DockState.Document);
 		}
 
 		private TextBox AddCriterion(FlowLayoutPanel panel, string key)
