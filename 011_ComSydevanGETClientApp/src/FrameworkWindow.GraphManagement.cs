@@ -339,14 +339,15 @@ namespace Com.Sydevan.GET.ClientApp
             // Find the specified company in the GET DB
             BrowserWindow.QueryParms ctx = new BrowserWindow.QueryParms(parms);
             string bvdId = ctx["bvdid"];
-            MessagingError error;
+            MessagingError error = null;
             // When the lookup reports an error, the error is shown but the window still opens, as
-            // an external reference if no entity was returned.
-            BOList matchingCompanyEntities = HARDCODED_GetCompanyByBvdId(bvdId, out error);
-            if (error.Status != ResponseStatus.Passed)
+            // an external reference if no entity was returned. Without a bvdid, the company the task
+            // is run on (a context menu, a page's link) is the one shown.
+            BOList matchingCompanyEntities = bvdId == null && list != null && list.Count > 0 ? list : HARDCODED_GetCompanyByBvdId(bvdId, out error);
+            if (error != null && error.Status != ResponseStatus.Passed)
                 ManageMessagingError(error, 0);
 
-            CompositeWindow wnd = new CompositeWindow(parms);
+            CompositeWindow wnd = new CompositeWindow(string.IsNullOrEmpty(parms) ? "?" : parms);
             if (matchingCompanyEntities != null)
             {
                 // Only the first matching company is used when several share the identifier.
