@@ -1,5 +1,8 @@
 using System;
+using System.Reflection;
+using System.Text;
 using System.Xml;
+using Com.Sydevan.GET.ClientApp.ECAS;
 using Com.Sydevan.GET.ClientApp.ECAS.v2;
 using Xunit;
 
@@ -28,6 +31,17 @@ namespace GET.Tests.ClientControls
         {
             Assert.Equal("PT-42", new EcasDesktopTicket(Response("<cas:proxySuccess><cas:proxyTicket>PT-42</cas:proxyTicket></cas:proxySuccess>")).Value);
             Assert.Throws<ArgumentException>(() => new EcasDesktopTicket(Response("<cas:proxyFailure code='X'>no</cas:proxyFailure>")));
+        }
+
+        [Fact]
+        public void TheListenersReplyToTheBrowserStartsWithItsHttpHeader()
+        {
+            // the header SendHtmlResponse sends before the page
+            MethodInfo header = typeof(EcasHTTPSession).GetMethod("CreateHtmlHeader", BindingFlags.Static | BindingFlags.NonPublic);
+            string text = Encoding.ASCII.GetString((byte[])header.Invoke(null, new object[] { "GET Client Listener", "text/html", 42 }));
+            Assert.StartsWith("HTTP/1.1 200 OK", text);
+            Assert.Contains("Content-Length: 42", text);
+            Assert.EndsWith(Environment.NewLine + Environment.NewLine, text);
         }
     }
 }

@@ -33,6 +33,8 @@ namespace GET.Tests.Windows
 
 namespace GET.Tests.Windows
 {
+    using System;
+    using System.Windows.Forms;
     using Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics;
     using GET.Tests.GETServer;
 
@@ -61,6 +63,30 @@ namespace GET.Tests.Windows
             Assert.NotEmpty(ds.ProjectList.Rows);
             vm.ResetDatasource();
             Assert.Empty(ds.ProjectList.Rows);
+        }
+
+        [Fact]
+        public void SelectingADeliveryShowsItsDetailInTheGrid()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            DataDeliveryStatisticsWindow window = new DataDeliveryStatisticsWindow();
+            window.Show();
+            DateTimePicker[] period = SignedIn.All(window).OfType<DateTimePicker>().ToArray();
+            period[0].Value = new DateTime(2000, 1, 1);
+            period[1].Value = DateTime.Today.AddYears(5);
+            window.Search();
+
+            DataGridView[] grids = SignedIn.All(window).OfType<DataGridView>().ToArray();
+            DataGridView history = grids.Single(g => g.DataSource == window.Data.OP_History);
+            history.CurrentCell = history.Rows[1].Cells[0];
+            history.CurrentCell = history.Rows[0].Cells[0];
+
+            DataGridView detail = grids.Single(g => g.DataSource == window.Data.ProjectNumber);
+            Assert.NotEmpty(detail.Columns);
+            Assert.Equal(window.Data.ProjectNumber.Rows.Count, detail.Rows.Count);
+            Assert.NotEqual(0, window.Data.ProjectNumber.Rows.Count);
+            window.Close();
         }
     }
 }

@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
+using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientComponents;
+using GET.Tests.GETServer;
+using Xunit;
+
+namespace GET.Tests.Windows
+{
+    [Collection("GETServer")]
+    public class DashboardTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
+        readonly StandIn server;
+
+        public DashboardTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, Any).Invoke(o, args);
+        }
+
+        [Fact]
+        public void ADashboardShowsTheValuesOfItsEntityColumns()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<Dashboards><Dependencies><Dependency type='COMPANY' name='RISK'></Dependency></Dependencies>" +
+                "<Dashboard name='Risky' title='m_Risky' focus='COMPANY' property='RISK' top='20' minitop='10' order='Descending' isexante='false'>" +
+                "<AlertProperties><Alert property='RISK' /></AlertProperties><Properties>-NAME EMPLOYEES</Properties></Dashboard></Dashboards>");
+            DashboardLoadError error;
+            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(doc, out error));
+            DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(), null, null);
+
+            // the window's search, its worker's two halves run in place
+            BOFilter filter = (BOFilter)Call(window, "BuildFilter", new BOFilterNode[0], null);
+            DoWorkEventArgs work = new DoWorkEventArgs(filter);
+            Call(window, "bw_DoWork", null, work);
+            Call(window, "bw_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
+
+            DataGridView grid = SignedIn.All(window).OfType<DataGridView>().Single();
+            string[] arbelo = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray())
+                .Single(cells => cells.Contains("Arbelo Trading"));
+            Assert.Contains("3", arbelo);
+            Assert.Contains("120", arbelo);
+            window.Dispose();
+        }
+    }
+}
