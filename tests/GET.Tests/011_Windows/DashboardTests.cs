@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientComponents;
@@ -33,13 +33,10 @@ namespace GET.Tests.Windows
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<Dashboards><Dependencies><Dependency type='COMPANY' name='RISK'></Dependency></Dependencies>" +
-                "<Dashboard name='Risky' title='m_Risky' focus='COMPANY' property='RISK' top='20' minitop='10' order='Descending' isexante='false'>" +
-                "<AlertProperties><Alert property='RISK' /></AlertProperties><Properties>-NAME EMPLOYEES</Properties></Dashboard></Dashboards>");
+            // The shipped dashboards: their dependencies are read once per process, as the program does.
             DashboardLoadError error;
-            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(doc, out error));
-            DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(), null, null);
+            Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Dashboards.xml"), out error));
+            DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk"), null, null);
 
             // the window's search, its worker's two halves run in place
             BOFilter filter = (BOFilter)Call(window, "BuildFilter", new BOFilterNode[0], null);
