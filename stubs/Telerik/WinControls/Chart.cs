@@ -146,6 +146,9 @@ namespace Telerik.WinControls.UI
         }
 
         internal ChartTitleElement Title { get; }
+
+        /// <summary>The text font: the chart's own until one is set.</summary>
+        public new Font Font { get { return base.Font ?? ElementTree?.Font; } set { base.Font = value; } }
         public ChartLegendElement LegendElement { get; } = new ChartLegendElement();
         public LegendPosition LegendPosition { get; set; } = LegendPosition.Right;
         public Point LegendOffset { get; set; }
@@ -231,31 +234,51 @@ namespace Telerik.WinControls.UI
     public abstract class ChartSeries : UIChartElement
     {
         private object dataSource;
+        private string categoryMember, valueMember;
 
         protected ChartSeries() { DataPoints = new ChartDataPointCollection(this); }
 
         public ChartDataPointCollection DataPoints { get; }
         public new string Name { get { return base.Name; } set { base.Name = value; } }
         public string LegendTitle { get; set; }
-        public string CategoryMember { get; set; }
-        public string ValueMember { get; set; }
+        public string CategoryMember { get { return categoryMember; } set { categoryMember = value; Bind(); } }
+        public string ValueMember { get { return valueMember; } set { valueMember = value; Bind(); } }
         public bool ShowLabels { get; set; }
         public int BorderWidth { get; set; } = 1;
         public ChartAxisCollection Axes { get; } = new ChartAxisCollection();
         internal RadChartView Chart { get; set; }
 
+        /// <summary>The records the points come from; a list that tells of its changes (such as a DataView) is followed.</summary>
         public object DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; Bind(); }
+            set
+            {
+                if (watched != null)
+                    watched.ListChanged -= OnListChanged;
+                dataSource = value;
+                watched = Records() as IBindingList;
+                if (watched != null)
+                    watched.ListChanged += OnListChanged;
+                Bind();
+            }
+        }
+
+        private IBindingList watched;
+
+        private void OnListChanged(object sender, ListChangedEventArgs e) { Bind(); }
+
+        private IEnumerable Records()
+        {
+            return dataSource is DataTable dt ? dt.DefaultView : dataSource is IListSource ls ? ls.GetList() : dataSource as IEnumerable;
         }
 
         /// <summary>Builds the points from the data source.</summary>
-        internal void Bind()
+        private void Bind()
         {
             if (dataSource == null)
                 return;
-            IEnumerable records = dataSource is DataTable dt ? dt.DefaultView : dataSource is IListSource ls ? ls.GetList() : dataSource as IEnumerable;
+            IEnumerable records = Records();
             DataPoints.Clear();
             if (records == null)
                 return;
@@ -339,6 +362,7 @@ namespace Telerik.WinControls.UI
         protected override void InsertItem(int index, ChartSeries item)
         {
             item.Chart = chart;
+            chart?.AttachAxes(item);
             base.InsertItem(index, item);
             chart?.SeriesChanged();
         }
@@ -520,6 +544,21 @@ namespace Telerik.WinControls.UI
         public event ChartViewContextMenuOpeningEventHandler ContextMenuOpening;
         public event ChartViewLabelFormattingEventHandler LabelFormatting;
 
+        /// <summary>A bar or line series without axes of its own gets the chart's category and value axes, made on first need.</summary>
+        internal void AttachAxes(ChartSeries s)
+        {
+            if (!(s is BarSeries || s is LineSeries) || s.Axes.Count > 0)
+                return;
+            BarSeries bar = s as BarSeries;
+            Axis h = (Axis)bar?.HorizontalAxis ?? Axes.OfType<CategoricalAxis>().FirstOrDefault();
+            Axis v = (Axis)bar?.VerticalAxis ?? Axes.OfType<LinearAxis>().FirstOrDefault();
+            if (h == null)
+                Axes.Add(h = new CategoricalAxis { Font = Font });
+            if (v == null)
+                Axes.Add(v = new LinearAxis { Font = Font });
+            s.Axes.AddRange(h, v);
+        }
+
         /// <summary>The legend lists each series, or each slice of a pie.</summary>
         internal void SeriesChanged()
         {
@@ -563,9 +602,6 @@ namespace Telerik.WinControls.UI
             g.SmoothingMode = SmoothingMode.AntiAlias;
             hits.Clear();
             bands.Clear();
-            foreach (ChartSeries s in Series)
-                if (s.DataSource != null && s.DataPoints.Count == 0)
-                    s.Bind();
             Rectangle r = Rectangle.FromLTRB(ClientRectangle.Left + View.Margin.Left, ClientRectangle.Top + View.Margin.Top,
                 ClientRectangle.Right - View.Margin.Right, ClientRectangle.Bottom - View.Margin.Bottom);
             Font font = ChartElement.Font ?? Font;
@@ -783,7 +819,7 @@ namespace Telerik.WinControls.UI
             double step = axis != null && axis.MajorStep > 0 ? axis.MajorStep : NiceStep((max - min) / 4);
             using (Pen gridPen = new Pen(Color.Gainsboro))
                 for (double v = min + step; v <= max + step / 2; v += step)
-                    g.DrawPolygon(gridPen, Enumerable.Range(0, categories.Count).Select(i => at(i, v)).ToArray());
+                    Outline(g, gridPen, Enumerable.Range(0, categories.Count).Select(i => at(i, v)).ToArray());
             for (int i = 0; i < categories.Count; i++)
             {
                 PointF end = at(i, max);
@@ -797,8 +833,8 @@ namespace Telerik.WinControls.UI
                 Color color = !s.ForeColor.IsEmpty ? s.ForeColor : Fill(si, null, s);
                 si++;
                 PointF[] pts = s.DataPoints.Select(p => at(categories.IndexOf(p.CategoryText), p.Amount)).ToArray();
-                if (pts.Length > 1)
-                    using (Pen pen = new Pen(color, 2)) g.DrawPolygon(pen, pts);
+                using (Pen pen = new Pen(color, 2))
+                    Outline(g, pen, pts);
                 for (int i = 0; i < pts.Length; i++)
                 {
                     DataPointElement e = s.ElementOf(s.DataPoints[i]);
@@ -807,6 +843,15 @@ namespace Telerik.WinControls.UI
                     hits.Add(new KeyValuePair<RectangleF, DataPointElement>(new RectangleF(pts[i].X - 5, pts[i].Y - 5, 10, 10), e));
                 }
             }
+        }
+
+        /// <summary>A closed line through the points; two points make a line, one point nothing.</summary>
+        private static void Outline(Graphics g, Pen pen, PointF[] pts)
+        {
+            if (pts.Length > 2)
+                g.DrawPolygon(pen, pts);
+            else if (pts.Length == 2)
+                g.DrawLine(pen, pts[0], pts[1]);
         }
 
         private DataPointElement PointAt(Point p)

@@ -260,6 +260,7 @@ namespace Telerik.WinControls.UI
         private string displayMember, valueMember;
         private int lastIndex = -1;
         private bool reverting;
+        private string freeText;
         private readonly ToolTip itemTip = new ToolTip();
 
         public RadDropDownList()
@@ -296,6 +297,32 @@ namespace Telerik.WinControls.UI
         {
             get { return base.SelectedItem as RadListDataItem; }
             set { base.SelectedItem = value; }
+        }
+
+        /// <summary>The shown text: an item's text selects that item; any other text is kept and shown with no item selected.</summary>
+        public override string Text
+        {
+            get { return SelectedIndex < 0 && freeText != null ? freeText : base.Text; }
+            set
+            {
+                freeText = null;
+                if (string.IsNullOrEmpty(value) || FindStringExact(value) >= 0 || base.DropDownStyle != ComboBoxStyle.DropDownList)
+                {
+                    base.Text = value;
+                    return;
+                }
+                SelectedIndex = -1;
+                freeText = value;
+                OnTextChanged(EventArgs.Empty);
+                Invalidate();
+            }
+        }
+
+        /// <summary>The selected position; one outside the list (such as 0 on an empty list) selects nothing.</summary>
+        public override int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { base.SelectedIndex = value >= 0 && value < base.Items.Count ? value : -1; }
         }
 
         public new object SelectedValue
@@ -377,6 +404,8 @@ namespace Telerik.WinControls.UI
                 }
             }
             lastIndex = SelectedIndex;
+            if (SelectedIndex >= 0)
+                freeText = null;
             base.OnSelectedIndexChanged(e);
             SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(SelectedIndex));
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
@@ -399,7 +428,9 @@ namespace Telerik.WinControls.UI
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();
-            if (e.Index >= 0 && e.Index < base.Items.Count)
+            if (e.Index < 0 && freeText != null)
+                TextRenderer.DrawText(e.Graphics, freeText, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            else if (e.Index >= 0 && e.Index < base.Items.Count)
             {
                 RadListVisualItem visual = new RadListVisualItem((RadListDataItem)base.Items[e.Index], Font);
                 VisualListItemFormatting?.Invoke(this, new VisualItemFormattingEventArgs(visual));
@@ -477,6 +508,18 @@ namespace Telerik.WinControls.UI
 
         public event EventHandler NullableValueChanged;
         public event StateChangedEventHandler ToggleStateChanged;
+
+        /// <summary>The shown date; a text that is a date in the picker's culture sets it, any other text is ignored.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                DateTime date;
+                if (DateTime.TryParse(value, Culture, DateTimeStyles.None, out date))
+                    Value = date;
+            }
+        }
 
         public void SetToNullValue()
         {

@@ -287,6 +287,7 @@ namespace Telerik.WinControls.UI
     public class PagingPanelElement : LightVisualElement
     {
         private readonly ToolStrip strip;
+        private readonly CommandBarToggleButton pageButton;
 
         internal PagingPanelElement(ToolStrip strip)
         {
@@ -296,6 +297,7 @@ namespace Telerik.WinControls.UI
             FirstButton = new CommandBarButton("|<");
             FastBackButton = new CommandBarButton("<<");
             PreviousButton = new CommandBarButton("<");
+            pageButton = new CommandBarToggleButton("1") { VisibleInStrip = false };
             PageLabel = new CommandBarLabel(texts.GetLocalizedString("PagingPanelPagesLabel"));
             PageNumberTextBox = new CommandBarTextBox();
             CommandBarLabel of = new CommandBarLabel(texts.GetLocalizedString("PagingPanelOfPagesLabel"));
@@ -304,7 +306,7 @@ namespace Telerik.WinControls.UI
             FastForwardButton = new CommandBarButton(">>");
             LastButton = new CommandBarButton(">|");
             ButtonsStripElement = new CommandBarStripElement();
-            foreach (CommandBarItem item in new CommandBarItem[] { FirstButton, FastBackButton, PreviousButton, PageLabel, PageNumberTextBox, of,
+            foreach (CommandBarItem item in new CommandBarItem[] { FirstButton, FastBackButton, PreviousButton, pageButton, PageLabel, PageNumberTextBox, of,
                 NumberOfPagesLabel, NextButton, FastForwardButton, LastButton })
             {
                 ButtonsStripElement.Items.Add(item);
@@ -323,7 +325,8 @@ namespace Telerik.WinControls.UI
         public CommandBarLabel NumberOfPagesLabel { get; }
         public CommandBarTextBox PageNumberTextBox { get; }
         public CommandBarStripElement ButtonsStripElement { get; }
-        public bool ShowNumericalButtons { get; set; }
+        /// <summary>Shows the numerical button of the page the grid holds.</summary>
+        public bool ShowNumericalButtons { get { return pageButton.VisibleInStrip; } set { pageButton.VisibleInStrip = value; } }
         public bool ShowButtonsStripElement { get { return strip.Visible; } set { strip.Visible = value; } }
         public bool ShowFastBackButton { get { return FastBackButton.VisibleInStrip; } set { FastBackButton.VisibleInStrip = value; } }
         public bool ShowFastForwardButton { get { return FastForwardButton.VisibleInStrip; } set { FastForwardButton.VisibleInStrip = value; } }

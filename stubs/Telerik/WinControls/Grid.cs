@@ -187,7 +187,7 @@ namespace Telerik.WinControls.UI
 
         public int Count { get { return Inner.Count; } }
         public GridViewDataColumn this[int index] { get { return (GridViewDataColumn)GridViewColumn.Of(Inner[index]); } }
-        public GridViewDataColumn this[string name] { get { return Inner.Contains(name) ? (GridViewDataColumn)GridViewColumn.Of(Inner[name]) : null; } }
+        public GridViewDataColumn this[string name] { get { return (GridViewDataColumn)GridViewColumn.Of(RadGridView.Find(Inner, name)); } }
 
         public void Add(GridViewDataColumn column) { Inner.Add(column.Column); }
 
@@ -257,7 +257,7 @@ namespace Telerik.WinControls.UI
         {
             get
             {
-                DataGridViewColumn c = row.DataGridView?.Columns[name];
+                DataGridViewColumn c = row.DataGridView == null ? null : RadGridView.Find(row.DataGridView.Columns, name);
                 return c == null ? null : new GridViewCellInfo(row.Cells[c.Index]);
             }
         }
@@ -595,6 +595,12 @@ namespace Telerik.WinControls.UI
         }
 
         internal DataGridViewColumnCollection InnerColumns { get { return base.Columns; } }
+
+        /// <summary>The column of the given name, whatever its case (Mono's own lookup minds the case), or null.</summary>
+        internal static DataGridViewColumn Find(DataGridViewColumnCollection columns, string name)
+        {
+            return columns.Cast<DataGridViewColumn>().FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
         internal DataGridViewRowCollection InnerRows { get { return base.Rows; } }
         internal DataGridViewSelectedRowCollection InnerSelectedRows { get { return base.SelectedRows; } }
 
