@@ -17,7 +17,8 @@ namespace Telerik.Reporting
     {
         private ReportItemCollection items;
 
-        public string Name { get; set; }
+        /// <summary>The element's name; empty until one is given.</summary>
+        public string Name { get; set; } = "";
         public bool Visible { get; set; } = true;
         public Style Style { get; } = new Style();
         internal ReportItemBase Parent { get; set; }
