@@ -277,7 +277,8 @@ namespace Telerik.WinControls.UI
         public GridViewCellInfoCollection Cells { get { return new GridViewCellInfoCollection(Row); } }
         public object DataBoundItem { get { return Row.DataBoundItem; } }
         public int Index { get { return Row.Index; } }
-        public DataGroup Group { get { return null; } }
+        /// <summary>The group the row is in while its grid is grouped, else null.</summary>
+        public DataGroup Group { get { return (Row?.DataGridView as RadGridView)?.GroupOf(Row); } }
 
         public bool IsSelected { get { return Row.Selected; } set { Row.Selected = value; } }
 
@@ -307,10 +308,11 @@ namespace Telerik.WinControls.UI
         internal GridViewTableHeaderRowInfo() : base(null) { }
     }
 
-    /// <summary>A group of rows; the stand-in shows no groups.</summary>
+    /// <summary>The rows that share a value of the grouped column.</summary>
     public class DataGroup
     {
         public GroupDescriptor GroupDescriptor { get; internal set; }
+        internal object Key { get; set; }
     }
 
     public class GridViewRowCollection : IEnumerable<GridViewRowInfo>
@@ -463,7 +465,7 @@ namespace Telerik.WinControls.UI
         public bool AllowColumnChooser { get; set; }
         public bool AllowRowReorder { get; set; }
         public bool AllowDragToGroup { get; set; }
-        public bool EnableGrouping { get; set; }
+        public bool EnableGrouping { get; set; } = true;
         public bool ShowFilteringRow { get; set; }
         public TableViewDefinition ViewDefinition { get; set; } = new TableViewDefinition();
 
@@ -833,6 +835,17 @@ namespace Telerik.WinControls.UI
             OnCellRightClick(e);
         }
 
+        /// <summary>Mono hands a click on a column header here rather than to OnCellMouseClick.</summary>
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                OnCellRightClick(e);
+                return;
+            }
+            base.OnColumnHeaderMouseClick(e);
+        }
+
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
             base.OnCellClick(e);
@@ -852,6 +865,8 @@ namespace Telerik.WinControls.UI
         protected override void OnSorted(EventArgs e)
         {
             base.OnSorted(e);
+            if (grouping != null && SortedColumn != groupColumn)
+                GroupBy(null);
             SortDescriptors.Clear();
             if (SortedColumn != null)
                 SortDescriptors.Add(new SortDescriptor(string.IsNullOrEmpty(SortedColumn.DataPropertyName) ? SortedColumn.Name : SortedColumn.DataPropertyName,
@@ -859,19 +874,100 @@ namespace Telerik.WinControls.UI
             SortChanged?.Invoke(this, new GridViewCollectionChangedEventArgs(MasterTemplate));
         }
 
-        /// <summary>Opens the context menu of the cell under the pointer, after the handlers had their say.</summary>
+        /// <summary>Opens the context menu of the cell under the pointer, after the handlers had their say; a column header's
+        /// menu sorts and groups by its column.</summary>
         private void OnCellRightClick(DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right || ContextMenuOpening == null)
+            if (e.Button != MouseButtons.Right)
                 return;
             if (e.RowIndex >= 0 ? !MasterTemplate.AllowCellContextMenu : !MasterTemplate.AllowColumnHeaderContextMenu)
                 return;
             object provider = e.ColumnIndex >= 0 ? CellElement(e.RowIndex, e.ColumnIndex, e.RowIndex >= 0 ? base.Rows[e.RowIndex].Cells[e.ColumnIndex].Value : null) : null;
             ContextMenuOpeningEventArgs ce = new ContextMenuOpeningEventArgs(provider, new RadDropDownMenu());
-            ContextMenuOpening(this, ce);
+            if (e.RowIndex < 0 && e.ColumnIndex >= 0)
+                HeaderMenu(base.Columns[e.ColumnIndex], ce.ContextMenu);
+            ContextMenuOpening?.Invoke(this, ce);
             if (!ce.Cancel && ce.ContextMenu != null && ce.ContextMenu.Items.Count > 0)
                 ce.ContextMenu.Show(this, PointToClient(Cursor.Position));
         }
+
+        private void HeaderMenu(DataGridViewColumn column, RadDropDownMenu menu)
+        {
+            GridViewDataColumn col = (GridViewDataColumn)GridViewColumn.Of(column);
+            if (col.AllowSort && enableSorting)
+            {
+                RadMenuItem up = new RadMenuItem("Sort Ascending"), down = new RadMenuItem("Sort Descending");
+                up.Click += (s, e) => Sort(column, ListSortDirection.Ascending);
+                down.Click += (s, e) => Sort(column, ListSortDirection.Descending);
+                menu.Items.AddRange(up, down);
+            }
+            if (MasterTemplate.EnableGrouping && col.AllowGroup)
+            {
+                RadMenuItem group = new RadMenuItem("Group by this column");
+                group.Click += (s, e) => GroupBy(column);
+                menu.Items.Add(group);
+            }
+            if (grouping != null)
+            {
+                RadMenuItem ungroup = new RadMenuItem("Ungroup");
+                ungroup.Click += (s, e) => GroupBy(null);
+                menu.Items.Add(ungroup);
+            }
+        }
+
+        #region Grouping
+
+        private GroupDescriptor grouping;
+        private DataGridViewColumn groupColumn;
+
+        /// <summary>Groups the rows by a column (null ungroups): they are sorted by it, and a band under each group names its value.</summary>
+        internal void GroupBy(DataGridViewColumn column)
+        {
+            groupColumn = column;
+            grouping = column == null ? null : new GroupDescriptor(column.Name);
+            if (column != null && column.SortMode != DataGridViewColumnSortMode.NotSortable)
+                Sort(column, ListSortDirection.Ascending);
+            ApplyGrouping();
+        }
+
+        internal DataGroup GroupOf(DataGridViewRow row)
+        {
+            if (grouping == null || row.Index < 0)
+                return null;
+            return new DataGroup { GroupDescriptor = grouping, Key = row.Cells[groupColumn.Index].Value };
+        }
+
+        /// <summary>The last row of each group gets a band below it (a row's divider is part of its height).</summary>
+        private void ApplyGrouping()
+        {
+            List<DataGridViewRow> rows = base.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow && r.Visible).ToList();
+            int band = Font.Height + 6;
+            for (int i = 0; i < rows.Count; i++)
+            {
+                bool last = grouping != null && (i == rows.Count - 1 || !Equals(GroupOf(rows[i]).Key, GroupOf(rows[i + 1]).Key));
+                if (last == (rows[i].DividerHeight > 0))
+                    continue;
+                rows[i].DividerHeight = last ? band : 0;
+                rows[i].Height = RowTemplate.Height + rows[i].DividerHeight;
+            }
+            Invalidate();
+        }
+
+        protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+        {
+            base.OnRowPostPaint(e);
+            DataGridViewRow row = base.Rows[e.RowIndex];
+            if (grouping == null || row.DividerHeight == 0)
+                return;
+            object key = GroupOf(row).Key;
+            int count = base.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow && r.Visible && Equals(GroupOf(r).Key, key));
+            Rectangle band = new Rectangle(e.RowBounds.Left, e.RowBounds.Bottom - row.DividerHeight, e.RowBounds.Width, row.DividerHeight);
+            e.Graphics.FillRectangle(SystemBrushes.ControlLight, band);
+            TextRenderer.DrawText(e.Graphics, groupColumn.HeaderText + ": " + Convert.ToString(key, CultureInfo.CurrentCulture) + " (" + count + ")",
+                Font, band, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+        }
+
+        #endregion
 
         /// <summary>The paging strip runs along the bottom edge.</summary>
         protected override void OnLayout(LayoutEventArgs e)
@@ -893,6 +989,10 @@ namespace Telerik.WinControls.UI
             base.OnDataBindingComplete(e);
             ApplySortMode();
             ApplyCollapsed();
+            if (grouping != null && !base.Columns.Contains(groupColumn))
+                GroupBy(null);
+            else if (grouping != null)
+                ApplyGrouping();
             Invalidate();
         }
 
