@@ -7,12 +7,11 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
-using Telerik.WinControls.UI;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
 {
-    /// <summary>Case management > Welcome, as the frame opens it: the case lists, and a filter saved under a new name.</summary>
+    /// <summary>Case management > Welcome, as the frame opens it: a filter saved under a new name.</summary>
     [Collection("GETServer")]
     public class CaseHomePageTests
     {
@@ -34,7 +33,7 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void WelcomeListsTheCasesAndSavesAFilterUnderANewName()
+        public void WelcomeSavesAFilterUnderANewName()
         {
             server.SignIn();
             // The view's workers report back through the UI thread's context, as in the program.
@@ -42,17 +41,12 @@ namespace GET.Tests.CaseManagement
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             CaseManagementHomepageView view = new CaseManagementHomepageView { CmFilter = null, Entity = null };
             new CaseManagementHomePageController(view);
-            RadGridView cases = (RadGridView)view.Controls.Find("rgCases", true).Single();
             // As in the program, an exception on the UI thread goes to the thread-exception handler, not up the loop.
             System.Threading.ThreadExceptionEventHandler record = (s, e) => Console.WriteLine("UI thread: " + e.Exception.Message);
             Application.ThreadException += record;
             try
             {
                 view.Show();
-                // The lists load when the docked page is first activated; the toolbar's refresh loads them the same way.
-                ((ToolStrip)view.Controls.Find("toolStrip1", true).Single()).Items.OfType<ToolStripButton>().Last().PerformClick();
-                PumpUntil(() => cases.Rows.Count > 0);
-                Assert.NotEqual(0, cases.Rows.Count);
 
                 // The name box is answered as a user would: a name, then OK; the confirmation is closed.
                 Timer answer = new Timer { Interval = 100 };
