@@ -1,55 +1,37 @@
-using System.ComponentModel;
-using System.Globalization;
+using System;
 using System.IO;
-using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ExportLayer;
 using GET.Tests.BusinessLayer;
 using Xunit;
 
 namespace GET.Tests.ExportLayer
 {
+    [Collection("Resources")]
     public class ExportLayerTests
     {
-        /// <summary>Writes one tab-separated line per item, with the columns the export layer hands over.</summary>
-        class LineExporter : ExporterBase<LineExporter.Params>
+        // The program's exporters (internal to it), registered as its export wizard does.
+        static IExporter Make(string name)
         {
-            public class Params : IExportParams
-            {
-                public void SetDefaultValues() { }
-                public bool IsValid() { return true; }
-                public NumberFormatInfo NumberFormat { get; set; }
-            }
-            public override string Name { get { return "Lines"; } }
-            public override string FileExtension { get { return "txt"; } }
-            public override string FileDescription { get { return "Text"; } }
-            public override short ExportFormat { get { return (short)ExportFormatEnum.TextFile; } }
-            public override ExportTypeEnum[] AllowedExportTypes { get { return new[] { ExportTypeEnum.List }; } }
-            public override bool AllowHybridExport { get { return false; } }
-            public override bool AllowHybridExportForType(ExportTypeEnum type) { return false; }
-            public override string TranslationPrefix { get { return "m_Lines"; } }
-            protected override void DoExport(string path, BackgroundWorker worker)
-            {
-                File.WriteAllLines(path, Items.Select(bo => string.Join("\t", MainProperties.Select(p => bo[p.Name]))));
-            }
+            var asm = typeof(Com.Sydevan.GET.ClientApp.ECAS.v2.EcasIdentity).Assembly;
+            return (IExporter)Activator.CreateInstance(asm.GetType("Com.Sydevan.GET.ClientApp.Export." + name), true);
         }
 
         [Fact]
-        public void ExportOfTwoBOsToTextGivesBothRows()
+        public void TheChosenFormatsExporterWritesTheSelectedItemsOnly()
         {
-            var company = TestDictionary.Company;
             var bos = new BOList(new BO[] { TestDictionary.NewCompany(1, "Acme", 1), TestDictionary.NewCompany(2, "Zeta", 2) });
             var data = new ExportData(bos);
-            data.RegisterExporter(new LineExporter());
-            data.ExportFormat = (short)ExportFormatEnum.TextFile;
-            data.SelectedItems.AddRange(bos);
-            data.PropertiesToExport = new[] { company.Properties["Name"] };
-            string path = Path.GetTempFileName();
+            foreach (string name in new[] { "TextExporter", "SeparatedFieldsExporter", "XmlExporter" })
+                data.RegisterExporter(Make(name));
+            data.ExportFormat = (short)ExportFormatEnum.CSVFile;
+            data.SelectedItems.Add(bos[1]);
+            data.PropertiesToExport = new[] { TestDictionary.Company.Properties["Name"] };
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
             try
             {
                 data.SelectedExporter.Export(path);
-                Assert.Equal(new[] { "Acme", "Zeta" }, File.ReadAllLines(path));
+                Assert.Equal(new[] { "m_BOID,m_property_Name", "2,\"Zeta\"" }, File.ReadAllLines(path));
             }
             finally { File.Delete(path); }
         }

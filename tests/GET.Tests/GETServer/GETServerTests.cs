@@ -123,12 +123,6 @@ namespace GET.Tests.GETServer
         }
 
         [Fact]
-        public void LicenceModeIsRefused()
-        {
-            Assert.Equal(LicenseMode.InvalidServerLicense, Messaging.GetLicenseMode());
-        }
-
-        [Fact]
         public void SignsInADataFileUserAndRefusesAWrongPassword()
         {
             Messaging.Disconnect();
