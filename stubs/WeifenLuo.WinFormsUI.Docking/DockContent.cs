@@ -86,7 +86,7 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
-        /// The text of the tab; null means the tab shows Text.
+        /// The text of the tab; while null or empty the tab shows Text.
         /// </summary>
         public string TabText
         {
@@ -220,8 +220,10 @@ namespace WeifenLuo.WinFormsUI.Docking
             Page.Controls.Add(this);
             RefreshTab();
             pane.Add(this);
-            // As WinForms does, the page is in the pane before the window is shown (Load, then Shown); an empty tab
-            // control selects nothing, as Windows reports for it, so that showing can give the focus to it.
+            // As WinForms does, the page is in the pane and shown before the window is, so that showing the window
+            // creates it (Load), then raises Shown; an empty tab control selects nothing, as Windows reports for it,
+            // so that showing can give the focus to it.
+            pane.Select(this);
             foreach (TabControl empty in EmptyTabControls(this))
                 empty.SelectedIndex = -1;
             base.SetVisibleCore(true);
@@ -272,7 +274,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         internal void RefreshTab()
         {
-            Page.Text = TabText ?? Text;
+            Page.Text = string.IsNullOrEmpty(TabText) ? Text : TabText;
             Page.ToolTipText = ToolTipText ?? string.Empty;
             if (Pane != null)
                 Pane.RefreshTab(this);
@@ -286,10 +288,17 @@ namespace WeifenLuo.WinFormsUI.Docking
                 DockStateChanged(this, e);
         }
 
-        protected override void OnTextChanged(EventArgs e)
+        /// <summary>
+        /// The tab follows the text however it is set (a window may handle OnTextChanged without its base).
+        /// </summary>
+        public override string Text
         {
-            base.OnTextChanged(e);
-            RefreshTab();
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                RefreshTab();
+            }
         }
 
         /// <summary>
