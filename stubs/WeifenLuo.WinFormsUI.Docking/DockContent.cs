@@ -86,11 +86,11 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
-        /// The text of the tab; while null or empty the tab shows Text.
+        /// The text of the tab; while none is given (null or empty), the window's Text.
         /// </summary>
         public string TabText
         {
-            get { return tabText; }
+            get { return string.IsNullOrEmpty(tabText) ? Text : tabText; }
             set
             {
                 tabText = value;
@@ -274,7 +274,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         internal void RefreshTab()
         {
-            Page.Text = string.IsNullOrEmpty(TabText) ? Text : TabText;
+            Page.Text = TabText;
             Page.ToolTipText = ToolTipText ?? string.Empty;
             if (Pane != null)
                 Pane.RefreshTab(this);
@@ -318,12 +318,18 @@ namespace WeifenLuo.WinFormsUI.Docking
                 DockPanel.Remove(this);
         }
 
+        /// <summary>
+        /// From the finalizer there is nothing to release: Mono's Form would reach its owner's window there, on the
+        /// finalizer's thread, and throw.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && DockPanel != null && !DockPanel.Disposing)
+            if (!disposing)
+                return;
+            if (DockPanel != null && !DockPanel.Disposing)
                 DockPanel.Remove(this);
             // Unless the page goes already with the panel, it is dropped with its window.
-            if (disposing && !Page.Disposing)
+            if (!Page.Disposing)
             {
                 if (Parent == Page)
                     Page.Controls.Remove(this);

@@ -257,6 +257,15 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
+        /// As for a DockContent, nothing is released from the finalizer (Mono's Form would reach its owner there).
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Closing the window closes (or hides) the windows it holds; it goes away once it holds none.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
