@@ -227,6 +227,8 @@ namespace WeifenLuo.WinFormsUI.Docking
             foreach (TabControl empty in EmptyTabControls(this))
                 empty.SelectedIndex = -1;
             base.SetVisibleCore(true);
+            // Windows Forms lays a parent out when a child is shown in it; Mono does not: the window fills its page.
+            Page.PerformLayout();
         }
 
         private static System.Collections.Generic.IEnumerable<TabControl> EmptyTabControls(Control parent)

@@ -295,8 +295,15 @@ namespace PRIRONOR
             // can be drawn.
             m_curAnimationStep = 0;
 
-            // Shows the form without activating it
-            ShowWindow(Handle, SW_SHOWNOACTIVATE);
+            // Shows the form without activating it (through Windows Forms where user32 has no such entry, as under Mono)
+            try
+            {
+                ShowWindow(Handle, SW_SHOWNOACTIVATE);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                Visible = true;
+            }
             Refresh();
         }
 

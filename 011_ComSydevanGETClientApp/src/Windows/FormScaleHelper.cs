@@ -9,10 +9,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows
     /// </summary>
     public static class FormScaleHelper
     {
+        /// <summary>
+        /// The mode comes first: Mono scales as soon as the dimensions are set, against the mode then in force.
+        /// </summary>
         public static void ApplyScale(ContainerControl control, SizeF designDimensions, AutoScaleMode mode)
         {
-            control.AutoScaleDimensions = designDimensions;
             control.AutoScaleMode = mode;
+            control.AutoScaleDimensions = designDimensions;
         }
     }
 }

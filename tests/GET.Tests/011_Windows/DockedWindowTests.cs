@@ -13,7 +13,7 @@ namespace GET.Tests.Windows
     public class DockedWindowTests
     {
         [Fact]
-        public void AWindowShownInThePanelIsLoadedBeforeShownAndListedByItsTitle()
+        public void AWindowShownInThePanelIsLoadedBeforeShownFillsItsTabAndIsListedByItsTitle()
         {
             // the tables' default columns read the user settings: defaults, as the frame sets them for a user without a file
             if (UserSettings.FileName == null)
@@ -38,6 +38,7 @@ namespace GET.Tests.Windows
                 basket.Show(panel, DockState.Document);
 
                 Assert.True(loadedWhenShown);
+                Assert.Equal(basket.Parent.ClientSize, basket.Size);
                 Assert.Equal(basket.Text, WinLister.GetFormTitle(basket));
                 basket.Close();
                 Assert.DoesNotContain(basket, WinLister.Forms);

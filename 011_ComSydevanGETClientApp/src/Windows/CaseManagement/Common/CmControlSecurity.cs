@@ -54,6 +54,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
 
             foreach (FieldInfo field in fields)
             {
+                // Only what the project's own types hold is walked: the framework's own fields (under Mono, a text
+                // box's document, whose enumerator throws) hold no component to secure.
+                if (field.DeclaringType.Assembly.GlobalAssemblyCache)
+                    continue;
+
                 var attributes = field.GetCustomAttributes(typeof(CmAuthorizationAttribute), false);
 
                 if (attributes.Length > 0)
