@@ -407,7 +407,9 @@ namespace PRIRONOR
 
             // Clear also runs when called from the finalizer, not only from Dispose.
             Clear();
-            base.Dispose(disposing);
+            // From the finalizer, Mono's Form would reach its owner's window on the finalizer's thread, and throw.
+            if (disposing)
+                base.Dispose(disposing);
         }
 
         private System.ComponentModel.IContainer components;
