@@ -19,14 +19,15 @@ namespace WeifenLuo.WinFormsUI.Docking
         internal readonly List<DockContent> Contents = new List<DockContent>();
 
         /// <summary>
-        /// The tabs of a pane. Under Mono a tab control whose last page goes while the focus is in it is entered again,
-        /// and reads the page it no longer has: with no page there is nothing to enter.
+        /// The tabs of a pane. Under Mono a tab control whose selected last page goes while the focus is in it is
+        /// entered again before it selects another, and reads the page it no longer has (the removal then stops half
+        /// done, and every later paint throws): while the selection points past the pages there is nothing to enter.
         /// </summary>
         private class PaneTabs : TabControl
         {
             protected override void OnEnter(EventArgs e)
             {
-                if (TabCount > 0)
+                if (SelectedIndex < TabCount)
                     base.OnEnter(e);
             }
         }

@@ -12,8 +12,7 @@ namespace GET.Tests.Windows
 {
     public class DockedWindowTests
     {
-        [Fact]
-        public void AWindowShownInThePanelIsLoadedBeforeShownFillsItsTabAndIsListedByItsTitle()
+        public DockedWindowTests()
         {
             // the tables' default columns read the user settings: defaults, as the frame sets them for a user without a file
             if (UserSettings.FileName == null)
@@ -21,6 +20,11 @@ namespace GET.Tests.Windows
                 try { UserSettings.Load(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())); }
                 catch (Exception) { UserSettings.SetDefaults(null); }
             }
+        }
+
+        [Fact]
+        public void AWindowShownInThePanelIsLoadedBeforeShownFillsItsTabAndIsListedByItsTitle()
+        {
             using (Form frame = new Form())
             {
                 DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
@@ -42,6 +46,28 @@ namespace GET.Tests.Windows
                 Assert.Equal(basket.Text, WinLister.GetFormTitle(basket));
                 basket.Close();
                 Assert.DoesNotContain(basket, WinLister.Forms);
+            }
+        }
+
+        [Fact]
+        public void TheSelectedLastDocumentClosesWhileTheFocusIsInIt()
+        {
+            using (Form frame = new Form())
+            {
+                DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
+                frame.Controls.Add(panel);
+                frame.Show();
+                new BasketWindow().Show(panel, DockState.Document);
+                BasketWindow last = new BasketWindow();
+                last.Show(panel, DockState.Document);
+                frame.ActiveControl = last.Controls[0];
+                Assert.True(last.ContainsFocus);
+
+                // as the frame closes a document over its MaxOpenedTabs (frameworkDockPanel_ContentAdded)
+                last.Close();
+                frame.Refresh();
+
+                Assert.Equal(1, panel.DocumentsCount);
             }
         }
     }
