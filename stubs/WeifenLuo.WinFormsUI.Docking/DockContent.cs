@@ -86,11 +86,11 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
-        /// The text of the tab; null means the tab shows Text.
+        /// The text of the tab; while none is given (null or empty), the window's Text.
         /// </summary>
         public string TabText
         {
-            get { return tabText; }
+            get { return string.IsNullOrEmpty(tabText) ? Text : tabText; }
             set
             {
                 tabText = value;
@@ -220,11 +220,15 @@ namespace WeifenLuo.WinFormsUI.Docking
             Page.Controls.Add(this);
             RefreshTab();
             pane.Add(this);
-            // As WinForms does, the page is in the pane before the window is shown (Load, then Shown); an empty tab
-            // control selects nothing, as Windows reports for it, so that showing can give the focus to it.
+            // As WinForms does, the page is in the pane and shown before the window is, so that showing the window
+            // creates it (Load), then raises Shown; an empty tab control selects nothing, as Windows reports for it,
+            // so that showing can give the focus to it.
+            pane.Select(this);
             foreach (TabControl empty in EmptyTabControls(this))
                 empty.SelectedIndex = -1;
             base.SetVisibleCore(true);
+            // Windows Forms lays a parent out when a child is shown in it; Mono does not: the window fills its page.
+            Page.PerformLayout();
         }
 
         private static System.Collections.Generic.IEnumerable<TabControl> EmptyTabControls(Control parent)
@@ -272,7 +276,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         internal void RefreshTab()
         {
-            Page.Text = TabText ?? Text;
+            Page.Text = TabText;
             Page.ToolTipText = ToolTipText ?? string.Empty;
             if (Pane != null)
                 Pane.RefreshTab(this);
@@ -286,10 +290,17 @@ namespace WeifenLuo.WinFormsUI.Docking
                 DockStateChanged(this, e);
         }
 
-        protected override void OnTextChanged(EventArgs e)
+        /// <summary>
+        /// The tab follows the text however it is set (a window may handle OnTextChanged without its base).
+        /// </summary>
+        public override string Text
         {
-            base.OnTextChanged(e);
-            RefreshTab();
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                RefreshTab();
+            }
         }
 
         /// <summary>
@@ -309,12 +320,18 @@ namespace WeifenLuo.WinFormsUI.Docking
                 DockPanel.Remove(this);
         }
 
+        /// <summary>
+        /// From the finalizer there is nothing to release: Mono's Form would reach its owner's window there, on the
+        /// finalizer's thread, and throw.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && DockPanel != null && !DockPanel.Disposing)
+            if (!disposing)
+                return;
+            if (DockPanel != null && !DockPanel.Disposing)
                 DockPanel.Remove(this);
             // Unless the page goes already with the panel, it is dropped with its window.
-            if (disposing && !Page.Disposing)
+            if (!Page.Disposing)
             {
                 if (Parent == Page)
                     Page.Controls.Remove(this);

@@ -19,14 +19,15 @@ namespace WeifenLuo.WinFormsUI.Docking
         internal readonly List<DockContent> Contents = new List<DockContent>();
 
         /// <summary>
-        /// The tabs of a pane. Under Mono a tab control whose last page goes while the focus is in it is entered again,
-        /// and reads the page it no longer has: with no page there is nothing to enter.
+        /// The tabs of a pane. Under Mono a tab control whose selected last page goes while the focus is in it is
+        /// entered again before it selects another, and reads the page it no longer has (the removal then stops half
+        /// done, and every later paint throws): while the selection points past the pages there is nothing to enter.
         /// </summary>
         private class PaneTabs : TabControl
         {
             protected override void OnEnter(EventArgs e)
             {
-                if (TabCount > 0)
+                if (SelectedIndex < TabCount)
                     base.OnEnter(e);
             }
         }
@@ -254,6 +255,15 @@ namespace WeifenLuo.WinFormsUI.Docking
             Location = new Point(area.X + Math.Max(0, (area.Width - Width) / 2), area.Y + Math.Max(0, (area.Height - Height) / 2));
             Pane = new DockPane(dockPanel, DockState.Float) { Dock = DockStyle.Fill };
             Controls.Add(Pane);
+        }
+
+        /// <summary>
+        /// As for a DockContent, nothing is released from the finalizer (Mono's Form would reach its owner there).
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                base.Dispose(disposing);
         }
 
         /// <summary>

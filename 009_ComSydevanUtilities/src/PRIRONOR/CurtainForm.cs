@@ -295,8 +295,15 @@ namespace PRIRONOR
             // can be drawn.
             m_curAnimationStep = 0;
 
-            // Shows the form without activating it
-            ShowWindow(Handle, SW_SHOWNOACTIVATE);
+            // Shows the form without activating it (through Windows Forms where user32 has no such entry, as under Mono)
+            try
+            {
+                ShowWindow(Handle, SW_SHOWNOACTIVATE);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                Visible = true;
+            }
             Refresh();
         }
 
@@ -400,7 +407,9 @@ namespace PRIRONOR
 
             // Clear also runs when called from the finalizer, not only from Dispose.
             Clear();
-            base.Dispose(disposing);
+            // From the finalizer, Mono's Form would reach its owner's window on the finalizer's thread, and throw.
+            if (disposing)
+                base.Dispose(disposing);
         }
 
         private System.ComponentModel.IContainer components;
