@@ -116,13 +116,24 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
         {
             if (name == null)
                 return null;
-            BOEntityDef entity;
-            if (_entities.TryGetValue(name, out entity))
+            BOEntityDef entity = Lookup(_entities, name);
+            if (entity != null)
                 return entity;
-            BORelationDef relation;
-            if (_relations.TryGetValue(name, out relation))
-                return relation;
-            return null;
+            return Lookup(_relations, name);
+        }
+
+        /// <summary>
+        /// The definition of that name; failing one, the one whose name differs only in case (the client asks for
+        /// "Company" and "COMPANY", "Membership" and "MEMBERSHIP" alike).
+        /// </summary>
+        private static T Lookup<T>(Dictionary<string, T> defs, string name) where T : class
+        {
+            T def;
+            if (name == null)
+                return null;
+            if (defs.TryGetValue(name, out def))
+                return def;
+            return defs.Where(p => string.Equals(p.Key, name, StringComparison.OrdinalIgnoreCase)).Select(p => p.Value).FirstOrDefault();
         }
 
         #endregion
@@ -185,14 +196,12 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
 
         public static BOEntityDef GetEntityDef(string name)
         {
-            BOEntityDef def;
-            return name != null && Loaded._entities.TryGetValue(name, out def) ? def : null;
+            return Lookup(Loaded._entities, name);
         }
 
         public static BORelationDef GetRelationDef(string name)
         {
-            BORelationDef def;
-            return name != null && Loaded._relations.TryGetValue(name, out def) ? def : null;
+            return Lookup(Loaded._relations, name);
         }
 
         /// <summary>

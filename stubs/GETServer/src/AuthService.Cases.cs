@@ -1,12 +1,14 @@
 // Stand-in for the GET server: the case-management web methods of the authentication service (AuthService.asmx),
 // as the client's AuthServiceProxy calls them: cases, their states, comments, links, black/white lists, filters,
-// users, lists and statistics, on the cases held by Store (see CaseBook).
+// users, lists, history and statistics, on the cases held by Store (see CaseBook). Titles and descriptions are kept
+// as the proxy sends most of them, Base64-encoded, and the client decodes them where it shows them.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using System.Xml.Linq;
 using System.Web.Services;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -20,20 +22,20 @@ namespace GETServer
 {
     public partial class AuthService
     {
-        static DataResponsePaged<DataTable> Paged(IEnumerable<CmCase> cases, int? page, int? rows)
+        static DataResponsePaged<DataTable> Paged(IEnumerable<CmCase> cases, int? page, int? rows, bool encodedNames)
         {
             int total, pages;
-            DataTable t = CaseBook.Page(CaseBook.Table(cases), page, rows, out total, out pages);
+            DataTable t = CaseBook.Page(CaseBook.Table(cases, encodedNames), page, rows, out total, out pages);
             return new DataResponsePaged<DataTable>(ResponseStatus.NoError, ResponseIsolationStatus.NoStatus, t, TimeSpan.Zero, null, 0, false, null, pages, total);
         }
 
-        static DataResponsePaged<DataTable> PagedRun(string cid, Func<User, IEnumerable<CmCase>> cases, int? page, int? rows)
+        static DataResponsePaged<DataTable> PagedRun(string cid, Func<User, IEnumerable<CmCase>> cases, int? page, int? rows, bool encodedNames = false)
         {
             lock (Store.Lock)
             {
                 User u = Store.Session(cid);
                 return u == null ? new DataResponsePaged<DataTable>(ResponseStatus.ClientSessionNotFound, ResponseIsolationStatus.NoStatus, null, TimeSpan.Zero, "No session", 0, false, null, 0, 0)
-                    : Paged(cases(u), page, rows);
+                    : Paged(cases(u), page, rows, encodedNames);
             }
         }
 
@@ -64,8 +66,8 @@ namespace GETServer
         {
             return Run(clientid, u =>
             {
-                // the proxy sends the title and description Base64-encoded
-                CmCase c = CaseBook.New(u, typeName, boId, title.DecodeFromBase64String(), description.DecodeFromBase64String(), opProgId, DateTimeOffset.Now);
+                // the proxy sends the title and description Base64-encoded, and they are kept so
+                CmCase c = CaseBook.New(u, typeName, boId, title, description, opProgId, DateTimeOffset.Now);
                 // the entity as it stands when the case is opened (the stored one, else the client's)
                 BO initial = (BO)Store.Entity(boId) ?? bo;
                 if (initial != null && initial.Properties.Count > 0)
@@ -94,17 +96,23 @@ namespace GETServer
                 { CaseId = caseId, Mask = mask, Mode = mode, CaseConclusion = caseConclusion, BlackWhiteListDate = DateTimeOffset.Now, CreatedBy = u.Info });
         }
 
+        /// <summary>The proxy sends the title and description in clear: they are kept Base64-encoded.</summary>
         [WebMethod]
         public bool CreateCaseInfo(string cid, int caseId, DateTimeOffset createdDate, string caseTitle, string caseDescription)
         {
-            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
+            return SetCaseInfo(cid, caseId, caseTitle.EncodeToBase64String(), caseDescription.EncodeToBase64String());
         }
 
-        /// <summary>The proxy sends the title and description Base64-encoded.</summary>
+        /// <summary>The proxy sends the title and description Base64-encoded, as they are kept.</summary>
         [WebMethod]
         public bool UpdateCaseInfo(string cid, int caseId, string sCreatedDate, string caseTitle, string caseDescription)
         {
-            return CreateCaseInfo(cid, caseId, DateTimeOffset.Now, caseTitle.DecodeFromBase64String(), caseDescription.DecodeFromBase64String());
+            return SetCaseInfo(cid, caseId, caseTitle, caseDescription);
+        }
+
+        static bool SetCaseInfo(string cid, int caseId, string caseTitle, string caseDescription)
+        {
+            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
         }
 
         [WebMethod]
@@ -170,29 +178,38 @@ namespace GETServer
             });
         }
 
-        /// <summary>The comments, links and state changes of the case, by date.</summary>
+        /// <summary>The comments, links and state changes of the case, by date, as the client's history grid reads them:
+        /// the action by its CmStatusChangeActionEnum name, the details in its CaseModificationDetail form (a comment
+        /// Base64-encoded, a link or a change of state as escaped text).</summary>
         [WebMethod]
         public DataResponse<DataTable> GetAllCommentsAndLinksToDate(string clientId, int? caseId)
         {
             return Run(clientId, u =>
             {
-                DataTable t = CaseBook.Columns("History", "m_case_id:int", "m_Type", "m_action", "m_details", "m_user", "m_case_comment_link_state_date:date");
-                var rows = Items(caseId, c => c.CaseCommentList.Select(m => new object[] { caseId, "comment", m.CommentTitle, m.CommentDescription, m.UserCommentInfo.FullName, m.CommentDate.Value.DateTime })
-                    .Concat(c.CaseLinkList.Select(l => new object[] { caseId, "link", l.LinkTitle, l.Link, l.ModifiedBy.FullName, l.LinkDate.Value.DateTime }))
-                    .Concat(CaseBook.History.Where(h => h.Key == caseId).Select(h => new object[] { caseId, "state", h.Value.StateAction.Action.Name, h.Value.StateAction.TargetState.Name, h.Value.ModifiedBy.FullName, h.Value.CaseChangeDate.Value.DateTime })));
-                foreach (object[] r in rows.OrderBy(r => (DateTime)r[5]))
-                    t.Rows.Add(r);
+                Func<string, string, XElement> detail = (name, value) => new XElement("CaseModificationDetail", name == "Modification"
+                    ? new object[] { new XElement("Modification"), new XElement("base64CaseComment", value.EncodeToBase64String()) }
+                    : new object[] { new XElement(name, Uri.EscapeDataString(value)) });
+                var rows = Items(caseId, c => c.CaseCommentList.Select(m => new { date = m.CommentDate.Value, who = m.UserCommentInfo, action = "CommentAdded",
+                        details = detail("Modification", m.CommentTitle + ": " + m.CommentDescription), table = "comment" })
+                    .Concat(c.CaseLinkList.Select(l => new { date = l.LinkDate.Value, who = l.ModifiedBy, action = "LinkAdded",
+                        details = detail("ModificationEscapedText", l.LinkTitle + " - " + l.Link), table = "link" }))
+                    .Concat(CaseBook.History.Where(h => h.Key == caseId).Select(h => new { date = h.Value.CaseChangeDate.Value, who = h.Value.ModifiedBy,
+                        action = CaseBook.HistoryActions[h.Value.StateAction.Action.ActionId.Value],
+                        details = detail("ModificationEscapedText", CaseBook.Status(h.Value.StateAction.CurrentState.StateId.Value) + " > " + CaseBook.Status(h.Value.StateAction.TargetState.StateId.Value)
+                            + (h.Value.AssignedUser != null ? " (" + h.Value.AssignedUser.FullName + ")" : "")), table = "state" })));
+                DataTable t = CaseBook.Columns("History", "m_principal_ref_table_id:long", "m_case_id:long", "m_case_comment_link_state_date:offset", "m_user_id:long", "m_user_full_name",
+                    "m_action", "m_details", "m_ref_table");
+                foreach (var r in rows.OrderBy(r => r.date))
+                    t.Rows.Add(t.Rows.Count + 1, caseId, r.date, r.who.ID, r.who.FullName, r.action, r.details.ToString(SaveOptions.DisableFormatting), r.table);
                 return Ok(t);
             });
         }
 
-        /// <summary>The role's rights: every case-management function for a supervisor, reading ones for a guest.</summary>
+        /// <summary>The rights of the role (of every role when none is named), as the data file gives them.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<CmRoleRight>> GetCaseManagementRoleRightsFunctions(string clientId, int? roleTypeId)
         {
-            string[] functions = { "view", "comment", "link", "assign", "close", "blackwhitelist", "statistics" };
-            return Run(clientId, u => List(functions.Select((f, i) => new CmRoleRight { RoleRightId = i + 1, RoleType = new CmRoleType { RoleTypeId = roleTypeId },
-                Function = new CmFunction { FunctionId = i + 1, Name = f, Description = "m_" + f, IsAllowedFunctionByDefault = roleTypeId == 3 || i < 3 } })));
+            return Run(clientId, u => List(Store.RoleRights.Where(r => roleTypeId == null || r.RoleType.RoleTypeId == roleTypeId)));
         }
 
         [WebMethod] public DataResponse<ArrayContainer<CmStateAction>> GetCaseManagementStateActions(string clientId, int? roleTypeId) { return Run(clientId, u => List(CaseBook.AllMoves)); }
@@ -288,7 +305,7 @@ namespace GETServer
         [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
-        [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 
         [WebMethod]
         public DataResponse<DataTable> GetUsersForAssign(string clientId, string caseOpProgId)
@@ -380,11 +397,10 @@ namespace GETServer
         }
 
         [WebMethod] public DataTable GetEvolutionCasesStatsTablePerLongPeriod(string clientId, string intervalType, CaseMgmtFilter cmFilter) { return Do(clientId, u => Evolution(cmFilter, intervalType)); }
-        [WebMethod] public DataTable GetEvolutionCasesStatsTablePerSinglePeriod(string clientId, string intervalType, string tempTableName, CaseMgmtFilter cmFilter) { return Do(clientId, u => Evolution(cmFilter, intervalType)); }
 
-        /// <summary>Totals and average ages in days of the cases by state.</summary>
+        /// <summary>Totals and average ages in days of the cases by state, over the whole period.</summary>
         [WebMethod]
-        public DataTable GetTotalAndAvgStateTimeStats(string clientId, string intervalType, CaseMgmtFilter cmFilter)
+        public DataTable GetEvolutionCasesStatsTablePerSinglePeriod(string clientId, string intervalType, string tempTableName, CaseMgmtFilter cmFilter)
         {
             return Do(clientId, u =>
             {
@@ -395,6 +411,28 @@ namespace GETServer
                     "m_totalCancelled:int", "m_cancelledAvg:double", "m_totalClosedWhiteListed:int", "m_totalClosedBlackListed:int");
                 t.Rows.Add(count(new[] { 1, 2, 3 }), age(new[] { 1, 2, 3 }), count(new[] { 4 }), age(new[] { 4 }), count(new[] { 6 }), age(new[] { 6 }), count(new[] { 7 }), age(new[] { 7 }),
                     all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "W"), all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "B"));
+                return t;
+            });
+        }
+
+        /// <summary>Average times in days between the steps of the cases' lives: creation to assignment, assignment to
+        /// acceptance or refusal, acceptance to the closing proposal, that proposal to the closing, creation to the end.</summary>
+        [WebMethod]
+        public DataTable GetTotalAndAvgStateTimeStats(string clientId, string intervalType, CaseMgmtFilter cmFilter)
+        {
+            return Do(clientId, u =>
+            {
+                CmCase[] all = CaseBook.Select(cmFilter).ToArray();
+                // the average over the cases of the time from their first change by one of the actions to the next change by the other
+                Func<int[], int[], double> between = (from, to) => all.Select(c =>
+                {
+                    var changes = CaseBook.History.Where(h => h.Key == c.CaseId).Select(h => h.Value).ToList();
+                    CmCaseChange a = changes.FirstOrDefault(h => from.Contains(h.StateAction.Action.ActionId.Value));
+                    CmCaseChange b = a == null ? null : changes.Skip(changes.IndexOf(a) + 1).FirstOrDefault(h => to.Contains(h.StateAction.Action.ActionId.Value));
+                    return b == null ? (double?)null : (b.CaseChangeDate.Value - a.CaseChangeDate.Value).TotalDays;
+                }).Where(d => d != null).Select(d => d.Value).DefaultIfEmpty(0).Average();
+                DataTable t = CaseBook.Columns("StateTimes", "m_avgtimeassigncase:double", "m_avgdiffaccrefcase:double", "m_avgpropclosingcase:double", "m_avgacceptclosingcase:double", "m_avglifetimecycle:double");
+                t.Rows.Add(between(new[] { 9 }, new[] { 3, 5 }), between(new[] { 3, 5 }, new[] { 1, 2 }), between(new[] { 1 }, new[] { 7 }), between(new[] { 7 }, new[] { 1, 4 }), between(new[] { 9 }, new[] { 1, 4 }));
                 return t;
             });
         }

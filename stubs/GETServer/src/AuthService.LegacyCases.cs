@@ -1,6 +1,6 @@
 // Stand-in for the GET server: the first case web methods of the authentication service (AuthService.asmx), as the
 // client's AuthServiceProxy calls them (Case, CaseComment, case reports), served from the same cases as the
-// case-management ones (CaseBook): the states map onto CaseStatus.
+// case-management ones (CaseBook): the states map onto CaseStatus; titles and descriptions travel in clear here.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,6 +12,7 @@ using Com.Sydevan.GET.BusinessLayer.CaseManagement;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 namespace GETServer
 {
@@ -37,7 +38,7 @@ namespace GETServer
             CmCaseChange ch = c.LatestCaseChange;
             Case k = new Case(c.CaseId.Value, c.TargetBoEntity, StatusOf(c), CaseClosedStatus.None, InfoOf(c.CreatedBy), InfoOf(ch.AssignedUser), InfoOf(c.CreatedBy),
                 Store.UserById(c.CreatedBy.ID).Group, c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate.HasValue ? ch.AssignmentDate.Value.DateTime : DateTime.MinValue,
-                c.LatestCaseInfo.CaseInfoTitle, c.LatestCaseInfo.CaseInfoDescription, c.BoEntityInitialStateString, 0, (int)(DateTimeOffset.Now - c.CreatedDate.Value).TotalDays);
+                c.LatestCaseInfo.CaseInfoTitle.DecodeFromBase64String(), c.LatestCaseInfo.CaseInfoDescription.DecodeFromBase64String(), c.BoEntityInitialStateString, 0, (int)(DateTimeOffset.Now - c.CreatedDate.Value).TotalDays);
             if (withComments)
                 k.Comments = Comments(c).ToList();
             return k;
@@ -70,7 +71,7 @@ namespace GETServer
         {
             return Do(clientid, u =>
             {
-                CmCase c = CaseBook.New(u, typeName, boId, title, description, null, DateTimeOffset.Now);
+                CmCase c = CaseBook.New(u, typeName, boId, title.EncodeToBase64String(), description.EncodeToBase64String(), null, DateTimeOffset.Now);
                 Move(u, c, status, Store.UserById(followerID));
                 return c.CaseId.Value;
             }, -1);

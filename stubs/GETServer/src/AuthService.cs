@@ -3,6 +3,8 @@
 // sessions, users and groups, client updates and exports. The other parts of the class are beside it.
 using System;
 using System.Linq;
+using System.Text;
+using System.Web;
 using System.Web.Services;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
@@ -63,6 +65,7 @@ namespace GETServer
                 if (!ticket && (u.Token == null || u.Token.Unscramble(scrambledpwd) != u.Password))
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.WrongPasswordForUser);
                 u.SignedIn = true;
+                u.Notified.Clear();
                 return new UserDescriptor(u.Descriptor.Profile, requestLimitedAccess ? DataAccessLevel.LimitedAccess : u.Descriptor.AccessLevel);
             });
         }
@@ -117,13 +120,19 @@ namespace GETServer
         [WebMethod] public DataResponse<BooleanContent> RequestExports(string cidchunk, int exports) { return Run(cidchunk, u => Bool(true)); }
         [WebMethod] public bool ConsumeExports(string cidchunk, int exports) { return Do(cidchunk, u => true); }
 
-        // client updates: the stand-in offers none (no newer release)
-        [WebMethod] public string LatestReleaseVersion(string clientid) { return null; }
-        [WebMethod] public string LatestPatchForRelease(string clientid, string version) { return null; }
-        [WebMethod] public string UpdaterURL(string clientid) { return null; }
-        [WebMethod] public string UpdaterURLForVersion(string clientid, string version, short patch) { return null; }
+        // client updates: the releases of the data file, each as ReleaseDescriptor's text, Base64-encoded (an empty text
+        // when there is none); the updater's address is the release's file under Updates/ on this server
+        static string Encoded(ReleaseDescriptor r) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(r == null ? "" : r.ToString())); }
+        static string FileUrl(ReleaseDescriptor r) { return r == null ? null : new Uri(HttpContext.Current.Request.Url, "Updates/" + r.FileName).ToString(); }
+        static ReleaseDescriptor Latest(Func<ReleaseDescriptor, bool> which) { return Store.Releases.Where(which).OrderBy(r => r.Version).ThenBy(r => r.PatchNumber).LastOrDefault(); }
 
-        [WebMethod] public DataResponse<StringArrayContainer> GetAvailableManuals(string cidstr) { return Run(cidstr, u => Ok(new StringArrayContainer(new string[0]))); }
+        [WebMethod] public string LatestReleaseVersion(string clientid) { return Do(clientid, u => Encoded(Latest(r => true))); }
+        [WebMethod] public string LatestPatchForRelease(string clientid, string version) { return Do(clientid, u => Encoded(Latest(r => r.PatchNumber > 0 && r.Version == new Version(version)))); }
+        [WebMethod] public string UpdaterURL(string clientid) { return Do(clientid, u => FileUrl(Latest(r => true))); }
+        [WebMethod] public string UpdaterURLForVersion(string clientid, string version, short patch) { return Do(clientid, u => FileUrl(Latest(r => r.Version == new Version(version) && r.PatchNumber == patch))); }
+
+        /// <summary>The manuals of the data file: pages of this server.</summary>
+        [WebMethod] public DataResponse<StringArrayContainer> GetAvailableManuals(string cidstr) { return Run(cidstr, u => Ok(new StringArrayContainer(Store.Manuals.ToArray()))); }
 
         [WebMethod] public System.Data.DataSet FetchDataSetGeneric(string cidstr, string opDesc, string spName, string spParams) { return Do(cidstr, u => Procedures.Run(spName, spParams)); }
 

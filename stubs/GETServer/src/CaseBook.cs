@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 namespace GETServer
 {
@@ -18,9 +19,11 @@ namespace GETServer
 
     public static class CaseBook
     {
-        // states and actions by the numbers of the client's CmStatusEnum and CmActionEnum
+        // states and actions by the numbers of the client's CmStatusEnum and CmActionEnum (a state is named in capitals,
+        // its status in the case lists in small letters), and the entry of the case history each action makes
         static readonly string[] States = { "None", "unassigned", "assigned", "open", "reopen", "closing", "closed", "cancelled" };
-        static readonly string[] Actions = { "None", "act_accept", "act_refuse", "act_assign", "act_cancel", "act_reassign", "act_reopen", "act_closing", "act_decline", "act_create" };
+        static readonly string[] Actions = { "None", "ACT_ACCEPT", "ACT_REFUSE", "ACT_ASSIGN", "ACT_CANCEL", "ACT_REASSIGN", "ACT_REOPEN", "ACT_CLOSING", "ACT_DECLINE", "ACT_CREATE" };
+        public static readonly string[] HistoryActions = { "None", "CaseAccept", "CaseRefuse", "CaseAssign", "CaseCancel", "CaseReAssign", "CaseReopen", "ClosingProposal", "CaseDecline", "CaseCreated" };
         // state action id, from state, action, to state
         static readonly int[,] Moves = { { 1, 1, 3, 2 }, { 2, 1, 4, 7 }, { 3, 2, 1, 3 }, { 4, 2, 2, 1 }, { 5, 2, 5, 2 }, { 6, 3, 7, 5 }, { 7, 3, 5, 2 },
             { 8, 4, 7, 5 }, { 9, 4, 5, 2 }, { 10, 5, 1, 6 }, { 11, 5, 8, 3 }, { 12, 6, 6, 4 }, { 13, 7, 6, 4 }, { 14, 0, 9, 1 } };
@@ -30,7 +33,7 @@ namespace GETServer
 
         public static CmState State(int id)
         {
-            return new CmState { StateId = id, Name = States[id], Description = "m_" + States[id] };
+            return new CmState { StateId = id, Name = States[id].ToUpperInvariant(), Description = "m_" + States[id] };
         }
 
         static CmStateAction Move(int row)
@@ -38,7 +41,7 @@ namespace GETServer
             return new CmStateAction
             {
                 StateActionId = Moves[row, 0], CurrentState = State(Moves[row, 1]), TargetState = State(Moves[row, 3]),
-                Action = new CmAction { ActionId = Moves[row, 2], Name = Actions[Moves[row, 2]], Description = "m_" + Actions[Moves[row, 2]] },
+                Action = new CmAction { ActionId = Moves[row, 2], Name = Actions[Moves[row, 2]], Description = "m_" + Actions[Moves[row, 2]].ToLowerInvariant() },
                 RoleType = new CmRoleType { RoleTypeId = 3, Name = "SUPERVISOR" },
             };
         }
@@ -98,6 +101,12 @@ namespace GETServer
             return StateOf(c) < 6;
         }
 
+        /// <summary>The state's status as the case lists show it.</summary>
+        public static string Status(int state)
+        {
+            return States[state];
+        }
+
         /// <summary>The cases a case-management filter selects (statuses, operating programmes, entity types, number, title, dates, people).</summary>
         public static IEnumerable<CmCase> Select(CaseMgmtFilter f)
         {
@@ -113,7 +122,7 @@ namespace GETServer
             if (!string.IsNullOrEmpty(f.CaseId))
                 q = q.Where(c => c.CaseId.ToString() == f.CaseId.Trim());
             if (!string.IsNullOrEmpty(f.CaseName))
-                q = q.Where(c => (c.LatestCaseInfo.CaseInfoTitle ?? "").IndexOf(f.CaseName, StringComparison.OrdinalIgnoreCase) >= 0);
+                q = q.Where(c => (c.LatestCaseInfo.CaseInfoTitle.DecodeFromBase64String() ?? "").IndexOf(f.CaseName, StringComparison.OrdinalIgnoreCase) >= 0);
             if (f.DateFrom != null)
                 q = q.Where(c => c.CreatedDate >= f.DateFrom);
             if (f.DateTo != null)
@@ -127,8 +136,9 @@ namespace GETServer
             return q;
         }
 
-        /// <summary>The rows of a case list, with the columns the client's case grids read.</summary>
-        public static DataTable Table(IEnumerable<CmCase> cases)
+        /// <summary>The rows of a case list, with the columns the client's case grids read; titles as kept (Base64), the
+        /// target's name Base64-encoded too where the grid decodes it (encodedNames).</summary>
+        public static DataTable Table(IEnumerable<CmCase> cases, bool encodedNames = false)
         {
             DataTable t = Columns("Cases", "m_caseid:int", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus", "m_blackwhitelistedind",
                 "m_overallscore:int", "m_amount:double", "m_creationdate:date", "m_modifieddate:date", "m_assignmentdate:date", "m_createdby",
@@ -136,7 +146,8 @@ namespace GETServer
             foreach (CmCase c in cases)
             {
                 CmCaseChange ch = c.LatestCaseChange;
-                t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, c.TargetBoEntity != null ? c.TargetBoEntity.Name : "",
+                string target = c.TargetBoEntity != null ? c.TargetBoEntity.Name : "";
+                t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, encodedNames ? target.EncodeToBase64String() : target,
                     States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "", 0, 0.0,
                     c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
                     c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime);
@@ -144,14 +155,15 @@ namespace GETServer
             return t;
         }
 
-        /// <summary>A table with columns "name" or "name:type" (int, double, date, bool; string by default).</summary>
+        /// <summary>A table with columns "name" or "name:type" (int, long, double, date, offset, bool; string by default).</summary>
         public static DataTable Columns(string name, params string[] columns)
         {
             DataTable t = new DataTable(name);
             foreach (string c in columns)
             {
                 string[] p = c.Split(':');
-                Type type = p.Length == 1 ? typeof(string) : p[1] == "int" ? typeof(int) : p[1] == "double" ? typeof(double) : p[1] == "bool" ? typeof(bool) : typeof(DateTime);
+                Type type = p.Length == 1 ? typeof(string) : p[1] == "int" ? typeof(int) : p[1] == "long" ? typeof(long) : p[1] == "double" ? typeof(double)
+                    : p[1] == "bool" ? typeof(bool) : p[1] == "offset" ? typeof(DateTimeOffset) : typeof(DateTime);
                 t.Columns.Add(p[0], type);
             }
             return t;

@@ -3,8 +3,10 @@
 // values, aggregates, the affinity, group and local graphs, and the revised case scores.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web.Services;
+using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
@@ -23,11 +25,14 @@ namespace GETServer
 
         [WebMethod] public string GetVersion() { return Store.Version; }
 
-        /// <summary>The stand-in's data is the current state only: no history, deliveries or XML sources.</summary>
+        /// <summary>Whether the history procedures have data of that kind to serve: risk scores (AR_...) of projects and
+        /// contracts, delivered per operating programme (OPID) for the delivery kinds; the stand-in keeps no XML sources.</summary>
         [WebMethod]
         public DataResponse<BooleanContent> DataContainsInformation(string cidstr, DataInformationType type)
         {
-            return Run(cidstr, u => Bool(false));
+            bool delivery = type == DataInformationType.DataDelivery || type == DataInformationType.DataDeliveryStatistics;
+            return Run(cidstr, u => Bool(type != DataInformationType.VerticalizedXml && Graph.OfType("Project").Concat(Graph.OfType("Contract"))
+                .Any(b => b.Properties.Any(p => p.Key.StartsWith("AR_") && p.Value != null) && (!delivery || b.HasPropertyValue("OPID") && b["OPID"] != null))));
         }
 
         static DataResponse<ArrayContainer<BO>> Bos(IEnumerable<BO> bos, string[] properties)
@@ -59,7 +64,7 @@ namespace GETServer
             return Run(cidstring, u => Rels(Graph.Around(relationType, entityIDs, role).Where(r =>
             {
                 BOEntity other = entityIDs.Contains(r.SourceID) ? r.DestEntity : r.SourceEntity;
-                return filter == null || filter.RootCondition == null || other.Type != filter.BOType || filter.Match(other);
+                return filter == null || other.Type != filter.BOType || Graph.Selects(filter, other);
             }), properties));
         }
 
@@ -112,49 +117,85 @@ namespace GETServer
             return Run(cidstring, u => Rels(Graph.Match(f).Cast<BORelation>(), properties));
         }
 
-        /// <summary>The value of the property on the entity, as the detail of its alert.</summary>
+        /// <summary>The details of an alert, named by the entity's "&lt;alert&gt;_XML" property that holds its id: the
+        /// entity's other scores of the alert's family (its name up to the last "_", e.g. AR_PRJ_), in the client's
+        /// alert-details form 1.0.</summary>
         [WebMethod]
         public DataResponse<StringContent> GetAlertDetails(string cidstr, string bodef, string pdef, int alertId)
         {
             return Run(cidstr, u =>
             {
-                BO b = Graph.OfType(bodef).FirstOrDefault(x => x.ID == alertId);
-                return b == null || !b.HasPropertyValue(pdef) ? No<StringContent>(ResponseStatus.NoRecord, "No such alert")
-                    : Ok(new StringContent(string.Format("{0} {1}: {2}", b.Name, pdef, b[pdef])));
+                string alert = pdef.EndsWith("_XML") ? pdef.Substring(0, pdef.Length - 4) : null;
+                BO b = alert == null ? null : Graph.OfType(bodef).FirstOrDefault(x => x.HasPropertyValue(pdef) && x[pdef] != null && Convert.ToInt32(x[pdef]) == alertId);
+                if (b == null)
+                    return No<StringContent>(ResponseStatus.NoRecord, "No such alert");
+                string family = alert.Substring(0, alert.LastIndexOf('_') + 1);
+                XElement values = new XElement("Values", b.Properties.Where(p => p.Key.StartsWith(family) && p.Key != alert && !p.Key.EndsWith("_XML") && p.Value != null)
+                    .Select(p => new XElement("Value", new XAttribute("name", "m_property_" + p.Key), new XAttribute("type", "float"), Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
+                return Ok(new StringContent(new XElement("Data", new XAttribute("version", "1.0"), values).ToString(SaveOptions.DisableFormatting)));
             });
         }
 
-        /// <summary>From a person: the people and companies within the affinity (AFFINITY, P2P) jumps, then the companies within
-        /// the legal jumps (LEGALLINK); out, the legal links walked and the groups of those companies.</summary>
+        /// <summary>From a person: each affinity jump goes from the people reached to their companies and on to those
+        /// companies' people, over the management links (AFFINITY, person to company), at most maxPeople people and
+        /// maxComp companies; then the legal jumps (LEGALLINK) from those companies. The answer holds the number of
+        /// affinity jumps made (fewer when nothing new is reached); out, the legal and the management links walked.</summary>
         [WebMethod]
         public DataResponse<Int32ArrayContainer> GetAffinityGraph(string cidstring, int pID, int nAffinityJumps, int nLegalJumps, int maxPeople, int maxComp, out int[] LLIds, out int[] mgIds)
         {
             int[] ll = new int[0], mg = new int[0];
             DataResponse<Int32ArrayContainer> r = Run(cidstring, u =>
             {
-                HashSet<int> near = Graph.Walk(new[] { pID }, new[] { "AFFINITY", "P2P" }, nAffinityJumps, maxPeople + maxComp, null);
+                HashSet<int> people = new HashSet<int> { pID }, companies = new HashSet<int>();
+                List<BORelation> management = new List<BORelation>();
+                int jumps = 0;
+                while (jumps < nAffinityJumps)
+                {
+                    int before = people.Count + companies.Count;
+                    foreach (BORelation m in Store.Relations.Where(x => x.TypeName == "AFFINITY" && people.Contains(x.SourceID)).ToList())
+                        if (companies.Contains(m.DestID) || companies.Count < maxComp && companies.Add(m.DestID))
+                            management.Add(m);
+                    foreach (BORelation m in Store.Relations.Where(x => x.TypeName == "AFFINITY" && companies.Contains(x.DestID)).ToList())
+                        if (people.Contains(m.SourceID) || people.Count < maxPeople && people.Add(m.SourceID))
+                            management.Add(m);
+                    if (people.Count + companies.Count == before)
+                        break;
+                    jumps++;
+                }
                 List<BORelation> legal = new List<BORelation>();
-                HashSet<int> all = Graph.Walk(near, new[] { "LEGALLINK" }, nLegalJumps, near.Count + maxComp, legal);
+                Graph.Walk(companies, new[] { "LEGALLINK" }, nLegalJumps, companies.Count + maxComp, legal);
                 ll = legal.Select(x => x.ID).ToArray();
-                mg = Graph.Around("MEMBERSHIP", all, BORole.Source).Select(x => x.DestID).Distinct().ToArray();
-                return Ok(new Int32ArrayContainer(all.ToArray()));
+                mg = management.Distinct().Select(x => x.ID).ToArray();
+                return Ok(new Int32ArrayContainer(new[] { jumps }));
             });
             LLIds = ll;
             mgIds = mg;
             return r;
         }
 
-        /// <summary>The groups within the jumps over G2G links of at least the weight; out, the links walked.</summary>
+        /// <summary>From the group over G2G links of at least the weight, intNbJumpMax jumps and intMaxGraphSize groups at
+        /// most: the answer holds the number of jumps made; out, the links walked.</summary>
         [WebMethod]
         public DataResponse<Int32ArrayContainer> GetGroupGroupGraph(string cidstring, int intGroupID, int intNbJumpMax, double dblMinWeight, int intMaxGraphSize, out int[] arGroupLegalLinkId)
         {
             int[] links = new int[0];
             DataResponse<Int32ArrayContainer> r = Run(cidstring, u =>
             {
+                HashSet<int> groups = new HashSet<int> { intGroupID };
                 List<BORelation> walked = new List<BORelation>();
-                HashSet<int> groups = Graph.Walk(new[] { intGroupID }, new[] { "G2G" }, intNbJumpMax, intMaxGraphSize, walked);
-                links = walked.Where(x => x.Weight >= dblMinWeight).Select(x => x.ID).ToArray();
-                return Ok(new Int32ArrayContainer(groups.ToArray()));
+                int jumps = 0;
+                for (; jumps < intNbJumpMax; jumps++)
+                {
+                    int before = walked.Count;
+                    foreach (BORelation x in Store.Relations.Where(x => x.TypeName == "G2G" && x.Weight >= dblMinWeight && !walked.Contains(x)
+                        && (groups.Contains(x.SourceID) || groups.Contains(x.DestID))).ToList())
+                        if (groups.Contains(x.SourceID) && groups.Contains(x.DestID) || groups.Count < intMaxGraphSize && groups.Add(groups.Contains(x.SourceID) ? x.DestID : x.SourceID))
+                            walked.Add(x);
+                    if (walked.Count == before)
+                        break;
+                }
+                links = walked.Select(x => x.ID).ToArray();
+                return Ok(new Int32ArrayContainer(new[] { jumps }));
             });
             arGroupLegalLinkId = links;
             return r;
@@ -236,7 +277,7 @@ namespace GETServer
             {
                 List<BORelation> links = new List<BORelation>();
                 Graph.Walk(new[] { centerID }, new[] { "LEGALLINK" }, depth, maxNodes > 0 ? maxNodes : int.MaxValue, links);
-                Func<BOEntity, bool> keep = e => e.ID == centerID || filter == null || filter.RootCondition == null || e.Type != filter.BOType || filter.Match(e);
+                Func<BOEntity, bool> keep = e => e.ID == centerID || filter == null || e.Type != filter.BOType || Graph.Selects(filter, e);
                 IEnumerable<BORelation> near = links.Where(r => keep(r.SourceEntity) && keep(r.DestEntity));
                 if (!string.IsNullOrEmpty(pdefSort))
                     near = near.OrderBy(r => r.DestEntity.HasPropertyValue(pdefSort) ? r.DestEntity[pdefSort] : null);

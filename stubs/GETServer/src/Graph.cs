@@ -11,16 +11,43 @@ namespace GETServer
 {
     public static class Graph
     {
-        /// <summary>The entities, or the relations, of that type.</summary>
+        /// <summary>The entities, or the relations, of that type (its name as the dictionary finds it).</summary>
         public static IEnumerable<BO> OfType(string type)
         {
-            return Store.Entities.Cast<BO>().Concat(Store.Relations).Where(b => b.TypeName == type);
+            BODef def = BODictionary.GetBODef(type);
+            string name = def != null ? def.Name : type;
+            return Store.Entities.Cast<BO>().Concat(Store.Relations).Where(b => b.TypeName == name);
+        }
+
+        /// <summary>Whether the filter selects the object: an empty filter (or side of a relation filter) selects all.</summary>
+        public static bool Selects(BOFilter f, BO b)
+        {
+            BORelationFilter rf = f as BORelationFilter;
+            BORelation r = b as BORelation;
+            if (rf != null && r != null && (rf.SourceFilter != null && !Selects(rf.SourceFilter, r.SourceEntity) || rf.TargetFilter != null && !Selects(rf.TargetFilter, r.DestEntity)))
+                return false;
+            return f.RootCondition == null || Selects(f.RootCondition, b);
+        }
+
+        /// <summary>Whether the node selects the object, as the client means its nodes: an Equal with several values selects
+        /// any of them (Monitoring's selection by ids, a form's list of values).</summary>
+        static bool Selects(BOFilterNode n, BO b)
+        {
+            BOAtomicFilterNode a = n as BOAtomicFilterNode;
+            BOBooleanFilterNode c = n as BOBooleanFilterNode;
+            if (a != null && a.Operator == AtomicOperatorEnum.Equal && a.Values != null && a.Values.Length > 1)
+                return a.Values.Any(v => new BOAtomicFilterNode(a.Property, AtomicOperatorEnum.Equal, v).Match(b));
+            if (c == null)
+                return n.Match(b);
+            if (c.Operator == CombinationOperatorEnum.Not)
+                return !Selects(c.Nodes[0], b);
+            return c.Operator == CombinationOperatorEnum.And ? c.Nodes.All(x => Selects(x, b)) : c.Nodes.Any(x => Selects(x, b));
         }
 
         /// <summary>What a filter selects, in the order of its sorts, at most its top count.</summary>
         public static List<BO> Match(BOFilter f)
         {
-            IEnumerable<BO> q = OfType(f.BOType.Name).Where(b => f.RootCondition == null || f.Match(b));
+            IEnumerable<BO> q = OfType(f.BOType.Name).Where(b => Selects(f, b));
             IOrderedEnumerable<BO> sorted = null;
             foreach (BOFilterSortCriterion s in f.Sorts)
             {
@@ -56,16 +83,19 @@ namespace GETServer
             return bos.Select(b => Project(b, properties)).ToArray();
         }
 
-        /// <summary>The relations of that type (any type when empty) whose entity at the role (either end for Any) is one of the ids.</summary>
+        /// <summary>The relations of that type (any type, under its first name, when empty) whose entity at the role (either
+        /// end for Any) is one of the ids.</summary>
         public static IEnumerable<BORelation> Around(string type, IEnumerable<int> ids, BORole role)
         {
             HashSet<int> set = new HashSet<int>(ids ?? new int[0]);
-            return Store.Relations.Where(r => (string.IsNullOrEmpty(type) || r.TypeName == type)
+            BODef def = string.IsNullOrEmpty(type) ? null : BODictionary.GetBODef(type);
+            string name = def != null ? def.Name : type;
+            return Store.Relations.Where(r => (string.IsNullOrEmpty(name) ? !Store.OtherNames.Contains(r.TypeName) : r.TypeName == name)
                 && (role != BORole.Dest && set.Contains(r.SourceID) || role != BORole.Source && set.Contains(r.DestID)));
         }
 
-        /// <summary>Walks from the origins along the relations of the given types (any when none), depth steps at most,
-        /// stopping at maxNodes entities; gives the entities reached and the relations walked.</summary>
+        /// <summary>Walks from the origins along the relations of the given types (any, under its first name, when none),
+        /// depth steps at most, stopping at maxNodes entities; gives the entities reached and the relations walked.</summary>
         public static HashSet<int> Walk(IEnumerable<int> origins, ICollection<string> types, int depth, int maxNodes, List<BORelation> walked)
         {
             HashSet<int> reached = new HashSet<int>(origins);
@@ -73,7 +103,7 @@ namespace GETServer
             for (int step = 0; step < depth && front.Any(); step++)
             {
                 List<int> next = new List<int>();
-                foreach (BORelation r in Store.Relations.Where(r => types == null || types.Count == 0 || types.Contains(r.TypeName)))
+                foreach (BORelation r in Store.Relations.Where(r => types == null || types.Count == 0 ? !Store.OtherNames.Contains(r.TypeName) : types.Contains(r.TypeName)))
                 {
                     bool s = front.Contains(r.SourceID), d = front.Contains(r.DestID);
                     if (!s && !d)
@@ -94,13 +124,16 @@ namespace GETServer
             return reached;
         }
 
-        /// <summary>Relation names in an expression such as "rel=A+B", "A>B" or "A,B".</summary>
+        /// <summary>Relation types named in an expression such as "rel=A+B", "A>B", "A,B" or "A B" (as the dictionary names
+        /// them; a name may hold a space, as "Legal Link" does).</summary>
         public static List<string> Names(string expr)
         {
             if (string.IsNullOrEmpty(expr))
                 return new List<string>();
-            return expr.Split(new[] { '+', '>', ',', ';', ' ', '/', '`', '&' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(s => s.Contains('=') ? s.Substring(s.IndexOf('=') + 1) : s).Where(s => BODictionary.GetRelationDef(s) != null).ToList();
+            return expr.Split(new[] { '+', '>', ',', ';', '/', '`', '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(s => (s.Contains('=') ? s.Substring(s.IndexOf('=') + 1) : s).Trim())
+                .SelectMany(s => BODictionary.GetRelationDef(s) != null ? new[] { s } : s.Split(' '))
+                .Select(BODictionary.GetRelationDef).Where(d => d != null).Select(d => d.Name).ToList();
         }
 
         /// <summary>A "name=value" parameter of a parameter string, or the default.</summary>

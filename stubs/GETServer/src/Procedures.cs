@@ -8,6 +8,7 @@ using System.Data;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 namespace GETServer
 {
@@ -101,12 +102,11 @@ namespace GETServer
                             t.Rows.Add(versionId);
                         break;
                     case "sp_GetNewsBroadcastByMS":
-                        // the news of a member state: the cases on its entities
+                        // the news of a member state: the cases on its entities (a project's MS, a contract's CCT_MemberStates)
                         string[] ms = Get(p, "msList").Split(',');
-                        t = CaseBook.Columns("News", "Id", "Ms", "Message", "StartDate:date", "EndDate:date");
-                        t.Columns["Id"].DataType = typeof(long);
-                        foreach (CmCase c in Store.Cases.Where(c => c.TargetBoEntity != null && ms.Contains(Value(c.TargetBoEntity, "COUNTRY"))))
-                            t.Rows.Add((long)c.CaseId, Value(c.TargetBoEntity, "COUNTRY"), c.LatestCaseInfo.CaseInfoTitle, c.CreatedDate.Value.DateTime, c.CreatedDate.Value.DateTime.AddDays(30));
+                        t = CaseBook.Columns("News", "Id:long", "Ms", "Message", "StartDate:date", "EndDate:date");
+                        foreach (CmCase c in Store.Cases.Where(c => c.TargetBoEntity != null && ms.Contains(MemberState(c.TargetBoEntity))))
+                            t.Rows.Add((long)c.CaseId, MemberState(c.TargetBoEntity), c.LatestCaseInfo.CaseInfoTitle.DecodeFromBase64String(), c.CreatedDate.Value.DateTime, c.CreatedDate.Value.DateTime.AddDays(30));
                         break;
                     default:
                         throw new ArgumentException("Unknown procedure " + spName);
@@ -131,6 +131,11 @@ namespace GETServer
         static string Value(BO b, string prop)
         {
             return b.HasPropertyValue(prop) ? Convert.ToString(b[prop]) : "";
+        }
+
+        static string MemberState(BO b)
+        {
+            return new[] { "MS", "CCT_MemberStates", "COUNTRY" }.Select(k => Value(b, k)).FirstOrDefault(v => v != "") ?? "";
         }
 
         /// <summary>The risk categories of the history charts, each with the score it is read from: the entity's

@@ -1,5 +1,5 @@
 // Stand-in for the GET server: what its three web services share (answers in the client's DataResponse form,
-// the session check, the lock over the data).
+// the session check, the lock over the data, the notifications carried in the answers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,14 +32,23 @@ namespace GETServer
             return Ok(new BooleanContent(value));
         }
 
-        /// <summary>Runs the work for the signed-in user of the session, under the data lock; without a session, the
-        /// ClientSessionNotFound status.</summary>
+        /// <summary>Runs the work for the signed-in user of the session, under the data lock, and adds to its answer the
+        /// notifications not yet carried to the user in this session; without a session, the ClientSessionNotFound status.</summary>
         protected static DataResponse<T> Run<T>(string cid, Func<User, DataResponse<T>> work) where T : IXmlSerializable
         {
             lock (Store.Lock)
             {
                 User u = Store.Session(cid);
-                return u == null ? No<T>(ResponseStatus.ClientSessionNotFound, "No session") : work(u);
+                if (u == null)
+                    return No<T>(ResponseStatus.ClientSessionNotFound, "No session");
+                DataResponse<T> answer = work(u);
+                for (int i = 0; i < Store.Notifications.Count; i++)
+                {
+                    Notice n = Store.Notifications[i];
+                    if ((n.Users.Length == 0 || n.Users.Contains(u.Login)) && u.Notified.Add(i))
+                        answer.AddNotification(new Notification(n.Type, n.Title, n.Text), null);
+                }
+                return answer;
             }
         }
 

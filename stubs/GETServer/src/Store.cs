@@ -1,5 +1,6 @@
 // Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
-// (business dictionary, entities and relations, users, cases, filters, upload schemas), and the sessions.
+// (business dictionary, entities and relations and the other names of relation types, users and their settings,
+// notifications, releases, manuals, case rights and cases, filters, upload schemas), and the sessions.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,10 +8,12 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.BusinessLayer.Other;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
@@ -27,7 +30,9 @@ namespace GETServer
         public UserDescriptor Descriptor;
         public Token Token;
         public bool SignedIn;
-        public SettingsData Settings = new SettingsData();
+        public SettingsData Settings;
+        /// <summary>The notifications (by their place in Store.Notifications) carried to the user in this session.</summary>
+        public readonly HashSet<int> Notified = new HashSet<int>();
 
         /// <summary>The user's operating programmes: the tags of its profile.</summary>
         public string[] OpIds
@@ -47,6 +52,14 @@ namespace GETServer
                 return i;
             }
         }
+    }
+
+    /// <summary>A notification of the data file and the users it is for (all when none are named).</summary>
+    public class Notice
+    {
+        public NotificationType Type;
+        public string Title, Text;
+        public string[] Users;
     }
 
     /// <summary>A saved user filter and its owner.</summary>
@@ -86,6 +99,12 @@ namespace GETServer
         public static readonly Dictionary<int, string[]> Xsds = new Dictionary<int, string[]>();
         public static readonly List<Upload> Uploads = new List<Upload>();
         public static readonly List<CaseMgmtFilterEntry> CaseFilters = new List<CaseMgmtFilterEntry>();
+        public static readonly List<Notice> Notifications = new List<Notice>();
+        public static readonly List<ReleaseDescriptor> Releases = new List<ReleaseDescriptor>();
+        public static readonly List<string> Manuals = new List<string>();
+        public static readonly List<CmRoleRight> RoleRights = new List<CmRoleRight>();
+        /// <summary>The other names of relation types: their relations are copies, left out of walks over every type.</summary>
+        public static readonly HashSet<string> OtherNames = new HashSet<string>();
 
         static Store()
         {
@@ -96,6 +115,23 @@ namespace GETServer
         {
             XDocument doc = XDocument.Load(file);
             XElement root = doc.Root;
+
+            // each other name of a relation type is a copy of its definition (ends swapped for a reverse one)
+            XElement relationDefs = root.Element("BODictionary").Element("Relations");
+            foreach (XElement n in root.Element("RelationNames").Elements("Name"))
+            {
+                XElement def = new XElement(relationDefs.Elements("Relation").Single(r => (string)r.Attribute("name") == (string)n.Attribute("of")));
+                def.SetAttributeValue("name", (string)n.Attribute("name"));
+                if ((bool?)n.Attribute("reverse") == true)
+                    foreach (string[] ends in new[] { new[] { "source", "target" }, new[] { "sourceRole", "targetRole" } })
+                    {
+                        string s = (string)def.Attribute(ends[0]);
+                        def.SetAttributeValue(ends[0], (string)def.Attribute(ends[1]));
+                        def.SetAttributeValue(ends[1], s);
+                    }
+                relationDefs.Add(def);
+                OtherNames.Add((string)n.Attribute("name"));
+            }
 
             Dictionary = Read<BODictionary>(root.Element("BODictionary"));
             BODictionary.Instance = Dictionary;
@@ -109,20 +145,58 @@ namespace GETServer
                 r.DestEntity = Entity(r.DestID) ?? r.DestEntity;
                 Relations.Add(r);
             }
+            foreach (XElement n in root.Element("RelationNames").Elements("Name"))
+            {
+                BORelationDef def = Dictionary.Relations[(string)n.Attribute("name")];
+                bool reverse = (bool?)n.Attribute("reverse") == true;
+                foreach (BORelation r in Relations.Where(x => x.TypeName == (string)n.Attribute("of")).ToList())
+                {
+                    BORelation copy = new BORelation(def, r.ID, reverse ? r.DestEntity : r.SourceEntity, reverse ? r.SourceEntity : r.DestEntity);
+                    foreach (var p in r.Properties)
+                        copy.Properties[p.Key] = p.Value;
+                    Relations.Add(copy);
+                }
+            }
+
+            SettingsData defaults = Read<SettingsData>(root.Element("DefaultSettings"));
 
             foreach (XElement u in root.Element("Users").Elements("User"))
+            {
+                // the profile carries the password rule as the client reads it: Base64 of its UTF-16 text
+                u.Element("UDesc").Element("UserProfile").SetAttributeValue("pwdrule", Convert.ToBase64String(Encoding.Unicode.GetBytes((string)u.Attribute("pwdrule"))));
                 Users.Add(new User
                 {
                     Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
                     First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
-                    Descriptor = Read<UserDescriptor>(u.Element("UDesc")),
+                    Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
                 });
+            }
+
+            foreach (XElement n in root.Element("Notifications").Elements("Notification"))
+                Notifications.Add(new Notice
+                {
+                    Type = (NotificationType)Enum.Parse(typeof(NotificationType), (string)n.Attribute("type")), Title = (string)n.Attribute("title"),
+                    Text = n.Value, Users = ((string)n.Attribute("users") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+                });
+
+            foreach (XElement r in root.Element("Releases").Elements("Release"))
+                Releases.Add(new ReleaseDescriptor((string)r.Attribute("version"), (short)(int)r.Attribute("patch"), (DateTime)r.Attribute("date"), (string)r.Attribute("file"), r.Value));
+
+            Manuals.AddRange(root.Element("Manuals").Elements("Manual").Select(m => m.Value));
+
+            foreach (XElement r in root.Element("CaseRoleRights").Elements("Role"))
+                foreach (string f in ((string)r.Attribute("functions")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    RoleRights.Add(new CmRoleRight
+                    {
+                        RoleRightId = RoleRights.Count + 1, RoleType = new CmRoleType { RoleTypeId = (int)r.Attribute("id"), Name = (string)r.Attribute("name") },
+                        Function = new CmFunction { FunctionId = RoleRights.Count + 1, Name = f, Description = "m_" + f, IsAllowedFunctionByDefault = true },
+                    });
 
             foreach (XElement c in root.Element("Cases").Elements("Case"))
             {
                 User creator = UserById((int)c.Attribute("creator"));
-                CmCase cm = CaseBook.New(creator, (string)c.Attribute("botype"), (int)c.Attribute("boid"), (string)c.Attribute("title"),
-                    (string)c.Attribute("description"), (string)c.Attribute("opid"), DateTimeOffset.Parse((string)c.Attribute("created")));
+                CmCase cm = CaseBook.New(creator, (string)c.Attribute("botype"), (int)c.Attribute("boid"), ((string)c.Attribute("title")).EncodeToBase64String(),
+                    ((string)c.Attribute("description")).EncodeToBase64String(), (string)c.Attribute("opid"), DateTimeOffset.Parse((string)c.Attribute("created")));
                 foreach (XElement m in c.Elements("Comment"))
                     cm.CaseCommentList.Add(new CmCaseComment { CommentTitle = (string)m.Attribute("title"), CommentDescription = m.Value,
                         CommentDate = DateTimeOffset.Parse((string)m.Attribute("date")), UserCommentInfo = UserById((int)m.Attribute("user")).Info });

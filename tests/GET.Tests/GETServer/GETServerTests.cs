@@ -15,6 +15,7 @@ using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.MessagingLayer;
@@ -172,7 +173,7 @@ namespace GET.Tests.GETServer
             CmCase created = Messaging.CreateAndGetCase(target, "Late filings", "Three years late", "OP1");
             int? rows, pages;
             DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
-            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && (string)r["m_casetitle"] == "Late filings");
+            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && ((string)r["m_casetitle"]).DecodeFromBase64String() == "Late filings");
         }
     }
 }
