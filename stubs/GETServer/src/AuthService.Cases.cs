@@ -13,6 +13,7 @@ using System.Web.Services;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Communication.Containers;
@@ -178,31 +179,44 @@ namespace GETServer
             });
         }
 
-        /// <summary>The comments, links and state changes of the case, by date, as the client's history grid reads them:
-        /// the action by its CmStatusChangeActionEnum name, the details in its CaseModificationDetail form (a comment
-        /// Base64-encoded, a link or a change of state as escaped text).</summary>
+        /// <summary>The comments, links and state changes of the case, by date, as the client's history grid reads them: the
+        /// action by its CmStatusChangeActionEnum name (a comment's or link's title when the client gave one), the details in
+        /// a CaseModificationDetail form it decodes (a comment's Base64 text, a link or a change of state as escaped text).</summary>
         [WebMethod]
         public DataResponse<DataTable> GetAllCommentsAndLinksToDate(string clientId, int? caseId)
         {
             return Run(clientId, u =>
             {
-                Func<string, string, XElement> detail = (name, value) => new XElement("CaseModificationDetail", name == "Modification"
-                    ? new object[] { new XElement("Modification"), new XElement("base64CaseComment", value.EncodeToBase64String()) }
-                    : new object[] { new XElement(name, Uri.EscapeDataString(value)) });
-                var rows = Items(caseId, c => c.CaseCommentList.Select(m => new { date = m.CommentDate.Value, who = m.UserCommentInfo, action = "CommentAdded",
-                        details = detail("Modification", m.CommentTitle + ": " + m.CommentDescription), table = "comment" })
-                    .Concat(c.CaseLinkList.Select(l => new { date = l.LinkDate.Value, who = l.ModifiedBy, action = "LinkAdded",
-                        details = detail("ModificationEscapedText", l.LinkTitle + " - " + l.Link), table = "link" }))
-                    .Concat(CaseBook.History.Where(h => h.Key == caseId).Select(h => new { date = h.Value.CaseChangeDate.Value, who = h.Value.ModifiedBy,
-                        action = CaseBook.HistoryActions[h.Value.StateAction.Action.ActionId.Value],
-                        details = detail("ModificationEscapedText", CaseBook.Status(h.Value.StateAction.CurrentState.StateId.Value) + " > " + CaseBook.Status(h.Value.StateAction.TargetState.StateId.Value)
-                            + (h.Value.AssignedUser != null ? " (" + h.Value.AssignedUser.FullName + ")" : "")), table = "state" })));
+                Func<string, string, string> action = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? title : dflt; };
+                Func<string, string, XElement> detail = (name, value) => new XElement("CaseModificationDetail", new XElement(name, value));
+                List<CmCaseChange> changes = CaseBook.History.Where(h => h.Key == caseId).Select(h => h.Value).ToList();
+                var rows = Items(caseId, c => c.CaseCommentList.Select(m => new { date = m.CommentDate.Value, who = m.UserCommentInfo, action = action(m.CommentTitle, "CommentAdded"),
+                        details = detail("ModificationBase64Text", Detail(m.CommentDescription) ?? (m.CommentTitle + ": " + m.CommentDescription).EncodeToBase64String()), table = "comment" })
+                    .Concat(c.CaseLinkList.Select(l => new { date = l.LinkDate.Value, who = l.ModifiedBy, action = action(l.LinkTitle, "LinkAdded"),
+                        details = detail("ModificationEscapedText", Detail(l.Link) ?? Uri.EscapeDataString(l.Link + "|" + l.LinkTitle)), table = "link" }))
+                    .Concat(changes.Select((h, i) => new { date = h.CaseChangeDate.Value, who = h.ModifiedBy, action = CaseBook.HistoryActions[h.StateAction.Action.ActionId.Value],
+                        details = detail("ModificationEscapedText", Uri.EscapeDataString(CaseBook.Status(i == 0 ? 0 : changes[i - 1].StateAction.TargetState.StateId.Value) + " > "
+                            + CaseBook.Status(h.StateAction.TargetState.StateId.Value) + (h.AssignedUser != null ? " (" + h.AssignedUser.FullName + ")" : ""))), table = "state" })));
                 DataTable t = CaseBook.Columns("History", "m_principal_ref_table_id:long", "m_case_id:long", "m_case_comment_link_state_date:offset", "m_user_id:long", "m_user_full_name",
                     "m_action", "m_details", "m_ref_table");
                 foreach (var r in rows.OrderBy(r => r.date))
                     t.Rows.Add(t.Rows.Count + 1, caseId, r.date, r.who.ID, r.who.FullName, r.action, r.details.ToString(SaveOptions.DisableFormatting), r.table);
                 return Ok(t);
             });
+        }
+
+        /// <summary>The value the client put in the details it writes for a comment or a link (an element holding one
+        /// element: the Base64 comment, or the escaped "link|description"); null for text that is not such XML.</summary>
+        static string Detail(string text)
+        {
+            try
+            {
+                return XElement.Parse(text).Elements().Select(e => e.Value).FirstOrDefault();
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
         }
 
         /// <summary>The rights of the role (of every role when none is named), as the data file gives them.</summary>
@@ -354,32 +368,36 @@ namespace GETServer
 
         [WebMethod] public CmUserInfo GetCmUserInfo(string clientId, List<string> opIdList, int? userId) { return Do(clientId, u => (Store.UserById(userId ?? u.Id) ?? u).Info); }
 
-        /// <summary>Per user: open cases assigned, and how many of them are new, in progress or closing (ordered by a column).</summary>
+        /// <summary>Per user: the outstanding cases assigned, on projects and on contracts, and how many of them are assigned,
+        /// open or reopened, and closing (ordered by a column), in the columns of the client's grid.</summary>
         [WebMethod]
         public DataResponse<DataTable> GetUsersWithMostOutStandingCasesStats(string clientId, int? orderBy, CaseMgmtFilter cmFilter)
         {
             return Run(clientId, u =>
             {
-                DataTable t = CaseBook.Columns("Outstanding", "m_user_id:int", "m_user_full_name", "m_total:int", "m_new_reopen:int", "m_open_reopen:int", "m_closing:int");
+                DataTable t = CaseBook.Columns("Outstanding", "m_user", "m_total:int", "m_project:int", "m_contract:int", "m_assigned:int", "m_open_reopen:int", "m_closing:int");
                 foreach (User x in Store.Users)
                 {
-                    int[] s = CaseBook.Select(cmFilter).Where(c => AssignedTo(c, x.Id)).Select(CaseBook.StateOf).ToArray();
-                    t.Rows.Add(x.Id, x.Info.FullName, s.Count(i => i < 6), s.Count(i => i <= 2), s.Count(i => i == 3 || i == 4), s.Count(i => i == 5));
+                    CmCase[] open = CaseBook.Select(cmFilter).Where(c => AssignedTo(c, x.Id) && CaseBook.IsOpen(c)).ToArray();
+                    int[] s = open.Select(CaseBook.StateOf).ToArray();
+                    t.Rows.Add(x.Info.FullName, s.Length, open.Count(c => c.CaseBoTypeName == "Project"), open.Count(c => c.CaseBoTypeName == "Contract"),
+                        s.Count(i => i == 2), s.Count(i => i == 3 || i == 4), s.Count(i => i == 5));
                 }
                 t.DefaultView.Sort = t.Columns[Math.Min(Math.Max(orderBy ?? 2, 0), t.Columns.Count - 1)].ColumnName + " DESC";
                 return Ok(t.DefaultView.ToTable("Outstanding"));
             });
         }
 
-        /// <summary>Per entity type: cases, open ones, closed ones.</summary>
+        /// <summary>Per entity type: cases, and of the outstanding ones those assigned, open or reopened, and closing; closed ones.</summary>
         [WebMethod]
         public DataResponse<DataTable> TotalsFromUsersWithMostOutstEntityBasedStats(string clientId, CaseMgmtFilter cmFilter)
         {
             return Run(clientId, u =>
             {
-                DataTable t = CaseBook.Columns("Totals", "m_entityType", "m_total:int", "m_open_reopen:int", "m_closedTotal:int");
+                DataTable t = CaseBook.Columns("Totals", "m_entityType", "m_total:int", "m_assigned:int", "m_open_reopen:int", "m_closing:int", "m_closedTotal:int");
                 foreach (var g in CaseBook.Select(cmFilter).GroupBy(c => c.CaseBoTypeName))
-                    t.Rows.Add(g.Key, g.Count(), g.Count(CaseBook.IsOpen), g.Count(c => CaseBook.StateOf(c) == 6));
+                    t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == 2), g.Count(c => CaseBook.StateOf(c) == 3 || CaseBook.StateOf(c) == 4),
+                        g.Count(c => CaseBook.StateOf(c) == 5), g.Count(c => CaseBook.StateOf(c) == 6));
                 return Ok(t);
             });
         }

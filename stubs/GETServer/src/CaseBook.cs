@@ -81,13 +81,15 @@ namespace GETServer
             return c;
         }
 
-        /// <summary>Applies a state action to a case (assignment optional), as its latest change.</summary>
+        /// <summary>Applies a state action to a case (assignment optional), as its latest change; the change's state action
+        /// names the state the case is now in as its CurrentState, as the client reads it.</summary>
         public static void SetState(CmCase c, User by, CmStateAction move, User assigned, DateTimeOffset when)
         {
             CmCaseChange last = c.LatestCaseChange;
+            CmStateAction done = new CmStateAction { StateActionId = move.StateActionId, CurrentState = move.TargetState, TargetState = move.TargetState, Action = move.Action, RoleType = move.RoleType };
             c.LatestCaseChange = new CmCaseChange
             {
-                CaseChangeDate = when, ModifiedBy = by.Info, StateAction = move, NextStateActions = From(move.TargetState.StateId.Value),
+                CaseChangeDate = when, ModifiedBy = by.Info, StateAction = done, NextStateActions = From(move.TargetState.StateId.Value),
                 AssignedUser = assigned != null ? assigned.Info : last != null ? last.AssignedUser : null,
                 AssignmentDate = assigned != null ? when : last != null ? last.AssignmentDate : null,
             };
