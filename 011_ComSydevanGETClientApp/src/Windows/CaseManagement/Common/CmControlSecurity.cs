@@ -90,17 +90,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                         SetSecurityBaseOnAttribute(generic, caseId, role, alreadyProcessedControls);
                     else if (generic is IEnumerable)
                     {
-                        // A collection that cannot be walked (under Mono, a text box's inner document) is passed over.
-                        try
-                        {
                         foreach (var item in (IEnumerable)generic)
                         {
                             if (item is Component)
                                 SetSecurityBaseOnAttribute(item, caseId, role, alreadyProcessedControls);
-                        }
-                        }
-                        catch (Exception)
-                        {
                         }
                     }
                 }
