@@ -68,12 +68,14 @@ namespace GETServer
             }), properties));
         }
 
-        /// <summary>The relations from the first ids to the second (either way round with sourceAsDest).</summary>
+        /// <summary>The relations from the first ids to the second; with sourceAsDest the first ids are the destinations too
+        /// (the relations among those entities); a side without ids is not restricted.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<BORelation>> GetRelationsEx(string cidstring, string relationType, int[] srcEntityIds, int[] destEntityIDs, bool sourceAsDest, string[] properties, bool noLimit)
         {
-            return Run(cidstring, u => Rels(Store.Relations.Where(r => r.TypeName == relationType
-                && (srcEntityIds.Contains(r.SourceID) && destEntityIDs.Contains(r.DestID) || sourceAsDest && srcEntityIds.Contains(r.DestID) && destEntityIDs.Contains(r.SourceID))), properties));
+            int[] dest = sourceAsDest ? srcEntityIds : destEntityIDs;
+            return Run(cidstring, u => Rels(Graph.OfType(relationType).Cast<BORelation>()
+                .Where(r => (srcEntityIds == null || srcEntityIds.Contains(r.SourceID)) && (dest == null || dest.Contains(r.DestID))), properties));
         }
 
         [WebMethod]
