@@ -161,7 +161,7 @@ namespace GET.Tests.GETServer
             Messaging.CheckDictionary();
             BONetwork<BOEntity> network;
             Assert.Equal(ResponseStatus.Success, Messaging.LoadLocalView(3, 2, 100, out network).Status);
-            Assert.Equal(new[] { 101, 102 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
+            Assert.Equal(new[] { 101, 102, 103, 115 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
             Messaging.Disconnect();
         }
 
