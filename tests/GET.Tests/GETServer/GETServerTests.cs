@@ -27,7 +27,7 @@ namespace GET.Tests.GETServer
     /// <summary>Starts the server stand-in on a free port, points the client's settings at it and initializes Messaging.</summary>
     public sealed class StandIn : IDisposable
     {
-        readonly string script, port;
+        readonly string repo, script, port;
         string dir;
 
         public StandIn()
@@ -37,7 +37,8 @@ namespace GET.Tests.GETServer
                 root = root.Parent;
             if (root == null)
                 throw new InvalidOperationException("Run the tests from the repository (stubs/GETServer/run not found)");
-            script = Path.Combine(root.FullName, "stubs", "GETServer");
+            repo = root.FullName;
+            script = Path.Combine(repo, "stubs", "GETServer");
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
@@ -60,8 +61,8 @@ namespace GET.Tests.GETServer
             Directory.CreateDirectory(Path.Combine(dir, "config"));
             File.WriteAllText(Path.Combine(dir, "ClientSettings.xml"), "<Settings><Section name=\"Connection\"><Value key=\"ServerURL\">127.0.0.1/</Value>" +
                 "<Value key=\"HttpPort\" type=\"System.Int32\">" + port + "</Value></Section></Settings>");
-            File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings><Section name=\"General\"><Value key=\"CompanyEntity\">COMPANY</Value>" +
-                "<Value key=\"LegalLinkRelation\">LEGALLINK</Value></Section></Settings>");
+            // the client's own MessagingSettings.xml, which names the stand-in's types and properties
+            File.Copy(Path.Combine(repo, "011_ComSydevanGETClientApp", "Runtime", "MessagingSettings.xml"), Path.Combine(dir, "MessagingSettings.xml"));
             ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
             // Messaging reads GlobalWebServiceEndpointUri from App.config when first touched; once System.Web has been
             // used (by earlier tests: this collection runs last), Mono reads appSettings from System.Web's configuration
