@@ -101,6 +101,45 @@ namespace GETServer
                         if (Entity(p, name.Contains("Contract") ? "ContractID" : "ProjectID") != null)
                             t.Rows.Add(versionId);
                         break;
+                    case "sp_Hist_GetProjectsEvolution":
+                        // the welcome window's grid, totals, then the loaded, closed and cancelled projects: the stand-in's
+                        // projects of the programmes are all loaded and open at the version, none closed or cancelled
+                        BO[] loaded = Programme(p).ToArray();
+                        t = ProjectTable("Evolution", loaded);
+                        DataTable totals = CaseBook.Columns("Totals");
+                        foreach (string kind in new[] { "Loaded", "Opened", "Closed", "Cancelled" })
+                        {
+                            int rows = kind == "Loaded" || kind == "Opened" ? loaded.Length : 0;
+                            totals.Columns.Add(kind + "_Projects__Total_Rows", typeof(int)).DefaultValue = rows;
+                            totals.Columns.Add(kind + "_Projects__Total_Pages", typeof(short)).DefaultValue = (short)(rows == 0 ? 0 : 1);
+                        }
+                        totals.Rows.Add(totals.NewRow());
+                        DataSet evolution = new DataSet(name);
+                        evolution.Tables.AddRange(new[] { t, totals, ProjectTable("Loaded", loaded), ProjectTable("Closed", new BO[0]), ProjectTable("Cancelled", new BO[0]) });
+                        return evolution;
+                    case "sp_Hist_GetProjectsEvolutionPanelMode":
+                        // one page of the projects of a panel (mode 0 loaded, 2 closed, 3 cancelled), each row with the totals
+                        BO[] inMode = Get(p, "mode") == "0" ? Programme(p).ToArray() : new BO[0];
+                        int size = Math.Max(int.Parse(Get(p, "rowsPerPage")), 1), page = Math.Max(int.Parse(Get(p, "pageNumber")), 1);
+                        t = ProjectTable("Projects", inMode.Skip((page - 1) * size).Take(size));
+                        t.Columns.Add("__Total_Rows", typeof(int)).DefaultValue = inMode.Length;
+                        t.Columns.Add("__Total_Pages", typeof(int)).DefaultValue = (inMode.Length + size - 1) / size;
+                        foreach (DataRow r in t.Rows)
+                        {
+                            r["__Total_Rows"] = inMode.Length;
+                            r["__Total_Pages"] = (inMode.Length + size - 1) / size;
+                        }
+                        break;
+                    case "sp_GetWlcWndCaseStats":
+                        // the cases on the projects and contracts of the programmes: per type, all, open and closed ones
+                        string[] ops = OpIds(p);
+                        t = CaseBook.Columns("GetWlcWndCaseStats", "EntityType", "Total:int", "Open:int", "Closed:int");
+                        foreach (string type in new[] { "Project", "Contract" })
+                        {
+                            CmCase[] cases = Store.Cases.Where(c => c.CaseBoTypeName == type && ops.Contains(c.OpProgId)).ToArray();
+                            t.Rows.Add(type, cases.Length, cases.Count(CaseBook.IsOpen), cases.Count(c => CaseBook.StateOf(c) == 6));
+                        }
+                        break;
                     case "sp_GetNewsBroadcastByMS":
                         // the news of a member state: the cases on its entities (a project's MS, a contract's CCT_MemberStates)
                         string[] ms = Get(p, "msList").Split(',');
@@ -156,6 +195,34 @@ namespace GETServer
         static IEnumerable<BO> Projects(Dictionary<string, string> p)
         {
             return Graph.OfType("Project").Where(b => Get(p, "OPID") == "" || Value(b, "OPID") == Get(p, "OPID"));
+        }
+
+        /// <summary>The welcome filter's programmes ("opIdList:[A,B]").</summary>
+        static string[] OpIds(Dictionary<string, string> p)
+        {
+            return Get(p, "opIdList").Split(',').Select(o => o.Trim()).Where(o => o != "").ToArray();
+        }
+
+        /// <summary>The projects of the welcome filter's programmes.</summary>
+        static IEnumerable<BO> Programme(Dictionary<string, string> p)
+        {
+            string[] ops = OpIds(p);
+            return Graph.OfType("Project").Where(b => ops.Contains(Value(b, "OPID")));
+        }
+
+        /// <summary>Projects as the welcome window maps them: ID and the properties of the project type.</summary>
+        static DataTable ProjectTable(string name, IEnumerable<BO> projects)
+        {
+            DataTable t = CaseBook.Columns(name, "ID:int", "NAME", "PROJECTID", "OPID");
+            foreach (string[] c in Categories)
+                t.Columns.Add("AR_PRJ_" + c[1], typeof(double));
+            foreach (BO b in projects)
+            {
+                DataRow r = t.Rows.Add(b.ID, b.Name, Value(b, "PROJECTID"), Value(b, "OPID"));
+                foreach (string[] c in Categories)
+                    r["AR_PRJ_" + c[1]] = (object)Score(b, c[1]) ?? DBNull.Value;
+            }
+            return t;
         }
 
         /// <summary>The contracts of the project.</summary>
