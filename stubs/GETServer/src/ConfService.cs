@@ -34,7 +34,7 @@ namespace GETServer
                 .SelectMany(d => d.Properties.Values.Select(p => new DescriptionPair(d.Name, p.Name, d.Name + " " + p.Name))));
         }
 
-        /// <summary>The stand-in's dictionary has no alert properties, so no alert descriptions.</summary>
+        /// <summary>The stand-in keeps no HTML descriptions of its alert properties: the client shows its translated ones.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<DescriptionPair>> GetHtmlAlertPropertyDescriptions(string cidstr, string langCode)
         {
