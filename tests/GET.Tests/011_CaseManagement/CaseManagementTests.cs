@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
@@ -61,7 +62,7 @@ namespace GET.Tests.CaseManagement
             int id = int.Parse(created.Split(':')[1]);
             int? rows, pages;
             DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
-            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == id && (string)r["m_casetitle"] == "Missing accounts");
+            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == id && ((string)r["m_casetitle"]).DecodeFromBase64String() == "Missing accounts");
 
             // a second case for the same entity is refused
             controller.Save();
