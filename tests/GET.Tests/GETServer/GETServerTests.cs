@@ -15,6 +15,7 @@ using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.MessagingLayer;
@@ -26,7 +27,7 @@ namespace GET.Tests.GETServer
     /// <summary>Starts the server stand-in on a free port, points the client's settings at it and initializes Messaging.</summary>
     public sealed class StandIn : IDisposable
     {
-        readonly string script, port;
+        readonly string repo, script, port;
         string dir;
 
         public StandIn()
@@ -36,7 +37,8 @@ namespace GET.Tests.GETServer
                 root = root.Parent;
             if (root == null)
                 throw new InvalidOperationException("Run the tests from the repository (stubs/GETServer/run not found)");
-            script = Path.Combine(root.FullName, "stubs", "GETServer");
+            repo = root.FullName;
+            script = Path.Combine(repo, "stubs", "GETServer");
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
@@ -59,8 +61,8 @@ namespace GET.Tests.GETServer
             Directory.CreateDirectory(Path.Combine(dir, "config"));
             File.WriteAllText(Path.Combine(dir, "ClientSettings.xml"), "<Settings><Section name=\"Connection\"><Value key=\"ServerURL\">127.0.0.1/</Value>" +
                 "<Value key=\"HttpPort\" type=\"System.Int32\">" + port + "</Value></Section></Settings>");
-            File.WriteAllText(Path.Combine(dir, "MessagingSettings.xml"), "<Settings><Section name=\"General\"><Value key=\"CompanyEntity\">COMPANY</Value>" +
-                "<Value key=\"LegalLinkRelation\">LEGALLINK</Value></Section></Settings>");
+            // the client's own MessagingSettings.xml, which names the stand-in's types and properties
+            File.Copy(Path.Combine(repo, "011_ComSydevanGETClientApp", "Runtime", "MessagingSettings.xml"), Path.Combine(dir, "MessagingSettings.xml"));
             ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
             // Messaging reads GlobalWebServiceEndpointUri from App.config when first touched; once System.Web has been
             // used (by earlier tests: this collection runs last), Mono reads appSettings from System.Web's configuration
@@ -154,7 +156,7 @@ namespace GET.Tests.GETServer
             Messaging.CheckDictionary();
             BONetwork<BOEntity> network;
             Assert.Equal(ResponseStatus.Success, Messaging.LoadLocalView(3, 2, 100, out network).Status);
-            Assert.Equal(new[] { 101, 102 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
+            Assert.Equal(new[] { 101, 102, 103, 115 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
             Messaging.Disconnect();
         }
 
@@ -166,7 +168,7 @@ namespace GET.Tests.GETServer
             CmCase created = Messaging.CreateAndGetCase(target, "Late filings", "Three years late", "OP1");
             int? rows, pages;
             DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
-            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && (string)r["m_casetitle"] == "Late filings");
+            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && ((string)r["m_casetitle"]).DecodeFromBase64String() == "Late filings");
         }
     }
 }
