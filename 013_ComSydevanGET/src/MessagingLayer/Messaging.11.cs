@@ -55,11 +55,11 @@ namespace Com.Sydevan.GET.MessagingLayer
             // relation.
             BORelationList rels = GetNeighbours(mrr, g.SourceEntity, BORole.Parent, null, null, true, out objStatus);
             if (objStatus.Status != ResponseStatus.Success) return objStatus;
-            g.LeftCompanies.AddRange(rels.GetEntities(BORole.Dest, true));
+            g.LeftCompanies.AddRange(rels.GetEntities(BORole.Neither, true));
 
             rels = GetNeighbours(mrr, g.DestEntity, BORole.Parent, null, null, true, out objStatus);
             if (objStatus.Status != ResponseStatus.Success) return objStatus;
-            g.RightCompanies.AddRange(rels.GetEntities(BORole.Dest, true));
+            g.RightCompanies.AddRange(rels.GetEntities(BORole.Neither, true));
 
             // Obtener relaciones legales de las compañias de los lados
             BORelationDef llrr = BODictionary.GetRelationDef(Com.Sydevan.GET.ClientApp.Config.MessagingSettings.DefaultLegalLinkRelationName);
@@ -78,7 +78,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
 
             // Obtener las relaciones legales entre estas compañías
-            BORelationList llrrs = GetNeighbours(llrr, cuales, BORole.Any, llrr.Properties.Values, null, true, null, out objStatus);
+            BORelationList llrrs = GetNeighbours(llrr, cuales, BORole.Neither, llrr.Properties.Values, null, true, null, out objStatus);
             if (objStatus.Status != ResponseStatus.Success) return objStatus;
 
 
