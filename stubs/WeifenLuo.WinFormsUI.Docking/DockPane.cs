@@ -83,7 +83,8 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// </summary>
         internal DockContent Selected
         {
-            get { return tabs.SelectedTab == null ? null : (DockContent)tabs.SelectedTab.Tag; }
+            // Under Mono the selection may point past the pages after the last one went.
+            get { return tabs.SelectedIndex < 0 || tabs.SelectedIndex >= tabs.TabCount ? null : (DockContent)tabs.SelectedTab.Tag; }
         }
 
         internal void Add(DockContent content)

@@ -12,6 +12,7 @@ using Xunit;
 
 namespace GET.Tests.Frame
 {
+    [Collection("GETServer")]
     public class FrameTests
     {
         // Program is internal to the client, so it is reached by reflection.

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace GET.Tests.Windows
 {
+    [Collection("GETServer")]
     public class BasketTests
     {
         [Fact]
