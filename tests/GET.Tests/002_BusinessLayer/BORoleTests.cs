@@ -23,7 +23,7 @@ namespace GET.Tests.BusinessLayer
             MessagingError error;
             // as GroupsMap asks for a company's memberships, then shows the destination of the first
             BORelationList relations = Messaging.GetNeighbours(BODictionary.GetRelationDef("MEMBERSHIP"),
-                new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1), BORole.Undefined, null, null, false, out error);
+                new BOEntity(BODictionary.GetEntityDef("Company"), 1), BORole.Undefined, null, null, false, out error);
             Assert.Equal(11, relations[0].DestEntity.ID);
         }
     }

@@ -50,7 +50,7 @@ namespace GET.Tests.CaseManagement
             CreateCaseView view = new CreateCaseView();
             ICmCreateCaseController controller = new CaseManagementCreateCaseController(view);
             Assert.Same(controller, view.Controller);
-            BOEntity target = new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1);
+            BOEntity target = new BOEntity(BODictionary.GetEntityDef("Company"), 1);
             target.Properties["OPID"] = "OP1";
             controller.BoEntity = target;
             controller.CaseTitle = "Missing accounts";

@@ -28,7 +28,7 @@ namespace GET.Tests.Frame
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
             {
-                BOEntity company = new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1);
+                BOEntity company = new BOEntity(BODictionary.GetEntityDef("Company"), 1);
                 // as a context menu runs the task on the company, with no parameters
                 typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), null, null });
 

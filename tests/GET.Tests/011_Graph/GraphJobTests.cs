@@ -29,7 +29,7 @@ namespace GET.Tests.ClientAppGraph
         public void ExplorationLoadsTheSurroundingsAlongTheChosenRelationsAndConvertsThem()
         {
             // Arbelo Trading (1) is owned by Corvalen Holding (3) and owns Dunmerit Supplies (4); its other links are no legal links
-            BOList items = new BOList(new BO[] { new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1) });
+            BOList items = new BOList(new BO[] { new BOEntity(BODictionary.GetEntityDef("Company"), 1) });
             GraphConverter conv = new GraphConverter(null) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter() };
             using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=LEGALLINK;depth=1", null, false))
             {

@@ -72,7 +72,7 @@ namespace GET.Tests.Start
                     ToolStripMenuItem entities = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuEntitiesRoot", Any).GetValue(fw);
                     // One search per SearchForEntities entry, each on its UI.Filters.xml form; the code adds the rest.
                     ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
-                    Assert.Equal(new[] { "COMPANY", "PERSON", "GROUP" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
+                    Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                     Assert.All(searches, i => Assert.True(i.Enabled));
                 }
             }

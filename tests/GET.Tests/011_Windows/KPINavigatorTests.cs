@@ -24,11 +24,11 @@ namespace GET.Tests.Windows
             server.SignIn();
             SignedIn.LoadWindowSettings();
             // as the Navigator task builds it (group, company, person), on the relations of the stand-in's data
-            KPINavigatorWindow navigator = new KPINavigatorWindow(BODictionary.GetEntityDef("GROUP"), BODictionary.GetEntityDef("COMPANY"),
-                BODictionary.GetEntityDef("PERSON"), BODictionary.GetRelationDef("MEMBERSHIP"), DirectionEnum.Reverse, null, DirectionEnum.Unset,
+            KPINavigatorWindow navigator = new KPINavigatorWindow(BODictionary.GetEntityDef("Group"), BODictionary.GetEntityDef("Company"),
+                BODictionary.GetEntityDef("Person"), BODictionary.GetRelationDef("MEMBERSHIP"), DirectionEnum.Reverse, null, DirectionEnum.Unset,
                 BODictionary.GetRelationDef("AFFINITY"), DirectionEnum.Reverse);
 
-            navigator.RefreshTableFromEntity(new BOEntity(BODictionary.GetEntityDef("COMPANY"), 1));
+            navigator.RefreshTableFromEntity(new BOEntity(BODictionary.GetEntityDef("Company"), 1));
 
             TreeNode company = navigator.Nodes.Cast<TreeNode>().Single();
             Assert.Equal(new[] { 6 }, company.Nodes.Cast<TreeNode>().Select(n => ((BOEntity)n.Tag).ID));

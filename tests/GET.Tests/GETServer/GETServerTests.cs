@@ -141,7 +141,7 @@ namespace GET.Tests.GETServer
         public void SearchWithAFilterReturnsTheMatchingEntitiesOnly()
         {
             server.SignIn();
-            BOEntityDef company = BODictionary.GetEntityDef("COMPANY");
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
             BOFilter f = new BOFilter(company, new BOAtomicFilterNode(company.Properties["COUNTRY"], AtomicOperatorEnum.Equal, new object[] { "BB" }));
             MessagingError err;
             BOList found = Messaging.GetBOsMatchingEx(f, company.Properties.Values, false, out err);
@@ -164,7 +164,7 @@ namespace GET.Tests.GETServer
         public void ACreatedCaseIsListed()
         {
             server.SignIn();
-            BOEntity target = new BOEntity(BODictionary.GetEntityDef("COMPANY"), 5);
+            BOEntity target = new BOEntity(BODictionary.GetEntityDef("Company"), 5);
             CmCase created = Messaging.CreateAndGetCase(target, "Late filings", "Three years late", "OP1");
             int? rows, pages;
             DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);

@@ -165,11 +165,11 @@ namespace GET.Tests.GETServer
             server.SignIn();
             Assert.Same(BODictionary.GetEntityDef("COMPANY"), BODictionary.GetEntityDef("Company"));
             MessagingError err;
-            BORelationList groups = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_MEMBERSHIP), Entity("COMPANY", 1), BORole.Forward, null, null, false, out err);
+            BORelationList groups = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_MEMBERSHIP), Entity("Company", 1), BORole.Forward, null, null, false, out err);
             Assert.Equal(new[] { 11 }, groups.Select(r => r.DestID));
-            BORelationList people = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_P2P), Entity("COMPANY", 3), BORole.Backward, null, null, false, out err);
+            BORelationList people = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_P2P), Entity("Company", 3), BORole.Backward, null, null, false, out err);
             Assert.Equal(new[] { 9 }, people.Select(r => r.SourceID));
-            BORelationList owners = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_LEGALLINK), Entity("COMPANY", 1), BORole.Dest, null, null, false, out err);
+            BORelationList owners = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_LEGALLINK), Entity("Company", 1), BORole.Dest, null, null, false, out err);
             Assert.Equal(new[] { 3 }, owners.Select(r => r.SourceID));
         }
 
@@ -212,7 +212,7 @@ namespace GET.Tests.GETServer
             Messaging.Disconnect();
             Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
             Messaging.CheckDictionary();
-            TwoGroupGraph two = new TwoGroupGraph(new BOEntity(BODictionary.GetEntityDef("GROUP"), 11), new BOEntity(BODictionary.GetEntityDef("GROUP"), 12));
+            TwoGroupGraph two = new TwoGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), new BOEntity(BODictionary.GetEntityDef("Group"), 12));
             Assert.Equal(ResponseStatus.Success, Messaging.LoadTwoGroupGraph(two).Status);
             Messaging.Disconnect();
             Assert.Equal(new[] { 115 }, two.LegalLinks.Select(l => l.ID));
@@ -240,7 +240,7 @@ namespace GET.Tests.GETServer
         public void AnEqualOnSeveralIdsSelectsEachOfThem()
         {
             server.SignIn();
-            BOEntityDef company = BODictionary.GetEntityDef("COMPANY");
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
             MessagingError err;
             BOList found = Messaging.GetBOsMatchingEx(new BOFilter(company, new BOAtomicFilterNode(BOPropertyDef.ID, AtomicOperatorEnum.Equal, new object[] { 1, 2, 3 })),
                 company.Properties.Values, false, out err);
