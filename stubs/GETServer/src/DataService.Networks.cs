@@ -50,9 +50,7 @@ namespace GETServer
                 HashSet<int> reached = new HashSet<int> { id }, front = new HashSet<int> { id };
                 foreach (string step in Graph.Names(pathExpr).Where(s => allowed.Count == 0 || allowed.Contains(s)))
                 {
-                    List<BORelation> stepWalked = new List<BORelation>();
-                    front = new HashSet<int>(Graph.Walk(front, new[] { step }, 1, int.MaxValue, stepWalked).Except(front));
-                    walked.AddRange(stepWalked);
+                    front = new HashSet<int>(Graph.Walk(front, new[] { step }, 1, int.MaxValue, walked).Except(front));
                     reached.UnionWith(front);
                 }
                 return Ok(Network(reached, walked));

@@ -25,12 +25,18 @@ namespace GETServer
             DataTable t;
             if (name.StartsWith("sp_Hist_Get") && name.EndsWith("RiskEvolution"))
             {
-                // Project, Contract, or the company's role (Beneficiary, Contractor): one point per category, at the version
+                // Project, Contract, or the company's role (Beneficiary, Contractor: the average of the projects or
+                // contracts that name it so by the relation of that name): one point per category, at the version
                 t = CaseBook.Columns("RiskEvolution", "Category", "Period", "RiskScore:double");
-                BO target = Entity(p, name.Substring(11, name.Length - 24) + "Id");
+                string kind = name.Substring(11, name.Length - 24);
+                BO target = Entity(p, kind + "Id");
+                BO[] scored = Store.Relations.Where(r => target != null && r.TypeName == kind && r.DestID == target.ID).Select(r => (BO)Store.Entity(r.SourceID)).DefaultIfEmpty(target).ToArray();
                 foreach (string[] c in Categories)
-                    if (Score(target, c[1]) != null)
-                        t.Rows.Add(c[0], version.ToString(Get(p, "isWeekly") == "Y" ? "yyyy-MM-dd" : "yyyy-MM"), Score(target, c[1]));
+                {
+                    double?[] scores = scored.Select(b => Score(b, c[1])).Where(v => v != null).ToArray();
+                    if (scores.Length > 0)
+                        t.Rows.Add(c[0], version.ToString(Get(p, "isWeekly") == "Y" ? "yyyy-MM-dd" : "yyyy-MM"), scores.Average().Value);
+                }
             }
             else
                 switch (name)

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
@@ -9,6 +11,10 @@ using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.Exceptions;
+using Com.Sydevan.GET.MessagingLayer;
+using GoVisualLib;
+using GoVisualLib.Classes;
+using Northwoods.Go;
 using GET.Tests.GETServer;
 using Xunit;
 
@@ -47,6 +53,34 @@ namespace GET.Tests.ClientAppGraph
                 Assert.Null(conv.Error);
                 Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, conv.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
                 Assert.Equal(2, conv.Document.OfType<GoRelationEdge>().Count());
+            }
+        }
+
+        [Fact]
+        public void TheGroupsMapLabelsItsNodesWithTheGroupsNames()
+        {
+            GroupGroupGraph g = new GroupGroupGraph(11, 0, 2, 10);
+            Messaging.LoadGroupGroupGraph(g);
+            // as the groups map's view draws it
+            ViewGraphForce view = new ViewGraphForce { graph = GraphConv.CpGroupGroup2MEntity(g, true) };
+            view.RenderLayout(true);
+            GoView go = view.Controls.OfType<GoView>().Single();
+            Assert.Equal(new[] { "Arbelo Group", "Northwind Circle" }, go.Document.OfType<GoNodeF>().Select(n => n.Label.Text).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void TheShortestPathFromAProjectJoinsItsBeneficiaries()
+        {
+            // Harbour Renewal (13) names Arbelo Trading (1) and Corvalen Holding (3) its beneficiaries; the legal links go on from them
+            BOEntity project = new BOEntity(BODictionary.GetEntityDef("Project"), 13);
+            using (ShortestPathExecutor executor = new ShortestPathExecutor(null, project, "Beneficiary>LEGALLINK", string.Empty, new GraphConverter(null), null))
+            {
+                DoWorkEventArgs args = new DoWorkEventArgs(null);
+                executor.BackgroundProcess(new BackgroundWorker { WorkerReportsProgress = true }, args);
+                SynchronizationContext.SetSynchronizationContext(null);
+                BONetwork<BOEntity> network = (BONetwork<BOEntity>)args.Result;
+                Assert.Equal(new[] { 1, 2, 3, 4, 13 }, network.InsideNodes.Cast<BONode<BOEntity>>().Select(n => n.Data.ID).OrderBy(i => i));
+                Assert.Subset(network.InsideEdges.Cast<BOEdge<BORelation>>().Select(e => e.Data.ID).ToHashSet(), new HashSet<int> { 101, 102, 115, 119, 120 });
             }
         }
     }

@@ -55,5 +55,18 @@ namespace GET.Tests.GETServer
             Assert.Equal(8, ds.RiskEvolution.Rows.Count);
             Assert.Equal(9.0, ds.RiskEvolution.Select("Category = '" + RiskCategory.ReputationAndFraud + "'")[0]["RiskScore"]);
         }
+
+        [Fact]
+        public void ACompanysRiskEvolutionFollowsWhatItIsBeneficiaryOrContractorOf()
+        {
+            server.SignIn();
+            // Arbelo Trading (1) is a beneficiary of Harbour Renewal (13) and the contractor of Track supply (17)
+            DsRiskEvolution ds = new DsRiskEvolution();
+            new RiskEvolutionVM(new RadChartView(), ds, RiskEvolutionType.Company, RiskEvolutionSubType.Beneficiary).ShowChart("1", false);
+            Assert.Equal(42.0, ds.RiskEvolution.Select("Category = '" + RiskCategory.Overall + "'")[0]["RiskScore"]);
+            ds = new DsRiskEvolution();
+            new RiskEvolutionVM(new RadChartView(), ds, RiskEvolutionType.Company, RiskEvolutionSubType.Contractor).ShowChart("1", false);
+            Assert.Equal(77.0, ds.RiskEvolution.Select("Category = '" + RiskCategory.Overall + "'")[0]["RiskScore"]);
+        }
     }
 }
