@@ -1605,6 +1605,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
             // The shared bold font belongs to this window and is released here together with the
             // designer components.
             if (disposing && boldFont != null)
@@ -1612,11 +1617,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 boldFont.Dispose();
                 boldFont = null;
             }
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -1727,7 +1727,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             // 
             // pnlTitle
             // 
-            this.pnlTitle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTitle.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.pnlTitle.Controls.Add(this.pbContextMenu);
             this.pnlTitle.Controls.Add(this.lblCompleteName);
             this.pnlTitle.Controls.Add(this.lblEntityName);

@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Windows;
+using GET.Tests.GETServer;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace GET.Tests.Windows
+{
+    [Collection("GETServer")]
+    public class BusinessCardTests
+    {
+        readonly StandIn server;
+
+        public BusinessCardTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        /// <summary>A company's card as the BusinessCard task shows it, in a tab smaller than the card's design.</summary>
+        static EntityBusinessCardWindow2 ShowCard(Form frame)
+        {
+            string type = MessagingSettings.DefaultCompanyEntityName;
+            string layout = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", type));
+            Directory.CreateDirectory(Path.GetDirectoryName(layout));
+            File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups/><Alerts/><Neighbors/></DetailScreen>");
+            DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
+            frame.Size = new System.Drawing.Size(700, 500);
+            frame.Controls.Add(panel);
+            frame.Show();
+            EntityBusinessCardWindow2 card = new EntityBusinessCardWindow2(new BOEntity(BODictionary.GetEntityDef(type), 1), type);
+            card.Show(panel, DockState.Document);
+            Application.DoEvents();
+            return card;
+        }
+
+        [Fact]
+        public void ACardInASmallerTabKeepsTheWidthOfItsTitleAndFields()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            using (Form frame = new Form())
+            {
+                EntityBusinessCardWindow2 card = ShowCard(frame);
+
+                // the flow of the card's panels stretches them to its widest one; none may collapse (Mono hides a control of no width)
+                foreach (string name in new[] { "pnlTitle", "pnlSignaletics" })
+                    Assert.Equal(800, card.Controls.Find(name, true)[0].Width);
+                Assert.Equal(BODictionary.GetEntityDef(MessagingSettings.DefaultCompanyEntityName), card.Entity.Type);
+            }
+        }
+
+        [Fact]
+        public void ACardClosesWithoutError()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            Exception thrown = null;
+            ThreadExceptionEventHandler handler = (s, e) => thrown = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                using (Form frame = new Form())
+                {
+                    EntityBusinessCardWindow2 card = ShowCard(frame);
+
+                    // as WinLister.CloseAll does at sign-out: the card's labels go before the bold font of its fields
+                    card.Close();
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Null(thrown);
+        }
+    }
+}
