@@ -69,20 +69,9 @@ namespace GETServer
             {
                 // the proxy sends the title and description Base64-encoded, and they are kept so
                 CmCase c = CaseBook.New(u, typeName, boId, title, description, opProgId, DateTimeOffset.Now);
-                // the entity as it stands when the case is opened (the stored one, else the client's)
-                BO initial = (BO)Store.Entity(boId) ?? bo;
-                if (initial != null && initial.Properties.Count > 0)
-                {
-                    StringBuilder sb = new StringBuilder();
-                    using (XmlWriter w = XmlWriter.Create(sb, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
-                    {
-                        w.WriteStartElement("Elmt");
-                        initial.WriteXml(w);
-                        w.WriteEndElement();
-                    }
-                    c.BoEntityInitialStateString = sb.ToString();
-                    c.TargetBoEntity = c.TargetBoEntity ?? initial;
-                }
+                // the entity as it stands when the case is opened: the stored one (New keeps it), else the client's
+                if (c.BoEntityInitialStateString == null)
+                    CaseBook.Initial(c, bo);
                 return List(new[] { c });
             });
         }
@@ -113,7 +102,7 @@ namespace GETServer
 
         static bool SetCaseInfo(string cid, int caseId, string caseTitle, string caseDescription)
         {
-            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
+            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
         }
 
         [WebMethod]
@@ -253,7 +242,7 @@ namespace GETServer
                 if (move != null || assigned != null)
                     CaseBook.SetState(c, u, move ?? c.LatestCaseChange.StateAction, assigned, DateTimeOffset.Now);
                 if (caseTitle != null || caseDescription != null)
-                    c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = caseTitle ?? c.LatestCaseInfo.CaseInfoTitle, CaseInfoDescription = caseDescription ?? c.LatestCaseInfo.CaseInfoDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info };
+                    c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = caseTitle ?? c.LatestCaseInfo.CaseInfoTitle, CaseInfoDescription = caseDescription ?? c.LatestCaseInfo.CaseInfoDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info };
                 if (!string.IsNullOrEmpty(mode))
                     c.LatestBlackWhiteListedCase = new CmCaseBlackWhiteList { CaseId = caseId, Mask = mask, Mode = mode, CaseConclusion = caseConclusion, BlackWhiteListDate = DateTimeOffset.Now, CreatedBy = u.Info };
                 if (stateChangeReason != null)

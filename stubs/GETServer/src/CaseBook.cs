@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text;
+using System.Xml;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
@@ -24,6 +27,9 @@ namespace GETServer
         static readonly string[] States = { "None", "unassigned", "assigned", "open", "reopen", "closing", "closed", "cancelled" };
         static readonly string[] Actions = { "None", "ACT_ACCEPT", "ACT_REFUSE", "ACT_ASSIGN", "ACT_CANCEL", "ACT_REASSIGN", "ACT_REOPEN", "ACT_CLOSING", "ACT_DECLINE", "ACT_CREATE" };
         public static readonly string[] HistoryActions = { "None", "CaseAccept", "CaseRefuse", "CaseAssign", "CaseCancel", "CaseReAssign", "CaseReopen", "ClosingProposal", "CaseDecline", "CaseCreated" };
+        // the values of the case lists' status filter (the client's CaseMgmtStateFilter) that a case in each state answers
+        // to: a case not yet assigned is new (created) and submitted, work in progress is open or reopened
+        static readonly int[][] Filters = { new int[0], new[] { 1, 0, 10 }, new[] { 2 }, new[] { 3, 12 }, new[] { 4, 12 }, new[] { 5 }, new[] { 6 }, new[] { 9 } };
         // state action id, from state, action, to state
         static readonly int[,] Moves = { { 1, 1, 3, 2 }, { 2, 1, 4, 7 }, { 3, 2, 1, 3 }, { 4, 2, 2, 1 }, { 5, 2, 5, 2 }, { 6, 3, 7, 5 }, { 7, 3, 5, 2 },
             { 8, 4, 7, 5 }, { 9, 4, 5, 2 }, { 10, 5, 1, 6 }, { 11, 5, 8, 3 }, { 12, 6, 6, 4 }, { 13, 7, 6, 4 }, { 14, 0, 9, 1 } };
@@ -75,10 +81,27 @@ namespace GETServer
                 TargetBoEntity = Store.Entity(boid),
             };
             c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = 3, User = creator.Info };
-            c.LatestCaseInfo = new CmCaseInfo { CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = creator.Info };
+            c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = creator.Info };
+            Initial(c, c.TargetBoEntity);
             Store.Cases.Add(c);
             SetState(c, creator, AllMoves.Last(), null, when);
             return c;
+        }
+
+        /// <summary>Keeps the entity as it stands when the case is opened, as the client reads the case's initial state.</summary>
+        public static void Initial(CmCase c, BO initial)
+        {
+            if (initial == null || initial.Properties.Count == 0)
+                return;
+            StringBuilder sb = new StringBuilder();
+            using (XmlWriter w = XmlWriter.Create(sb, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+            {
+                w.WriteStartElement("Elmt");
+                initial.WriteXml(w);
+                w.WriteEndElement();
+            }
+            c.BoEntityInitialStateString = sb.ToString();
+            c.TargetBoEntity = c.TargetBoEntity ?? initial;
         }
 
         /// <summary>Applies a state action to a case (assignment optional), as its latest change; the change's state action
@@ -116,7 +139,7 @@ namespace GETServer
             if (f == null)
                 return q;
             if (f.StatusList != null && f.StatusList.Count > 0)
-                q = q.Where(c => f.StatusList.Contains(StateOf(c)));
+                q = q.Where(c => Filters[StateOf(c)].Any(f.StatusList.Contains));
             if (f.OpIdList != null && f.OpIdList.Count > 0)
                 q = q.Where(c => f.OpIdList.Contains(c.OpProgId));
             if (f.BoTypeNameList != null && f.BoTypeNameList.Count > 0)

@@ -469,7 +469,8 @@ namespace Telerik.WinControls.UI
     {
         private readonly RadDateTimePicker picker;
         internal RadDateTimePickerElement(RadDateTimePicker picker) { this.picker = picker; }
-        public DateTime Value { get { return picker.Value; } set { picker.Value = value; } }
+        /// <summary>The picker's date, null while it is set to none.</summary>
+        public DateTime? Value { get { return picker.NullableValue; } set { picker.NullableValue = value; } }
     }
 
     /// <summary>A date picker whose value may be null; the null value shows the null text.</summary>
@@ -526,6 +527,7 @@ namespace Telerik.WinControls.UI
             if (isNull)
                 return;
             isNull = true;
+            outside = null;
             ShowNull();
             NullableValueChanged?.Invoke(this, EventArgs.Empty);
         }

@@ -36,7 +36,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews {
             if (radDropDownListActions.Items.Count > 0)
                 radDropDownListActions.SelectedIndex = 0;
             //checked list box
-            foreach (int i in checkedListBoxStatus.CheckedIndices) {
+            foreach (int i in new System.Collections.ArrayList(checkedListBoxStatus.CheckedIndices)) {
                 checkedListBoxStatus.SetItemCheckState(i, CheckState.Unchecked);
             }
             // Re-checks the default statuses by matching each value against the enum parsed from

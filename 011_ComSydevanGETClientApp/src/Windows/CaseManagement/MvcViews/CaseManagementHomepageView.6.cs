@@ -468,7 +468,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             cmFilter.StatusList = cmFilter.StatusList ?? new List<int>();
             // Existing checks are cleared first, so statuses from an earlier filter do not remain.
-            foreach (int i in checkedListBoxStatus.CheckedIndices)
+            foreach (int i in new System.Collections.ArrayList(checkedListBoxStatus.CheckedIndices))
             {
                 checkedListBoxStatus.SetItemCheckState(i, CheckState.Unchecked);
             }

@@ -436,16 +436,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             }
             else
             {
-                // The dispatcher is captured here on the UI thread, so the delayed prompt is
-                // marshalled back to the thread that owns the form.
-                var dispatcher = Dispatcher.CurrentDispatcher;
+                // The delayed prompt is marshalled back to the thread that owns the form through the
+                // form's own Invoke (Mono's WPF Dispatcher.Invoke is not implemented).
                 var task = new Task(() =>
                 {
                     // The refresh question is delayed by 250 ms on a pool thread, so the Activated
                     // handler returns first and the window finishes activating before the message
                     // box appears.
                     Thread.Sleep(250);
-                    dispatcher.Invoke(new AskForRefreshDelegate(AskForRefresh), new object[] { });
+                    Invoke(new AskForRefreshDelegate(AskForRefresh), new object[] { });
                     
                 });
                 task.Start();

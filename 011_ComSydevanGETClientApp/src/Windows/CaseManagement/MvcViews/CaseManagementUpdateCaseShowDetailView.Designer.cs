@@ -76,8 +76,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 fields.Controls.Add(c);
             }
             fields.Controls.Add(lblCaseDescription);
-            fields.Controls.Add(txtDescription);
-            fields.SetColumnSpan(txtDescription, 3);
+            // the description in a panel of its own, which also holds its error icon (Mono's error provider adds the icon
+            // to the box's parent, and in the table it became a cell that the table's layout could not place)
+            Panel description = new Panel { Dock = DockStyle.Fill, Height = 80, Padding = new Padding(0, 0, 20, 0) };
+            description.Controls.Add(txtDescription);
+            fields.Controls.Add(description);
+            fields.SetColumnSpan(description, 3);
             txtDescription.Dock = DockStyle.Fill;
             FlowLayoutPanel actions = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
             actions.Controls.AddRange(new Control[] { btnSaveCaseDesc, rbCase01, rbCase02 });
