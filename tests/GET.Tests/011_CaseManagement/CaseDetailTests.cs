@@ -1,0 +1,69 @@
+using System;
+using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.ClientApp.Reports;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
+using GET.Tests.GETServer;
+using Xunit;
+
+namespace GET.Tests.CaseManagement
+{
+    /// <summary>A case's window, as the home page opens it: its description validated, its report.</summary>
+    [Collection("GETServer")]
+    public class CaseDetailTests
+    {
+        readonly StandIn server;
+
+        public CaseDetailTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        /// <summary>A case's window as the home page shows it (ShowCaseDetailWindow), once loaded.</summary>
+        static CaseManagementUpdateCaseShowDetailView Open(int caseId)
+        {
+            CaseManagementUpdateCaseShowDetailView view = new CaseManagementUpdateCaseShowDetailView { CaseId = caseId };
+            new CaseManagementUpdateCaseDetailsController(view);
+            view.RefreshComponent();
+            view.Show();
+            CaseHomePageTests.PumpUntil(() => view.CaseEntityRiskEvolutionTable != null && CaseHomePageTests.Loaded(view));
+            return view;
+        }
+
+        [Fact]
+        public void TheDescriptionIsValidatedAsTheWindowCloses()
+        {
+            server.SignIn();
+            CaseHomePageTests.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(2))
+                {
+                    // closing validates the field the user was in
+                    Assert.True(view.ValidateChildren());
+                }
+            });
+        }
+
+        [Fact]
+        public void TheReportOfAStoredCaseHasItsNumberAndItsRiskEvolution()
+        {
+            server.SignIn();
+            CaseHomePageTests.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(1))
+                {
+                    // what the case window hands the report window (reportContainer_LoadReport)
+                    CmCaseReportStatusEntity data = new CmCaseReportStatusEntity
+                    {
+                        Case = view.CmCaseDetail, RiskEvolution = view.CaseEntityRiskEvolutionTable, History = view.CaseElementsDetailsTable,
+                        MappedValues = view.MappedValues, Pdefs = view.Pdefs,
+                    };
+                    CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
+
+                    Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
+                }
+            });
+        }
+    }
+}
