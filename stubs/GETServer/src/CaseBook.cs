@@ -83,6 +83,9 @@ namespace GETServer
             c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = 3, User = creator.Info };
             c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = creator.Info };
             Initial(c, c.TargetBoEntity);
+            // the entity carries its case (cid), as the client's "Display case" reads it
+            if (c.TargetBoEntity != null)
+                c.TargetBoEntity.CaseID = c.CaseId;
             Store.Cases.Add(c);
             SetState(c, creator, AllMoves.Last(), null, when);
             return c;

@@ -73,6 +73,7 @@ namespace GETServer
             }
             else
                 copy = new BOEntity((BOEntityDef)b.Type, b.ID);
+            copy.CaseID = b.CaseID;
             foreach (string p in properties.Where(b.HasPropertyValue))
                 copy.Properties[p] = b[p];
             return copy;

@@ -78,7 +78,7 @@ namespace GETServer
                             t.Columns.Add("$HH$AR_PRJ_" + c[1], typeof(double));
                         foreach (BO b in Projects(p))
                         {
-                            DataRow r = t.Rows.Add(b.ID, Value(b, "PROJECTID"), b.Name);
+                            DataRow r = t.Rows.Add(b.ID, Value(b, "ProjectID"), b.Name);
                             foreach (string[] c in Categories)
                                 r["$HH$AR_PRJ_" + c[1]] = (object)Score(b, c[1]) ?? DBNull.Value;
                         }
@@ -219,12 +219,12 @@ namespace GETServer
         /// <summary>Projects as the welcome window maps them: ID and the properties of the project type.</summary>
         static DataTable ProjectTable(string name, IEnumerable<BO> projects)
         {
-            DataTable t = CaseBook.Columns(name, "ID:int", "NAME", "PROJECTID", "OPID");
+            DataTable t = CaseBook.Columns(name, "ID:int", "NAME", "ProjectID", "OPID");
             foreach (string[] c in Categories)
                 t.Columns.Add("AR_PRJ_" + c[1], typeof(double));
             foreach (BO b in projects)
             {
-                DataRow r = t.Rows.Add(b.ID, b.Name, Value(b, "PROJECTID"), Value(b, "OPID"));
+                DataRow r = t.Rows.Add(b.ID, b.Name, Value(b, "ProjectID"), Value(b, "OPID"));
                 foreach (string[] c in Categories)
                     r["AR_PRJ_" + c[1]] = (object)Score(b, c[1]) ?? DBNull.Value;
             }
@@ -241,7 +241,7 @@ namespace GETServer
         {
             DataTable t = CaseBook.Columns(table, "ID:int", kind + "ID", kind + "Name");
             foreach (BO b in bos)
-                t.Rows.Add(b.ID, Value(b, kind.ToUpperInvariant() + "ID"), b.Name);
+                t.Rows.Add(b.ID, Value(b, kind + "ID"), b.Name);
             return t;
         }
     }
