@@ -6,9 +6,12 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Properties;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.ConfigurationLayer;
 using GET.Tests.GETServer;
@@ -78,6 +81,22 @@ namespace GET.Tests.Runtime
         public RuntimeFilesOnTheDataTests(StandIn server)
         {
             this.server = server;
+        }
+
+        [Fact]
+        public void ARowOfEachRelationTypeTheClientAsksForHasAContextMenu()
+        {
+            // The lists of Shareholders, Related people ... hold relations of the types the client asks by its own names.
+            server.SignIn();
+            object frame = FormatterServices.GetUninitializedObject(typeof(FrameworkWindow));
+            typeof(FrameworkWindow).GetMethod("InitializeDelegates", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
+            var map = (Dictionary<string, FrameworkWindow.TaskMapElement>)typeof(FrameworkWindow).GetField("_taskMap", BindingFlags.Static | BindingFlags.NonPublic).GetValue(frame);
+            typeof(UIMenuParser).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetProperty("FnRights").SetValue(null, new FunctionRights<EUFunctionsEnum>());
+            string flows = Path.Combine(RuntimeFilesTests.Bin, "config", "UI.Flows.xml");
+            UIIconProvider.LoadIcons(flows);
+            UIMenuParser.Initialize(flows, map);
+            foreach (string name in new[] { Resources._relation_LEGALLINK, Resources._relation_P2P, Resources._relation_G2G, Resources._relation_MEMBERSHIP, Resources._relation_AFFINITY })
+                Assert.NotEmpty(UIMenuParser.GetContextMenu(new BORelation(BODictionary.GetRelationDef(name), 1), false).Items);
         }
 
         [Fact]

@@ -129,6 +129,33 @@ namespace GET.Tests.Start
         }
 
         [Fact]
+        public void TheColumnsPagesGiveTheirColumnListsTheHeightOfThePage()
+        {
+            SignedIn("alice", (fw, file) =>
+            {
+                try
+                {
+                    using (SettingsDialog dialog = new SettingsDialog())
+                    {
+                        ListBox pages = (ListBox)typeof(SettingsDialog).GetField("listPages", Any).GetValue(dialog);
+                        var panels = (System.Collections.IDictionary)typeof(SettingsDialog).GetField("panels", Any).GetValue(dialog);
+                        foreach (SettingsDialogPanelsEnum page in new[] { SettingsDialogPanelsEnum.ColumnSettings, SettingsDialogPanelsEnum.DashboardColumnSettings })
+                        {
+                            pages.SelectedItem = pages.Items.Cast<Com.BelroNex.Elements.ComboBoxElement>().Single(e => (SettingsDialogPanelsEnum)e.Value == page);
+                            Control shown = (Control)panels[page];
+                            Control list = (Control)shown.GetType().GetField("listActiveProperties", Any).GetValue(shown);
+                            Assert.True(list.Height > shown.Height / 2, page + ": " + list.Height + " of " + shown.Height);
+                        }
+                    }
+                }
+                finally
+                {
+                    Call(fw, "DisconnectUser");
+                }
+            });
+        }
+
+        [Fact]
         public void TheUserSignedInIsTheLastLoginTheFileKeepsAfterSignOut()
         {
             SignedIn("bruno", (fw, file) =>

@@ -170,7 +170,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             this.tlMain.RowStyles.Add( new System.Windows.Forms.RowStyle() );
             this.tlMain.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Absolute, 16F ) );
             this.tlMain.RowStyles.Add( new System.Windows.Forms.RowStyle() );
-            this.tlMain.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Absolute, 20F ) );
+            this.tlMain.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Percent, 100F ) );
             this.tlMain.Size = new System.Drawing.Size( 465, 320 );
             this.tlMain.TabIndex = 17;
             // 

@@ -208,7 +208,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             this.tlMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tlMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 16F));
             this.tlMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.tlMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+            this.tlMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlMain.Size = new System.Drawing.Size(465, 320);
             this.tlMain.TabIndex = 17;
             // 
@@ -255,7 +255,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             this.tableLayoutPanel2.RowCount = 3;
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel2.Size = new System.Drawing.Size(220, 248);
             this.tableLayoutPanel2.TabIndex = 18;
             // 
