@@ -21,6 +21,8 @@ namespace WeifenLuo.WinFormsUI.Docking
         // The document or floating window that last raised Activated.
         private DockContent activeWindow;
         private DockPanelSkin skin;
+        // The window whose ContentAdded runs: not yet counted among the documents (it takes its state after the event).
+        private DockContent adding;
 
         public event EventHandler<DockContentEventArgs> ContentAdded;
         public event EventHandler<DockContentEventArgs> ContentRemoved;
@@ -65,7 +67,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
                 int count = 0;
                 foreach (DockContent content in contents)
-                    if (content.DockState == DockState.Document && !content.IsHidden)
+                    if (content.DockState == DockState.Document && !content.IsHidden && content != adding)
                         count++;
                 return count;
             }
@@ -153,8 +155,10 @@ namespace WeifenLuo.WinFormsUI.Docking
             if (added)
             {
                 contents.Add(content);
+                adding = content;
                 if (ContentAdded != null)
                     ContentAdded(this, new DockContentEventArgs(content));
+                adding = null;
                 // The handler may have closed it.
                 if (content.DockPanel != this)
                     return;

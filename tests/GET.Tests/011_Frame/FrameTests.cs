@@ -8,6 +8,10 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Windows;
+using GET.Tests.Windows;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace GET.Tests.Frame
@@ -65,6 +69,26 @@ namespace GET.Tests.Frame
             {
                 UIMenuParser.evtTaskSelected -= handler;
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheFrameKeepsMaxOpenedTabsDocumentsAndClosesTheNextWithAWarning()
+        {
+            SignedIn.LoadWindowSettings();
+            using (FrameworkWindow fw = new FrameworkWindow())
+            {
+                List<string> boxes = new List<string>();
+                Timer close = new Timer { Interval = 100 };
+                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { boxes.Add(f.Text); f.Close(); });
+                close.Start();
+                // the frame closes a document over its MaxOpenedTabs as it comes (frameworkDockPanel_ContentAdded)
+                for (int i = 0; i <= ClientSettings.MaxOpenedTabs; i++)
+                    new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);
+                close.Stop();
+
+                Assert.Equal(ClientSettings.MaxOpenedTabs, fw.frameworkDockPanel.DocumentsCount);
+                Assert.Single(boxes);
             }
         }
     }
