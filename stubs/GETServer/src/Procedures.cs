@@ -91,14 +91,17 @@ namespace GETServer
                         break;
                     case "sp_Hist_Get_ProjectHistory":
                     case "sp_Hist_Get_ContractHistory":
-                        // the entity at that version: one row, a column per property
+                        // the entity at that version: one row, a column per property, and its scores at that version
+                        // under the "$HH$" names the dictionary gives them (the window's radar and alerts read those)
                         BO e = Entity(p, name.Contains("Contract") ? "ContractID" : "ProjectID");
                         t = new DataTable("History");
                         if (e != null && (Get(p, "ProjectDate") == "" || Get(p, "ProjectDate") == versionId.ToString()))
                         {
-                            foreach (var kv in e.Properties)
+                            var values = e.Properties.Concat(e.Properties.Where(kv => e.Type.Properties.ContainsKey("$HH$" + kv.Key))
+                                .Select(kv => new KeyValuePair<string, object>("$HH$" + kv.Key, kv.Value))).ToList();
+                            foreach (var kv in values)
                                 t.Columns.Add(kv.Key, kv.Value != null ? kv.Value.GetType() : typeof(string));
-                            t.Rows.Add(e.Properties.Select(kv => kv.Value ?? DBNull.Value).ToArray());
+                            t.Rows.Add(values.Select(kv => kv.Value ?? DBNull.Value).ToArray());
                         }
                         break;
                     case "sp_Hist_Get_ProjectDateLst":

@@ -32,6 +32,9 @@ namespace GET.Tests.GETServer
             Assert.Equal("CTR-001", Assert.Single(vm.dtContractList.Rows.Cast<DataRow>())["ContractID"]);
             vm.GetProjectDateList("OP1", project);
             Assert.Equal("2026-01-01", Assert.Single(vm.dtProjectDateList.Rows.Cast<DataRow>())["Date"]);
+            // the window's radar and alerts read the scores at that version under their "$HH$" names
+            vm.GetProjectHistory("OP1", project, vm.dtProjectDateList.Rows[0]["VersionID"].ToString());
+            Assert.Equal(55.0, System.Convert.ToDouble(vm.dtEntityDataSource.Rows[0]["$HH$AR_PRJ_Procurement_OverallScore"]));
         }
 
         [Fact]
