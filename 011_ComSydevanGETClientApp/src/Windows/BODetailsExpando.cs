@@ -24,13 +24,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 
 		public BODetailsExpando()
 		{
-			Text = TranslationDictionary.TranslateKey("m_Details");
-			_lblName = new Label { AutoSize = false, Width = 170, Height = 32, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
+			// Built before the dictionary is loaded: the texts are keys, as in the designer files, that the frame's
+			// ApplyOnForm translates with its own; the items stand one under another.
+			AutoLayout = true;
+			Text = "m_Details";
+			_lblName = new Label { AutoSize = false, Width = 170, Height = 32, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold), Text = "m_NoSelection" };
 			_lblType = new Label { AutoSize = true };
-			_lnkCard = new LinkLabel { AutoSize = true, Text = TranslationDictionary.TranslateKey("m_BusinessCard") };
+			_lnkCard = new LinkLabel { AutoSize = true, Text = "m_BusinessCard", Visible = false };
 			_lnkCard.LinkClicked += (s, e) => RaiseTask(FrameworkWindow.Tasks.BusinessCard, "mode=dynamic");
 			Items.AddRange(new Control[] { _lblName, _lblType, _lnkCard });
-			BO = null;
 		}
 
 		/// <summary>The business object shown (null: none).</summary>

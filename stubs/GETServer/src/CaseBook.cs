@@ -119,6 +119,9 @@ namespace GETServer
                 AssignedUser = assigned != null ? assigned.Info : last != null ? last.AssignedUser : null,
                 AssignmentDate = assigned != null ? when : last != null ? last.AssignmentDate : null,
             };
+            // the entity carries its case's status (cst) too, as the business card shows it
+            if (c.TargetBoEntity != null)
+                c.TargetBoEntity.CaseStatus = States[move.TargetState.StateId.Value];
             History.Add(new KeyValuePair<int, CmCaseChange>(c.CaseId.Value, c.LatestCaseChange));
             c.ModifiedDate = when;
             c.ModifiedBy = by.Info;

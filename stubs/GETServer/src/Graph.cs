@@ -74,6 +74,7 @@ namespace GETServer
             else
                 copy = new BOEntity((BOEntityDef)b.Type, b.ID);
             copy.CaseID = b.CaseID;
+            copy.CaseStatus = b.CaseStatus;
             foreach (string p in properties.Where(b.HasPropertyValue))
                 copy.Properties[p] = b[p];
             return copy;

@@ -677,6 +677,22 @@ namespace Telerik.WinControls.UI
                     c.SortMode = DataGridViewColumnSortMode.NotSortable;
         }
 
+        private bool disposingGrid;
+
+        /// <summary>Mono's grid clears its selection as it is disposed: that raises no SelectionChanged here (handlers
+        /// read the selected rows, and there are none).</summary>
+        protected override void Dispose(bool disposing)
+        {
+            disposingGrid = true;
+            base.Dispose(disposing);
+        }
+
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            if (!disposingGrid)
+                base.OnSelectionChanged(e);
+        }
+
         protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
         {
             base.OnColumnAdded(e);

@@ -6,6 +6,7 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
@@ -36,6 +37,23 @@ namespace GET.Tests.Frame
                 typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), null, null });
 
                 Assert.Same(company, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single().Entity);
+            }
+        }
+
+        [Fact]
+        public void TheHistoricalRiskIndicatorsOfAContractOpenOnTheProjectThatRequestedIt()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            using (FrameworkWindow fw = new FrameworkWindow())
+            {
+                // Quay wall works (16) was requested by Harbour Renewal (13)
+                BOList contract = new BOList(new BOEntity(BODictionary.GetEntityDef("Contract"), 16));
+                typeof(FrameworkWindow).GetMethod("ContextTaskHistoricalRiskEvolution", Any).Invoke(fw, new object[] { "HRI", contract, null, fw.frameworkDockPanel });
+
+                RiskCalculationResultWindow window = fw.frameworkDockPanel.Contents.OfType<RiskCalculationResultWindow>().Single();
+                Assert.Equal("13", window.ProjectID);
+                Assert.Equal("CTR-001", window.ContractID);
             }
         }
 

@@ -79,5 +79,59 @@ namespace GET.Tests.Windows
             }
             Assert.Null(thrown);
         }
+
+        /// <summary>A contract's card with its shipped layout: Quay wall works (16) has a case and alerts.</summary>
+        static EntityBusinessCardWindow2 ShowContractCard(Form frame)
+        {
+            string layout = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", "Contract"));
+            Directory.CreateDirectory(Path.GetDirectoryName(layout));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", Path.GetFileName(layout)), layout, true);
+            DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
+            frame.Controls.Add(panel);
+            frame.Show();
+            EntityBusinessCardWindow2 card = new EntityBusinessCardWindow2(new BOEntity(BODictionary.GetEntityDef("Contract"), 16), "Contract");
+            card.Show(panel, DockState.Document);
+            Application.DoEvents();
+            return card;
+        }
+
+        [Fact]
+        public void ACardShowsTheStatusOfItsEntitysCase()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            using (Form frame = new Form())
+            {
+                EntityBusinessCardWindow2 card = ShowContractCard(frame);
+
+                Assert.Equal("Unassigned", card.Controls.Find("lblCaseStatus", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void ACardListingAlertsClosesWithoutError()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            Exception thrown = null;
+            ThreadExceptionEventHandler handler = (s, e) => thrown = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                using (Form frame = new Form())
+                {
+                    EntityBusinessCardWindow2 card = ShowContractCard(frame);
+                    Assert.NotEqual(0, ((DataGridView)card.Controls.Find("rgvAlerts", true)[0]).Rows.Count);
+
+                    // Mono's grid clears its selection as it is disposed: the alerts' selection handler must not run then
+                    card.Close();
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Null(thrown);
+        }
     }
 }
