@@ -36,14 +36,14 @@ namespace GET.Tests.Runtime
         [Fact]
         public void EveryTaskOfTheTaskMapIsOfferedByANamedContextMenuEntry()
         {
-            // The task map the frame builds at start; the basket entries are added to every menu by UIMenuParser itself.
+            // The task map the frame builds at start; the basket and case-management entries are added to every menu by UIMenuParser itself.
             object frame = FormatterServices.GetUninitializedObject(typeof(FrameworkWindow));
             typeof(FrameworkWindow).GetMethod("InitializeDelegates", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
             var map = (Dictionary<string, FrameworkWindow.TaskMapElement>)typeof(FrameworkWindow).GetField("_taskMap", BindingFlags.Static | BindingFlags.NonPublic).GetValue(frame);
             XElement[] entries = XDocument.Load(Path.Combine(Bin, "config", "UI.Flows.xml")).Root.Elements()
                 .Where(e => e.Name == "ContextEntity" || e.Name == "ContextRelation").Descendants("MenuEntry").ToArray();
 
-            Assert.Empty(map.Keys.Except(new[] { "ToBasket", "RemoveFromBasket" }).Except(entries.Select(e => (string)e.Attribute("task"))));
+            Assert.Empty(map.Keys.Except(new[] { "ToBasket", "RemoveFromBasket", "CaseManagement" }).Except(entries.Select(e => (string)e.Attribute("task"))));
             TranslationDictionary d = Dictionary();
             Assert.Empty(entries.Select(e => (string)e.Attribute("name")).Where(n => d.TranslateInternal(n).StartsWith("*")));
         }

@@ -22,18 +22,22 @@ namespace GET.Tests.Windows
             this.server = server;
         }
 
-        /// <summary>A company's card as the BusinessCard task shows it, in a tab smaller than the card's design.</summary>
-        static EntityBusinessCardWindow2 ShowCard(Form frame)
+        /// <summary>A card as the BusinessCard task shows it, in a tab smaller than the card's design: a company's with a
+        /// one-field layout, or (shipped) the type's layout as it ships, e.g. Quay wall works (16), a contract with a case and alerts.</summary>
+        static EntityBusinessCardWindow2 ShowCard(Form frame, string type = null, int id = 1, bool shipped = false)
         {
-            string type = MessagingSettings.DefaultCompanyEntityName;
+            type = type ?? MessagingSettings.DefaultCompanyEntityName;
             string layout = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", type));
             Directory.CreateDirectory(Path.GetDirectoryName(layout));
-            File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups/><Alerts/><Neighbors/></DetailScreen>");
+            if (shipped && !File.Exists(layout))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", Path.GetFileName(layout)), layout, true);
+            else if (!shipped)
+                File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups/><Alerts/><Neighbors/></DetailScreen>");
             DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
             frame.Size = new System.Drawing.Size(700, 500);
             frame.Controls.Add(panel);
             frame.Show();
-            EntityBusinessCardWindow2 card = new EntityBusinessCardWindow2(new BOEntity(BODictionary.GetEntityDef(type), 1), type);
+            EntityBusinessCardWindow2 card = new EntityBusinessCardWindow2(new BOEntity(BODictionary.GetEntityDef(type), id), type);
             card.Show(panel, DockState.Document);
             Application.DoEvents();
             return card;
@@ -56,7 +60,7 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void ACardClosesWithoutError()
+        public void CardsCloseWithoutError()
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
@@ -66,10 +70,14 @@ namespace GET.Tests.Windows
             try
             {
                 using (Form frame = new Form())
-                {
-                    EntityBusinessCardWindow2 card = ShowCard(frame);
-
                     // as WinLister.CloseAll does at sign-out: the card's labels go before the bold font of its fields
+                    ShowCard(frame).Close();
+                using (Form frame = new Form())
+                {
+                    EntityBusinessCardWindow2 card = ShowCard(frame, "Contract", 16, true);
+                    Assert.NotEqual(0, ((DataGridView)card.Controls.Find("rgvAlerts", true)[0]).Rows.Count);
+
+                    // Mono's grid clears its selection as it is disposed: the alerts' selection handler must not run then
                     card.Close();
                 }
             }
@@ -78,6 +86,19 @@ namespace GET.Tests.Windows
                 Application.ThreadException -= handler;
             }
             Assert.Null(thrown);
+        }
+
+        [Fact]
+        public void ACardShowsTheStatusOfItsEntitysCase()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            using (Form frame = new Form())
+            {
+                EntityBusinessCardWindow2 card = ShowCard(frame, "Contract", 16, true);
+
+                Assert.Equal("Unassigned", card.Controls.Find("lblCaseStatus", true)[0].Text);
+            }
         }
     }
 }
