@@ -102,7 +102,7 @@ namespace GETServer
 
         static bool SetCaseInfo(string cid, int caseId, string caseTitle, string caseDescription)
         {
-            return OnCase(cid, caseId, (u, c) => c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = caseTitle, CaseInfoDescription = caseDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info });
+            return OnCase(cid, caseId, (u, c) => CaseBook.SetInfo(c, u, caseTitle, caseDescription, DateTimeOffset.Now));
         }
 
         [WebMethod]
@@ -242,7 +242,7 @@ namespace GETServer
                 if (move != null || assigned != null)
                     CaseBook.SetState(c, u, move ?? c.LatestCaseChange.StateAction, assigned, DateTimeOffset.Now);
                 if (caseTitle != null || caseDescription != null)
-                    c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = caseTitle ?? c.LatestCaseInfo.CaseInfoTitle, CaseInfoDescription = caseDescription ?? c.LatestCaseInfo.CaseInfoDescription, CaseDate = DateTimeOffset.Now, ModifiedBy = u.Info };
+                    CaseBook.SetInfo(c, u, caseTitle ?? c.LatestCaseInfo.CaseInfoTitle, caseDescription ?? c.LatestCaseInfo.CaseInfoDescription, DateTimeOffset.Now);
                 if (!string.IsNullOrEmpty(mode))
                     c.LatestBlackWhiteListedCase = new CmCaseBlackWhiteList { CaseId = caseId, Mask = mask, Mode = mode, CaseConclusion = caseConclusion, BlackWhiteListDate = DateTimeOffset.Now, CreatedBy = u.Info };
                 if (stateChangeReason != null)

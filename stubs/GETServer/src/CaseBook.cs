@@ -81,7 +81,7 @@ namespace GETServer
                 TargetBoEntity = Store.Entity(boid),
             };
             c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = 3, User = creator.Info };
-            c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = creator.Info };
+            SetInfo(c, creator, title, description, when);
             Initial(c, c.TargetBoEntity);
             // the entity carries its case (cid), as the client's "Display case" reads it
             if (c.TargetBoEntity != null)
@@ -89,6 +89,12 @@ namespace GETServer
             Store.Cases.Add(c);
             SetState(c, creator, AllMoves.Last(), null, when);
             return c;
+        }
+
+        /// <summary>Gives the case its title and description (kept Base64-encoded, as the client decodes them), as set by that user then.</summary>
+        public static void SetInfo(CmCase c, User by, string title, string description, DateTimeOffset when)
+        {
+            c.LatestCaseInfo = new CmCaseInfo { CaseId = c.CaseId, CaseInfoTitle = title, CaseInfoDescription = description, CaseDate = when, ModifiedBy = by.Info };
         }
 
         /// <summary>Keeps the entity as it stands when the case is opened, as the client reads the case's initial state.</summary>

@@ -14,9 +14,16 @@ namespace GETServer
         /// <summary>The entities, or the relations, of that type (its name as the dictionary finds it).</summary>
         public static IEnumerable<BO> OfType(string type)
         {
-            BODef def = BODictionary.GetBODef(type);
-            string name = def != null ? def.Name : type;
+            string name = NameOf(type);
             return Store.Entities.Cast<BO>().Concat(Store.Relations).Where(b => b.TypeName == name);
+        }
+
+        /// <summary>The type's name as the dictionary finds it (it finds "COMPANY" as "Company"); the name itself when it
+        /// finds none.</summary>
+        static string NameOf(string type)
+        {
+            BODef def = string.IsNullOrEmpty(type) ? null : BODictionary.GetBODef(type);
+            return def != null ? def.Name : type;
         }
 
         /// <summary>Whether the filter selects the object: an empty filter (or side of a relation filter) selects all.</summary>
@@ -90,8 +97,7 @@ namespace GETServer
         public static IEnumerable<BORelation> Around(string type, IEnumerable<int> ids, BORole role)
         {
             HashSet<int> set = new HashSet<int>(ids ?? new int[0]);
-            BODef def = string.IsNullOrEmpty(type) ? null : BODictionary.GetBODef(type);
-            string name = def != null ? def.Name : type;
+            string name = NameOf(type);
             return Store.Relations.Where(r => (string.IsNullOrEmpty(name) ? !Store.OtherNames.Contains(r.TypeName) : r.TypeName == name)
                 && (role != BORole.Dest && set.Contains(r.SourceID) || role != BORole.Source && set.Contains(r.DestID)));
         }

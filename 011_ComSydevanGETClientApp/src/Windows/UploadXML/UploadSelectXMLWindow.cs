@@ -534,12 +534,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         {
             DataGridViewComboBoxEditingControl opCombo = sender as DataGridViewComboBoxEditingControl;
             DataUpload du = this.dgViewUpload.CurrentCell.OwningRow.DataBoundItem as DataUpload;
+            // the column's entries, as its DataSource holds them (it has no Items of its own)
+            IList xsds = (IList)this.XSD.DataSource;
             if (opCombo.SelectedValue != null)
             {
                 // With more than two XSD entries (the placeholder plus several schemas), the
                 // schema comes from the OpID-to-XSD map. With exactly two, the only real schema is
                 // taken. Otherwise the row falls back to 0.
-                if (((IList)this.XSD.DataSource).Count > 2)
+                if (xsds.Count > 2)
                 {
                     string opid = (opCombo.SelectedValue is KeyValuePair<string, string>) 
                         ? ((KeyValuePair<string, string>)opCombo.SelectedValue).Key
@@ -556,8 +558,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                     else
                         du.XsdId = 0;
                 }
-                else if (((IList)this.XSD.DataSource).Count == 2)
-                    du.XsdId = ((UploadXsd)((IList)this.XSD.DataSource)[1]).ID;
+                else if (xsds.Count == 2)
+                    du.XsdId = ((UploadXsd)xsds[1]).ID;
                 else
                     du.XsdId = 0;
             }
