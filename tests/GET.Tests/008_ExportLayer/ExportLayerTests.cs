@@ -3,6 +3,7 @@ using System.IO;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.ExportLayer;
 using GET.Tests.BusinessLayer;
+using GET.Tests.ClientControls;
 using Xunit;
 
 namespace GET.Tests.ExportLayer
@@ -11,19 +12,13 @@ namespace GET.Tests.ExportLayer
     public class ExportLayerTests
     {
         // The program's exporters (internal to it), registered as its export wizard does.
-        static IExporter Make(string name)
-        {
-            var asm = typeof(Com.Sydevan.GET.ClientApp.ECAS.v2.EcasIdentity).Assembly;
-            return (IExporter)Activator.CreateInstance(asm.GetType("Com.Sydevan.GET.ClientApp.Export." + name), true);
-        }
-
         [Fact]
         public void TheChosenFormatsExporterWritesTheSelectedItemsOnly()
         {
             var bos = new BOList(new BO[] { TestDictionary.NewCompany(1, "Acme", 1), TestDictionary.NewCompany(2, "Zeta", 2) });
             var data = new ExportData(bos);
             foreach (string name in new[] { "TextExporter", "SeparatedFieldsExporter", "XmlExporter" })
-                data.RegisterExporter(Make(name));
+                data.RegisterExporter(ExportTests.Make(name));
             data.ExportFormat = (short)ExportFormatEnum.CSVFile;
             data.SelectedItems.Add(bos[1]);
             data.PropertiesToExport = new[] { TestDictionary.Company.Properties["Name"] };

@@ -18,7 +18,8 @@ namespace GET.Tests.ClientControls
     public class ExportTests
     {
         // The exporters are internal to the program, so they are made by reflection and driven through IExporter.
-        static IExporter Make(string name)
+        /// <summary>One of the program's exporters, by its class name.</summary>
+        internal static IExporter Make(string name)
         {
             var asm = typeof(Com.Sydevan.GET.ClientApp.ECAS.v2.EcasIdentity).Assembly;
             return (IExporter)Activator.CreateInstance(asm.GetType("Com.Sydevan.GET.ClientApp.Export." + name), true);

@@ -1,9 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Security;
@@ -20,65 +18,16 @@ namespace GET.Tests.Start
     [Collection("GETServer")]
     public class SettingsJobTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        const BindingFlags Any = Reflect.Any;
 
         public SettingsJobTests(StandIn server)
         {
-            // the program's entry assembly, as StartTests gives it
-            RuntimeHelpers.RunClassConstructor(typeof(StartTests).TypeHandle);
-        }
-
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, Any).Invoke(o, args);
-        }
-
-        /// <summary>
-        /// Starts the frame on the program's runtime files and a user settings file of its own, and signs the user in as
-        /// the frame does once its worker has authenticated them; then runs the test and restores the client settings.
-        /// </summary>
-        static void SignedIn(string user, Action<FrameworkWindow, string> test)
-        {
-            string standIn = ClientSettings.ApplicationPath, bin = AppDomain.CurrentDomain.BaseDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string settings = Path.Combine(dir, "ClientSettings.xml"), userSettings = Path.Combine(dir, "UserSettings.xml");
-            File.Copy(Path.Combine(bin, "config", "UserSettings.xml"), userSettings);
-            File.WriteAllText(settings, File.ReadAllText(Path.Combine(bin, "ClientSettings.xml"))
-                .Replace(">8080<", ">" + new Uri(ClientSettings.ServerURL).Port + "<")
-                .Replace("</Settings>", "<Section name=\"Files\"><Value key=\"UserSettingsFile\">" + userSettings + "</Value></Section></Settings>"));
-            ClientSettings.Load(settings, bin, bin, bin);
-            typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.ApplicationArguments")
-                .GetMethod("SetArguments").Invoke(null, new object[] { new string[0] });
-            try
-            {
-                using (FrameworkWindow fw = new FrameworkWindow())
-                {
-                    FieldInfo details = typeof(FrameworkWindow).GetField("expDetails", Any);
-                    details.SetValue(fw, Activator.CreateInstance(details.FieldType, true)); // as WindowLoad does
-                    Call(fw, "LoadUserSettings");
-                    Call(fw, "LoadDictionnaries", true);
-                    typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-                    Messaging.Disconnect();
-                    Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
-                    object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
-                    UserDescriptor descriptor = (UserDescriptor)Call(fw, "AuthenticateUser", credentials);
-                    Messaging.CheckDictionary();
-                    Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
-                    test(fw, userSettings);
-                }
-            }
-            finally
-            {
-                ClientSettings.Load(Path.Combine(standIn, "ClientSettings.xml"), standIn, standIn, standIn);
-                Directory.Delete(dir, true);
-            }
         }
 
         [Fact]
         public void ASettingChangedInTheDialogStaysInTheFileAndReachesTheServerAtSignOut()
         {
-            SignedIn("alice", (fw, file) =>
+            StartTests.SignedIn("alice", (fw, file) =>
             {
                 using (SettingsDialog dialog = new SettingsDialog())
                 {
@@ -89,7 +38,7 @@ namespace GET.Tests.Start
                     typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
                 }
                 Assert.Equal("True", Messaging.SettingsData["General.EnableAutoUpdate"].Value);
-                Call(fw, "DisconnectUser");
+                Reflect.Call(fw, "DisconnectUser");
 
                 UserSettings.Load(file);
                 Assert.True(UserSettings.EnableAutoUpdate);
@@ -107,7 +56,7 @@ namespace GET.Tests.Start
         [Fact]
         public void WithoutTheSettingsRightTheDialogOffersTheWindowOptionsOnly()
         {
-            SignedIn("alice", (fw, file) =>
+            StartTests.SignedIn("alice", (fw, file) =>
             {
                 PropertyInfo rights = typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetProperty("FnRights");
                 object signedIn = rights.GetValue(null);
@@ -123,7 +72,7 @@ namespace GET.Tests.Start
                 finally
                 {
                     rights.SetValue(null, signedIn);
-                    Call(fw, "DisconnectUser");
+                    Reflect.Call(fw, "DisconnectUser");
                 }
             });
         }
@@ -131,7 +80,7 @@ namespace GET.Tests.Start
         [Fact]
         public void TheColumnsPagesGiveTheirColumnListsTheHeightOfThePage()
         {
-            SignedIn("alice", (fw, file) =>
+            StartTests.SignedIn("alice", (fw, file) =>
             {
                 try
                 {
@@ -150,7 +99,7 @@ namespace GET.Tests.Start
                 }
                 finally
                 {
-                    Call(fw, "DisconnectUser");
+                    Reflect.Call(fw, "DisconnectUser");
                 }
             });
         }
@@ -158,9 +107,9 @@ namespace GET.Tests.Start
         [Fact]
         public void TheUserSignedInIsTheLastLoginTheFileKeepsAfterSignOut()
         {
-            SignedIn("bruno", (fw, file) =>
+            StartTests.SignedIn("bruno", (fw, file) =>
             {
-                Call(fw, "DisconnectUser");
+                Reflect.Call(fw, "DisconnectUser");
 
                 UserSettings.Load(file);
                 Assert.Equal("bruno", UserSettings.LastLoginName);

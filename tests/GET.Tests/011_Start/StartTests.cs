@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,7 +18,7 @@ namespace GET.Tests.Start
     [Collection("GETServer")]
     public class StartTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        const BindingFlags Any = Reflect.Any;
 
         public StartTests(StandIn server)
         {
@@ -39,19 +40,20 @@ namespace GET.Tests.Start
             File.Delete(Path.Combine(dir, exe));
         }
 
-        static object Call(object o, string method, params object[] args)
+        /// <summary>
+        /// Starts the frame on the program's runtime files and a user settings file of its own, and signs the user in as
+        /// the frame does once its worker has authenticated them; then runs the test and restores the client settings.
+        /// </summary>
+        internal static void SignedIn(string user, Action<FrameworkWindow, string> test)
         {
-            return o.GetType().GetMethod(method, Any).Invoke(o, args);
-        }
-
-        [Fact]
-        public void SignsInADataFileUserAndBuildsTheEntitiesMenuFromTheFlows()
-        {
-            // The program's own ClientSettings.xml (copied beside the tests), pointed at the stand-in's port.
             string standIn = ClientSettings.ApplicationPath, bin = AppDomain.CurrentDomain.BaseDirectory;
-            string settings = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string settings = Path.Combine(dir, "ClientSettings.xml"), userSettings = Path.Combine(dir, "UserSettings.xml");
+            File.Copy(Path.Combine(bin, "config", "UserSettings.xml"), userSettings);
             File.WriteAllText(settings, File.ReadAllText(Path.Combine(bin, "ClientSettings.xml"))
-                .Replace(">8080<", ">" + new Uri(ClientSettings.ServerURL).Port + "<"));
+                .Replace(">8080<", ">" + new Uri(ClientSettings.ServerURL).Port + "<")
+                .Replace("</Settings>", "<Section name=\"Files\"><Value key=\"UserSettingsFile\">" + userSettings + "</Value></Section></Settings>"));
             ClientSettings.Load(settings, bin, bin, bin);
             typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.ApplicationArguments")
                 .GetMethod("SetArguments").Invoke(null, new object[] { new string[0] });
@@ -59,28 +61,39 @@ namespace GET.Tests.Start
             {
                 using (FrameworkWindow fw = new FrameworkWindow())
                 {
-                    Call(fw, "LoadUserSettings");
-                    Call(fw, "LoadDictionnaries", true);
+                    FieldInfo details = typeof(FrameworkWindow).GetField("expDetails", Any);
+                    details.SetValue(fw, Activator.CreateInstance(details.FieldType, true)); // as WindowLoad does
+                    Reflect.Call(fw, "LoadUserSettings");
+                    Reflect.Call(fw, "LoadDictionnaries", true);
                     typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
                     Messaging.Disconnect();
                     Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
-                    object alice = Activator.CreateInstance(login, Any, null, new object[] { "alice", "alice-pass", true, null }, null);
-                    Assert.True(((UserDescriptor)Call(fw, "AuthenticateUser", alice)).Succeeded);
+                    object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
+                    UserDescriptor descriptor = (UserDescriptor)Reflect.Call(fw, "AuthenticateUser", credentials);
+                    Assert.True(descriptor.Succeeded);
                     Messaging.CheckDictionary();
-                    Call(fw, "InitAfterLogin");
-
-                    ToolStripMenuItem entities = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuEntitiesRoot", Any).GetValue(fw);
-                    // One search per SearchForEntities entry, each on its UI.Filters.xml form; the code adds the rest.
-                    ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
-                    Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
-                    Assert.All(searches, i => Assert.True(i.Enabled));
+                    Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+                    test(fw, userSettings);
                 }
             }
             finally
             {
                 ClientSettings.Load(Path.Combine(standIn, "ClientSettings.xml"), standIn, standIn, standIn);
-                File.Delete(settings);
+                Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void SignsInADataFileUserAndBuildsTheEntitiesMenuFromTheFlows()
+        {
+            SignedIn("alice", (fw, file) =>
+            {
+                ToolStripMenuItem entities = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuEntitiesRoot", Any).GetValue(fw);
+                // One search per SearchForEntities entry, each on its UI.Filters.xml form; the code adds the rest.
+                ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
+                Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
+                Assert.All(searches, i => Assert.True(i.Enabled));
+            });
         }
     }
 }

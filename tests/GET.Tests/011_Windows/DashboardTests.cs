@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
@@ -15,17 +14,11 @@ namespace GET.Tests.Windows
     [Collection("GETServer")]
     public class DashboardTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
         readonly StandIn server;
 
         public DashboardTests(StandIn server)
         {
             this.server = server;
-        }
-
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, Any).Invoke(o, args);
         }
 
         [Fact]
@@ -39,10 +32,10 @@ namespace GET.Tests.Windows
             DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk"), null, null);
 
             // the window's search, its worker's two halves run in place
-            BOFilter filter = (BOFilter)Call(window, "BuildFilter", new BOFilterNode[0], null);
+            BOFilter filter = (BOFilter)Reflect.Call(window, "BuildFilter", new BOFilterNode[0], null);
             DoWorkEventArgs work = new DoWorkEventArgs(filter);
-            Call(window, "bw_DoWork", null, work);
-            Call(window, "bw_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
+            Reflect.Call(window, "bw_DoWork", null, work);
+            Reflect.Call(window, "bw_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
 
             DataGridView grid = SignedIn.All(window).OfType<DataGridView>().Single();
             string[] arbelo = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray())
