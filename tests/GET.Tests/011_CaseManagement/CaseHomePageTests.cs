@@ -12,6 +12,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 using ListItem = System.Web.UI.WebControls.ListItem;
@@ -62,7 +63,7 @@ namespace GET.Tests.CaseManagement
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != view && f.Modal).ToList())
                     {
-                        TextBox name = All(f).OfType<TextBox>().FirstOrDefault();
+                        TextBox name = SignedIn.All(f).OfType<TextBox>().FirstOrDefault();
                         if (f.GetType().Name == "CmTextInputBox" && name != null)
                         {
                             name.Text = "Weekly review";
@@ -214,16 +215,6 @@ namespace GET.Tests.CaseManagement
             view.Show(panel, DockState.Document);
             PumpUntil(() => view.CasesTable != null && Loaded(view));
             return view;
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control k in c.Controls)
-            {
-                yield return k;
-                foreach (Control g in All(k))
-                    yield return g;
-            }
         }
     }
 }

@@ -10,6 +10,7 @@ using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.Start
@@ -31,9 +32,7 @@ namespace GET.Tests.Start
             {
                 using (SettingsDialog dialog = new SettingsDialog())
                 {
-                    Func<Control, CheckBox> find = null;
-                    find = c => c as CheckBox != null && c.Name == "cbEnableAutoUpdate" ? (CheckBox)c : c.Controls.Cast<Control>().Select(find).FirstOrDefault(x => x != null);
-                    find(dialog).Checked = true;
+                    SignedIn.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbEnableAutoUpdate").Checked = true;
                     // OK, as a click on the button (the dialog is not on screen, so PerformClick would not click it)
                     typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
                 }
