@@ -164,7 +164,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
         NoSeat = 1,
         LimitedAccess = 2,
         FullAccess = 3,
-        SuperUser = 4,
+        SuperUser = FullAccess,
         None = NoSeat,
         Anonymous = NoSeat,
         ReadOnly = LimitedAccess,

@@ -5,11 +5,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
+using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -90,6 +93,18 @@ namespace GET.Tests.Frame
                 Assert.Equal(ClientSettings.MaxOpenedTabs, fw.frameworkDockPanel.DocumentsCount);
                 Assert.Single(boxes);
             }
+        }
+
+        [Fact]
+        public void ARefusalAndALostSessionGetTheirOwnMessages()
+        {
+            SignedIn.LoadWindowSettings();
+            MethodInfo message = typeof(GETWindow).GetMethod("GetStatusMessage", BindingFlags.Static | BindingFlags.NonPublic);
+            // the graphs' refusal (Messaging.10) and the session the server has ended (the frame's task handler)
+            Assert.Equal("Access forbidden", message.Invoke(null, new object[] { new MessagingError(ResponseStatus.PermissionDeniedError), 0, null }));
+            object[] lost = { new MessagingError(ResponseStatus.Failed), 0, null };
+            Assert.Equal("Session expired", message.Invoke(null, lost));
+            Assert.Equal(MessageBoxIcon.Information, lost[2]);
         }
     }
 }

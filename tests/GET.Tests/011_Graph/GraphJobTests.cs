@@ -2,20 +2,25 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
+using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
+using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
 using Northwoods.Go;
+using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.ClientAppGraph
@@ -66,6 +71,33 @@ namespace GET.Tests.ClientAppGraph
             view.RenderLayout(true);
             GoView go = view.Controls.OfType<GoView>().Single();
             Assert.Equal(new[] { "Arbelo Group", "Northwind Circle" }, go.Document.OfType<GoNodeF>().Select(n => n.Label.Text).OrderBy(n => n));
+        }
+
+        /// <summary>Runs a task in a frame whose workers report back on this thread, as in the program.</summary>
+        private static void InFrame(System.Action<FrameworkWindow> test)
+        {
+            SignedIn.LoadWindowSettings();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (FrameworkWindow fw = new FrameworkWindow())
+                test(fw);
+        }
+
+        [Fact]
+        public void AFullAccessUsersAffinityGraphAndLocalViewTasksOpenTheirGraphs()
+        {
+            InFrame(fw =>
+            {
+                // Ilsa Mornay (6) directs Arbelo Trading (1), which Corvalen Holding (3) owns and which owns Dunmerit Supplies (4)
+                Reflect.Call(fw, "ContextTaskAffinityGraph", "AG", new BOList(new BOEntity(BODictionary.GetEntityDef("Person"), 6)), null, fw.frameworkDockPanel);
+                GoView affinity = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<AffinityViewWindow>().Single()).OfType<GoView>().Single();
+                Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies", "Ilsa Mornay" }, affinity.Document.OfType<GoNodeF>().SelectMany(n => n.m.listEntity).Select(e => e.DisplayName).OrderBy(n => n));
+
+                // the local view asks for the top access level, which alice has (FullAccess)
+                fw.ContextTaskLocalViewV2("LV", new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), "depth=2;maxnodes=100", fw.frameworkDockPanel);
+                CaseHomePageTests.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
+                Assert.Equal(new[] { "Arbelo Trading", "Bristane Works", "Corvalen Holding", "Dunmerit Supplies" },
+                    fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+            });
         }
 
         [Fact]

@@ -1074,6 +1074,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
         {
             switch (err.Status)
             {
+                case ResponseStatus.AccessForbidden:
                 case ResponseStatus.WrappedServiceAuthenticationError:
                     icon = MessageBoxIcon.Error;
                     return TranslationDictionary.TranslateKey("m_AccessForbidden");
