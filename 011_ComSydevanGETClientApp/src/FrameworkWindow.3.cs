@@ -51,9 +51,7 @@ namespace Com.Sydevan.GET.ClientApp
             }
             foreach (BOEntity company in list.Cast<BOEntity>().Where(bo => bo.Type.IsA(cpyType)))
             {
-                // Groups are fetched for the first entry of the list on every pass, not for the
-                // loop variable.
-                groups = GetGroups(list.First as BOEntity);
+                groups = GetGroups(company);
                 if (groups == null)
                 {
                     return;
@@ -84,7 +82,7 @@ namespace Com.Sydevan.GET.ClientApp
                 }
                 foreach (BOEntity group in groups)
                 {
-                    HierarchicalViewWindow w = new HierarchicalViewWindow(group, (BOEntity)list[0])
+                    HierarchicalViewWindow w = new HierarchicalViewWindow(group, company)
                     {
                         Name = BuildName(wndName, new BOList(group))
                     };
@@ -108,15 +106,13 @@ namespace Com.Sydevan.GET.ClientApp
                 return;
             }
 
-            // Groups are fetched once, before the loop, from the first entry of the list.
-            groups = GetGroups(list.First as BOEntity);
-            if (groups == null)
-            {
-                return;
-            }
-
             foreach (BOEntity company in list.Cast<BOEntity>().Where(bo => bo.Type.IsA(cpyType)))
             {
+                groups = GetGroups(company);
+                if (groups == null)
+                {
+                    return;
+                }
                 if (groups.Count == 0)
                 {
                     GETMessageBox.Show(_T("m_NoGroupRelatedTitle"),

@@ -58,16 +58,18 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
-        public void TheDirectHierarchyViewAndTheRiskEvolutionAsContractorOpenOnACompany()
+        public void TheDirectHierarchyViewOpensEachCompanysGroupAndTheRiskEvolutionAsContractorOpensOnACompany()
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
             {
-                // Arbelo Trading (1) is a member of Arbelo Group (11) and the contractor of Track supply (17)
+                // Arbelo Trading (1) is a member of Arbelo Group (11) and the contractor of Track supply (17); Bristane
+                // Works (2) is a member of Northwind Circle (12)
                 BOList company = new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1));
-                typeof(FrameworkWindow).GetMethod("DirectHGFromCompany", Any).Invoke(fw, new object[] { "HG", company, null, fw.frameworkDockPanel });
-                Assert.Equal(11, fw.frameworkDockPanel.Contents.OfType<HierarchicalViewWindow>().Single().GroupEntity.ID);
+                BOList companies = new BOList(new BO[] { company.First, new BOEntity(BODictionary.GetEntityDef("Company"), 2) });
+                typeof(FrameworkWindow).GetMethod("DirectHGFromCompany", Any).Invoke(fw, new object[] { "HG", companies, null, fw.frameworkDockPanel });
+                Assert.Equal(new[] { 11, 12 }, fw.frameworkDockPanel.Contents.OfType<HierarchicalViewWindow>().Select(w => w.GroupEntity.ID));
 
                 // a type the task does not know gets a warning box instead of the window: it is closed and counted
                 List<string> boxes = new List<string>();
