@@ -73,7 +73,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             this.btnHistory = new ToolStripDropDownButton(GETUserControl._T("m_History")) { Enabled = executor != null };
             this.btnFit = new ToolStripButton(GETUserControl._T("m_FitInWindow"));
             this.btnFit.Click += (s, e) => this.FitInWindow();
-            this.toolStrip = new ToolStrip(this.btnParameters, this.btnApply, this.btnHistory, this.btnFit) { Dock = DockStyle.Top };
+            this.toolStrip = new ToolStrip { Dock = DockStyle.Top };
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { this.btnParameters, this.btnApply, this.btnHistory, this.btnFit });
 
             this.split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1, Panel1Collapsed = true };
             this.Controls.Add(this.split);
@@ -98,6 +99,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 if (value != null)
                 {
                     value.OwnerGraphWindow = this;
+                    this.split.SplitterDistance = value.Width;
                     value.Dock = DockStyle.Fill;
                     this.split.Panel1.Controls.Add(value);
                 }
