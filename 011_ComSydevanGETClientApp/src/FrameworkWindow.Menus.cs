@@ -1,12 +1,14 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.ECAS.v2;
@@ -512,6 +514,9 @@ namespace Com.Sydevan.GET.ClientApp
             GraphConverter conv = sender as GraphConverter;
             GenericGraphWindow wnd = new GenericGraphWindow(null);
             wnd.GraphConverter = conv;
+            // the group whose graph it is names the window
+            wnd.Origins = new BOList(((BONetwork<BOEntity>)conv.Network).InsideNodes.OfType<BONode<BOEntity>>()
+                .Select(n => (BO)n.Data).Where(bo => bo.TypeName == MessagingSettings.DefaultGroupEntityName));
             wnd.Show(frameworkDockPanel, DockState.Document);
         }
 

@@ -101,6 +101,19 @@ namespace GET.Tests.ClientAppGraph
         }
 
         [Fact]
+        public void TheGroupGraphTaskShowsTheGroupAndItsMembersUnderTheGroupsName()
+        {
+            InFrame(fw =>
+            {
+                Reflect.Call(fw, "ContextTaskHierarchyViewV2", "GG", new BOList(new BOEntity(BODictionary.GetEntityDef("Group"), 11)), null, fw.frameworkDockPanel);
+                CaseHomePageTests.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any());
+                GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
+                Assert.Equal("Arbelo Group", graph.Text);
+                Assert.Equal(new[] { "Arbelo Group", "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, graph.View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+            });
+        }
+
+        [Fact]
         public void TheShortestPathFromAProjectJoinsItsBeneficiaries()
         {
             // Harbour Renewal (13) names Arbelo Trading (1) and Corvalen Holding (3) its beneficiaries; the legal links go on from them
