@@ -244,7 +244,9 @@ namespace Com.Sydevan.GET.ClientApp
 
         private void NavigatorMenuClicked(object sender, EventArgs e)
         {
-            ContextTaskNavigator(null, new BOList(), null, frameworkDockPanel);
+            // on the selection of the window in front, as its context menu hands it to the task
+            GETWindow active = WinLister.ActiveForm as GETWindow;
+            ContextTaskNavigator(null, active == null ? new BOList() : active.SelectedEntities, null, frameworkDockPanel);
         }
 
         #endregion

@@ -131,7 +131,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 				{
 					object value = entity.HasPropertyValue(pdef.Name) ? entity[pdef.Name] : null;
 					ListViewItem item = new ListViewItem(new[] { translate("m_property_" + pdef.Name),
-						value == null ? string.Empty : pdef.TypeDef.FormatValue(value, NumberFormatInfo.CurrentInfo) ?? value.ToString() });
+						value == null ? string.Empty : translate(pdef.TypeDef.FormatValue(value, NumberFormatInfo.CurrentInfo) ?? value.ToString()) });
 					if (groups)
 						item.Group = list.Groups[pdef.TypeDef.Name] ?? list.Groups.Add(pdef.TypeDef.Name, pdef.TypeDef.Name);
 					list.Items.Add(item);

@@ -45,8 +45,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			_tree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
 			_tree.AfterSelect += (s, e) => ShowKpis(e.Node.Tag as BOEntity);
 			_kpis = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
-			_kpis.Columns.Add(string.Empty, 180);
-			_kpis.Columns.Add(string.Empty, 160);
+			_kpis.Columns.Add(_T("m_Property"), 180);
+			_kpis.Columns.Add(_T("m_Value"), 160);
 			SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
 			split.Panel1.Controls.Add(_tree);
 			split.Panel2.Controls.Add(_kpis);

@@ -523,17 +523,24 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 
 		#region RaiseEntitiesSelectedEvent
 		/// <summary>
+		/// The entities selected in the window, as it last told the frame (none at first).
+		/// </summary>
+		public BOList SelectedEntities { get; private set; } = new BOList();
+
+		/// <summary>
 		/// Helper method to raise the event EntitietsSelected.
 		/// </summary>
 		/// <param name="list">a list of entities</param>
 		protected void RaiseEntitiesSelectedEvent(BOEntityList list)
 		{
+			SelectedEntities = new BOList(list);
 			if (evtEntitiesSelected != null)
 				evtEntitiesSelected(this, new WinLister.EntitiesEventArgs(list));
 		}
 
 		protected void RaiseNoEntitySelectedEvent()
 		{
+			SelectedEntities = new BOList();
 			if (evtEntitiesSelected != null)
 				evtEntitiesSelected(this, new WinLister.EntitiesEventArgs());
 		}
@@ -544,6 +551,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 		/// <param name="entity">an entity</param>
 		protected void RaiseEntitiesSelectedEvent(BOEntity entity)
 		{
+			SelectedEntities = entity == null ? new BOList() : new BOList(entity);
 			if (evtEntitiesSelected != null)
 				evtEntitiesSelected(this, new WinLister.EntitiesEventArgs(entity));
 		}
