@@ -259,10 +259,10 @@ namespace Com.Sydevan.GET.ClientApp
                break;
             case BrowserTask.CompositeWindow:
                {
-                  // The window is cast with "as", so it is null if the sender is not a
-                  // BrowserWindow and HideActivity would then throw.
+                  // The sender is a BrowserWindow, or a CompositeWindow whose page has the link.
                   ContextTaskCompositeWindow("Composite", null, e.Parameters.ToString(), null);
-                  window.HideActivity();
+                  if (window != null)
+                     window.HideActivity();
                   break;
                }
             //-------------------------------------------------------------------------------------------------

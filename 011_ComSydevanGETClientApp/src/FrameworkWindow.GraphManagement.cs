@@ -346,6 +346,14 @@ namespace Com.Sydevan.GET.ClientApp
             BOList matchingCompanyEntities = bvdId == null && list != null && list.Count > 0 ? list : HARDCODED_GetCompanyByBvdId(bvdId, out error);
             if (error != null && error.Status != ResponseStatus.Passed)
                 ManageMessagingError(error, 0);
+            if (bvdId == null && matchingCompanyEntities != null)
+            {
+                // the page of that company, as for its bvdid
+                BOEntity company = (BOEntity)matchingCompanyEntities[0];
+                Messaging.LoadBO(company, new[] { company.Type.Properties["company_unique_id"] }, out error);
+                if (company.HasPropertyValue("company_unique_id"))
+                    parms = "bvdid=" + company["company_unique_id"];
+            }
 
             CompositeWindow wnd = new CompositeWindow(string.IsNullOrEmpty(parms) ? "?" : parms);
             if (matchingCompanyEntities != null)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,7 +38,15 @@ namespace GET.Tests.Frame
                 // as a context menu runs the task on the company, with no parameters
                 typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), null, null });
 
-                Assert.Same(company, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single().Entity);
+                CompositeWindow page = fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single();
+                Assert.Same(company, page.Entity);
+                // the page of its bvdid, AA1001, shipped with the program
+                Assert.Equal("AA1001", ((BrowserWindow.QueryParms)typeof(CompositeWindow).GetProperty("Parameters", Any).GetValue(page))["bvdid"]);
+                Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Alert_AA1001.html")));
+
+                // the page's link to its owner's page, Corvalen Holding (3)
+                Reflect.Call(page, "pnlBrowser_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri("get:CompositeWindow?bvdid=AA1003"), null));
+                Assert.Equal(3, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Last().Entity.ID);
             }
         }
 
