@@ -257,6 +257,7 @@ namespace Telerik.WinControls.UI
     public class RadDropDownList : ComboBox, ISupportInitialize
     {
         private object dataSource;
+        private CurrencyManager manager;
         private string displayMember, valueMember;
         private int lastIndex = -1;
         private bool reverting;
@@ -356,12 +357,18 @@ namespace Telerik.WinControls.UI
         public void SuspendUpdate() { BeginUpdate(); }
         public void ResumeUpdate() { EndUpdate(); }
 
-        /// <summary>Builds the items from the data source, one per record.</summary>
+        /// <summary>Builds the items from the data source, one per record. A list or table is bound through the form's
+        /// BindingContext, so the lists bound to one source share its current record, as WinForms lists do.</summary>
         private void Rebind()
         {
+            if (manager != null)
+                manager.PositionChanged -= ManagerPositionChanged;
+            manager = dataSource is IList || dataSource is IListSource ? BindingContext?[dataSource] as CurrencyManager : null;
+            if (manager != null)
+                manager.PositionChanged += ManagerPositionChanged;
             if (dataSource == null)
                 return;
-            IEnumerable records = dataSource is IListSource ls ? ls.GetList() : dataSource as IEnumerable;
+            IEnumerable records = manager != null ? manager.List : dataSource is IListSource ls ? ls.GetList() : dataSource as IEnumerable;
             BeginUpdate();
             base.Items.Clear();
             if (records != null)
@@ -375,8 +382,22 @@ namespace Telerik.WinControls.UI
                 }
             }
             EndUpdate();
-            SelectedIndex = base.Items.Count > 0 ? 0 : -1;
+            SelectedIndex = manager != null && manager.Position >= 0 ? IndexOfRecord(manager.Current) : base.Items.Count > 0 ? 0 : -1;
             DataBindingComplete?.Invoke(this, new ListBindingCompleteEventArgs());
+        }
+
+        private int IndexOfRecord(object record) { return Items.ToList().FindIndex(x => x.DataBoundItem == record); }
+
+        private void ManagerPositionChanged(object sender, EventArgs e)
+        {
+            if (manager.Position >= 0)
+                SelectedIndex = IndexOfRecord(manager.Current);
+        }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            Rebind();
         }
 
         private static object Member(object record, string member)
@@ -409,6 +430,8 @@ namespace Telerik.WinControls.UI
             base.OnSelectedIndexChanged(e);
             SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(SelectedIndex));
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+            if (manager != null && SelectedItem != null)
+                manager.Position = manager.List.IndexOf(SelectedItem.DataBoundItem);
         }
 
         protected override void OnDropDown(EventArgs e)

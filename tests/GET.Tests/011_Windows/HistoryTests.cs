@@ -90,3 +90,34 @@ namespace GET.Tests.Windows
         }
     }
 }
+
+namespace GET.Tests.Windows
+{
+    using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
+    using GET.Tests.GETServer;
+
+    [Collection("GETServer")]
+    public class RiskCalculationResultTests
+    {
+        readonly StandIn server;
+
+        public RiskCalculationResultTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void AProjectPresetByItsIDIsTheOneWhoseContractsAreListed()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // as the Historical risk indicators task opens it on Valley Rail Link (14), the second project of OP1: the window
+            // presets the ID list and reads the name list, which follows it
+            RiskCalculationResultWindow window = new RiskCalculationResultWindow { OPID = "OP1", ProjectID = "14", StartType = "1" };
+            window.Show();
+
+            Assert.Equal("Track supply", SignedIn.All(window).Single(c => c.Name == "radddlContractName").Text);
+            window.Close();
+        }
+    }
+}
