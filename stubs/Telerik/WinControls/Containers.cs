@@ -111,13 +111,21 @@ namespace Telerik.WinControls.UI
         public void EndInit() { }
     }
 
+    /// <summary>The content of a collapsible panel. It keeps the size that its panel's designer gave it, scaled with it: a
+    /// narrower panel scrolls it rather than squeeze the content (Mono never draws again a control it gave no width).</summary>
     public class RadScrollablePanelContainer : Panel
     {
         public RadScrollablePanelContainer() { AutoScroll = true; Dock = DockStyle.Fill; }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            AutoScrollMinSize = new Size((int)Math.Round(AutoScrollMinSize.Width * factor.Width), (int)Math.Round(AutoScrollMinSize.Height * factor.Height));
+            base.ScaleControl(factor, specified);
+        }
     }
 
     /// <summary>A panel with a header that folds its content away and back.</summary>
-    public class RadCollapsiblePanel : RadControl
+    public class RadCollapsiblePanel : RadControl, ISupportInitialize
     {
         private readonly Button header = new Button { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft, FlatStyle = FlatStyle.Flat };
         private bool expanded = true;
@@ -135,6 +143,9 @@ namespace Telerik.WinControls.UI
         public RadScrollablePanelContainer PanelContainer { get; }
         public Rectangle OwnerBoundsCache { get; set; }
         public bool ShowHeaderLine { get; set; } = true;
+
+        /// <summary>The content's designed size becomes the least it is laid out in.</summary>
+        public new void EndInit() { PanelContainer.AutoScrollMinSize = PanelContainer.Size; }
 
         public string HeaderText
         {
