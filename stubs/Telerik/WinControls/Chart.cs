@@ -541,6 +541,13 @@ namespace Telerik.WinControls.UI
 
         public T GetArea<T>() where T : ChartArea { return area as T; }
 
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null)
+                Parent.Resize += (sender, args) => Invalidate();
+        }
+
         public event ChartViewContextMenuOpeningEventHandler ContextMenuOpening;
         public event ChartViewLabelFormattingEventHandler LabelFormatting;
 
@@ -602,8 +609,10 @@ namespace Telerik.WinControls.UI
             g.SmoothingMode = SmoothingMode.AntiAlias;
             hits.Clear();
             bands.Clear();
-            Rectangle r = Rectangle.FromLTRB(ClientRectangle.Left + View.Margin.Left, ClientRectangle.Top + View.Margin.Top,
-                ClientRectangle.Right - View.Margin.Right, ClientRectangle.Bottom - View.Margin.Bottom);
+            // A chart kept larger than its parent (by its MinimumSize) is laid out in the part that the parent shows.
+            Rectangle shown = Parent == null ? ClientRectangle : Rectangle.Intersect(ClientRectangle, new Rectangle(-Left, -Top, Parent.ClientSize.Width, Parent.ClientSize.Height));
+            Rectangle r = Rectangle.FromLTRB(shown.Left + View.Margin.Left, shown.Top + View.Margin.Top,
+                shown.Right - View.Margin.Right, shown.Bottom - View.Margin.Bottom);
             Font font = ChartElement.Font ?? Font;
             if (ShowTitle)
             {
