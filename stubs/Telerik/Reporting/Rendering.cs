@@ -1,5 +1,6 @@
-// Stand-in for Telerik Reporting: lays a report out on pages and draws them, evaluating the "=Fields.x" and
-// "=Parameters.x.Value" / ".Text" expressions of items and bindings against the data. Written from the GET client's calls.
+// Stand-in for Telerik Reporting: lays a report out on pages and draws them, evaluating the "=Fields.x",
+// "=Parameters.x.Value" / ".Text", PageNumber, PageCount, Now() and Format() expressions of items and bindings, and
+// texts joined by "+", against the data. Written from the GET client's calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -192,13 +193,28 @@ namespace Telerik.Reporting
         private static readonly Regex FieldExpr = new Regex(@"^\s*Fields\.(\w+)\s*$");
         private static readonly Regex ParameterExpr = new Regex(@"^\s*Parameters\.(\w+)(?:\.(Value|Text))?\s*$");
 
-        /// <summary>Evaluates a value: text starting with "=" is an expression, anything else is itself.</summary>
+        private static readonly Regex FunctionExpr = new Regex(@"^\s*(\w+)\s*\((.*)\)\s*$");
+
+        // The page being drawn and the number of pages, as the PageNumber and PageCount of expressions.
+        private int pageNumber, pageCount;
+
+        /// <summary>Evaluates a value: text starting with "=" is an expression, anything else is itself. Terms joined by
+        /// "+" give their texts joined.</summary>
         internal object Evaluate(object value, object record)
         {
             string s = value as string;
             if (s == null || !s.StartsWith("="))
                 return value;
-            string expr = s.Substring(1).Trim();
+            List<string> terms = Split(s.Substring(1), '+');
+            if (terms.Count > 1)
+                return string.Concat(terms.Select(t => Convert.ToString(Term(t, record), CultureInfo.CurrentCulture)));
+            return Term(terms[0], record);
+        }
+
+        /// <summary>One term: a field, a parameter, a quoted text, PageNumber, PageCount, Now() or Format(format, term...).</summary>
+        private object Term(string term, object record)
+        {
+            string expr = term.Trim();
             Match m = FieldExpr.Match(expr);
             if (m.Success)
                 return Field(record, m.Groups[1].Value);
@@ -210,7 +226,44 @@ namespace Telerik.Reporting
             }
             if (expr.Length >= 2 && (expr[0] == '"' || expr[0] == '\'') && expr[expr.Length - 1] == expr[0])
                 return expr.Substring(1, expr.Length - 2);
+            if (expr == "PageNumber")
+                return pageNumber;
+            if (expr == "PageCount")
+                return pageCount;
+            m = FunctionExpr.Match(expr);
+            if (m.Success && m.Groups[1].Value.Equals("Now", StringComparison.OrdinalIgnoreCase))
+                return DateTime.Now;
+            if (m.Success && m.Groups[1].Value.Equals("Format", StringComparison.OrdinalIgnoreCase))
+            {
+                object[] args = Split(m.Groups[2].Value, ',').Select(a => Term(a, record)).ToArray();
+                return string.Format(CultureInfo.CurrentCulture, Convert.ToString(args[0], CultureInfo.CurrentCulture), args.Skip(1).ToArray());
+            }
             return expr;
+        }
+
+        /// <summary>The parts of an expression between the separators that stand outside quotes and parentheses.</summary>
+        private static List<string> Split(string expr, char separator)
+        {
+            List<string> parts = new List<string>();
+            int depth = 0, start = 0;
+            char quote = '\0';
+            for (int i = 0; i < expr.Length; i++)
+            {
+                char c = expr[i];
+                if (quote != '\0')
+                    quote = c == quote ? '\0' : quote;
+                else if (c == '"' || c == '\'')
+                    quote = c;
+                else if (c == '(' || c == ')')
+                    depth += c == '(' ? 1 : -1;
+                else if (c == separator && depth == 0)
+                {
+                    parts.Add(expr.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            parts.Add(expr.Substring(start));
+            return parts;
         }
 
         /// <summary>Sets the bound properties of an item from its bindings, for one record.</summary>
@@ -347,13 +400,18 @@ namespace Telerik.Reporting
             SizeU paper = PageSettings.PaperSize;
             int w = (int)(paper.Width.ToPoints() * scale), h = (int)(paper.Height.ToPoints() * scale);
             List<Bitmap> result = new List<Bitmap>();
-            foreach (List<Placed> page in LayoutPages())
+            List<List<Placed>> pages = LayoutPages();
+            pageCount = pages.Count;
+            foreach (List<Placed> page in pages)
             {
+                pageNumber = result.Count + 1;
+                // A 72-dpi surface scaled: on a bitmap of another resolution, Mono draws no text in points.
                 Bitmap bmp = new Bitmap(Math.Max(1, w), Math.Max(1, h));
-                bmp.SetResolution(72 * scale, 72 * scale);
+                bmp.SetResolution(72, 72);
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
                     g.Clear(Color.White);
+                    g.ScaleTransform(scale, scale);
                     DrawPage(g, page);
                 }
                 result.Add(bmp);
@@ -367,8 +425,10 @@ namespace Telerik.Reporting
             List<List<Placed>> pages = LayoutPages();
             int next = 0;
             doc.DefaultPageSettings.Landscape = PageSettings.Landscape;
+            pageCount = pages.Count;
             doc.PrintPage += (s, e) =>
             {
+                pageNumber = next + 1;
                 DrawPage(e.Graphics, pages[next++]);
                 e.HasMorePages = next < pages.Count;
             };
