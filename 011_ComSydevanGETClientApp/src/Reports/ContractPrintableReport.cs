@@ -1400,7 +1400,7 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             // 
             // textBox44
             // 
-            this.textBox44.Bindings.Add(new Telerik.Reporting.Binding("Value", "=Fields.alMinMax"));
+            this.textBox44.Bindings.Add(new Telerik.Reporting.Binding("Value", "=Fields.alValue"));
             this.textBox44.Name = "textBox44";
             this.textBox44.Size = new SizeU(Unit.Cm(1.7589890956878662D), Unit.Cm(0.4999999701976776D));
             this.textBox44.Style.BorderColor.Default = System.Drawing.Color.Silver;
