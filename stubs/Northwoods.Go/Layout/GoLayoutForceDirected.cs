@@ -35,7 +35,9 @@ namespace Northwoods.Go.Layout
             ArrangementSpacing = new SizeF(100, 100);
         }
 
+        /// <summary>The network given, or else one built from the Document afresh for each layout.</summary>
         public GoLayoutForceDirectedNetwork Network { get; set; }
+        private GoLayoutForceDirectedNetwork built;
         public int MaxIterations { get; set; }
         public float Epsilon { get; set; }
         public float InfinityDistance { get; set; }
@@ -59,10 +61,10 @@ namespace Northwoods.Go.Layout
 
         public override void PerformLayout()
         {
-            if (Network == null)
+            if (Network == null || Network == built)
             {
                 if (Document == null) return;
-                Network = CreateNetwork();
+                Network = built = CreateNetwork();
                 Network.AddNodesAndLinksFromCollection(Document, true);
             }
             RaiseProgress(0);

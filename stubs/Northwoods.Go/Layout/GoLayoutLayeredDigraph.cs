@@ -51,7 +51,9 @@ namespace Northwoods.Go.Layout
             PackOption = GoLayoutLayeredDigraphPack.All;
         }
 
+        /// <summary>The network given, or else one built from the Document afresh for each layout.</summary>
         public GoLayoutLayeredDigraphNetwork Network { get; set; }
+        private GoLayoutLayeredDigraphNetwork built;
         public GoLayoutDirection DirectionOption { get; set; }
         public float ColumnSpacing { get; set; }
         public float LayerSpacing { get; set; }
@@ -76,10 +78,10 @@ namespace Northwoods.Go.Layout
 
         public override void PerformLayout()
         {
-            if (Network == null)
+            if (Network == null || Network == built)
             {
                 if (Document == null) return;
-                Network = CreateNetwork();
+                Network = built = CreateNetwork();
                 Network.AddNodesAndLinksFromCollection(Document, true);
             }
             RaiseProgress(0);

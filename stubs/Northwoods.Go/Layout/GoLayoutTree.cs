@@ -47,7 +47,9 @@ namespace Northwoods.Go.Layout
             NodeSpacing = 20;
         }
 
+        /// <summary>The network given, or else one built from the Document afresh for each layout.</summary>
         public GoLayoutTreeNetwork Network { get; set; }
+        private GoLayoutTreeNetwork built;
         public float Angle { get; set; }
         public GoLayoutTreeAlignment Alignment { get; set; }
         public GoLayoutTreeArrangement Arrangement { get; set; }
@@ -81,10 +83,10 @@ namespace Northwoods.Go.Layout
 
         public override void PerformLayout()
         {
-            if (Network == null)
+            if (Network == null || Network == built)
             {
                 if (Document == null) return;
-                Network = CreateNetwork();
+                Network = built = CreateNetwork();
                 Network.AddNodesAndLinksFromCollection(Document, true);
             }
             RaiseProgress(0);

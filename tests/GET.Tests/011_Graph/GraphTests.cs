@@ -58,7 +58,10 @@ namespace GET.Tests.ClientAppGraph
         [Fact]
         public void HierarchicalLayoutPutsOwnersAboveWhatTheyOwn()
         {
-            var conv = Convert(new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom });
+            var layout = new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom };
+            Convert(layout);
+            // a second run with the same layout (the graph window's Apply, its history) lays out the new document
+            var conv = Convert(layout);
 
             float[] y = new[] { "Holding", "Acme", "Sub" }.Select(name => Node(conv, name).Center.Y).ToArray();
             Assert.True(y[0] < y[1] && y[1] < y[2], string.Join(" ", y));
