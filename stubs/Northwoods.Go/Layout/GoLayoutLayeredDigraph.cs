@@ -1,6 +1,7 @@
 // Stand-in for Northwoods GoDiagram (Northwoods.Go.Layout): own code written from the GET client's calls.
 // A plain layered (Sugiyama-style) layout: links pointing back are turned round, nodes get layers
-// (longest path from the sources unless a subclass assigns them), are ordered within each layer
+// (numbered down to 0 along the links, longest path from the sources unless a subclass assigns them; the highest
+// layer comes first in DirectionOption, layer 0 last), are ordered within each layer
 // by depth-first order, then by the average position of their neighbours to cut crossings, then
 // placed side by side and pulled toward their neighbours, layer after layer in DirectionOption.
 using System;
@@ -128,7 +129,8 @@ namespace Northwoods.Go.Layout
             }
         }
 
-        /// <summary>Sources on layer 0; every other node one layer below its lowest predecessor.</summary>
+        /// <summary>Every node one layer past its farthest predecessor from the sources, numbered back so that the last
+        /// layer is 0.</summary>
         protected virtual void AssignLayers()
         {
             var pending = Network.Nodes.ToDictionary(n => n, n => n.Links.Count(l => l.Lower == n));
@@ -143,13 +145,15 @@ namespace Northwoods.Go.Layout
                     if (--pending[l.Lower] == 0) ready.Enqueue(l.Lower);
                 }
             }
+            int last = Network.Nodes.Max(n => n.Layer);
+            foreach (var n in Network.Nodes) n.Layer = last - n.Layer;
         }
 
         private void BuildLayers()
         {
             int min = Network.Nodes.Min(n => n.Layer), max = Network.Nodes.Max(n => n.Layer);
             layers = Enumerable.Range(min, max - min + 1).Select(i => new List<GoLayoutLayeredDigraphNode>()).ToList();
-            foreach (var n in Network.Nodes) layers[n.Layer - min].Add(n);
+            foreach (var n in Network.Nodes) layers[max - n.Layer].Add(n);
         }
 
         /// <summary>Orders each layer as a depth-first walk (along or against the links) meets the nodes.</summary>
@@ -158,7 +162,7 @@ namespace Northwoods.Go.Layout
             bool outward = InitializeOption == GoLayoutLayeredDigraphInitIndices.DepthFirstOut;
             var seen = new HashSet<GoLayoutLayeredDigraphNode>();
             var order = new List<GoLayoutLayeredDigraphNode>();
-            foreach (var start in Network.Nodes.OrderBy(n => outward ? n.Layer : -n.Layer))
+            foreach (var start in Network.Nodes.OrderBy(n => outward ? -n.Layer : n.Layer))
             {
                 var stack = new Stack<GoLayoutLayeredDigraphNode>();
                 stack.Push(start);
@@ -222,7 +226,7 @@ namespace Northwoods.Go.Layout
 
         private static IEnumerable<GoLayoutLayeredDigraphNode> Neighbours(GoLayoutLayeredDigraphNode n, bool above)
         {
-            return n.Links.Select(l => l.FromNode == n ? l.ToNode : l.FromNode).Where(m => above ? m.Layer < n.Layer : m.Layer > n.Layer);
+            return n.Links.Select(l => l.FromNode == n ? l.ToNode : l.FromNode).Where(m => above ? m.Layer > n.Layer : m.Layer < n.Layer);
         }
 
         /// <summary>Pulls each node toward the median column of its neighbours, keeping order and spacing.</summary>

@@ -16,10 +16,10 @@ namespace GET.Tests.ClientAppGraph
 {
     public class GraphTests
     {
-        // Holding owns Acme, Acme owns Sub; the nodes' levels are 1, 0 and -1.
+        // Holding owns Acme, Acme owns Sub; the nodes' levels are their depths, 0, 1 and 2.
         private static BONetwork<BOEntity> Network()
         {
-            var n = new[] { "Holding", "Acme", "Sub" }.Select((name, i) => new BONode<BOEntity>(i + 1, TestDictionary.NewCompany(i + 1, name, 10 * (i + 1))) { Level = 1 - i }).ToList();
+            var n = new[] { "Holding", "Acme", "Sub" }.Select((name, i) => new BONode<BOEntity>(i + 1, TestDictionary.NewCompany(i + 1, name, 10 * (i + 1))) { Level = i }).ToList();
             var owns = BODictionary.GetRelationDef("Owns");
             var e = new[] { 0, 1 }.Select(i => new BOEdge<BORelation>(i + 1, new BORelation(owns, i + 1, n[i].Data, n[i + 1].Data), n[i], n[i + 1], true, 1f)).ToList();
             return new BONetwork<BOEntity>(0, null, 0, n.Cast<INetNode>(), e.Cast<INetEdge>());

@@ -21,8 +21,9 @@ namespace GET.Tests.GoVisualLib
         public void VisualOperation_RenderLayout_PutsNodesOnTheirLevels()
         {
             var g = new DataGraph();
-            var v = new[] { 3, 4, 4 }.Select((level, i) => new AVertex(new VEntity(Entity("N" + i, i + 1)) { level = level })).ToList();
+            var v = new[] { 4, 3, 3 }.Select((level, i) => new AVertex(new VEntity(Entity("N" + i, i + 1)) { level = level })).ToList();
             v.ForEach(g.AddVertex);
+            // an owner is a level above what it owns (LevelGraph), and the higher layers are drawn first, from the top;
             // v2 -> v0 runs against the levels: the levels, not the links, decide the layers.
             g.AddEdge(v[0], v[1], 1, null);
             g.AddEdge(v[2], v[0], 1, null);
@@ -31,7 +32,7 @@ namespace GET.Tests.GoVisualLib
             var layout = new VisualOperation().RenderLayout(g, view, null);
 
             var n = v.Select(x => view.Document.OfType<GoNodeH>().Single(h => h.id == x.Data.ID)).ToList();
-            Assert.Equal(new[] { 0, 1, 1 }, n.Select(x => layout.Network.FindNode(x).Layer));
+            Assert.Equal(new[] { 1, 0, 0 }, n.Select(x => layout.Network.FindNode(x).Layer));
             Assert.True(n[1].Top > n[0].Bottom && n[1].Top == n[2].Top);
             Assert.False(n[1].Bounds.IntersectsWith(n[2].Bounds));
         }
