@@ -176,14 +176,19 @@ namespace Com.Sydevan.GET.ClientApp
 
         /// <summary>
         /// The getter returns the last tracked form that was added or activated. The setter only
-        /// asks the form to activate; the field updates when Activated fires.
+        /// asks the form to activate (a docked window through its panel, which brings its tab to the
+        /// front); the field updates when Activated fires.
         /// </summary>
         public static Form ActiveForm
         {
             get { return _lastActive; }
             set
             {
-                if (value != null)
+                if (value is DockContent content)
+                {
+                    content.Activate();
+                }
+                else if (value != null)
                 {
                     value.Activate();
                 }

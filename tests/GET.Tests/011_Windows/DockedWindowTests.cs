@@ -31,7 +31,8 @@ namespace GET.Tests.Windows
                 frame.Controls.Add(panel);
                 frame.Show();
                 // another document is open: the new one's page is not the first of the pane
-                new DockContent().Show(panel, DockState.Document);
+                DockContent other = new DockContent();
+                other.Show(panel, DockState.Document);
                 BasketWindow basket = new BasketWindow();
                 // the translation at construction leaves every window an empty tab text (UIDictionary.ApplyOnGETWindow)
                 basket.TabText = string.Empty;
@@ -44,6 +45,9 @@ namespace GET.Tests.Windows
                 Assert.True(loadedWhenShown);
                 Assert.Equal(basket.Parent.ClientSize, basket.Size);
                 Assert.Equal(basket.Text, WinLister.GetFormTitle(basket));
+                // a click on a window of the Windows menu's list (WinLister.ActiveForm) brings its tab to the front
+                WinLister.ActiveForm = other;
+                Assert.Same(other, panel.ActiveContent);
                 basket.Close();
                 Assert.DoesNotContain(basket, WinLister.Forms);
             }
