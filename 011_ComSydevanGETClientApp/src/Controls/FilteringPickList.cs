@@ -224,9 +224,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 if (filter != null)
                 {
                     UserFilter userFilter = new UserFilter(-1, filter, _task, name);
-                    // Only Viewer presets carry the control's name as TargetPostfix, which ties
-                    // them to one particular viewer.
-                    if (_task == UserFilterTask.Viewer)
+                    // Viewer and dashboard presets carry the control's name as TargetPostfix,
+                    // which ties them to one particular viewer or dashboard.
+                    if (_task == UserFilterTask.Viewer || _task == UserFilterTask.DashboardFilter)
                     {
                         userFilter.TargetPostfix = _name;
                     }

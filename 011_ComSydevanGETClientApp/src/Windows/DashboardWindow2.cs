@@ -14,6 +14,7 @@ using Com.Sydevan.GET.ClientApp.Controls.Dashboard;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
+using Com.Sydevan.Utilities;
 
 namespace Com.Sydevan.GET.ClientApp.Windows
 {
@@ -46,7 +47,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
 			_filter = new DashboardFilterControl { Dock = DockStyle.Fill };
 			_filter.ApplyFilter = OnApplyFilter;
-			_filter.RefreshDashboardDescription = () => Text = _T(_descriptor.TitleMnemonic);
+			_filter.RefreshDashboardDescription = () =>
+			{
+				Text = _T(_descriptor.TitleMnemonic);
+				_filter.InitializeDashboardFilter(_descriptor, null, DefaultPreset());
+			};
 			_table = new BOTableControlEx { Dock = DockStyle.Fill };
 			_table.SelectionChanged += TableSelectionChanged;
 			_table.ElementsDoubleClicked += TableDoubleClicked;
@@ -89,6 +94,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 		/// <summary>A condition every search of this window keeps, whatever the user's filter (null: none).</summary>
 		protected BOFilterNode FixedCondition { get; set; }
 		#endregion
+
+		/// <summary>
+		/// The preset last picked on this dashboard (the filter control keeps its ID in Dashboards.DefaultUserFilters), or null.
+		/// </summary>
+		private UserFilter DefaultPreset()
+		{
+			Parameters defaults = new Parameters(Messaging.SettingsData.GetValueOrDefault("Dashboards.DefaultUserFilters", string.Empty), ';', "=");
+			return defaults.ContainsParameter(_descriptor.Name) ? Messaging.UserFilters.Find(f => f.ID.ToString() == defaults[_descriptor.Name]) : null;
+		}
 
 		/// <summary>
 		/// Reloads the grid with the last filter when NeedsRefresh is set.

@@ -5,8 +5,14 @@ using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Com.Sydevan.GET.ClientComponents;
+using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace GET.Tests.Windows
@@ -21,15 +27,20 @@ namespace GET.Tests.Windows
             this.server = server;
         }
 
-        [Fact]
-        public void ADashboardShowsTheValuesOfItsEntityColumns()
+        /// <summary>A shipped dashboard (their dependencies are read once per process, as the program does), as its menu item opens it.</summary>
+        DashboardWindow2 Open(string name)
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
-            // The shipped dashboards: their dependencies are read once per process, as the program does.
             DashboardLoadError error;
             Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Dashboards.xml"), out error));
-            DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk"), null, null);
+            return new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == name), null, null);
+        }
+
+        [Fact]
+        public void ADashboardShowsTheValuesOfItsEntityColumns()
+        {
+            DashboardWindow2 window = Open("CompanyRisk");
 
             // the window's search, its worker's two halves run in place
             BOFilter filter = (BOFilter)Reflect.Call(window, "BuildFilter", new BOFilterNode[0], null);
@@ -43,6 +54,45 @@ namespace GET.Tests.Windows
             Assert.Contains("3", arbelo);
             Assert.Contains("120", arbelo);
             window.Dispose();
+        }
+
+        [Fact]
+        public void ADashboardsTextFilterIsSavedAsAPresetThatIsListedAndPickedBackAfterAReset()
+        {
+            ClientSettings.EnableFilterPresets = true;
+            DashboardWindow2 window = Open("ProjectRisk");
+            MessagingError error;
+            Assert.True(Messaging.GetUserSettings(out error));
+            Func<TextBox> name = () => SignedIn.All(window).OfType<TextBox>().SingleOrDefault(t => (t.Tag as DashboardFilterItemDescriptor)?.SortProperty.Name == "NAME");
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) => Application.OpenForms.OfType<CmTextInputBox>().ToList().ForEach(f =>
+            {
+                SignedIn.All(f).OfType<TextBox>().Single().Text = "Rail only";
+                f.DialogResult = DialogResult.OK;
+            });
+            try
+            {
+                window.Show();
+                name().Text = "Rail";
+                answer.Start();
+                window.BeginInvoke((Action)((Button)window.Controls.Find("btnNewItem", true).Single()).PerformClick);
+                CaseHomePageTests.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
+                answer.Stop();
+
+                // Reset rebuilds the fields empty; the preset, listed for this dashboard, gives its text back.
+                ((Button)window.Controls.Find("resetFilterBtn", true).Single()).PerformClick();
+                Assert.Equal("", name().Text);
+                RadDropDownList presets = SignedIn.All(window).OfType<RadDropDownList>().Single();
+                presets.SelectedIndex = 0;
+                presets.SelectedIndex = presets.Items.IndexOf(presets.Items.Single(i => i.Text == "Rail only"));
+                Assert.Equal("Rail", name().Text);
+            }
+            finally
+            {
+                answer.Dispose();
+                window.Dispose();
+                Messaging.UserFilters.Where(f => f.Name == "Rail only").ToList().ForEach(f => Messaging.RemoveUserFilter(f, out error));
+            }
         }
     }
 }
