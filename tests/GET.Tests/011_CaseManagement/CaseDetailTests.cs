@@ -4,12 +4,13 @@ using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
+using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
 {
-    /// <summary>A case's window, as the home page opens it: its description validated, its report.</summary>
+    /// <summary>A case's window, as the home page opens it: its description validated, what a Guest may do, its report.</summary>
     [Collection("GETServer")]
     public class CaseDetailTests
     {
@@ -43,6 +44,31 @@ namespace GET.Tests.CaseManagement
                     Assert.True(view.ValidateChildren());
                 }
             });
+        }
+
+        [Fact]
+        public void ACaseGuestCanNeitherCommentNorLinkNorEditTheDescription()
+        {
+            // bruno is a Guest of the case-management roles
+            Messaging.Disconnect();
+            Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
+            try
+            {
+                CaseHomePageTests.OnUIThread(() =>
+                {
+                    using (CaseManagementUpdateCaseShowDetailView view = Open(1))
+                    {
+                        Func<string, Control> field = name => (Control)typeof(CaseManagementUpdateCaseShowDetailView).GetField(name, Reflect.Any).GetValue(view);
+                        Assert.False(field("buttonAddComment").Enabled);
+                        Assert.False(field("btnAddLink").Enabled);
+                        Assert.True(((TextBoxBase)field("txtDescription")).ReadOnly);
+                    }
+                });
+            }
+            finally
+            {
+                Messaging.Disconnect();
+            }
         }
 
         [Fact]

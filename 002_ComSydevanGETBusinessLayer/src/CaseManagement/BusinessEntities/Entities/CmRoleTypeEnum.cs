@@ -17,7 +17,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
         Unknown = NONE,
         CaseReadOnlyRole = GUEST,
         CaseAdministratorRole = SUPERVISOR,
-        Admin = SUPERVISOR,
+        Admin = GUEST,
         CeSuprv = SUPERVISOR
     }
 }
