@@ -27,6 +27,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             _sections = new CheckedListBox();
             _sections.SetBounds(12, 12, 296, 200);
             _sections.CheckOnClick = true;
+            _sections.FormattingEnabled = true;
+            _sections.Format += (s, e) => e.Value = TranslationDictionary.TranslateKey("m_ReportSection_" + e.ListItem);
             foreach (optReportSection section in Enum.GetValues(typeof(optReportSection)))
             {
                 // Every section is printed unless the user unticks it.

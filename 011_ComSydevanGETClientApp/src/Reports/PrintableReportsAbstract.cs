@@ -24,8 +24,9 @@ namespace Com.Sydevan.GET.ClientApp.Reports
         private const int BulletSize = 12;
 
         /// <summary>
-        /// The alert rows: alName, alValue, alMinMax, alPicture (the level's bullet), alRowColor
-        /// and alParent (true for a group's own row).
+        /// The alert rows: alName, alValue, alMinMax (the value too: the contract report shows it under
+        /// "Global value"), alPicture (the level's bullet), alRowColor and alParent (true for a group's
+        /// own row).
         /// </summary>
         protected DataTable dtAlerts;
 
@@ -85,7 +86,7 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             double level;
             double? norm = double.TryParse(Convert.ToString(row["alertNorm"], CultureInfo.CurrentCulture), NumberStyles.Float, CultureInfo.CurrentCulture, out level)
                 && !double.IsNaN(level) ? (double?)Math.Max(0, Math.Min(1, level)) : null;
-            dtAlerts.Rows.Add(_T("m_property_" + row["alertName"]), row["alertValue"], row["alertMax"],
+            dtAlerts.Rows.Add(_T("m_property_" + row["alertName"]), row["alertValue"], row["alertValue"],
                 Bullet(norm.HasValue ? gradient.GetColor(norm.Value) : Color.Silver),
                 parent ? Color.Gainsboro : Color.White, parent);
         }

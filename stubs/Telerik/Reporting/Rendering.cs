@@ -350,10 +350,12 @@ namespace Telerik.Reporting
             foreach (List<Placed> page in LayoutPages())
             {
                 Bitmap bmp = new Bitmap(Math.Max(1, w), Math.Max(1, h));
-                bmp.SetResolution(72 * scale, 72 * scale);
+                // A point is a pixel, scaled: Mono's DrawString places text as if a point were a pixel whatever the resolution.
+                bmp.SetResolution(72, 72);
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
                     g.Clear(Color.White);
+                    g.ScaleTransform(scale, scale);
                     DrawPage(g, page);
                 }
                 result.Add(bmp);

@@ -1,14 +1,22 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
+using Com.Sydevan.GET.ClientApp.Windows.Reporting;
+using Com.Sydevan.GET.ClientComponents.PrintableReports;
+using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
+using GET.Tests.Runtime;
 using GET.Tests.Windows;
 using Xunit;
 
@@ -78,6 +86,49 @@ namespace GET.Tests.Frame
                 close.Stop();
                 Assert.Empty(boxes);
                 Assert.Single(fw.frameworkDockPanel.Contents.OfType<RiskEvolutionWindow>());
+            }
+        }
+
+        [Fact]
+        public void TheReportEntryOfEachTypeOpensItsReport()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // the shipped layouts, where the reports look for them
+            Directory.CreateDirectory(ClientSettings.ReportsPath);
+            foreach (string file in Directory.GetFiles(Path.Combine(RuntimeFilesTests.Bin, "Reports")))
+                File.Copy(file, Path.Combine(ClientSettings.ReportsPath, Path.GetFileName(file)), true);
+            Dictionary<string, int> first = new Dictionary<string, int> { { "Company", 1 }, { "Person", 6 }, { "Project", 13 }, { "Contract", 16 } };
+            var entries = XDocument.Load(Path.Combine(RuntimeFilesTests.Bin, "config", "UI.Flows.xml")).Root.Elements("ContextEntity")
+                .SelectMany(c => c.Descendants("MenuEntry").Where(e => (string)e.Attribute("task") == "Reporting").Select(e => new { Type = (string)c.Attribute("target"), Parms = (string)e.Attribute("parms") })).ToList();
+            Assert.Equal(first.Keys.OrderBy(k => k), entries.Select(e => e.Type).OrderBy(k => k));
+
+            // the sections dialog is answered with the overall scores; any other box is a failure
+            List<string> boxes = new List<string>();
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f =>
+            {
+                CheckedListBox sections = f.Controls.OfType<CheckedListBox>().SingleOrDefault();
+                if (sections == null)
+                {
+                    boxes.Add(f.Text);
+                    f.Close();
+                    return;
+                }
+                for (int i = 0; i < sections.Items.Count; i++)
+                    sections.SetItemChecked(i, (optReportSection)sections.Items[i] == optReportSection.projectoverallscores);
+                f.DialogResult = DialogResult.OK;
+            });
+            using (FrameworkWindow fw = new FrameworkWindow())
+            {
+                answer.Start();
+                foreach (var entry in entries)
+                    typeof(FrameworkWindow).GetMethod("ContextTaskReporting", Any).Invoke(fw, new object[] { "Reporting", new BOList(new BOEntity(BODictionary.GetEntityDef(entry.Type), first[entry.Type])), entry.Parms, fw.frameworkDockPanel });
+                Func<int> reports = () => fw.frameworkDockPanel.Contents.Count(c => c is EntityBusinessCardReportWindow || c is EnhanceReportWindow);
+                CaseHomePageTests.PumpUntil(() => reports() == entries.Count || boxes.Any());
+                answer.Stop();
+                Assert.Empty(boxes);
+                Assert.Equal(entries.Count, reports());
             }
         }
     }
