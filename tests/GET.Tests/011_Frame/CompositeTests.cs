@@ -66,6 +66,21 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
+        public void TheRiskCalculationResultOffersTheContractsOfTheProjectShown()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // as History > Risk calculation result opens it: the first program, its first project (Harbour Renewal, one contract)
+            using (RiskCalculationResultWindow window = new RiskCalculationResultWindow())
+            {
+                window.Show();
+                Control contracts = window.Controls.Find("radddlContractName", true).Single();
+                Assert.Equal("Quay wall works", contracts.Text);
+                Assert.True(contracts.Enabled);
+            }
+        }
+
+        [Fact]
         public void TheDirectHierarchyViewAndTheRiskEvolutionAsContractorOpenOnACompany()
         {
             server.SignIn();

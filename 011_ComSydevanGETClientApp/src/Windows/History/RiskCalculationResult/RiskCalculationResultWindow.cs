@@ -1183,6 +1183,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
             this.radRBProject.Text = "m_Project";
             this.radRBProject.ToggleStateChanged += new Telerik.WinControls.UI.StateChangedEventHandler(this.radRBProject_ToggleStateChanged);
             // radRBContract
+            this.radRBContract.Enabled = false;
             this.radRBContract.Location = new System.Drawing.Point(22, 45);
             this.radRBContract.Name = "radRBContract";
             this.radRBContract.Size = new System.Drawing.Size(77, 18);
