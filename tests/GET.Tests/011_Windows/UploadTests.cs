@@ -77,6 +77,28 @@ namespace GET.Tests.Windows
             Directory.Delete(dir, true);
         }
 
+        [Fact]
+        public void AnUploadSelectedInTheStatusListCanStillBeCancelledAfterTheListIsRefreshed()
+        {
+            using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
+            {
+                status.Show();
+                DataUpload sent = new DataUpload { ID = 7, FileName = "big.xml", OpID = "OP1", Status = UploadStatus.Sending };
+                status.UploadCtrlTransfer.Data = new List<DataUpload> { new DataUpload { ID = 6, FileName = "done.xml", OpID = "OP1", Status = UploadStatus.Processed }, sent };
+                MethodInfo update = typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic);
+                update.Invoke(status, new object[] { false, null });
+                DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == sent).Cells[1];
+
+                // each progress tick of the transfer refreshes the list
+                update.Invoke(status, new object[] { false, null });
+                Button cancel = (Button)Field(status, "btnCancel");
+                Assert.True(cancel.Enabled);
+                cancel.PerformClick();
+                Assert.Equal(UploadStatus.Cancelled, sent.Status);
+            }
+        }
+
         static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);

@@ -22,6 +22,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         private Font boldFont;
         private bool exanteMode;
         private int? selectedFileId = null;
+        private bool refreshing;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UploadTransferXMLWindow"/> class.
@@ -466,6 +467,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void dgViewTransfer_SelectionChanged(object sender, System.EventArgs e)
         {
+            // Each refresh of the list rebinds the grid, which drops the selection: the upload
+            // the user selected is kept by its ID, which UpdateContent selects again.
+            if (!this.refreshing && this.dgViewTransfer.SelectedRows.Count > 0)
+                this.selectedFileId = (this.dgViewTransfer.SelectedRows[0].DataBoundItem as DataUpload).ID;
+            this.RefreshCancelButtonState();
         }
 
         private void RefreshCancelButtonState()
@@ -690,6 +696,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
 
             // Retrieve datas to fill dataGridView
             this.dgViewTransfer.SuspendLayout();
+            this.refreshing = true;
             // Clearing the data source first makes the grid drop its old rows before a fresh copy
             // of the list is bound.
             this.dgViewTransfer.DataSource = null;
@@ -735,11 +742,18 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             else
                 this.btnCancel.Enabled = false;
 
+            this.refreshing = false;
             if (this.selectedFileId != null)
             {
                 DataGridViewRow row = this.LocateRowByFileId(this.selectedFileId);
                 if (row != null)
+                {
                     this.dgViewTransfer.CurrentCell = row.Cells[0];
+                    // The grid may already stand on that cell: the row and the Cancel button are
+                    // set whether or not the selection changes.
+                    row.Selected = true;
+                    this.RefreshCancelButtonState();
+                }
             }
 
         }
