@@ -70,7 +70,7 @@ namespace GET.Tests.Windows
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
-            DataDeliveryStatisticsWindow window = new DataDeliveryStatisticsWindow();
+            DataDeliveryStatisticsWindow window = new DataDeliveryStatisticsWindow { Size = new System.Drawing.Size(840, 560) };
             window.Show();
             DateTimePicker[] period = SignedIn.All(window).OfType<DateTimePicker>().ToArray();
             period[0].Value = new DateTime(2000, 1, 1);
@@ -86,6 +86,8 @@ namespace GET.Tests.Windows
             Assert.NotEmpty(detail.Columns);
             Assert.Equal(window.Data.ProjectNumber.Rows.Count, detail.Rows.Count);
             Assert.NotEqual(0, window.Data.ProjectNumber.Rows.Count);
+            // beside the overall chart, the details chart (one bar pair per category) has as much room at least
+            Assert.InRange(window.Controls.Find("radChartViewDetails", true).Single().Width, window.Controls.Find("radChartViewOverall", true).Single().Width, int.MaxValue);
             window.Close();
         }
     }

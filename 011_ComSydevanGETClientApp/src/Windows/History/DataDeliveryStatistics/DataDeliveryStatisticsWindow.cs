@@ -50,7 +50,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 			_gridDetail.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) ShowProjectList(_gridDetail.Rows[e.RowIndex]); };
 			_chart = new UcDeliveryImpactChart { Dock = DockStyle.Fill };
 
-			SplitContainer bottom = new SplitContainer { Dock = DockStyle.Fill };
+			// The detail (one count per kind of change) keeps a narrow column; the chart takes the rest, for its overall
+			// and its details charts side by side.
+			SplitContainer bottom = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel2 };
+			Load += (s, e) => bottom.SplitterDistance = Math.Max(bottom.Panel1MinSize, bottom.Width - 160);
 			bottom.Panel1.Controls.Add(_chart);
 			bottom.Panel2.Controls.Add(_gridDetail);
 			SplitContainer main = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
