@@ -6,6 +6,7 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
@@ -75,6 +76,13 @@ namespace GET.Tests.CaseManagement
             ICaseManagementValidator validator = new CaseManagementValidator();
             Assert.True(validator.IsCaseIdSearchValidInput(""));
             Assert.False(validator.IsFilterNameValidInput("my filter"));
+        }
+
+        [Fact]
+        public void AStatisticsAverageIsShownWithTheDecimalPlacesAsked()
+        {
+            // as the case statistics write the server's averages (fr-FR, one decimal place)
+            Assert.Equal("32,9", "32.9132690881192".SetCurrencyTextFormat("fr-FR", 1));
         }
     }
 }

@@ -273,8 +273,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
             cultureinfo.NumberFormat.CurrencyGroupSeparator = CurrencyGroupSeparator;
             cultureinfo.NumberFormat.CurrencyDecimalDigits = decimalPlaces;
             // Dots are turned into commas before parsing, so "12.50" and "12,50" both parse as
-            // twelve and a half with the comma decimal separator.
-            return System.Convert.ToDecimal(value.Replace(".", ",").Trim(), cultureinfo).ToString(cultureinfo);
+            // twelve and a half with the comma decimal separator; it is shown with decimalPlaces
+            // decimals at most.
+            return System.Math.Round(System.Convert.ToDecimal(value.Replace(".", ",").Trim(), cultureinfo), decimalPlaces).ToString(cultureinfo);
         }
     }
 }
