@@ -5,6 +5,7 @@ using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -27,7 +28,7 @@ namespace GET.Tests.CaseManagement
             new CaseManagementUpdateCaseDetailsController(view);
             view.RefreshComponent();
             view.Show();
-            CaseHomePageTests.PumpUntil(() => view.CaseEntityRiskEvolutionTable != null && CaseHomePageTests.Loaded(view));
+            SignedIn.PumpUntil(() => view.CaseEntityRiskEvolutionTable != null && CaseHomePageTests.Loaded(view));
             return view;
         }
 
@@ -35,7 +36,7 @@ namespace GET.Tests.CaseManagement
         public void TheDescriptionIsValidatedAsTheWindowCloses()
         {
             server.SignIn();
-            CaseHomePageTests.OnUIThread(() =>
+            SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(2))
                 {
@@ -49,7 +50,7 @@ namespace GET.Tests.CaseManagement
         public void TheReportOfAStoredCaseHasItsNumberAndItsRiskEvolution()
         {
             server.SignIn();
-            CaseHomePageTests.OnUIThread(() =>
+            SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -31,62 +30,51 @@ namespace GET.Tests.CaseManagement
             this.server = server;
         }
 
-        internal static void PumpUntil(Func<bool> done, int seconds = 20)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (!done() && w.Elapsed.TotalSeconds < seconds)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void WelcomeSavesAFilterUnderANewName()
         {
             server.SignIn();
-            // The view's workers report back through the UI thread's context, as in the program.
-            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            CaseManagementHomepageView view = new CaseManagementHomepageView { CmFilter = null, Entity = null };
-            new CaseManagementHomePageController(view);
-            // As in the program, an exception on the UI thread goes to the thread-exception handler, not up the loop.
-            System.Threading.ThreadExceptionEventHandler record = (s, e) => Console.WriteLine("UI thread: " + e.Exception.Message);
-            Application.ThreadException += record;
-            try
+            SignedIn.OnUIThread(() =>
             {
-                view.Show();
-
-                // The name box is answered as a user would: a name, then OK; the confirmation is closed.
-                Timer answer = new Timer { Interval = 100 };
-                answer.Tick += (s, e) =>
+                CaseManagementHomepageView view = new CaseManagementHomepageView { CmFilter = null, Entity = null };
+                new CaseManagementHomePageController(view);
+                // As in the program, an exception on the UI thread goes to the thread-exception handler, not up the loop.
+                System.Threading.ThreadExceptionEventHandler record = (s, e) => Console.WriteLine("UI thread: " + e.Exception.Message);
+                Application.ThreadException += record;
+                try
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != view && f.Modal).ToList())
+                    view.Show();
+
+                    // The name box is answered as a user would: a name, then OK; the confirmation is closed.
+                    Timer answer = new Timer { Interval = 100 };
+                    answer.Tick += (s, e) =>
                     {
-                        TextBox name = SignedIn.All(f).OfType<TextBox>().FirstOrDefault();
-                        if (f.GetType().Name == "CmTextInputBox" && name != null)
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != view && f.Modal).ToList())
                         {
-                            name.Text = "Weekly review";
-                            f.DialogResult = DialogResult.OK;
+                            TextBox name = SignedIn.All(f).OfType<TextBox>().FirstOrDefault();
+                            if (f.GetType().Name == "CmTextInputBox" && name != null)
+                            {
+                                name.Text = "Weekly review";
+                                f.DialogResult = DialogResult.OK;
+                            }
+                            else
+                                f.Close();
                         }
-                        else
-                            f.Close();
-                    }
-                };
-                answer.Start();
-                Button newFilter = (Button)view.Controls.Find("btnNewItem", true).Single();
-                view.BeginInvoke((Action)newFilter.PerformClick);
-                Func<bool> saved = () => Messaging.GetCaseManagementUserFilters(null).Any(f => f.FilterName == "Weekly review");
-                PumpUntil(saved);
-                answer.Stop();
-                Assert.True(saved());
-            }
-            finally
-            {
-                view.Dispose();
-                Application.ThreadException -= record;
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-            }
+                    };
+                    answer.Start();
+                    Button newFilter = (Button)view.Controls.Find("btnNewItem", true).Single();
+                    view.BeginInvoke((Action)newFilter.PerformClick);
+                    Func<bool> saved = () => Messaging.GetCaseManagementUserFilters(null).Any(f => f.FilterName == "Weekly review");
+                    SignedIn.PumpUntil(saved);
+                    answer.Stop();
+                    Assert.True(saved());
+                }
+                finally
+                {
+                    view.Dispose();
+                    Application.ThreadException -= record;
+                }
+            });
         }
 
         [Fact]
@@ -145,7 +133,7 @@ namespace GET.Tests.CaseManagement
 
                 // the user comes back to the home page's tab
                 view.Activate();
-                PumpUntil(() => asked, 10);
+                SignedIn.PumpUntil(() => asked, 10);
                 answer.Stop();
 
                 Assert.True(asked);
@@ -165,7 +153,7 @@ namespace GET.Tests.CaseManagement
                 // as the home page searches again once the case window is closed (ShowCaseDetailWindow)
                 view.SetFilterFromSearchFields(true);
                 view.SearchView();
-                PumpUntil(listed);
+                SignedIn.PumpUntil(listed);
 
                 Assert.True(listed());
             });
@@ -174,7 +162,7 @@ namespace GET.Tests.CaseManagement
         /// <summary>Runs a test in a frame's dock panel, the workers reporting back through the UI thread's context.</summary>
         static void InFrame(Action<DockPanel> test)
         {
-            OnUIThread(() =>
+            SignedIn.OnUIThread(() =>
             {
                 using (Form frame = new Form())
                 {
@@ -184,21 +172,6 @@ namespace GET.Tests.CaseManagement
                     test(panel);
                 }
             });
-        }
-
-        /// <summary>Runs a test with the workers reporting back through the UI thread's context, as in the program.</summary>
-        internal static void OnUIThread(Action test)
-        {
-            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
-            {
-                test();
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-            }
         }
 
         /// <summary>Whether a window's loading is over: its wait window closed, its controls enabled again.</summary>
@@ -213,7 +186,7 @@ namespace GET.Tests.CaseManagement
             CaseManagementHomepageView view = new CaseManagementHomepageView { CmFilter = null, Entity = null };
             new CaseManagementHomePageController(view);
             view.Show(panel, DockState.Document);
-            PumpUntil(() => view.CasesTable != null && Loaded(view));
+            SignedIn.PumpUntil(() => view.CasesTable != null && Loaded(view));
             return view;
         }
     }

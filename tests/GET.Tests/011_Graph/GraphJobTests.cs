@@ -6,16 +6,15 @@ using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
-using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
-using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
 using Northwoods.Go;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.ClientAppGraph
@@ -27,8 +26,7 @@ namespace GET.Tests.ClientAppGraph
         {
             server.SignIn();
             // the executors load the columns the user's settings name for each type
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
-            try { UserSettings.Load(file); } catch (SettingsException) { UserSettings.SetDefaults(file); }
+            SignedIn.LoadWindowSettings();
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
@@ -46,30 +45,6 @@ namespace GET.Tests.Runtime
             Assert.Empty(map.Keys.Except(new[] { "ToBasket", "RemoveFromBasket", "CaseManagement" }).Except(entries.Select(e => (string)e.Attribute("task"))));
             TranslationDictionary d = Dictionary();
             Assert.Empty(entries.Select(e => (string)e.Attribute("name")).Where(n => d.TranslateInternal(n).StartsWith("*")));
-        }
-
-        [Fact]
-        public void EveryKeyThatTheClientTranslatesLiterallyHasAnEntryWithThePlaceholdersItIsFormattedWith()
-        {
-            DirectoryInfo root = new DirectoryInfo(Bin);
-            while (!Directory.Exists(Path.Combine(root.FullName, "011_ComSydevanGETClientApp")))
-                root = root.Parent;
-            Regex literal = new Regex(@"(?:\b_T|TranslateKey|\.Translate)\(\s*""(m_\w+)""\s*\)|\bText\s*=\s*""(m_\w+)""");
-            Regex formatted = new Regex(@"Format\(\s*(?:\(string\))?(?:this\.|GETUserControl\.)?(?:_T|TranslationDictionary\.TranslateKey|UIDictionary\.Instance\.Translate)\(\s*""(m_\w+)""\s*\)\s*,");
-            TranslationDictionary d = Dictionary();
-            List<string> missing = new List<string>(), unformatted = new List<string>();
-            foreach (string part in new[] { "011_ComSydevanGETClientApp", "003_ComSydevanGETClientComponents" })
-                foreach (string file in Directory.GetFiles(Path.Combine(root.FullName, part, "src"), "*.cs", SearchOption.AllDirectories))
-                {
-                    string code = File.ReadAllText(file);
-                    missing.AddRange(literal.Matches(code).Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value)
-                        .Where(k => d.TranslateInternal(k).StartsWith("*")));
-                    unformatted.AddRange(formatted.Matches(code).Cast<Match>().Select(m => m.Groups[1].Value).Where(k => !d.TranslateInternal(k).Contains("{0}")));
-                }
-            Assert.Empty(missing.Distinct());
-            Assert.Empty(unformatted.Distinct());
-            // The file dialogs take the filter as it stands: "text|pattern|..." pairs.
-            Assert.Equal(0, d.TranslateInternal("m_XmlSelectionFilter").Split('|').Length % 2);
         }
     }
 

@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.ClientApp;
-using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
 using GET.Tests.BusinessLayer;
 using Xunit;
@@ -21,12 +19,8 @@ namespace GET.Tests.Windows
             saved.Append(TestDictionary.NewCompany(1, "A", 1));
             Assert.True(saved.SaveToFile(file, false));
 
-            // the table's default columns read the user settings: defaults, as the frame sets them for a user without a file
-            if (UserSettings.FileName == null)
-            {
-                try { UserSettings.Load(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())); }
-                catch (Exception) { UserSettings.SetDefaults(null); }
-            }
+            // the table's default columns read the user settings
+            SignedIn.LoadWindowSettings();
             BasketWindow basket = new BasketWindow();
             Assert.True(basket.LoadPool(file, true, false));
             Assert.Equal(1, basket.AddManyEntities(new[] { TestDictionary.NewCompany(1, "A", 1), TestDictionary.NewCompany(2, "B", 2) }));

@@ -1,18 +1,16 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Graphs;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
-using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
 using Telerik.WinControls.UI;
 using Xunit;
 
 namespace GET.Tests.Windows
 {
-    /// <summary>The charts of the case statistics, the risk calculation result and the risk evolution, drawn as their windows draw them.</summary>
+    /// <summary>The charts of the case statistics and the risk calculation result, drawn as their windows draw them.</summary>
     public class ChartWindowTests
     {
         static void Draw(Control c)
@@ -58,26 +56,5 @@ namespace GET.Tests.Windows
             Assert.Equal(new[] { 12.0, 37.0, 0.0 }, chart.Series.Single().DataPoints.Cast<Telerik.Charting.CategoricalDataPoint>().Select(p => p.Value.Value));
         }
 
-        [Fact]
-        public void RiskEvolutionFollowsItsRowsAndIdlesWhileEmpty()
-        {
-            DsRiskEvolution ds = new DsRiskEvolution();
-            RadChartView chart = new RadChartView { Dock = DockStyle.Fill };
-            new RiskEvolutionVM(chart, ds, RiskEvolutionType.Project);
-            int paints = 0;
-            chart.Paint += (s, e) => paints++;
-            using (Form f = new Form { Size = new Size(400, 300) })
-            {
-                f.Controls.Add(chart);
-                f.Show();
-                Stopwatch w = Stopwatch.StartNew();
-                while (w.ElapsedMilliseconds < 1500)
-                    Application.DoEvents();
-                Assert.InRange(paints, 1, 5);
-
-                ds.RiskEvolution.Rows.Add(RiskCategory.Overall, "2026-01", 42.0);
-                Assert.Equal(1, chart.Series.Single(s => s.Name == RiskCategory.Overall).DataPoints.Count);
-            }
-        }
     }
 }

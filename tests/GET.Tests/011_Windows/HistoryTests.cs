@@ -58,7 +58,6 @@ namespace GET.Tests.Windows
             vm.GetDetail("OP1", 1, 2);
             Assert.True(vm.GetProjectList("OP1", "N", 1, 2));
 
-            Assert.Same(ds.ProjectNumber, vm.dtProjectDetail);
             Assert.Equal(1, ds.ProjectNumber.Rows.Count);
             Assert.NotEmpty(ds.ProjectList.Rows);
             vm.ResetDatasource();

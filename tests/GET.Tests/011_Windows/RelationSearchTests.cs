@@ -1,14 +1,9 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.ClientApp;
-using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows;
 using GET.Tests.GETServer;
@@ -34,17 +29,6 @@ namespace GET.Tests.Windows
             public bool IsAdvanced { get; set; }
         }
 
-        /// <summary>
-        /// Under Mono every BackgroundWorker of the process reports back through one control, made on the thread that
-        /// first built a control (another test's, which no longer pumps): here the search reports back to the test's thread.
-        /// </summary>
-        sealed class TestThread : SynchronizationContext
-        {
-            readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
-            public override void Post(SendOrPostCallback d, object state) { posted.Enqueue(() => d(state)); }
-            public void Run() { Action a; while (posted.TryDequeue(out a)) a(); }
-        }
-
         static BOFilter Where(BODef def, string property, AtomicOperatorEnum op, object value)
         {
             return new BOFilter(def, new BOAtomicFilterNode(def.Properties[property], op, new[] { value }));
@@ -54,13 +38,7 @@ namespace GET.Tests.Windows
         public void SearchSendsTheLinkParentAndChildFiltersAsOneRelationFilter()
         {
             server.SignIn();
-            // as the frame at start: the icons of UI.Flows.xml (none here) and, for a user without a file, default settings
-            UIIconProvider.LoadIcons(ClientSettings.FlowDefinitionFileName);
-            if (UserSettings.FileName == null)
-            {
-                try { UserSettings.Load(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName())); }
-                catch (Exception) { UserSettings.SetDefaults(null); }
-            }
+            SignedIn.LoadWindowSettings();
             BORelationDef legal = BODictionary.GetRelationDef("LEGALLINK");
             RelationSearchWindow window = new RelationSearchWindow(legal, true);
             window.Show();
@@ -68,28 +46,14 @@ namespace GET.Tests.Windows
             Set(window, "_parentEntityPanel", Where(legal.SrcType, "COUNTRY", AtomicOperatorEnum.Equal, "AA"));
             Set(window, "_childentityPanel", Where(legal.DestType, "COUNTRY", AtomicOperatorEnum.Equal, "CC"));
 
-            TestThread thread = new TestThread();
-            SynchronizationContext saved = SynchronizationContext.Current;
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(thread);
-            try
-            {
-                typeof(RelationSearchWindow).GetMethod("SearchButtonClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(saved);
-                WindowsFormsSynchronizationContext.AutoInstall = true;
-            }
             // the result tree (RelationTreeViewControl) is internal to 011: its Relations are read by reflection
             object results = typeof(RelationSearchWindow).GetField("tcRelations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
             Func<BORelationList> relations = () => (BORelationList)results.GetType().GetProperty("Relations").GetValue(results);
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while ((relations() == null || relations().Count == 0) && DateTime.Now < end)
+            SignedIn.OnUIThread(() =>
             {
-                thread.Run();
-                Application.DoEvents();
-            }
+                typeof(RelationSearchWindow).GetMethod("SearchButtonClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { null, EventArgs.Empty });
+                SignedIn.PumpUntil(() => relations() != null && relations().Count > 0, 30);
+            });
 
             // 3 -> 1 (0.6) has a child in AA, 2 -> 5 (0.3) a parent in BB: only 1 -> 4 (1.0) matches all three filters
             Assert.Equal(new[] { 102 }, relations().Cast<BORelation>().Select(r => r.ID));

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
@@ -31,6 +33,49 @@ namespace GET.Tests.Windows
                 yield return k;
                 foreach (Control g in All(k))
                     yield return g;
+            }
+        }
+
+        /// <summary>
+        /// Runs a test with the workers reporting back to its thread, as the program's report back to its UI thread: under
+        /// Mono every WindowsFormsSynchronizationContext posts to the thread that first built a control, another test's.
+        /// </summary>
+        public static void OnUIThread(Action test)
+        {
+            SynchronizationContext before = SynchronizationContext.Current;
+            using (Control here = new Control())
+            {
+                here.CreateControl();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new ToThisThread(here));
+                try
+                {
+                    test();
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(before);
+                    WindowsFormsSynchronizationContext.AutoInstall = true;
+                }
+            }
+        }
+
+        sealed class ToThisThread : SynchronizationContext
+        {
+            readonly Control control;
+            public ToThisThread(Control control) { this.control = control; }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
+        }
+
+        /// <summary>Pumps the thread's messages until done, or for so many seconds.</summary>
+        public static void PumpUntil(Func<bool> done, int seconds = 20)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!done() && w.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
             }
         }
     }

@@ -32,19 +32,13 @@ namespace GET.Tests.Windows
             File.WriteAllText(Path.Combine(dir, "flows.xml"), "<FlowDefinition version=\"2.0\"><ContextEntity target=\"Company\"><One>" +
                 "<MenuEntry name=\"m_Card\" task=\"BusinessCard\"/></One><Many/></ContextEntity></FlowDefinition>");
             ClientSettings.Load(Path.Combine(dir, "settings.xml"), dir, dir, dir);
-            try { UserSettings.Load(Path.Combine(dir, "user.xml")); }
-            catch (Exception) { UserSettings.SetDefaults(null); }
+            SignedIn.LoadWindowSettings();
             FunctionRights<EUFunctionsEnum> rights = new FunctionRights<EUFunctionsEnum>();
             rights.SetRight(EUFunctionsEnum.Basket, true);
             typeof(UIMenuParser).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetProperty("FnRights").SetValue(null, rights);
             UIIconProvider.LoadIcons(Path.Combine(dir, "flows.xml"));
             UIMenuParser.Initialize(Path.Combine(dir, "flows.xml"), tasks);
             return dir;
-        }
-
-        static DataGridView Grid(Control c)
-        {
-            return c as DataGridView ?? c.Controls.Cast<Control>().Select(Grid).FirstOrDefault(g => g != null);
         }
 
         [Fact]
@@ -65,7 +59,7 @@ namespace GET.Tests.Windows
                 BOEntity company = TestDictionary.NewCompany(1, "A", 1);
                 BasketWindow basket = new BasketWindow();
                 basket.AddManyEntities(new[] { company });
-                DataGridView grid = Grid(basket);
+                DataGridView grid = SignedIn.All(basket).OfType<DataGridView>().First();
                 typeof(DataGridView).GetMethod("OnCellMouseClick", Any).Invoke(grid, new object[] {
                     new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) });
 

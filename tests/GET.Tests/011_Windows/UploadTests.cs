@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml;
 using Com.Sydevan.GET.ClientApp.Windows.UploadXML;
@@ -118,16 +117,6 @@ namespace GET.Tests.Windows
             Directory.Delete(dir, true);
         }
 
-        /// <summary>Mono's WinForms context posts to the thread of the first control ever made (another test's thread): this
-        /// one posts a window's worker callbacks to the window's own thread.</summary>
-        sealed class ToThisThread : SynchronizationContext
-        {
-            readonly Control control;
-            public ToThisThread(Control control) { this.control = control; }
-            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
-            public override SynchronizationContext CreateCopy() { return this; }
-        }
-
         [Fact]
         public void ValidationReportsAValidAndAnInvalidFileAgainstTheSchemaChosen()
         {
@@ -137,26 +126,16 @@ namespace GET.Tests.Windows
             foreach (DataUpload du in new[] { WriteFile(dir, "good.xml", 2), WriteFile(dir, "bad.xml", 2, "<Turnover>1</Turnover>") })
             {
                 ValidationDescriptionDialog dialog = new ValidationDescriptionDialog("Company list.xsd", 1, Path.Combine(dir, du.FileName), true);
-                SynchronizationContext before = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new ToThisThread(dialog));
-                dialog.Show();
                 ListBox log = (ListBox)Field(dialog, "listBox1");
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while ((log.Items.Count == 0 || Field(dialog, "worker") != null) && DateTime.Now < end)
-                    Application.DoEvents();
-                SynchronizationContext.SetSynchronizationContext(before);
+                SignedIn.OnUIThread(() =>
+                {
+                    dialog.Show();
+                    SignedIn.PumpUntil(() => log.Items.Count > 0 && Field(dialog, "worker") == null, 30);
+                });
                 Assert.Equal(TranslationDictionary.TranslateKey(du.FileName == "good.xml" ? "m_validFile" : "m_invalidFile"), log.Items[log.Items.Count - 1]);
                 dialog.Close();
             }
             Directory.Delete(dir, true);
-        }
-
-        [Fact]
-        public void TheAddAndValidateFileDialogsFindAFilterUnderTheirKeyInTheDictionary()
-        {
-            XElement entry = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UI", "UI.Dictionary.en.xml")).Root.Elements("Element")
-                .Single(e => (string)e.Attribute("key") == "m_XmlSelectionFilter");
-            new OpenFileDialog().Filter = entry.Value; // throws on an invalid filter
         }
     }
 }

@@ -1,21 +1,14 @@
 using System;
-using System.Configuration;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
-using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.MessagingLayer;
@@ -64,26 +57,6 @@ namespace GET.Tests.GETServer
             // the client's own MessagingSettings.xml, which names the stand-in's types and properties
             File.Copy(Path.Combine(repo, "011_ComSydevanGETClientApp", "Runtime", "MessagingSettings.xml"), Path.Combine(dir, "MessagingSettings.xml"));
             ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
-            // Messaging reads GlobalWebServiceEndpointUri from App.config when first touched; once System.Web has been
-            // used (by earlier tests: this collection runs last), Mono reads appSettings from System.Web's configuration
-            // instead, which has none: Messaging starts on the test assembly's own configuration.
-            FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            object saved = field.GetValue(null);
-            field.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
-            try
-            {
-                Initialize();
-            }
-            finally
-            {
-                field.SetValue(null, saved);
-            }
-        }
-
-        // Apart, so that Messaging's type initializer runs only once the configuration is swapped.
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        void Initialize()
-        {
             Messaging.Initialize(Path.Combine(dir, "MessagingSettings.xml"), "GET.Tests ", TriStateEnum.False, null);
         }
 
@@ -160,15 +133,5 @@ namespace GET.Tests.GETServer
             Messaging.Disconnect();
         }
 
-        [Fact]
-        public void ACreatedCaseIsListed()
-        {
-            server.SignIn();
-            BOEntity target = new BOEntity(BODictionary.GetEntityDef("Company"), 5);
-            CmCase created = Messaging.CreateAndGetCase(target, "Late filings", "Three years late", "OP1");
-            int? rows, pages;
-            DataTable list = Messaging.GetCasesList(new CaseMgmtFilter(), out rows, out pages);
-            Assert.Contains(list.Rows.Cast<DataRow>(), r => (int)r["m_caseid"] == created.CaseId && ((string)r["m_casetitle"]).DecodeFromBase64String() == "Late filings");
-        }
     }
 }

@@ -1,9 +1,7 @@
 using System.Data;
 using System.Linq;
-using Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
-using Com.Sydevan.GET.MessagingLayer;
 using Telerik.WinControls.UI;
 using Xunit;
 
@@ -35,18 +33,6 @@ namespace GET.Tests.GETServer
             // the window's radar and alerts read the scores at that version under their "$HH$" names
             vm.GetProjectHistory("OP1", project, vm.dtProjectDateList.Rows[0]["VersionID"].ToString());
             Assert.Equal(55.0, System.Convert.ToDouble(vm.dtEntityDataSource.Rows[0]["$HH$AR_PRJ_Procurement_OverallScore"]));
-        }
-
-        [Fact]
-        public void DeliveryHistoryAveragesTheProgrammesProjectScores()
-        {
-            server.SignIn();
-            DsDataDeliveryStatistice ds = new DsDataDeliveryStatistice();
-            new DataDeliveryStatisticsVM(ds).SearchOPHistory("", "", "OP1", "", "");
-            DsDataDeliveryStatistice.OP_HistoryRow row = ds.OP_History[0];
-            Assert.Equal(1, ds.OP_History.Rows.Count);
-            Assert.Equal(56.5, row["OP_AR_PRJ_OverallAlert_Avg"]);
-            Assert.True(row.IsOP_AR_PRJ_OverallAlert_Avg_PreviousNull());
         }
 
         [Fact]

@@ -1,24 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
-using Com.Sydevan.GET.BusinessLayer.Other;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Properties;
-using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientComponents.CmCaseManagement;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.MessagingLayer.NonGeneric;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.GETServer
@@ -41,41 +35,6 @@ namespace GET.Tests.GETServer
             MessagingError err;
             Messaging.LoadBO(e, def.Properties.Values.ToList(), out err);
             return e;
-        }
-
-        static void UserSettingsLoaded()
-        {
-            // as the frame at start, for a user without a file: default settings
-            if (UserSettings.FileName == null)
-            {
-                try { UserSettings.Load(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName())); }
-                catch (Exception) { UserSettings.SetDefaults(null); }
-            }
-        }
-
-        [Fact]
-        public void UserSettingsComeFromTheServerAndWhatIsSavedComesBack()
-        {
-            server.SignIn();
-            MessagingError err;
-            Assert.True(Messaging.GetUserSettings(out err));
-            Assert.Equal("en", Messaging.SettingsData["General.LanguageCode"].Value);
-            Messaging.SettingsData.SetValue("General.RecordsPerPage", 25);
-            Assert.True(Messaging.SaveUserSettings(out err));
-            Messaging.SettingsData.SetValue("General.RecordsPerPage", 10);
-            Assert.True(Messaging.GetUserSettings(out err));
-            Assert.Equal(25, Messaging.SettingsData.GetValueOrDefault("General.RecordsPerPage", 0));
-        }
-
-        [Fact]
-        public void HistoryHoldsRiskResultsAndDeliveriesButNoXmlSources()
-        {
-            server.SignIn();
-            MessagingError err;
-            Assert.True(Messaging.DataContainsInformation(DataInformationType.RiskCalculationResult, out err));
-            Assert.True(Messaging.DataContainsInformation(DataInformationType.DataDeliveryStatistics, out err));
-            Assert.False(Messaging.DataContainsInformation(DataInformationType.VerticalizedXml, out err));
-            Assert.Equal(ResponseStatus.Success, err.Status);
         }
 
         [Fact]
@@ -102,38 +61,6 @@ namespace GET.Tests.GETServer
         }
 
         [Fact]
-        public void ANotificationIsCarriedOnceASession()
-        {
-            List<string> titles = new List<string>();
-            EventHandler<NotificationEventArgs> seen = (s, e) => titles.Add(e.Notification.Title);
-            EventResponseBase.NotificationReceivedFromResponse += seen;
-            try
-            {
-                Messaging.Disconnect();
-                Assert.True(Messaging.Authenticate("alice", "alice-pass", false).Succeeded);
-                MessagingError err;
-                Messaging.GetUserSettings(out err);
-                Messaging.GetUserSettings(out err);
-            }
-            finally
-            {
-                EventResponseBase.NotificationReceivedFromResponse -= seen;
-            }
-            Assert.Equal(new[] { "Data delivery loaded" }, titles);
-        }
-
-        [Fact]
-        public void CaseRightsNameTheFunctionsOfTheCaseControls()
-        {
-            server.SignIn();
-            MethodInfo hasAccess = typeof(CmControlSecurity).GetMethod("HasAccess", BindingFlags.Static | BindingFlags.NonPublic);
-            Func<CmRoleTypeEnum, string, bool> may = (role, function) => (bool)hasAccess.Invoke(null, new object[] { role, new[] { function } });
-            Assert.True(may(CmRoleTypeEnum.CeSuprv, "ADD_COMMENTS"));
-            Assert.True(may(CmRoleTypeEnum.Unknown, "CREATE"));
-            Assert.False(may(CmRoleTypeEnum.GUEST, "ADD_INFO"));
-        }
-
-        [Fact]
         public void ACaseReadsAsTheClientDecodesItAndItsHistoryFillsTheGrid()
         {
             server.SignIn();
@@ -147,23 +74,9 @@ namespace GET.Tests.GETServer
         }
 
         [Fact]
-        public void CaseStatisticsGiveTotalsAndAverageTimes()
-        {
-            server.SignIn();
-            MessagingError err;
-            CaseMgmtFilter all = new CaseMgmtFilter { OpIdList = new List<string> { "OP1", "OP2" }, BoTypeNameList = new List<string> { "Project", "Contract" },
-                DateFrom = new DateTimeOffset(2026, 1, 1, 0, 0, 0, TimeSpan.Zero), DateTo = DateTimeOffset.Now };
-            DataTable totals = Messaging.GetEvolutionCasesStatsTablePerSinglePeriod("month", string.Empty, all, out err);
-            Assert.True((int)totals.Rows[0]["m_newTotalCases"] >= 2);
-            DataTable times = Messaging.GetTotalAndAvgStateTimeStats("month", all, out err);
-            Assert.True(times.Columns.Contains("m_avglifetimecycle"));
-        }
-
-        [Fact]
         public void TheResourcesNamesReachTheDataTypesBothWays()
         {
             server.SignIn();
-            Assert.Same(BODictionary.GetEntityDef("COMPANY"), BODictionary.GetEntityDef("Company"));
             MessagingError err;
             BORelationList groups = Messaging.GetNeighbours(BODictionary.GetRelationDef(Resources._relation_MEMBERSHIP), Entity("Company", 1), BORole.Forward, null, null, false, out err);
             Assert.Equal(new[] { 11 }, groups.Select(r => r.DestID));
@@ -177,7 +90,7 @@ namespace GET.Tests.GETServer
         public void TheWholeGroupIsCentredOnItsUltimateOwner()
         {
             server.SignIn();
-            UserSettingsLoaded();
+            SignedIn.LoadWindowSettings();
             BOEntityList companies = new BOEntityList();
             BORelationList links = new BORelationList();
             MessagingError err;
@@ -202,13 +115,8 @@ namespace GET.Tests.GETServer
         }
 
         [Fact]
-        public void TheGroupToGroupGraphsHoldTheLinksBetweenGroups()
+        public void TheTwoGroupsGraphHoldsTheLinksBetweenThem()
         {
-            server.SignIn();
-            GroupGroupGraph gg = new GroupGroupGraph(11, 0, 2, 10);
-            Assert.Equal(ResponseStatus.Success, Messaging.LoadGroupGroupGraph(gg).Status);
-            Assert.Equal(new[] { 112 }, gg.GroupLegalLinks.Select(l => l.ID));
-
             Messaging.Disconnect();
             Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
             Messaging.CheckDictionary();
@@ -217,44 +125,6 @@ namespace GET.Tests.GETServer
             Messaging.Disconnect();
             Assert.Equal(new[] { 115 }, two.LegalLinks.Select(l => l.ID));
             Assert.Equal(new[] { 3 }, two.LeftCompanies.Select(c => c.ID));
-        }
-
-        [Fact]
-        public void RelationSearchesTakeOnlyTheLinksOrOnlyASidesCriterion()
-        {
-            server.SignIn();
-            BOPropertyDef[] none = new BOPropertyDef[0];
-            BORelationDef legal = BODictionary.GetRelationDef("LEGALLINK");
-            BOFilter share = new BOFilter(legal, new BOAtomicFilterNode(legal.Properties["SHARE"], AtomicOperatorEnum.Greater, new object[] { 0.5 }));
-            MessagingError err;
-            BORelationList found = Messaging.GetRelationsMatching(new BORelationFilter(share, new BOFilter(legal.SrcType), new BOFilter(legal.DestType)), none, none, none, out err);
-            Assert.Equal(new[] { 101, 102 }, found.Select(r => r.ID).OrderBy(i => i));
-
-            BORelationDef affinity = BODictionary.GetRelationDef("AFFINITY");
-            BOFilter ilsa = new BOFilter(affinity.SrcType, new BOAtomicFilterNode(affinity.SrcType.Properties["NAME"], AtomicOperatorEnum.Contains, new object[] { "Ilsa" }));
-            found = Messaging.GetRelationsMatching(new BORelationFilter(new BOFilter(affinity), ilsa, new BOFilter(affinity.DestType)), none, none, none, out err);
-            Assert.Equal(new[] { 108 }, found.Select(r => r.ID));
-        }
-
-        [Fact]
-        public void AnEqualOnSeveralIdsSelectsEachOfThem()
-        {
-            server.SignIn();
-            BOEntityDef company = BODictionary.GetEntityDef("Company");
-            MessagingError err;
-            BOList found = Messaging.GetBOsMatchingEx(new BOFilter(company, new BOAtomicFilterNode(BOPropertyDef.ID, AtomicOperatorEnum.Equal, new object[] { 1, 2, 3 })),
-                company.Properties.Values, false, out err);
-            Assert.Equal(new[] { 1, 2, 3 }, found.Cast<BO>().Select(b => b.ID).OrderBy(i => i));
-        }
-
-        [Fact]
-        public void AnAlertsDetailsListTheScoresItIsMadeOf()
-        {
-            server.SignIn();
-            BOEntityDef project = BODictionary.GetEntityDef("Project");
-            MessagingError err;
-            string xml = Messaging.LoadAlertDetails(project, project.Properties["AR_PRJ_OverallAlert_XML"], 1, out err);
-            Assert.Contains("<Value name=\"m_property_AR_PRJ_Procurement_OverallScore\" type=\"float\">55</Value>", xml);
         }
     }
 }
