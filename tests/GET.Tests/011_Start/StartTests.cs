@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Xunit;
@@ -46,13 +47,13 @@ namespace GET.Tests.Start
         /// </summary>
         internal static void SignedIn(string user, Action<FrameworkWindow, string> test)
         {
-            string standIn = ClientSettings.ApplicationPath, bin = AppDomain.CurrentDomain.BaseDirectory;
+            string standIn = ClientSettings.ApplicationPath, bin = AppDomain.CurrentDomain.BaseDirectory, port = new Uri(ClientSettings.ServerURL).Port.ToString();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string settings = Path.Combine(dir, "ClientSettings.xml"), userSettings = Path.Combine(dir, "UserSettings.xml");
             File.Copy(Path.Combine(bin, "config", "UserSettings.xml"), userSettings);
             File.WriteAllText(settings, File.ReadAllText(Path.Combine(bin, "ClientSettings.xml"))
-                .Replace(">8080<", ">" + new Uri(ClientSettings.ServerURL).Port + "<")
+                .Replace(">8080<", ">" + port + "<").Replace("localhost:8080/", "localhost:" + port + "/")
                 .Replace("</Settings>", "<Section name=\"Files\"><Value key=\"UserSettingsFile\">" + userSettings + "</Value></Section></Settings>"));
             ClientSettings.Load(settings, bin, bin, bin);
             typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.ApplicationArguments")
@@ -61,6 +62,7 @@ namespace GET.Tests.Start
             {
                 using (FrameworkWindow fw = new FrameworkWindow())
                 {
+                    typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetField("_mainWnd", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, fw); // as Main does
                     FieldInfo details = typeof(FrameworkWindow).GetField("expDetails", Any);
                     details.SetValue(fw, Activator.CreateInstance(details.FieldType, true)); // as WindowLoad does
                     Reflect.Call(fw, "LoadUserSettings");
@@ -73,13 +75,27 @@ namespace GET.Tests.Start
                     Assert.True(descriptor.Succeeded);
                     Messaging.CheckDictionary();
                     Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+                    OnlyFrame(fw);
                     test(fw, userSettings);
                 }
             }
             finally
             {
+                OnlyFrame(null);
                 ClientSettings.Load(Path.Combine(standIn, "ClientSettings.xml"), standIn, standIn, standIn);
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>The program has one frame: the static events keep the handlers of that one only (of none: null).</summary>
+        static void OnlyFrame(FrameworkWindow fw)
+        {
+            foreach (FieldInfo e in new[] { typeof(UIMenuParser).GetField("evtTaskSelected", BindingFlags.Static | BindingFlags.NonPublic),
+                typeof(GETWindow).GetField("SessionExpiredWarningDisplayed", BindingFlags.Static | BindingFlags.NonPublic) })
+            {
+                Delegate handlers = (Delegate)e.GetValue(null);
+                if (handlers != null)
+                    e.SetValue(null, Delegate.Combine(handlers.GetInvocationList().Where(h => !(h.Target is FrameworkWindow) || h.Target == fw).ToArray()));
             }
         }
 

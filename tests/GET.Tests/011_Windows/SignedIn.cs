@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 
@@ -66,6 +68,20 @@ namespace GET.Tests.Windows
             public ToThisThread(Control control) { this.control = control; }
             public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
             public override SynchronizationContext CreateCopy() { return this; }
+        }
+
+        /// <summary>Runs an action while the boxes it shows are closed as they come; gives the title and texts of each.</summary>
+        public static List<string> Boxes(Action action)
+        {
+            List<string> boxes = new List<string>();
+            using (Timer close = new Timer { Interval = 100 })
+            {
+                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()
+                    .ForEach(f => { boxes.Add(f.Text + ": " + string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))); f.Close(); });
+                close.Start();
+                action();
+            }
+            return boxes;
         }
 
         /// <summary>Pumps the thread's messages until done, or for so many seconds.</summary>

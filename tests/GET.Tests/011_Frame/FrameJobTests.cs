@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.Abstract;
+using Com.Sydevan.GET.ConfigurationLayer;
+using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.GETServer;
+using GET.Tests.Start;
+using GET.Tests.Windows;
+using Xunit;
+
+namespace GET.Tests.Frame
+{
+    /// <summary>The jobs of the frame's menus and of the tasks of an entity's context menu, for a signed-in user.</summary>
+    [Collection("GETServer")]
+    public class FrameJobTests
+    {
+        public FrameJobTests(StandIn server)
+        {
+        }
+
+        static T Field<T>(FrameworkWindow fw, string name)
+        {
+            return (T)typeof(FrameworkWindow).GetField(name, Reflect.Any).GetValue(fw);
+        }
+
+        /// <summary>Clicks the entry of Arbelo Trading's context menu (of the shipped UI.Flows.xml) that runs the task.</summary>
+        static void RunOnCompany(string task)
+        {
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
+            BOEntity target = new BOEntity(company, 1);
+            MessagingError error;
+            Messaging.LoadBO(target, company.Properties.Values.ToList(), out error);
+            UIMenuParser.GetContextMenu(target, false).Items.OfType<ToolStripMenuItem>().Single(i => (string)i.Tag == task).PerformClick();
+        }
+
+        [Fact]
+        public void AnExpiredSessionSignsTheUserOutAndAsksForTheLoginAgain()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                // a window shows a reply of the server that has ended the session
+                List<string> boxes = SignedIn.Boxes(() => GETWindow.ManageMessagingErrorStatic(null, new MessagingError(ResponseStatus.NotLogged, null, null, 0)));
+
+                Assert.False(Messaging.UserConnected);
+                // the login starts again (AutoLoginOnSessionExpiration) with the licence check, which the stand-in refuses
+                Assert.Equal(2, boxes.Count);
+                Assert.Contains(TranslationDictionary.TranslateKey("m_LICERR_InvalidServerLicense"), boxes[1]);
+            });
+        }
+
+        [Fact]
+        public void FileCurrentProfileShowsTheUserAndTheProfile()
+        {
+            StartTests.SignedIn("bruno", (fw, file) =>
+            {
+                string profile = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuFileProfile").PerformClick));
+
+                Assert.Contains(TranslationDictionary.TranslateKey("m_UserName") + ": bruno", profile);
+                Assert.Contains(TranslationDictionary.TranslateKey("m_CaseManagementRole") + ": " + Messaging.Descriptor.Profile.CaseManagementRole, profile);
+            });
+        }
+
+        [Fact]
+        public void ExpertModeOffersTheExpertSearchesOneOpensOnItsType()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                ToolStripItemCollection entities = Field<ToolStripMenuItem>(fw, "menuEntitiesRoot").DropDownItems;
+                entities.OfType<ToolStripMenuItem>().Single(i => i.Name == "menuActivateExpert").PerformClick();
+                ToolStripItem first = entities.Cast<ToolStripItem>().First(i => i.Tag is UIMenu && i.Available);
+                first.PerformClick();
+                UserSettings.ExpertSearch = false;
+
+                Assert.True(((UIMenu)first.Tag).IsAdvanced);
+                string type = TranslationDictionary.TranslateKey("m_entity_" + ((UIMenu)first.Tag).BOName + "_p");
+                Assert.EndsWith(" - " + type, fw.frameworkDockPanel.Contents.OfType<AdvancedSearchWindow>().Single().Text);
+            });
+        }
+
+        [Fact]
+        public void TheWebBrowserTaskOpensABrowserWindowOnItsAddress()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                int before = fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count();
+
+                RunOnCompany(@"WebBrowser\url=http://localhost:8080/DataInformation.html");
+
+                // the window has no engine to load the address with here: given one, it says it is loading it
+                Assert.Equal(before + 1, fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count());
+                Assert.Equal(TranslationDictionary.TranslateKey("m_LoadingPage"), Field<ToolStripItem>(fw, "stripStatus").Text);
+            });
+        }
+
+        [Fact]
+        public void CopyValuesPutsTheCompanysPropertiesOnTheClipboard()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                RunOnCompany(@"CopyToClipboard\content=CurrentState");
+
+                Assert.StartsWith("Company Arbelo Trading\n", Clipboard.GetText());
+                Assert.Contains("\tNAME=Arbelo Trading\n", Clipboard.GetText());
+            });
+        }
+
+        [Fact]
+        public void MonitoringOpensTheCompanysDashboardOnItAlone()
+        {
+            StartTests.SignedIn("alice", (fw, file) => SignedIn.OnUIThread(() =>
+            {
+                // the frame's panel on screen, where a window loads (showing the frame itself would start it again)
+                using (Form screen = new Form())
+                {
+                    screen.Controls.Add(fw.frameworkDockPanel);
+                    screen.Show();
+                    RunOnCompany("Monitoring");
+
+                    DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<MonitoringWindow>().Single()).OfType<DataGridView>().Single();
+                    SignedIn.PumpUntil(() => grid.Rows.Count > 0);
+                    DataGridViewRow company = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+                    Assert.Contains("Arbelo Trading", company.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+                }
+            }));
+        }
+
+        [Fact]
+        public void HelpAboutShowsTheVersionAndDataInfoAndSupportOpenTheirPages()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                string about = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
+                Assert.Contains(string.Format(TranslationDictionary.TranslateKey("m_VersionPlaceholder"), Application.ProductVersion), about);
+
+                // a page's window opens once the page is read from the server
+                int before = fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count();
+                Field<ToolStripItem>(fw, "menuHelpDataInfo").PerformClick();
+                Field<ToolStripItem>(fw, "menuHelpSupport").PerformClick();
+                Assert.Equal(before + 2, fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count());
+            });
+        }
+    }
+}
