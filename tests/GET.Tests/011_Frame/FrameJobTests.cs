@@ -133,6 +133,17 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
+        public void WindowsNotificationsShowsWhatTheServerCarriedAtSignIn()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                string notifications = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuWindowsNotifications").PerformClick));
+
+                Assert.Contains("The delivery of 1 January 2026 is loaded", notifications);
+            });
+        }
+
+        [Fact]
         public void HelpAboutShowsTheVersionAndDataInfoAndSupportOpenTheirPages()
         {
             StartTests.SignedIn("alice", (fw, file) =>

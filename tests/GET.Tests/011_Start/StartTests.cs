@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
@@ -62,6 +63,7 @@ namespace GET.Tests.Start
             {
                 using (FrameworkWindow fw = new FrameworkWindow())
                 {
+                    OnlyFrame(fw);
                     typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetField("_mainWnd", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, fw); // as Main does
                     FieldInfo details = typeof(FrameworkWindow).GetField("expDetails", Any);
                     details.SetValue(fw, Activator.CreateInstance(details.FieldType, true)); // as WindowLoad does
@@ -75,7 +77,6 @@ namespace GET.Tests.Start
                     Assert.True(descriptor.Succeeded);
                     Messaging.CheckDictionary();
                     Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
-                    OnlyFrame(fw);
                     test(fw, userSettings);
                 }
             }
@@ -91,7 +92,8 @@ namespace GET.Tests.Start
         static void OnlyFrame(FrameworkWindow fw)
         {
             foreach (FieldInfo e in new[] { typeof(UIMenuParser).GetField("evtTaskSelected", BindingFlags.Static | BindingFlags.NonPublic),
-                typeof(GETWindow).GetField("SessionExpiredWarningDisplayed", BindingFlags.Static | BindingFlags.NonPublic) })
+                typeof(GETWindow).GetField("SessionExpiredWarningDisplayed", BindingFlags.Static | BindingFlags.NonPublic),
+                typeof(EventResponseBase).GetField("NotificationReceivedFromResponse", BindingFlags.Static | BindingFlags.NonPublic) })
             {
                 Delegate handlers = (Delegate)e.GetValue(null);
                 if (handlers != null)
