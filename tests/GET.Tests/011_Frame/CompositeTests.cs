@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,7 +38,15 @@ namespace GET.Tests.Frame
                 // as a context menu runs the task on the company, with no parameters
                 typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), null, null });
 
-                Assert.Same(company, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single().Entity);
+                CompositeWindow page = fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single();
+                Assert.Same(company, page.Entity);
+                // the page of its bvdid, AA1001, shipped with the program
+                Assert.Equal("AA1001", ((BrowserWindow.QueryParms)typeof(CompositeWindow).GetProperty("Parameters", Any).GetValue(page))["bvdid"]);
+                Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Alert_AA1001.html")));
+
+                // the page's link to its owner's page, Corvalen Holding (3)
+                Reflect.Call(page, "pnlBrowser_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri("get:CompositeWindow?bvdid=AA1003"), null));
+                Assert.Equal(3, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Last().Entity.ID);
             }
         }
 
@@ -58,16 +68,18 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
-        public void TheDirectHierarchyViewAndTheRiskEvolutionAsContractorOpenOnACompany()
+        public void TheDirectHierarchyViewOpensEachCompanysGroupAndTheRiskEvolutionAsContractorOpensOnACompany()
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
             {
-                // Arbelo Trading (1) is a member of Arbelo Group (11) and the contractor of Track supply (17)
+                // Arbelo Trading (1) is a member of Arbelo Group (11) and the contractor of Track supply (17); Bristane
+                // Works (2) is a member of Northwind Circle (12)
                 BOList company = new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1));
-                typeof(FrameworkWindow).GetMethod("DirectHGFromCompany", Any).Invoke(fw, new object[] { "HG", company, null, fw.frameworkDockPanel });
-                Assert.Equal(11, fw.frameworkDockPanel.Contents.OfType<HierarchicalViewWindow>().Single().GroupEntity.ID);
+                BOList companies = new BOList(new BO[] { company.First, new BOEntity(BODictionary.GetEntityDef("Company"), 2) });
+                typeof(FrameworkWindow).GetMethod("DirectHGFromCompany", Any).Invoke(fw, new object[] { "HG", companies, null, fw.frameworkDockPanel });
+                Assert.Equal(new[] { 11, 12 }, fw.frameworkDockPanel.Contents.OfType<HierarchicalViewWindow>().Select(w => w.GroupEntity.ID));
 
                 // a type the task does not know gets a warning box instead of the window: it is closed and counted
                 List<string> boxes = new List<string>();
