@@ -6,6 +6,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -28,7 +29,7 @@ namespace GET.Tests.CaseManagement
             new CaseManagementUpdateCaseDetailsController(view);
             view.RefreshComponent();
             view.Show();
-            CaseHomePageTests.PumpUntil(() => view.CaseEntityRiskEvolutionTable != null && CaseHomePageTests.Loaded(view));
+            SignedIn.PumpUntil(() => view.CaseEntityRiskEvolutionTable != null && CaseHomePageTests.Loaded(view));
             return view;
         }
 
@@ -36,7 +37,7 @@ namespace GET.Tests.CaseManagement
         public void TheDescriptionIsValidatedAsTheWindowCloses()
         {
             server.SignIn();
-            CaseHomePageTests.OnUIThread(() =>
+            SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(2))
                 {
@@ -75,7 +76,7 @@ namespace GET.Tests.CaseManagement
         public void TheReportOfAStoredCaseHasItsNumberAndItsRiskEvolution()
         {
             server.SignIn();
-            CaseHomePageTests.OnUIThread(() =>
+            SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                 {

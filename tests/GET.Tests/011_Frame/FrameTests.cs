@@ -96,6 +96,28 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
+        public void AWindowPickedInTheWindowsMenuComesToTheFront()
+        {
+            SignedIn.LoadWindowSettings();
+            using (FrameworkWindow fw = new FrameworkWindow())
+            using (Form screen = new Form())
+            {
+                // the frame's panel on screen, where its windows load and are listed (showing the frame would start it)
+                screen.Controls.Add(fw.frameworkDockPanel);
+                screen.Show();
+                BasketWindow first = new BasketWindow();
+                first.Show(fw.frameworkDockPanel, DockState.Document);
+                new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);
+                ToolStripMenuItem windows = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuToolsRoot", Reflect.Any).GetValue(fw);
+
+                Reflect.Call(fw, "menuToolsRoot_DropDownOpening", windows, EventArgs.Empty);
+                windows.DropDownItems.Cast<ToolStripItem>().Single(i => i.Tag == first).PerformClick();
+
+                Assert.Same(first, fw.frameworkDockPanel.ActiveContent);
+            }
+        }
+
+        [Fact]
         public void ARefusalAndALostSessionGetTheirOwnMessages()
         {
             SignedIn.LoadWindowSettings();

@@ -8,17 +8,14 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.ClientApp;
-using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.ClientApp.Windows;
-using Com.Sydevan.GET.Exceptions;
 using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
 using Northwoods.Go;
-using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
 using Xunit;
@@ -32,8 +29,7 @@ namespace GET.Tests.ClientAppGraph
         {
             server.SignIn();
             // the executors load the columns the user's settings name for each type
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
-            try { UserSettings.Load(file); } catch (SettingsException) { UserSettings.SetDefaults(file); }
+            SignedIn.LoadWindowSettings();
         }
 
         [Fact]
@@ -77,9 +73,11 @@ namespace GET.Tests.ClientAppGraph
         private static void InFrame(System.Action<FrameworkWindow> test)
         {
             SignedIn.LoadWindowSettings();
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            using (FrameworkWindow fw = new FrameworkWindow())
-                test(fw);
+            SignedIn.OnUIThread(() =>
+            {
+                using (FrameworkWindow fw = new FrameworkWindow())
+                    test(fw);
+            });
         }
 
         [Fact]
@@ -94,7 +92,7 @@ namespace GET.Tests.ClientAppGraph
 
                 // the local view asks for the top access level, which alice has (FullAccess)
                 fw.ContextTaskLocalViewV2("LV", new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), "depth=2;maxnodes=100", fw.frameworkDockPanel);
-                CaseHomePageTests.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
+                SignedIn.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
                 Assert.Equal(new[] { "Arbelo Trading", "Bristane Works", "Corvalen Holding", "Dunmerit Supplies" },
                     fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
             });
@@ -106,7 +104,7 @@ namespace GET.Tests.ClientAppGraph
             InFrame(fw =>
             {
                 Reflect.Call(fw, "ContextTaskHierarchyViewV2", "GG", new BOList(new BOEntity(BODictionary.GetEntityDef("Group"), 11)), null, fw.frameworkDockPanel);
-                CaseHomePageTests.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any());
+                SignedIn.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any());
                 GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
                 Assert.Equal("Arbelo Group", graph.Text);
                 Assert.Equal(new[] { "Arbelo Group", "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, graph.View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));

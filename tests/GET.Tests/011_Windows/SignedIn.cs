@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 
@@ -31,6 +35,63 @@ namespace GET.Tests.Windows
                 yield return k;
                 foreach (Control g in All(k))
                     yield return g;
+            }
+        }
+
+        /// <summary>
+        /// Runs a test with the workers reporting back to its thread, as the program's report back to its UI thread: under
+        /// Mono every WindowsFormsSynchronizationContext posts to the thread that first built a control, another test's.
+        /// </summary>
+        public static void OnUIThread(Action test)
+        {
+            SynchronizationContext before = SynchronizationContext.Current;
+            using (Control here = new Control())
+            {
+                here.CreateControl();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new ToThisThread(here));
+                try
+                {
+                    test();
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(before);
+                    WindowsFormsSynchronizationContext.AutoInstall = true;
+                }
+            }
+        }
+
+        sealed class ToThisThread : SynchronizationContext
+        {
+            readonly Control control;
+            public ToThisThread(Control control) { this.control = control; }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
+        }
+
+        /// <summary>Runs an action while the boxes it shows are closed as they come; gives the title and texts of each.</summary>
+        public static List<string> Boxes(Action action)
+        {
+            List<string> boxes = new List<string>();
+            using (Timer close = new Timer { Interval = 100 })
+            {
+                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()
+                    .ForEach(f => { boxes.Add(f.Text + ": " + string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))); f.Close(); });
+                close.Start();
+                action();
+            }
+            return boxes;
+        }
+
+        /// <summary>Pumps the thread's messages until done, or for so many seconds.</summary>
+        public static void PumpUntil(Func<bool> done, int seconds = 20)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!done() && w.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
             }
         }
     }
