@@ -55,7 +55,7 @@ namespace GET.Tests.CaseManagement
             Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
             try
             {
-                CaseHomePageTests.OnUIThread(() =>
+                SignedIn.OnUIThread(() =>
                 {
                     using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                     {

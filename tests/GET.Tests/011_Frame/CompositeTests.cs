@@ -14,7 +14,6 @@ using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
 using Com.Sydevan.GET.ClientApp.Windows.Reporting;
 using Com.Sydevan.GET.ClientComponents.PrintableReports;
-using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
 using GET.Tests.Runtime;
 using GET.Tests.Windows;
@@ -150,7 +149,7 @@ namespace GET.Tests.Frame
                 foreach (var entry in entries)
                     typeof(FrameworkWindow).GetMethod("ContextTaskReporting", Any).Invoke(fw, new object[] { "Reporting", new BOList(new BOEntity(BODictionary.GetEntityDef(entry.Type), first[entry.Type])), entry.Parms, fw.frameworkDockPanel });
                 Func<int> reports = () => fw.frameworkDockPanel.Contents.Count(c => c is EntityBusinessCardReportWindow || c is EnhanceReportWindow);
-                CaseHomePageTests.PumpUntil(() => reports() == entries.Count || boxes.Any());
+                SignedIn.PumpUntil(() => reports() == entries.Count || boxes.Any());
                 answer.Stop();
                 Assert.Empty(boxes);
                 Assert.Equal(entries.Count, reports());

@@ -10,7 +10,6 @@ using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
-using GET.Tests.CaseManagement;
 using GET.Tests.GETServer;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -76,7 +75,7 @@ namespace GET.Tests.Windows
                 name().Text = "Rail";
                 answer.Start();
                 window.BeginInvoke((Action)((Button)window.Controls.Find("btnNewItem", true).Single()).PerformClick);
-                CaseHomePageTests.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
+                SignedIn.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
                 answer.Stop();
 
                 // Reset rebuilds the fields empty; the preset, listed for this dashboard, gives its text back.
