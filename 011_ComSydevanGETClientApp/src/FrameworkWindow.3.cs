@@ -239,7 +239,7 @@ namespace Com.Sydevan.GET.ClientApp
                             BOPropertyDef def = bo.Type.Properties[s2];
                             // Each stored property is formatted through its type definition using
                             // the application's number format.
-                            sb.AppendFormat("\t{0}={1}\n", s2, def.TypeDef.FormatValue(bo[def], Program.NumberFormat));
+                            sb.AppendFormat("\t{0}={1}\n", s2, _T(def.TypeDef.FormatValue(bo[def], Program.NumberFormat)));
                         }
                         sb.AppendLine();
                     }

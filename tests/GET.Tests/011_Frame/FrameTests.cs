@@ -10,6 +10,7 @@ using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ConfigurationLayer;
 using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -69,6 +70,23 @@ namespace GET.Tests.Frame
             {
                 UIMenuParser.evtTaskSelected -= handler;
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void CopyValuesPutsEachPropertyOnTheClipboardAsItsTranslatedText()
+        {
+            SignedIn.LoadWindowSettings();
+            // at sign-in the frame adds the business translations to the dictionary
+            TranslationDictionary.AppendXmlFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "BO.Dictionary.en.xml"));
+            BOPropertyDefList props = new BOPropertyDefList { { "RISK", new BOPropertyDef("RISK", new BOTypeDef("Risk", BOBaseTypeEnum.Enum)) } };
+            BOEntity company = new BOEntity(new BOEntityDef("Company", "Arbelo", props, new BOKPICategory("root"), false, false), 1);
+            company["RISK"] = 3;
+            using (FrameworkWindow fw = new FrameworkWindow())
+            {
+                // as the entity's menu entry "Copy values to clipboard" runs the task
+                Reflect.Call(fw, "ContextTaskCopyToClipboard", "Copy", new BOList(company), "content=CurrentState", null);
+                Assert.Equal("Company Arbelo\n\tRISK=High\n\n", Clipboard.GetText().Replace("\r", ""));
             }
         }
 
