@@ -31,6 +31,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             _relations.evtRelationDoubleClicked += (s, e) => RunDoubleClickTask(new BOList(e.Relation));
             _relations.evtEntitySelected += (s, e) => SelectionChangedTo(e.Entity == null ? new BOList() : new BOList(e.Entity));
             Controls.Add(_relations);
+            Translate();
             string title = _T("m_relation_" + type.Name + "_p");
             Text = TabText = (owner == null || owner == BOEntity.FakeEntity) ? title : string.Format("{0} - {1}", owner.DisplayName, title);
         }
