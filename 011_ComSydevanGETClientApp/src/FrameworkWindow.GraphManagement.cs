@@ -347,7 +347,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (error != null && error.Status != ResponseStatus.Passed)
                 ManageMessagingError(error, 0);
 
-            CompositeWindow wnd = new CompositeWindow(string.IsNullOrEmpty(parms) ? "?" : parms);
+            CompositeWindow wnd = new CompositeWindow(parms);
             if (matchingCompanyEntities != null)
             {
                 // Only the first matching company is used when several share the identifier.

@@ -33,8 +33,8 @@ namespace GET.Tests.Frame
             using (FrameworkWindow fw = new FrameworkWindow())
             {
                 BOEntity company = new BOEntity(BODictionary.GetEntityDef("Company"), 1);
-                // as a context menu runs the task on the company, with no parameters
-                typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), null, null });
+                // as the company's context menu runs the task on it, with the menu's parameters "?"
+                typeof(FrameworkWindow).GetMethod("ContextTaskCompositeWindow", Any).Invoke(fw, new object[] { "Composite", new BOList(company), "?", null });
 
                 Assert.Same(company, fw.frameworkDockPanel.Contents.OfType<CompositeWindow>().Single().Entity);
             }
