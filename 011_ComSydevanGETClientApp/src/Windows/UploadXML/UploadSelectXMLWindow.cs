@@ -534,7 +534,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         {
             DataGridViewComboBoxEditingControl opCombo = sender as DataGridViewComboBoxEditingControl;
             DataUpload du = this.dgViewUpload.CurrentCell.OwningRow.DataBoundItem as DataUpload;
-            // the column's entries, as its DataSource holds them (it has no Items of its own)
+            // The column's entries, as its DataSource holds them (it has no Items of its own).
             IList xsds = (IList)this.XSD.DataSource;
             if (opCombo.SelectedValue != null)
             {

@@ -96,7 +96,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 			try
 			{
 				_vm.GetDetail(row.OPID, row.VersionFrom, row.VersionTo);
-				// bound again, so that the grid takes the columns the merge added
+				// Bound again, so that the grid takes the columns the merge added.
 				_gridDetail.DataSource = null;
 				_gridDetail.DataSource = _data.ProjectNumber;
 			}
