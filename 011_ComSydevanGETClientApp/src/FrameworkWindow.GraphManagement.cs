@@ -355,7 +355,7 @@ namespace Com.Sydevan.GET.ClientApp
                     parms = "bvdid=" + company["company_unique_id"];
             }
 
-            CompositeWindow wnd = new CompositeWindow(string.IsNullOrEmpty(parms) ? "?" : parms);
+            CompositeWindow wnd = new CompositeWindow(parms);
             if (matchingCompanyEntities != null)
             {
                 // Only the first matching company is used when several share the identifier.

@@ -12,6 +12,7 @@ using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
+using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
@@ -123,9 +124,9 @@ namespace GET.Tests.Frame
             SignedIn.LoadWindowSettings();
             MethodInfo message = typeof(GETWindow).GetMethod("GetStatusMessage", BindingFlags.Static | BindingFlags.NonPublic);
             // the graphs' refusal (Messaging.10) and the session the server has ended (the frame's task handler)
-            Assert.Equal("Access forbidden", message.Invoke(null, new object[] { new MessagingError(ResponseStatus.PermissionDeniedError), 0, null }));
+            Assert.Equal(TranslationDictionary.TranslateKey("m_AccessForbidden"), message.Invoke(null, new object[] { new MessagingError(ResponseStatus.PermissionDeniedError), 0, null }));
             object[] lost = { new MessagingError(ResponseStatus.Failed), 0, null };
-            Assert.Equal("Session expired", message.Invoke(null, lost));
+            Assert.Equal(TranslationDictionary.TranslateKey("m_SessionExpired"), message.Invoke(null, lost));
             Assert.Equal(MessageBoxIcon.Information, lost[2]);
         }
     }

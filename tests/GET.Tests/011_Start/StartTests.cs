@@ -69,6 +69,7 @@ namespace GET.Tests.Start
                     details.SetValue(fw, Activator.CreateInstance(details.FieldType, true)); // as WindowLoad does
                     Reflect.Call(fw, "LoadUserSettings");
                     Reflect.Call(fw, "LoadDictionnaries", true);
+                    Reflect.Call(fw, "LoadDictionnaries", false); // the business texts, as the start's worker loads them
                     typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
                     Messaging.Disconnect();
                     Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
