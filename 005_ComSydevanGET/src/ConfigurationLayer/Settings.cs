@@ -51,11 +51,16 @@ namespace Com.Sydevan.GET.ConfigurationLayer
         /// <summary>
         /// Loads a settings file
         /// </summary>
-        /// <param name="fileName">The file to load</param>
+        /// <param name="fileName">The file to load; null gives the defaults (no section)</param>
         /// <param name="cloakParseExceptions">true to report invalid XML as a SettingsException</param>
         public void Load(string fileName, bool cloakParseExceptions)
         {
-            if (String.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+            if (fileName == null)
+            {
+                CreateEmptyDocument();
+                return;
+            }
+            if (fileName.Length == 0 || !File.Exists(fileName))
                 throw new SettingsException(String.Format("{0}: {1}", Resources._ex_FILENF, fileName));
 
             XmlDocument doc = new XmlDocument();

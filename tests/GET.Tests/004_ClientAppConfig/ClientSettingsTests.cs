@@ -34,7 +34,7 @@ namespace GET.Tests.ClientAppConfig
         }
 
         [Fact]
-        public void MissingOrBrokenSettingsFileRaisesSettingsException()
+        public void AMissingOrBrokenSettingsFileRaisesSettingsExceptionAndNoFileGivesTheDefaults()
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "<Settings><Section>");
@@ -42,7 +42,9 @@ namespace GET.Tests.ClientAppConfig
             {
                 Assert.Throws<SettingsException>(() => ClientSettings.Load(file));
                 Assert.Throws<SettingsException>(() => ClientSettings.Load(file + ".missing"));
-                Assert.Throws<SettingsException>(() => ClientSettings.Load((string)null));
+                // no file found (null): the defaults, as the program's start promises
+                ClientSettings.Load((string)null);
+                Assert.Equal("http://localhost:80/", ClientSettings.ServerURL);
             }
             finally
             {
