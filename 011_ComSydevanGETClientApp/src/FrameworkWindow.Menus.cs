@@ -59,6 +59,8 @@ namespace Com.Sydevan.GET.ClientApp
 
         private void menuFileChangePass_Click(object sender, EventArgs e)
         {
+            if (!Messaging.UserConnected)
+                return;
             // Asked from the menu, the change may be cancelled.
             ChangeUserPassword(true);
         }
@@ -356,10 +358,18 @@ namespace Com.Sydevan.GET.ClientApp
                 items.Add(new ToolStripMenuItem(_T("m_NoWindowOpen")) { Enabled = false });
         }
 
+        /// <summary>
+        /// Closes the windows of the list; when the frame itself closes them all (before a restart), the side
+        /// windows close too, instead of hiding.
+        /// </summary>
         private void MenuCloseAllwindowsClicked(object sender, EventArgs e)
         {
+            _closingSideWindows = sender == this;
             WinLister.CloseAll();
+            _closingSideWindows = false;
         }
+
+        private bool _closingSideWindows;
 
         /// <summary>
         /// Shows or hides a side window from its menu item. When the user closes the window itself,
@@ -370,7 +380,7 @@ namespace Com.Sydevan.GET.ClientApp
             FormClosingEventArgs closing = e as FormClosingEventArgs;
             if (closing != null)
             {
-                if (closing.CloseReason == CloseReason.UserClosing)
+                if (closing.CloseReason == CloseReason.UserClosing && !_closingSideWindows)
                 {
                     closing.Cancel = true;
                     wnd.Hide();

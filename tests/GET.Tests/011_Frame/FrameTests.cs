@@ -9,7 +9,10 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.Start;
 using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -90,6 +93,70 @@ namespace GET.Tests.Frame
                 Assert.Equal(ClientSettings.MaxOpenedTabs, fw.frameworkDockPanel.DocumentsCount);
                 Assert.Single(boxes);
             }
+        }
+
+        /// <summary>Runs the step while a timer answers each modal form it opens; returns the texts the forms showed.</summary>
+        internal static List<string> Answering(Action<Form> answer, Action step)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f =>
+            {
+                texts.Add(string.Join(" ", SignedIn.All(f).Select(c => c.Text).Where(t => t != "")));
+                answer(f);
+            });
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); }
+            return texts;
+        }
+
+        [Fact]
+        public void ChangePasswordSendsTheNewPasswordAndBeforeSignInDoesNothing()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                List<string> shown = Answering(f =>
+                {
+                    List<TextBox> boxes = SignedIn.All(f).OfType<TextBox>().ToList();
+                    if (f is ChangePwdDialog)
+                    {
+                        boxes[1].Text = "alice-pass";
+                        boxes[2].Text = boxes[3].Text = "Alice-pass22";
+                    }
+                    f.DialogResult = DialogResult.OK;
+                }, () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty));
+                bool changed = Messaging.Authenticate("alice", "Alice-pass22", false).Succeeded;
+                Assert.True(Messaging.ExecuteCommand(string.Format("SETPWD;{0};{1}", Messaging.UserID._stod("Alice-pass22"), Messaging.UserID._stod("alice-pass"))).Succeeded);
+                Assert.Contains(shown, t => t.Contains("Password changed"));
+                Assert.True(changed);
+
+                Reflect.Call(fw, "DisconnectUser");
+                Assert.Empty(Answering(f => f.Close(), () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty)));
+            });
+        }
+
+        [Fact]
+        public void RestartClosesEveryWindowTheBasketTooAndQuitSignsOut()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                // on screen, as after its start (WindowLoad, which runs when it is first shown, is done); the windows that
+                // the sign-in opened while it was not are closed first, a window is listed once it has been on screen
+                Form basket = (Form)typeof(FrameworkWindow).GetField("_basketWindow", Reflect.Any).GetValue(fw);
+                fw.frameworkDockPanel.Contents.OfType<Form>().Where(w => w != basket).ToList().ForEach(w => w.Close());
+                fw.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fw, "WindowLoad");
+                fw.Show();
+                Reflect.Call(fw, "EnableDisableBasket", null, EventArgs.Empty);
+                Assert.Contains(basket, WinLister.Forms);
+                // as the restart asked from the notifications does, before the client starts again
+                Reflect.Call(fw, "MenuCloseAllwindowsClicked", fw, EventArgs.Empty);
+                Assert.DoesNotContain(basket, WinLister.Forms);
+
+                List<string> asked = Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
+                Assert.Single(asked);
+                Assert.False(Messaging.UserConnected);
+            });
         }
     }
 }
