@@ -164,7 +164,6 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             if (lgCode != _selectedLgCode)
             {
                 UpdateLanguageCode(lgCode);
-                _selectedLgCode = lgCode;
             }
         }
 
@@ -179,6 +178,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
                 UserSettings.LanguageCode = lgCode;
                 _selectedLgCode = lgCode;
                 this.SettingsChanged = true;
+            }
+            else
+            {
+                // No keeps the language: its button is checked again
+                foreach (RadioButton rb in fpLanguages.Controls.OfType<RadioButton>())
+                    if (rb.Tag as string == _selectedLgCode)
+                        rb.Checked = true;
             }
         }
     }
