@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings;
@@ -41,13 +42,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             listPages.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             // GeneralSettings and WindowsSettings open the same page: the general and window options.
             // The other pages follow the rights of their Settings menu items; the dashboard columns
-            // page also needs a dashboard to set.
+            // page is there where its menu item is, when the dashboards come from the user's setting.
             bool settingsRight = Program.FnRights[EUFunctionsEnum.Settings, false];
             foreach (SettingsDialogPanelsEnum page in new[] { SettingsDialogPanelsEnum.WindowsSettings, SettingsDialogPanelsEnum.ColorsSettings,
                 SettingsDialogPanelsEnum.TemplatesSettings, SettingsDialogPanelsEnum.LanguageSettings, SettingsDialogPanelsEnum.ColumnSettings,
                 SettingsDialogPanelsEnum.DashboardColumnSettings })
                 if (page == SettingsDialogPanelsEnum.WindowsSettings || settingsRight && (page != SettingsDialogPanelsEnum.DashboardColumnSettings
-                    || Program.FnRights[EUFunctionsEnum.DashboardSettingsLevel, false] && DashboardDescriptor.MenuDescriptors.Any(d => d != DashboardDescriptor.SeparatorDescriptor)))
+                    || Program.FnRights[EUFunctionsEnum.DashboardSettingsLevel, false] && DashboardsFromSettings))
                     listPages.Items.Add(new ComboBoxElement(TranslationDictionary.TranslateKey("m_" + page), page));
             listPages.SelectedIndexChanged += (s, e) => ShowPage((SettingsDialogPanelsEnum)((ComboBoxElement)listPages.SelectedItem).Value);
             Controls.Add(listPages);
@@ -132,7 +133,40 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         {
             UserSettings.Commit();
             Messaging.SettingsData = UserSettings.ToSettingsData(Messaging.SettingsData);
+            SettingsPanel columns;
+            if (panels.TryGetValue(SettingsDialogPanelsEnum.DashboardColumnSettings, out columns))
+                CommitDashboardColumns((ColumnDashboardSettingsPanel)columns);
             committed = true;
+        }
+
+        /// <summary>
+        /// Whether the dashboards come from the user's setting Files.Dashboards rather than from the dashboards file
+        /// (the frame then keeps the Dashboard columns menu item, CR34).
+        /// </summary>
+        private static bool DashboardsFromSettings
+        {
+            get { return !ClientSettings.ForceDashboardFileUse && Messaging.SettingsData != null && Messaging.SettingsData.HasKey(DashboardsKey); }
+        }
+
+        private const string DashboardsKey = "Files.Dashboards";
+
+        /// <summary>
+        /// Puts the columns chosen on the page in the dashboards and in their Properties in the setting they come from.
+        /// </summary>
+        private static void CommitDashboardColumns(ColumnDashboardSettingsPanel page)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Messaging.SettingsData[DashboardsKey].Value);
+            foreach (DashboardDescriptor dashboard in DashboardDescriptor.MenuDescriptors.Where(d => d != DashboardDescriptor.SeparatorDescriptor))
+            {
+                List<BOColumnTag> chosen = page.SelectedColumnsFor(dashboard.Name).ToList();
+                dashboard.DisplayColumns.Clear();
+                chosen.ForEach(dashboard.DisplayColumns.Add);
+                foreach (XmlElement properties in doc.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("name") == dashboard.Name)
+                    .SelectMany(e => e.ChildNodes.OfType<XmlElement>()).Where(e => e.LocalName == "Properties"))
+                    properties.InnerText = string.Join(";", chosen.Select(c => (c.First ? "-" : "") + c.PropertyDef.Name));
+            }
+            Messaging.SettingsData.SetValue(DashboardsKey, doc.OuterXml);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

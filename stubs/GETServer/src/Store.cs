@@ -171,6 +171,9 @@ namespace GETServer
                     First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
                     Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
                 });
+                // the user's own settings, over the defaults
+                foreach (XElement s in u.Elements("Settings").Elements("Entry"))
+                    Users.Last().Settings.Add((string)s.Attribute("key"), (string)s.Attribute("type"), s.Value);
             }
 
             foreach (XElement n in root.Element("Notifications").Elements("Notification"))

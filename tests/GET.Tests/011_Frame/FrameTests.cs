@@ -95,28 +95,12 @@ namespace GET.Tests.Frame
             }
         }
 
-        /// <summary>Runs the step while a timer answers each modal form it opens; returns the texts the forms showed.</summary>
-        internal static List<string> Answering(Action<Form> answer, Action step)
-        {
-            List<string> texts = new List<string>();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f =>
-            {
-                texts.Add(string.Join(" ", SignedIn.All(f).Select(c => c.Text).Where(t => t != "")));
-                answer(f);
-            });
-            timer.Start();
-            try { step(); }
-            finally { timer.Stop(); }
-            return texts;
-        }
-
         [Fact]
         public void ChangePasswordSendsTheNewPasswordAndBeforeSignInDoesNothing()
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                List<string> shown = Answering(f =>
+                List<string> shown = SignedIn.Answering(f =>
                 {
                     List<TextBox> boxes = SignedIn.All(f).OfType<TextBox>().ToList();
                     if (f is ChangePwdDialog)
@@ -132,7 +116,7 @@ namespace GET.Tests.Frame
                 Assert.True(changed);
 
                 Reflect.Call(fw, "DisconnectUser");
-                Assert.Empty(Answering(f => f.Close(), () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty)));
+                Assert.Empty(SignedIn.Answering(f => f.Close(), () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty)));
             });
         }
 
@@ -153,7 +137,7 @@ namespace GET.Tests.Frame
                 Reflect.Call(fw, "MenuCloseAllwindowsClicked", fw, EventArgs.Empty);
                 Assert.DoesNotContain(basket, WinLister.Forms);
 
-                List<string> asked = Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
+                List<string> asked = SignedIn.Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
                 Assert.Single(asked);
                 Assert.False(Messaging.UserConnected);
             });

@@ -8,6 +8,8 @@ using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings;
+using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
@@ -30,23 +32,25 @@ namespace GET.Tests.Start
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
+                bool shellExecute;
                 using (SettingsDialog dialog = new SettingsDialog())
                 {
-                    SignedIn.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbEnableAutoUpdate").Checked = true;
+                    CheckBox box = SignedIn.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbUseShellExecute");
+                    shellExecute = box.Checked = !box.Checked;
                     // OK, as a click on the button (the dialog is not on screen, so PerformClick would not click it)
                     typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
                 }
-                Assert.Equal("True", Messaging.SettingsData["General.EnableAutoUpdate"].Value);
+                Assert.Equal(shellExecute.ToString(), Messaging.SettingsData["General.ExportShellExecute"].Value);
                 Reflect.Call(fw, "DisconnectUser");
 
                 UserSettings.Load(file);
-                Assert.True(UserSettings.EnableAutoUpdate);
+                Assert.Equal(shellExecute, UserSettings.UseShellExecuteAfterExport);
                 Assert.True(Messaging.Authenticate("alice", "alice-pass", false).Succeeded);
                 MessagingError error;
                 Assert.True(Messaging.GetUserSettings(out error));
-                Assert.Equal("True", Messaging.SettingsData["General.EnableAutoUpdate"].Value);
-                // the next sign-ins of this user (other tests) check for no update
-                Messaging.SettingsData.SetValue("General.EnableAutoUpdate", false);
+                Assert.Equal(shellExecute.ToString(), Messaging.SettingsData["General.ExportShellExecute"].Value);
+                // the next sign-ins of this user (other tests) as before
+                Messaging.SettingsData.SetValue("General.ExportShellExecute", !shellExecute);
                 Messaging.SaveUserSettings(out error);
                 Messaging.Disconnect();
             });
@@ -79,7 +83,9 @@ namespace GET.Tests.Start
         [Fact]
         public void TheColumnsPagesGiveTheirColumnListsTheHeightOfThePage()
         {
-            StartTests.SignedIn("alice", (fw, file) =>
+            // bruno's dashboards come from his settings: the dialog has the dashboard columns page (his sign-in offers
+            // an update: No)
+            SignedIn.Answering(NoUpdate, () => StartTests.SignedIn("bruno", (fw, file) =>
             {
                 try
                 {
@@ -100,19 +106,43 @@ namespace GET.Tests.Start
                 {
                     Reflect.Call(fw, "DisconnectUser");
                 }
-            });
+            }));
+        }
+
+        static readonly Action<Form> NoUpdate = f => f.DialogResult = DialogResult.No;
+
+        [Fact]
+        public void TheDashboardColumnsChosenGoToTheDashboardsAndToTheSettingTheyComeFrom()
+        {
+            SignedIn.Answering(NoUpdate, () => StartTests.SignedIn("bruno", (fw, file) =>
+            {
+                using (SettingsDialog dialog = new SettingsDialog())
+                {
+                    dialog.PreselectOption(SettingsDialogPanelsEnum.DashboardColumnSettings);
+                    ColumnDashboardSettingsPanel page = SignedIn.All(dialog).OfType<ColumnDashboardSettingsPanel>().Single();
+                    ComboBox dashboards = (ComboBox)typeof(ColumnDashboardSettingsPanel).GetField("cbTargetDashboard", Any).GetValue(page);
+                    dashboards.SelectedItem = dashboards.Items.Cast<Com.BelroNex.Elements.ComboBoxElement>().Single(e => ((DashboardDescriptor)e.Value).Name == "CompanyRisk");
+                    ListBox columns = (ListBox)typeof(ColumnDashboardSettingsPanel).GetField("listActiveProperties", Any).GetValue(page);
+                    columns.SelectedIndex = columns.Items.Count - 1;
+                    Reflect.Call(page, "RemovePropertyFromActiveList", null, EventArgs.Empty);
+                    typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
+                }
+                Assert.Equal(new[] { "NAME", "COUNTRY", "EMPLOYEES" }, DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk").DisplayColumns.Select(c => c.PropertyDef.Name));
+                Assert.Contains("<Properties>-NAME;COUNTRY;EMPLOYEES</Properties>", Messaging.SettingsData["Files.Dashboards"].Value);
+                Messaging.Disconnect();
+            }));
         }
 
         [Fact]
         public void TheUserSignedInIsTheLastLoginTheFileKeepsAfterSignOut()
         {
-            StartTests.SignedIn("bruno", (fw, file) =>
+            SignedIn.Answering(NoUpdate, () => StartTests.SignedIn("bruno", (fw, file) =>
             {
                 Reflect.Call(fw, "DisconnectUser");
 
                 UserSettings.Load(file);
                 Assert.Equal("bruno", UserSettings.LastLoginName);
-            });
+            }));
         }
     }
 }

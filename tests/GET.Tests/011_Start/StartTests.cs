@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -94,6 +95,37 @@ namespace GET.Tests.Start
                 Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                 Assert.All(searches, i => Assert.True(i.Enabled));
             });
+        }
+
+        [Fact]
+        public void HelpFindUpdatesStartsTheUpdaterFromTheProgramFolderWithTheReleaseAddress()
+        {
+            // the program folder (the working one, as the start script sets it) with its updater
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), current = Environment.CurrentDirectory;
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe"), Path.Combine(folder, "Updater.exe"));
+            // bruno's settings enable updates, the stand-in offers 1.1.0 patch 1: his sign-in asks (No), the menu asks (Yes)
+            bool fromMenu = false;
+            List<string> asked = Windows.SignedIn.Answering(f => f.DialogResult = fromMenu ? DialogResult.Yes : DialogResult.No, () => SignedIn("bruno", (fw, file) =>
+            {
+                fromMenu = true;
+                Environment.CurrentDirectory = folder;
+                try
+                {
+                    Reflect.Call(fw, "menuAboutFindUpdates_Click", null, EventArgs.Empty);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = current;
+                }
+                Assert.Equal(1, UserSettings.LastPatchNumber);
+            }));
+            Assert.Equal(2, asked.Count);
+            Assert.All(asked, a => Assert.StartsWith("The version 1.1.0.0 patch 1 is available. Install it now?", a));
+            // the updater got the release's address: it lists the release's files beside itself
+            for (int i = 0; i < 300 && !File.Exists(Path.Combine(folder, "postupdate.lst")); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.True(File.Exists(Path.Combine(folder, "RELEASE.txt.updated")));
         }
     }
 }

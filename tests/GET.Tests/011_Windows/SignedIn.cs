@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
@@ -32,6 +33,22 @@ namespace GET.Tests.Windows
                 foreach (Control g in All(k))
                     yield return g;
             }
+        }
+
+        /// <summary>Runs the step while a timer answers each modal form it opens; returns the texts the forms showed.</summary>
+        public static List<string> Answering(Action<Form> answer, Action step)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f =>
+            {
+                texts.Add(string.Join(" ", All(f).Select(c => c.Text).Where(t => t != "")));
+                answer(f);
+            });
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); }
+            return texts;
         }
     }
 }

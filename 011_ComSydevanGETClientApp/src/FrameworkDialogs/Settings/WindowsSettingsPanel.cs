@@ -41,7 +41,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
 		private System.Windows.Forms.CheckBox cbShowIntroAtStartup;
 		private System.Windows.Forms.CheckBox cbUseShellExecute;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
-		private System.Windows.Forms.CheckBox cbEnableAutoUpdate;
+		private System.Windows.Forms.Label cbEnableAutoUpdate;
 		private System.Windows.Forms.Label lblLastPatch;
 		private System.Windows.Forms.Label cbShowExceptionReports;
 		private System.Windows.Forms.CheckBox cbShowTaskPaneAtStartup;
@@ -146,11 +146,11 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
 			cbEnableAutoUpdate.Enabled = File.Exists(Path.Combine(ClientSettings.ApplicationPath, "updater.exe"));
 			if (UserSettings.EnableAutoUpdate)
 			{
-				cbEnableAutoUpdate.Checked = true;
+				cbEnableAutoUpdate.Enabled = true;
 			} 
 			else
 			{
-				cbEnableAutoUpdate.Checked = false;
+				cbEnableAutoUpdate.Enabled = false;
 			}
 			
 			if (UserSettings.ShowExceptionReports)
@@ -256,7 +256,14 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
 		{
 			if(SkipEvents)
 				return;
-			UserSettings.EnableAutoUpdate = cbEnableAutoUpdate.Checked;
+			if (UserSettings.EnableAutoUpdate)
+			{
+				cbEnableAutoUpdate.Enabled = true;
+			} 
+			else
+			{
+				cbEnableAutoUpdate.Enabled = false;
+			}			
 			HasChanged();
 		}
 
@@ -336,7 +343,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             this.cbUseShellExecute = new System.Windows.Forms.CheckBox();
             this.cbShowIntroAtStartup = new System.Windows.Forms.CheckBox();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.cbEnableAutoUpdate = new System.Windows.Forms.CheckBox();
+            this.cbEnableAutoUpdate = new System.Windows.Forms.Label();
             this.lblLastPatch = new System.Windows.Forms.Label();
             this.cbShowTaskPaneAtStartup = new System.Windows.Forms.CheckBox();
             this.cbShowExceptionReports = new System.Windows.Forms.Label();
@@ -774,7 +781,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             this.cbEnableAutoUpdate.Size = new System.Drawing.Size(111, 13);
             this.cbEnableAutoUpdate.TabIndex = 28;
             this.cbEnableAutoUpdate.Text = "m_EnableAutoUpdate";
-            this.cbEnableAutoUpdate.CheckedChanged += cbEnableAutoUpdate_CheckedChanged;
+            this.cbEnableAutoUpdate.TextChanged += cbEnableAutoUpdate_CheckedChanged;
             // 
             // lblLastPatch
             //  
