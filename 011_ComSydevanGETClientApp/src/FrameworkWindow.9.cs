@@ -134,13 +134,13 @@ namespace Com.Sydevan.GET.ClientApp
             _basketWindow.FormClosing += EnableDisableBasket;
             _basketWindow.evtEntitiesSelected += WinLister_evtEntitiesSelectedInWindow;
             _basketWindow.CustomTaskSelected += CustomTaskSelected;
-            // A saved basket is restored only when basket.bsk exists in the configuration folder;
-            // otherwise the basket starts empty.
-            string filename = Path.Combine(ClientSettings.ConfigurationPath, "basket.bsk");
-            if (File.Exists(filename))
-            {
-               _basketWindow.LoadPool(filename, true, false);
-            }
+         }
+         // A saved basket is restored, at each sign-in, only when basket.bsk exists in the configuration folder;
+         // otherwise the basket starts empty.
+         string filename = Path.Combine(ClientSettings.ConfigurationPath, "basket.bsk");
+         if (File.Exists(filename))
+         {
+            _basketWindow.LoadPool(filename, true, false);
          }
 
          if (_seWindow == null)

@@ -67,13 +67,7 @@ namespace GET.Tests.Start
                     Reflect.Call(fw, "LoadUserSettings");
                     Reflect.Call(fw, "LoadDictionnaries", true);
                     typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-                    Messaging.Disconnect();
-                    Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
-                    object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
-                    UserDescriptor descriptor = (UserDescriptor)Reflect.Call(fw, "AuthenticateUser", credentials);
-                    Assert.True(descriptor.Succeeded);
-                    Messaging.CheckDictionary();
-                    Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+                    SignIn(fw, user);
                     test(fw, userSettings);
                 }
             }
@@ -82,6 +76,18 @@ namespace GET.Tests.Start
                 ClientSettings.Load(Path.Combine(standIn, "ClientSettings.xml"), standIn, standIn, standIn);
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>Signs the user in as the frame does once its worker has authenticated them.</summary>
+        internal static void SignIn(FrameworkWindow fw, string user)
+        {
+            Messaging.Disconnect();
+            Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
+            object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
+            UserDescriptor descriptor = (UserDescriptor)Reflect.Call(fw, "AuthenticateUser", credentials);
+            Assert.True(descriptor.Succeeded);
+            Messaging.CheckDictionary();
+            Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
         }
 
         [Fact]

@@ -2,10 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Windows;
 using GET.Tests.BusinessLayer;
+using GET.Tests.Start;
 using Xunit;
 
 namespace GET.Tests.Windows
@@ -36,6 +38,33 @@ namespace GET.Tests.Windows
             Assert.True(restored.LoadPool(file, true, false));
             Assert.Equal(new[] { 2 }, restored.Entities.Cast<BOEntity>().Select(e => e.ID));
             File.Delete(file);
+        }
+
+        [Fact]
+        public void TheBasketSavedInOneSessionIsBackAfterASignOutAndASignIn()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                string saved = Path.Combine(ClientSettings.ConfigurationPath, "basket.bsk");
+                try
+                {
+                    // To basket, as a row's context menu gives the task
+                    Reflect.Call(fw, "ContextTaskToBasket", null, new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), null, fw.frameworkDockPanel);
+                    BasketWindow basket = (BasketWindow)typeof(FrameworkWindow).GetField("_basketWindow", Reflect.Any).GetValue(fw);
+                    int[] kept = basket.Entities.Cast<BOEntity>().Select(e => e.ID).ToArray();
+                    Assert.Contains(1, kept);
+
+                    Reflect.Call(fw, "DisconnectUser");
+                    Assert.Empty(basket.Entities);
+                    StartTests.SignIn(fw, "alice");
+                    Assert.Equal(kept, basket.Entities.Cast<BOEntity>().Select(e => e.ID));
+                }
+                finally
+                {
+                    Reflect.Call(fw, "DisconnectUser");
+                    File.Delete(saved);
+                }
+            });
         }
     }
 }
