@@ -405,7 +405,7 @@ namespace Com.Sydevan.GET.ClientApp
             //
             menuFileExport.Enabled = Program.FnRights[EUFunctionsEnum.Export, false];
             //Rights on pools
-            menuFilePools.Enabled = Program.FnRights[EUFunctionsEnum.Export, false];
+            menuFilePools.Visible = menuFilePools.Enabled = Program.FnRights[EUFunctionsEnum.Export, false];
 
             //Rights on basket
             if (Program.FnRights[EUFunctionsEnum.Basket, false])
@@ -889,6 +889,8 @@ namespace Com.Sydevan.GET.ClientApp
         /// </summary>
         private void InitPoolsMenu()
         {
+            // built again at each sign-in, in place of the last one's
+            menuFilePools.DropDownItems.Clear();
             foreach (BusinessLayer.Dictionary.BOEntityDef bo in BusinessLayer.Dictionary.BODictionary.EntityTypes)
             {
                 ToolStripMenuItem item = new ToolStripMenuItem();

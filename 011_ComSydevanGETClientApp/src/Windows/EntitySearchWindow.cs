@@ -20,7 +20,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 	/// Searches the entities of one type with a search form of the filters file (a UIFormFilter): the form on top,
 	/// the matching entities below, loaded with the user's default columns for that type.
 	/// </summary>
-	public class EntitySearchWindow : GETWindow
+	public class EntitySearchWindow : GETWindow, IExportableContainer
 	{
 		#region Fields
 		private readonly UIFormFilter _uiFilter;
@@ -132,6 +132,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			if (count > 0)
 				_results.Add(result.Result, true);
 			RaiseFrameworkMessage(string.Format(_T("m_RecordsFound"), count));
+		}
+
+		/// <summary>
+		/// The entities found (null before a search has found any).
+		/// </summary>
+		public BOList GetExportableItems()
+		{
+			return _results.ContentCount == 0 ? null : new BOList(_results.Content);
 		}
 
 		private void ResultsSelectionChanged(object sender, EventArgs e)

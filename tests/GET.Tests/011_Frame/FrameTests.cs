@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
@@ -125,13 +127,9 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                // on screen, as after its start (WindowLoad, which runs when it is first shown, is done); the windows that
-                // the sign-in opened while it was not are closed first, a window is listed once it has been on screen
-                Form basket = (Form)typeof(FrameworkWindow).GetField("_basketWindow", Reflect.Any).GetValue(fw);
-                fw.frameworkDockPanel.Contents.OfType<Form>().Where(w => w != basket).ToList().ForEach(w => w.Close());
-                fw.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fw, "WindowLoad");
-                fw.Show();
+                StartTests.OnScreen(fw);
                 Reflect.Call(fw, "EnableDisableBasket", null, EventArgs.Empty);
+                Form basket = (Form)typeof(FrameworkWindow).GetField("_basketWindow", Reflect.Any).GetValue(fw);
                 Assert.Contains(basket, WinLister.Forms);
                 // as the restart asked from the notifications does, before the client starts again
                 Reflect.Call(fw, "MenuCloseAllwindowsClicked", fw, EventArgs.Empty);
@@ -140,6 +138,65 @@ namespace GET.Tests.Frame
                 List<string> asked = SignedIn.Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
                 Assert.Single(asked);
                 Assert.False(Messaging.UserConnected);
+            });
+        }
+
+        /// <summary>Opens the Company search as the Entities menu does and lets it find the companies of country AA.</summary>
+        static EntitySearchWindow CompaniesFound(FrameworkWindow fw)
+        {
+            StartTests.OnScreen(fw);
+            Reflect.Call(fw, "InitializeSearchWindow", "Company");
+            EntitySearchWindow search = (EntitySearchWindow)WinLister.ActiveForm;
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
+            DoWorkEventArgs work = new DoWorkEventArgs(new BOFilter(company, new BOAtomicFilterNode(company.Properties["COUNTRY"], AtomicOperatorEnum.Equal, new[] { "AA" })));
+            // the search's worker, run here
+            Reflect.Call(search, "bw_DoWork", null, work);
+            Reflect.Call(search, "bw_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
+            return search;
+        }
+
+        [Fact]
+        public void CreatePoolSavesTheCompaniesASearchFound()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                EntitySearchWindow search = CompaniesFound(fw);
+                string pool = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pool");
+                ToolStripMenuItem pools = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuFilePools", Reflect.Any).GetValue(fw);
+                Assert.True(pools.Available);
+                ToolStripItem companies = pools.DropDownItems.Cast<ToolStripItem>().Single(i => ((BOEntityDef)i.Tag).Name == "Company");
+                SignedIn.Answering(f =>
+                {
+                    // the save dialog: the file's name, then Save
+                    SignedIn.All(f).OfType<ComboBox>().First(c => c.Text == "").Text = pool;
+                    SignedIn.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }, () => Reflect.Call(fw, "menuCreatePool_Clicked", companies, EventArgs.Empty));
+
+                EntityPool saved = new EntityPool();
+                Assert.True(saved.LoadFromFile(pool));
+                Assert.Equal(search.GetExportableItems().Entities.Cast<BOEntity>().Select(e => e.ID).OrderBy(i => i), saved.Entities.Cast<BOEntity>().Select(e => e.ID).OrderBy(i => i));
+                Assert.NotEmpty(saved.Entities);
+                File.Delete(pool);
+                Reflect.Call(fw, "DisconnectUser");
+            });
+        }
+
+        [Fact]
+        public void ExportOffersTheEntitiesASearchFound()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                EntitySearchWindow search = CompaniesFound(fw);
+                List<int> offered = null;
+                SignedIn.Answering(f =>
+                {
+                    CheckedListBox entities = SignedIn.All(f).OfType<CheckedListBox>().Single();
+                    offered = entities.Items.Cast<object>().Select(i => ((BOEntity)((Com.BelroNex.Elements.ComboBoxElement)i).Value).ID).ToList();
+                    f.Close();
+                }, () => Reflect.Call(fw, "menuFileExport_Click", null, EventArgs.Empty));
+
+                Assert.Equal(search.GetExportableItems().Entities.Cast<BOEntity>().Select(e => e.ID), offered);
+                Reflect.Call(fw, "DisconnectUser");
             });
         }
     }

@@ -68,7 +68,15 @@ namespace GET.Tests.Start
                     Reflect.Call(fw, "LoadDictionnaries", true);
                     typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
                     SignIn(fw, user);
-                    test(fw, userSettings);
+                    try
+                    {
+                        test(fw, userSettings);
+                    }
+                    finally
+                    {
+                        // the frame is gone: its handler of the menus' tasks too
+                        typeof(UIMenuParser).GetEvent("evtTaskSelected").RemoveEventHandler(null, Delegate.CreateDelegate(typeof(EventHandler<TaskSelectedEventArgs>), fw, "CustomTaskSelected"));
+                    }
                 }
             }
             finally
@@ -88,6 +96,19 @@ namespace GET.Tests.Start
             Assert.True(descriptor.Succeeded);
             Messaging.CheckDictionary();
             Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+        }
+
+        /// <summary>
+        /// Puts the signed-in frame on screen, as after its start (WindowLoad, which runs when it is first shown, is done);
+        /// the windows that the sign-in opened while it was not are closed first, a window is listed once it has been on
+        /// screen.
+        /// </summary>
+        internal static void OnScreen(FrameworkWindow fw)
+        {
+            object basket = typeof(FrameworkWindow).GetField("_basketWindow", Any).GetValue(fw);
+            fw.frameworkDockPanel.Contents.OfType<Form>().Where(w => w != basket).ToList().ForEach(w => w.Close());
+            fw.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fw, "WindowLoad");
+            fw.Show();
         }
 
         [Fact]
