@@ -98,6 +98,8 @@ namespace GET.Tests.Windows
                 object document = typeof(EntityTableWindow).GetMethod("GetPrintDocument", Any).Invoke(window, null);
                 XmlDocument html = (XmlDocument)document.GetType().GetProperty("Document").GetValue(document);
                 Assert.Equal(new[] { "Acme", "Brix" }, html.SelectNodes("/html/body/table/tr/td[1]").Cast<XmlNode>().Select(n => n.InnerText));
+                // styled by the templates folder's print stylesheet
+                Assert.Equal("file://" + Path.Combine(dir, "tpl", "print.css"), html.SelectSingleNode("/html/head/link[@rel='stylesheet']/@href").Value);
             }
             finally
             {

@@ -1243,11 +1243,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 		}
 
 		/// <summary>
-		/// The HTML document of the window's printable content, titled with the window's text.
+		/// The HTML document of the window's printable content, titled with the window's text, with the print stylesheet
+		/// of the templates folder (print.css, as the template print.html links it).
 		/// </summary>
 		protected HtmlPrintDocument GetPrintDocument()
 		{
-			HtmlPrintDocument document = new HtmlPrintDocument(Text, null);
+			HtmlPrintDocument document = new HtmlPrintDocument(Text, "print.css");
 			System.Xml.XmlElement content = PrintableContent(this).GetHtmlRepresentation(document);
 			if (content != null)
 				document.Body.AppendChild(content);
