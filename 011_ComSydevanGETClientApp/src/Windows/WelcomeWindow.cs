@@ -7,6 +7,7 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
+using Com.Sydevan.GET.ClientApp.Windows.Specific;
 using Com.Sydevan.GET.MessagingLayer;
 
 namespace Com.Sydevan.GET.ClientApp.Windows
@@ -25,16 +26,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 		{
 			Name = "WelcomeWindow";
 			Text = "m_WelcomeWindow";
-			_grid = new DataGridView
-			{
-				Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
-				SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells
-			};
-			_grid.DataBindingComplete += (s, e) =>
-			{
-				foreach (DataGridViewColumn column in _grid.Columns)
-					column.HeaderText = _T(column.DataPropertyName);
-			};
+			_grid = WelcomeWindowEC.Grid();
 			_lblCount = new Label { Dock = DockStyle.Top, Height = 24, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
 			LinkLabel reload = new LinkLabel { Dock = DockStyle.Bottom, Text = "m_Refresh", Height = 20 };
 			reload.LinkClicked += (s, e) => ReloadWelcomeWindow();
@@ -72,7 +64,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			{
 				int? rows, pages;
 				DataTable cases = Messaging.GetWelcomeWindowCasesList(filter, out rows, out pages, 1, RowsPerPage) ?? new DataTable();
-				_grid.DataSource = cases;
+				WelcomeWindowEC.ShowCases(_grid, cases);
 				_lblCount.Text = string.Format(_T("m_RecordsFound"), rows ?? cases.Rows.Count);
 			}
 			catch (Exception ex)

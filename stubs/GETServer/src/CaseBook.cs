@@ -179,7 +179,7 @@ namespace GETServer
         {
             DataTable t = Columns("Cases", "m_caseid:int", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus", "m_blackwhitelistedind",
                 "m_overallscore:int", "m_amount:double", "m_creationdate:date", "m_modifieddate:date", "m_assignmentdate:date", "m_createdby",
-                "m_assignedTo", "m_OperatingProgram", "m_os_minval:int", "m_os_maxVal:int", "m_os_reverseGrad:bool", "CaseChangeDate:date");
+                "m_assignedTo", "m_OperatingProgram", "m_os_minval:int", "m_os_maxVal:int", "m_os_reverseGrad:bool", "CaseChangeDate:date", "m_assignedUserId:long");
             foreach (CmCase c in cases)
             {
                 CmCaseChange ch = c.LatestCaseChange;
@@ -187,7 +187,8 @@ namespace GETServer
                 t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, encodedNames ? target.EncodeToBase64String() : target,
                     States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "", 0, 0.0,
                     c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
-                    c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime);
+                    c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime,
+                    ch.AssignedUser != null ? (object)ch.AssignedUser.ID : DBNull.Value);
             }
             return t;
         }

@@ -8,6 +8,9 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.Specific;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
@@ -215,6 +218,32 @@ namespace GET.Tests.CaseManagement
             view.Show(panel, DockState.Document);
             PumpUntil(() => view.CasesTable != null && Loaded(view));
             return view;
+        }
+
+        [Fact]
+        public void TheWelcomeWindowsListTheUsersCasesWithTheirTitlesAndNamedColumns()
+        {
+            Start.StartTests.SignedIn("alice", (fw, file) =>
+            {
+                // a case of hers, assigned to her as the assign dialog saves it
+                CmCase mine = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Contract"), 17), "Double invoicing", "Two invoices for one delivery", "OP1");
+                Assert.NotNull(Messaging.UpdateCmCase(mine.CaseId, (int)Messaging.UserInfo.ID, null, null, null, null, null, null, null, null, null));
+
+                // Windows > Welcome, and its refresh (the window opened at the sign-in, before the case was assigned)
+                Reflect.Call(fw, "menuWindowsWelcome_Click", null, EventArgs.Empty);
+                WelcomeWindow welcome = (WelcomeWindow)typeof(FrameworkWindow).GetField("welcomeWnd", Reflect.Any).GetValue(fw);
+                welcome.ReloadWelcomeWindow();
+                DataTable listed = welcome.Cases;
+                Assert.Equal("Double invoicing", listed.Rows.Cast<DataRow>().Single(r => (int)r["m_caseid"] == mine.CaseId)["m_casetitle"]);
+
+                Reflect.Call(fw, "menuTEST_ECWW_Click", null, EventArgs.Empty);
+                WelcomeWindowEC ec = fw.frameworkDockPanel.Contents.OfType<WelcomeWindowEC>().Single();
+                ec.ReloadWelcomeWindowEC();
+                DataGridView open = SignedIn.All(ec).OfType<DataGridView>().First();
+                Assert.Equal("Double invoicing", open.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["m_caseid"].Value == mine.CaseId).Cells["m_casetitle"].Value);
+                Assert.Equal("Case ID", open.Columns["m_caseid"].HeaderText);
+                Reflect.Call(fw, "DisconnectUser");
+            });
         }
     }
 }

@@ -13,6 +13,8 @@ using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ClientApp.Windows.Specific.Interfaces;
+using Com.Sydevan.GET.ClientComponents.CmCaseManagement;
+using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using Model.WelcomeWindow;
 
@@ -73,7 +75,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific
 		public DataTable OpenCasesTable
 		{
 			get { return _openCases; }
-			set { _openCases = value; _gridCases.DataSource = value; }
+			set { _openCases = value; ShowCases(_gridCases, value); }
 		}
 
 		public int? TotalRows { get; set; }
@@ -208,13 +210,26 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific
 			return page;
 		}
 
-		private static DataGridView Grid()
+		/// <summary>A list of the welcome windows: read-only rows, the columns headed by their translated names.</summary>
+		internal static DataGridView Grid()
 		{
-			return new DataGridView
+			DataGridView grid = new DataGridView
 			{
 				Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
 				SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells
 			};
+			grid.DataBindingComplete += (s, e) =>
+			{
+				foreach (DataGridViewColumn column in grid.Columns)
+					column.HeaderText = TranslationDictionary.TranslateKey(column.DataPropertyName);
+			};
+			return grid;
+		}
+
+		/// <summary>Shows a list of cases, their titles decoded: they come Base64-encoded, as on the case home page.</summary>
+		internal static void ShowCases(DataGridView grid, DataTable cases)
+		{
+			grid.DataSource = CmCommon.DecryptBase64Elements(cases, new List<string> { "m_casetitle" }) ?? cases;
 		}
 	}
 }
