@@ -59,11 +59,11 @@ namespace GET.Tests.Frame
         [Fact]
         public void FileCurrentProfileShowsTheUserAndTheProfile()
         {
-            StartTests.SignedIn("bruno", (fw, file) =>
+            StartTests.SignedIn("alice", (fw, file) =>
             {
                 string profile = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuFileProfile").PerformClick));
 
-                Assert.Contains(TranslationDictionary.TranslateKey("m_UserName") + ": bruno", profile);
+                Assert.Contains(TranslationDictionary.TranslateKey("m_UserName") + ": alice", profile);
                 Assert.Contains(TranslationDictionary.TranslateKey("m_CaseManagementRole") + ": " + Messaging.Descriptor.Profile.CaseManagementRole, profile);
             });
         }

@@ -1,19 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.Start;
 using GET.Tests.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -128,6 +132,109 @@ namespace GET.Tests.Frame
             object[] lost = { new MessagingError(ResponseStatus.Failed), 0, null };
             Assert.Equal(TranslationDictionary.TranslateKey("m_SessionExpired"), message.Invoke(null, lost));
             Assert.Equal(MessageBoxIcon.Information, lost[2]);
+        }
+
+        [Fact]
+        public void ChangePasswordSendsTheNewPasswordAndBeforeSignInDoesNothing()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                List<string> shown = SignedIn.Answering(f =>
+                {
+                    List<TextBox> boxes = SignedIn.All(f).OfType<TextBox>().ToList();
+                    if (f is ChangePwdDialog)
+                    {
+                        boxes[1].Text = "alice-pass";
+                        boxes[2].Text = boxes[3].Text = "Alice-pass22";
+                    }
+                    f.DialogResult = DialogResult.OK;
+                }, () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty));
+                bool changed = Messaging.Authenticate("alice", "Alice-pass22", false).Succeeded;
+                Assert.True(Messaging.ExecuteCommand(string.Format("SETPWD;{0};{1}", Messaging.UserID._stod("Alice-pass22"), Messaging.UserID._stod("alice-pass"))).Succeeded);
+                Assert.Contains(shown, t => t.Contains("Password changed"));
+                Assert.True(changed);
+
+                Reflect.Call(fw, "DisconnectUser");
+                Assert.Empty(SignedIn.Answering(f => f.Close(), () => Reflect.Call(fw, "menuFileChangePass_Click", null, EventArgs.Empty)));
+            });
+        }
+
+        [Fact]
+        public void RestartClosesEveryWindowTheBasketTooAndQuitSignsOut()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                StartTests.OnScreen(fw);
+                Reflect.Call(fw, "EnableDisableBasket", null, EventArgs.Empty);
+                Form basket = (Form)typeof(FrameworkWindow).GetField("_basketWindow", Reflect.Any).GetValue(fw);
+                Assert.Contains(basket, WinLister.Forms);
+                // as the restart asked from the notifications does, before the client starts again
+                Reflect.Call(fw, "MenuCloseAllwindowsClicked", fw, EventArgs.Empty);
+                Assert.DoesNotContain(basket, WinLister.Forms);
+
+                List<string> asked = SignedIn.Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
+                Assert.Single(asked);
+                Assert.False(Messaging.UserConnected);
+            });
+        }
+
+        /// <summary>Opens the Company search as the Entities menu does and lets it find the companies of country AA.</summary>
+        static EntitySearchWindow CompaniesFound(FrameworkWindow fw)
+        {
+            StartTests.OnScreen(fw);
+            Reflect.Call(fw, "InitializeSearchWindow", "Company");
+            EntitySearchWindow search = (EntitySearchWindow)WinLister.ActiveForm;
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
+            DoWorkEventArgs work = new DoWorkEventArgs(new BOFilter(company, new BOAtomicFilterNode(company.Properties["COUNTRY"], AtomicOperatorEnum.Equal, new[] { "AA" })));
+            // the search's worker, run here
+            Reflect.Call(search, "bw_DoWork", null, work);
+            Reflect.Call(search, "bw_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
+            return search;
+        }
+
+        [Fact]
+        public void CreatePoolSavesTheCompaniesASearchFound()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                EntitySearchWindow search = CompaniesFound(fw);
+                string pool = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pool");
+                ToolStripMenuItem pools = (ToolStripMenuItem)typeof(FrameworkWindow).GetField("menuFilePools", Reflect.Any).GetValue(fw);
+                Assert.True(pools.Available);
+                ToolStripItem companies = pools.DropDownItems.Cast<ToolStripItem>().Single(i => ((BOEntityDef)i.Tag).Name == "Company");
+                SignedIn.Answering(f =>
+                {
+                    // the save dialog: the file's name, then Save
+                    SignedIn.All(f).OfType<ComboBox>().First(c => c.Text == "").Text = pool;
+                    SignedIn.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }, () => Reflect.Call(fw, "menuCreatePool_Clicked", companies, EventArgs.Empty));
+
+                EntityPool saved = new EntityPool();
+                Assert.True(saved.LoadFromFile(pool));
+                Assert.Equal(search.GetExportableItems().Entities.Cast<BOEntity>().Select(e => e.ID).OrderBy(i => i), saved.Entities.Cast<BOEntity>().Select(e => e.ID).OrderBy(i => i));
+                Assert.NotEmpty(saved.Entities);
+                File.Delete(pool);
+                Reflect.Call(fw, "DisconnectUser");
+            });
+        }
+
+        [Fact]
+        public void ExportOffersTheEntitiesASearchFound()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                EntitySearchWindow search = CompaniesFound(fw);
+                List<int> offered = null;
+                SignedIn.Answering(f =>
+                {
+                    CheckedListBox entities = SignedIn.All(f).OfType<CheckedListBox>().Single();
+                    offered = entities.Items.Cast<object>().Select(i => ((BOEntity)((Com.BelroNex.Elements.ComboBoxElement)i).Value).ID).ToList();
+                    f.Close();
+                }, () => Reflect.Call(fw, "menuFileExport_Click", null, EventArgs.Empty));
+
+                Assert.Equal(search.GetExportableItems().Entities.Cast<BOEntity>().Select(e => e.ID), offered);
+                Reflect.Call(fw, "DisconnectUser");
+            });
         }
     }
 }

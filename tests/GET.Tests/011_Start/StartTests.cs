@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -71,13 +72,7 @@ namespace GET.Tests.Start
                     Reflect.Call(fw, "LoadDictionnaries", true);
                     Reflect.Call(fw, "LoadDictionnaries", false); // the business texts, as the start's worker loads them
                     typeof(UIMenuParser).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-                    Messaging.Disconnect();
-                    Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
-                    object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
-                    UserDescriptor descriptor = (UserDescriptor)Reflect.Call(fw, "AuthenticateUser", credentials);
-                    Assert.True(descriptor.Succeeded);
-                    Messaging.CheckDictionary();
-                    Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+                    SignIn(fw, user);
                     test(fw, userSettings);
                 }
             }
@@ -102,6 +97,31 @@ namespace GET.Tests.Start
             }
         }
 
+        /// <summary>Signs the user in as the frame does once its worker has authenticated them.</summary>
+        internal static void SignIn(FrameworkWindow fw, string user)
+        {
+            Messaging.Disconnect();
+            Type login = typeof(FrameworkWindow).GetNestedType("Login", BindingFlags.NonPublic);
+            object credentials = Activator.CreateInstance(login, Any, null, new object[] { user, user + "-pass", true, null }, null);
+            UserDescriptor descriptor = (UserDescriptor)Reflect.Call(fw, "AuthenticateUser", credentials);
+            Assert.True(descriptor.Succeeded);
+            Messaging.CheckDictionary();
+            Reflect.Call(fw, "bwInit_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(descriptor, null, false));
+        }
+
+        /// <summary>
+        /// Puts the signed-in frame on screen, as after its start (WindowLoad, which runs when it is first shown, is done);
+        /// the windows that the sign-in opened while it was not are closed first, a window is listed once it has been on
+        /// screen.
+        /// </summary>
+        internal static void OnScreen(FrameworkWindow fw)
+        {
+            object basket = typeof(FrameworkWindow).GetField("_basketWindow", Any).GetValue(fw);
+            fw.frameworkDockPanel.Contents.OfType<Form>().Where(w => w != basket).ToList().ForEach(w => w.Close());
+            fw.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fw, "WindowLoad");
+            fw.Show();
+        }
+
         [Fact]
         public void SignsInADataFileUserAndBuildsTheEntitiesMenuFromTheFlows()
         {
@@ -113,6 +133,37 @@ namespace GET.Tests.Start
                 Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                 Assert.All(searches, i => Assert.True(i.Enabled));
             });
+        }
+
+        [Fact]
+        public void HelpFindUpdatesStartsTheUpdaterFromTheProgramFolderWithTheReleaseAddress()
+        {
+            // the program folder (the working one, as the start script sets it) with its updater
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), current = Environment.CurrentDirectory;
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe"), Path.Combine(folder, "Updater.exe"));
+            // bruno's settings enable updates, the stand-in offers 1.1.0 patch 1: his sign-in asks (No), the menu asks (Yes)
+            bool fromMenu = false;
+            List<string> asked = Windows.SignedIn.Answering(f => f.DialogResult = fromMenu ? DialogResult.Yes : DialogResult.No, () => SignedIn("bruno", (fw, file) =>
+            {
+                fromMenu = true;
+                Environment.CurrentDirectory = folder;
+                try
+                {
+                    Reflect.Call(fw, "menuAboutFindUpdates_Click", null, EventArgs.Empty);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = current;
+                }
+                Assert.Equal(1, UserSettings.LastPatchNumber);
+            }));
+            Assert.Equal(2, asked.Count);
+            Assert.All(asked, a => Assert.StartsWith("The version 1.1.0.0 patch 1 is available. Install it now?", a));
+            // the updater got the release's address: it lists the release's files beside itself
+            for (int i = 0; i < 300 && !File.Exists(Path.Combine(folder, "postupdate.lst")); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.True(File.Exists(Path.Combine(folder, "RELEASE.txt.updated")));
         }
     }
 }
