@@ -40,6 +40,13 @@ namespace GETServer
             return Ok(new ArrayContainer<BO>(Graph.Project(bos, properties)));
         }
 
+        /// <summary>A search's matches: none answers no content, which Messaging reads as an empty list (it reads past the
+        /// Content of an empty list).</summary>
+        static DataResponse<ArrayContainer<BO>> Found(IEnumerable<BO> bos, string[] properties)
+        {
+            return bos.Any() ? Bos(bos, properties) : Ok<ArrayContainer<BO>>(null);
+        }
+
         static DataResponse<ArrayContainer<BORelation>> Rels(IEnumerable<BORelation> rels, string[] properties)
         {
             return Ok(new ArrayContainer<BORelation>(Graph.Project(rels, properties).Cast<BORelation>().ToArray()));
@@ -81,7 +88,7 @@ namespace GETServer
         [WebMethod]
         public DataResponse<ArrayContainer<BO>> GetBOsMatchingEx(string cidstring, string[] properties, BOFilter f, bool noLimit)
         {
-            return Run(cidstring, u => Bos(Graph.Match(f), properties));
+            return Run(cidstring, u => Found(Graph.Match(f), properties));
         }
 
         /// <summary>The matches from the page offset on (pages of the filter's top count, or 50).</summary>
@@ -92,7 +99,7 @@ namespace GETServer
             {
                 int size = f.TopRecords > 0 ? f.TopRecords : 50;
                 f.TopRecords = -1;
-                return Bos(Graph.Match(f).Skip(pageOfs * size).Take(size), properties);
+                return Found(Graph.Match(f).Skip(pageOfs * size).Take(size), properties);
             });
         }
 
@@ -106,7 +113,7 @@ namespace GETServer
                 int size = rowsperpage > 0 ? rowsperpage : Math.Max(all.Count, 1);
                 rows = all.Count;
                 pages = (rows + size - 1) / size;
-                return Bos(all.Skip((Math.Max(pagenumber, 1) - 1) * size).Take(size), properties);
+                return Found(all.Skip((Math.Max(pagenumber, 1) - 1) * size).Take(size), properties);
             });
             totalRows = rows;
             totalPages = pages;
