@@ -1,10 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientComponents.PrintableReports;
 using GET.Tests.BusinessLayer;
+using GET.Tests.GETServer;
 using Telerik.Reporting;
 using Xunit;
 
@@ -77,6 +82,34 @@ namespace GET.Tests.ClientComponents
             {
                 File.Delete(file);
             }
+        }
+    }
+
+    [Collection("GETServer")]
+    public class ReportDataTests
+    {
+        readonly StandIn server;
+
+        public ReportDataTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void AProjectsAlertsAreScoredOnTheScaleOfTheirType()
+        {
+            server.SignIn();
+            Directory.CreateDirectory(ClientSettings.ReportsPath);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", "ProjectWindowReport.xml"),
+                Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", "Project")), true);
+            BOEntity project = new BOEntity(BODictionary.GetEntityDef("Project"), 13);
+            // as EnhancePrintable.GenerateReport gathers the report's data
+            ReportData data = new ReportData(null, project, "Project", new List<optReportSection>(), NumberFormatInfo.InvariantInfo);
+            data.SetLocalDataSetFromBOEntity();
+            data.DataSetAlertFromXml(data.Localdataset, project, "Project", NumberFormatInfo.InvariantInfo);
+
+            DataRow overall = data.Localdataset.Tables["MainAlerts"].Rows[0];
+            Assert.Equal(0.42, double.Parse((string)overall["alertNorm"]), 3);
         }
     }
 }
