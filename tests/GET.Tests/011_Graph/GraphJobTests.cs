@@ -57,7 +57,7 @@ namespace GET.Tests.ClientAppGraph
         }
 
         [Fact]
-        public void TheGroupsMapLabelsItsNodesWithTheGroupsNames()
+        public void TheGroupsMapLabelsItsNodesWithTheGroupsNamesAndItsLinksWithTheirShares()
         {
             GroupGroupGraph g = new GroupGroupGraph(11, 0, 2, 10);
             Messaging.LoadGroupGroupGraph(g);
@@ -66,6 +66,8 @@ namespace GET.Tests.ClientAppGraph
             view.RenderLayout(true);
             GoView go = view.Controls.OfType<GoView>().Single();
             Assert.Equal(new[] { "Arbelo Group", "Northwind Circle" }, go.Document.OfType<GoNodeF>().Select(n => n.Label.Text).OrderBy(n => n));
+            // the link reads its share (0.2) as its weight
+            Assert.Equal("20.00 %", ((GoText)go.Document.OfType<GoEdgeF>().Single().MidLabel).Text);
         }
 
         [Fact]
