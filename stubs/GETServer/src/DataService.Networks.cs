@@ -1,5 +1,6 @@
 // Stand-in for the GET server: the graph web methods of the data service (DataService.asmx) that answer a network
 // of entities (nodes) and relations (edges): surroundings, paths and a group's graph, walked over the data file.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;
@@ -57,7 +58,9 @@ namespace GETServer
             });
         }
 
-        /// <summary>The group, its member companies and the legal links between them.</summary>
+        /// <summary>The group, its member companies and the legal links between them, at the levels the hierarchical layout lays
+        /// them out by (the highest on top, each link pointing down): the group 0, a member one more than the highest member
+        /// it owns (1 when it owns none).</summary>
         [WebMethod]
         public DataResponse<BONetwork<BOEntity>> V2_GetGroupGraph(string cidstring, int groupId)
         {
@@ -65,8 +68,14 @@ namespace GETServer
             {
                 List<BORelation> walked = Graph.Around("MEMBERSHIP", new[] { groupId }, BORole.Dest).ToList();
                 HashSet<int> reached = new HashSet<int>(walked.Select(r => r.SourceID)) { groupId };
-                walked.AddRange(Store.Relations.Where(r => r.TypeName == "LEGALLINK" && reached.Contains(r.SourceID) && reached.Contains(r.DestID)));
-                return Ok(Network(reached, walked));
+                List<BORelation> legal = Store.Relations.Where(r => r.TypeName == "LEGALLINK" && reached.Contains(r.SourceID) && reached.Contains(r.DestID)).ToList();
+                walked.AddRange(legal);
+                BONetwork<BOEntity> network = Network(reached, walked);
+                Func<int, int, int> level = null;
+                level = (id, depth) => depth > reached.Count ? depth : 1 + legal.Where(r => r.SourceID == id).Select(r => level(r.DestID, depth + 1)).DefaultIfEmpty(0).Max();
+                foreach (BONode<BOEntity> n in network.InsideNodes.Cast<BONode<BOEntity>>())
+                    n.Level = n.ID == groupId ? 0 : level(n.ID, 0);
+                return Ok(network);
             });
         }
     }

@@ -15,6 +15,7 @@ using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
 using Northwoods.Go;
+using Northwoods.Go.Layout;
 using GET.Tests.GETServer;
 using Xunit;
 
@@ -68,6 +69,27 @@ namespace GET.Tests.ClientAppGraph
             Assert.Equal(new[] { "Arbelo Group", "Northwind Circle" }, go.Document.OfType<GoNodeF>().Select(n => n.Label.Text).OrderBy(n => n));
             // the link reads its share (0.2) as its weight
             Assert.Equal("20.00 %", ((GoText)go.Document.OfType<GoEdgeF>().Single().MidLabel).Text);
+        }
+
+        [Fact]
+        public void TheVersion2GroupGraphLaysEachOwnerAboveWhatItOwnsAndTheGroupUnderneath()
+        {
+            MessagingError error;
+            BONetwork<BOEntity> network = Messaging.V2_GetGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), out error);
+            // as the V2_GroupGraph task's worker hands it on
+            GraphConverter conv = new GraphConverter(network) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter(),
+                Layout = new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom },
+                Options = GraphConverterOptions.RerouteLinks | GraphConverterOptions.AggregateChildLeaves | GraphConverterOptions.AggregateParentLeaves };
+            ManualResetEvent done = new ManualResetEvent(false);
+            conv.Done += (s, a) => done.Set();
+            conv.Fail += (s, a) => done.Set();
+            conv.ConvertAsync();
+            Assert.True(done.WaitOne(20000));
+            Assert.Null(conv.Error);
+            // Corvalen Holding owns Arbelo Trading, which owns Dunmerit Supplies: each a row above the next, the group last
+            Assert.Equal(new[] { "Corvalen Holding", "Arbelo Trading", "Dunmerit Supplies", "Arbelo Group" },
+                conv.Document.OfType<GoEntityNode>().OrderBy(n => n.Top).Select(n => n.Entity.DisplayName));
+            Assert.Equal(4, conv.Document.OfType<GoEntityNode>().Select(n => n.Top).Distinct().Count());
         }
 
         [Fact]
