@@ -75,17 +75,9 @@ namespace GET.Tests.ClientAppGraph
         public void TheVersion2GroupGraphLaysEachOwnerAboveWhatItOwnsAndTheGroupUnderneath()
         {
             MessagingError error;
-            BONetwork<BOEntity> network = Messaging.V2_GetGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), out error);
-            // as the V2_GroupGraph task's worker hands it on
-            GraphConverter conv = new GraphConverter(network) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter(),
-                Layout = new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom },
-                Options = GraphConverterOptions.RerouteLinks | GraphConverterOptions.AggregateChildLeaves | GraphConverterOptions.AggregateParentLeaves };
-            ManualResetEvent done = new ManualResetEvent(false);
-            conv.Done += (s, a) => done.Set();
-            conv.Fail += (s, a) => done.Set();
-            conv.ConvertAsync();
-            Assert.True(done.WaitOne(20000));
-            Assert.Null(conv.Error);
+            // the task's network, laid out as its worker hands it on
+            GraphConverter conv = GraphTests.Convert(new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom },
+                Messaging.V2_GetGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), out error));
             // Corvalen Holding owns Arbelo Trading, which owns Dunmerit Supplies: each a row above the next, the group last
             Assert.Equal(new[] { "Corvalen Holding", "Arbelo Trading", "Dunmerit Supplies", "Arbelo Group" },
                 conv.Document.OfType<GoEntityNode>().OrderBy(n => n.Top).Select(n => n.Entity.DisplayName));

@@ -25,9 +25,10 @@ namespace GET.Tests.ClientAppGraph
             return new BONetwork<BOEntity>(0, null, 0, n.Cast<INetNode>(), e.Cast<INetEdge>());
         }
 
-        private static GraphConverter Convert(IGoLayout layout)
+        /// <summary>Converts the network (these three companies by default) with the layout, as the graph tasks do.</summary>
+        internal static GraphConverter Convert(IGoLayout layout, BONetwork<BOEntity> network = null)
         {
-            var conv = new GraphConverter(Network()) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter(), Layout = layout };
+            var conv = new GraphConverter(network ?? Network()) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter(), Layout = layout };
             var done = new ManualResetEvent(false);
             conv.Done += (s, a) => done.Set();
             conv.Fail += (s, a) => done.Set();
