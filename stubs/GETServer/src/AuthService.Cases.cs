@@ -310,14 +310,20 @@ namespace GETServer
         [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 
+        /// <summary>The users of the case's operating programme (all users without one), in the columns the assign dialog reads.</summary>
         [WebMethod]
         public DataResponse<DataTable> GetUsersForAssign(string clientId, string caseOpProgId)
         {
             return Run(clientId, u =>
             {
-                DataTable t = CaseBook.Columns("Users", "m_user_id:int", "m_user_full_name", "m_total:int");
-                foreach (User x in Store.Users)
-                    t.Rows.Add(x.Id, x.Info.FullName, Store.Cases.Count(c => CaseBook.IsOpen(c) && AssignedTo(c, x.Id)));
+                DataTable t = CaseBook.Columns("UsersForAssign", "UserId:int", "m_firstName", "m_lastName", "m_roleName", "GroupId:int", "m_company", "m_department",
+                    "m_contact", "m_fullname", "RoleTypeId:int", "profile_id:int", "login");
+                foreach (User x in Store.Users.Where(x => string.IsNullOrEmpty(caseOpProgId) || x.OpIds.Contains(caseOpProgId)))
+                {
+                    CmUserInfo i = x.Info;
+                    t.Rows.Add(x.Id, x.First, x.Last, x.Descriptor.Profile.CaseManagementRole.ToString(), x.Group, i.Company, i.Department, i.ContactAddress, i.FullName,
+                        i.OpidRoleDict.Values.FirstOrDefault(), x.Id, x.Login);
+                }
                 return Ok(t);
             });
         }

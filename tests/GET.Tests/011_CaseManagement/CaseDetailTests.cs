@@ -1,15 +1,20 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
+using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
 {
-    /// <summary>A case's window, as the home page opens it: its description validated, its report.</summary>
+    /// <summary>A case's window, as the home page opens it: its description validated, its report, its assignment.</summary>
     [Collection("GETServer")]
     public class CaseDetailTests
     {
@@ -62,6 +67,37 @@ namespace GET.Tests.CaseManagement
                     CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
 
                     Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheAssignActionAssignsTheCaseToTheUserPickedInTheAssignDialog()
+        {
+            server.SignIn();
+            CmCase created = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Split tender", "Lots under the threshold", "OP2");
+            CaseHomePageTests.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(created.CaseId.Value))
+                {
+                    // the user confirms the dialog's first user, picked as its list loads
+                    EventHandler confirm = (s, e) =>
+                    {
+                        AssignCaseManagementView dialog = Application.OpenForms.OfType<AssignCaseManagementView>().FirstOrDefault();
+                        if (dialog != null && dialog.AssignedUserId != null)
+                            ((Button)dialog.Controls.Find("btnAssign", true)[0]).PerformClick();
+                    };
+                    Application.Idle += confirm;
+                    try
+                    {
+                        // the case's first action, Assign
+                        Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        Application.Idle -= confirm;
+                    }
+                    Assert.Equal("Alice", view.CmCaseDetail.LatestCaseChange.AssignedUser.FirstName);
                 }
             });
         }
