@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -169,14 +170,17 @@ namespace GETServer
         }
 
         /// <summary>The comments, links and state changes of the case, by date, as the client's history grid reads them: the
-        /// action by its CmStatusChangeActionEnum name (a comment's or link's title when the client gave one), the details in
+        /// action by its CmStatusChangeActionEnum name (a comment's or link's title when it names one), the details in
         /// a CaseModificationDetail form it decodes (a comment's Base64 text, a link or a change of state as escaped text).</summary>
         [WebMethod]
         public DataResponse<DataTable> GetAllCommentsAndLinksToDate(string clientId, int? caseId)
         {
             return Run(clientId, u =>
             {
-                Func<string, string, string> action = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? title : dflt; };
+                // an action by the first name the client's enum gives it (the client titles a comment with the value's ToString(),
+                // which may be another name of it, as CASE_COMMENTED_ADDED is of CommentAdded)
+                Func<string, string, string> action = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a)
+                    ? typeof(CmStatusChangeActionEnum).GetFields(BindingFlags.Public | BindingFlags.Static).First(f => a.Equals(f.GetValue(null))).Name : dflt; };
                 Func<string, string, XElement> detail = (name, value) => new XElement("CaseModificationDetail", new XElement(name, value));
                 List<CmCaseChange> changes = CaseBook.History.Where(h => h.Key == caseId).Select(h => h.Value).ToList();
                 var rows = Items(caseId, c => c.CaseCommentList.Select(m => new { date = m.CommentDate.Value, who = m.UserCommentInfo, action = action(m.CommentTitle, "CommentAdded"),

@@ -1,9 +1,11 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
@@ -51,22 +53,44 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheReportOfAStoredCaseHasItsNumberAndItsRiskEvolution()
+        public void TheReportOfAStoredCaseHasItsNumberItsRiskEvolutionAndTheCommentsAddedInTheWindow()
         {
             server.SignIn();
             CaseHomePageTests.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                 {
-                    // what the case window hands the report window (reportContainer_LoadReport)
+                    // a comment added as the window adds it, its input box filled and confirmed
+                    EventHandler type = (s, e) =>
+                    {
+                        CmTextInputBox box = Application.OpenForms.OfType<CmTextInputBox>().FirstOrDefault();
+                        if (box != null && box.Visible)
+                        {
+                            Windows.SignedIn.All(box).OfType<TextBox>().First().Text = "Seen on site";
+                            box.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    Application.Idle += type;
+                    try
+                    {
+                        Reflect.Call(view, "buttonAddComment_Click", null, EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        Application.Idle -= type;
+                    }
+                    // what the case window hands the report window (reportContainer_LoadReport), with the comments asked for
+                    CaseManagementPrintOptions options = new CaseManagementPrintOptions();
+                    options["comm"] = true.ToString();
                     CmCaseReportStatusEntity data = new CmCaseReportStatusEntity
                     {
                         Case = view.CmCaseDetail, RiskEvolution = view.CaseEntityRiskEvolutionTable, History = view.CaseElementsDetailsTable,
-                        MappedValues = view.MappedValues, Pdefs = view.Pdefs,
+                        MappedValues = view.MappedValues, Pdefs = view.Pdefs, Options = options,
                     };
                     CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
 
                     Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
+                    Assert.Contains(view.CaseElementsDetailsTable.Rows.Cast<DataRow>(), r => (string)r["m_action_id"] == "CommentAdded");
                 }
             });
         }
