@@ -39,13 +39,15 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheDescriptionIsValidatedAsTheWindowCloses()
+        public void AContractsCaseShowsItsRiskEvolutionAndValidatesItsDescriptionAsTheWindowCloses()
         {
             server.SignIn();
             CaseHomePageTests.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(2))
                 {
+                    // Quay wall works' overall alert (50), after the row's name, entity, type and case
+                    Assert.Equal("50", view.CaseEntityRiskEvolutionTable.Rows[0][4]);
                     // closing validates the field the user was in
                     Assert.True(view.ValidateChildren());
                 }
