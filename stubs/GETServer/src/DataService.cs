@@ -3,10 +3,8 @@
 // values, aggregates, the affinity, group and local graphs, and the revised case scores.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Web.Services;
-using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
@@ -124,25 +122,6 @@ namespace GETServer
         public DataResponse<ArrayContainer<BORelation>> GetRelationsMatchingEx(string cidstring, string[] properties, BORelationFilter f, bool noLimit)
         {
             return Run(cidstring, u => Rels(Graph.Match(f).Cast<BORelation>(), properties));
-        }
-
-        /// <summary>The details of an alert, named by the entity's "&lt;alert&gt;_XML" property that holds its id: the
-        /// entity's other scores of the alert's family (its name up to the last "_", e.g. AR_PRJ_), in the client's
-        /// alert-details form 1.0.</summary>
-        [WebMethod]
-        public DataResponse<StringContent> GetAlertDetails(string cidstr, string bodef, string pdef, int alertId)
-        {
-            return Run(cidstr, u =>
-            {
-                string alert = pdef.EndsWith("_XML") ? pdef.Substring(0, pdef.Length - 4) : null;
-                BO b = alert == null ? null : Graph.OfType(bodef).FirstOrDefault(x => x.HasPropertyValue(pdef) && x[pdef] != null && Convert.ToInt32(x[pdef]) == alertId);
-                if (b == null)
-                    return No<StringContent>(ResponseStatus.NoRecord, "No such alert");
-                string family = alert.Substring(0, alert.LastIndexOf('_') + 1);
-                XElement values = new XElement("Values", b.Properties.Where(p => p.Key.StartsWith(family) && p.Key != alert && !p.Key.EndsWith("_XML") && p.Value != null)
-                    .Select(p => new XElement("Value", new XAttribute("name", "m_property_" + p.Key), new XAttribute("type", "float"), Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
-                return Ok(new StringContent(new XElement("Data", new XAttribute("version", "1.0"), values).ToString(SaveOptions.DisableFormatting)));
-            });
         }
 
         /// <summary>From a person: each affinity jump goes from the people reached to their companies and on to those

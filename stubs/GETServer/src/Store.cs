@@ -1,8 +1,9 @@
 // Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
 // (business dictionary, entities and relations and the other names of relation types, users and their settings,
-// notifications, releases, manuals, case rights and cases, filters, upload schemas), and the sessions.
+// notifications, releases, manuals, case rights and cases, filters, upload schemas), the details of alerts, and the sessions.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -139,6 +140,17 @@ namespace GETServer
             DictionaryHash = BODictionary.InstanceHash;
 
             Entities.AddRange(Read<ArrayContainer<BO>>(root.Element("Entities")).Array.Cast<BOEntity>());
+            // an alert's details, its "<alert>_XML" property, in the client's alert-details form 1.0: the entity's other scores
+            // of the alert's family (its name up to the last "_", e.g. AR_PRJ_)
+            foreach (BOEntity e in Entities)
+                foreach (string xml in e.Type.Properties.Keys.Where(k => k.EndsWith("_XML")).ToList())
+                {
+                    string alert = xml.Substring(0, xml.Length - 4), family = alert.Substring(0, alert.LastIndexOf('_') + 1);
+                    if (e.HasPropertyValue(alert) && e[alert] != null)
+                        e.Properties[xml] = new XElement("Data", new XAttribute("version", "1.0"), new XElement("Values", e.Properties
+                            .Where(p => p.Key.StartsWith(family) && p.Key != alert && !p.Key.EndsWith("_XML") && p.Value != null).Select(p => new XElement("Value",
+                                new XAttribute("name", "m_property_" + p.Key), new XAttribute("type", "float"), Convert.ToString(p.Value, CultureInfo.InvariantCulture))))).ToString(SaveOptions.DisableFormatting);
+                }
             foreach (BORelation r in Read<ArrayContainer<BO>>(root.Element("Relations")).Array.Cast<BORelation>())
             {
                 // the relation's ends become the stored entities, so that filters on them see their properties

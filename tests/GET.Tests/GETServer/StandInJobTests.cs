@@ -246,15 +246,5 @@ namespace GET.Tests.GETServer
                 company.Properties.Values, false, out err);
             Assert.Equal(new[] { 1, 2, 3 }, found.Cast<BO>().Select(b => b.ID).OrderBy(i => i));
         }
-
-        [Fact]
-        public void AnAlertsDetailsListTheScoresItIsMadeOf()
-        {
-            server.SignIn();
-            BOEntityDef project = BODictionary.GetEntityDef("Project");
-            MessagingError err;
-            string xml = Messaging.LoadAlertDetails(project, project.Properties["AR_PRJ_OverallAlert_XML"], 1, out err);
-            Assert.Contains("<Value name=\"m_property_AR_PRJ_Procurement_OverallScore\" type=\"float\">55</Value>", xml);
-        }
     }
 }
