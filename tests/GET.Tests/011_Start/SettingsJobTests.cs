@@ -77,7 +77,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void TheColumnsPagesGiveTheirColumnListsTheHeightOfThePage()
+        public void TheColumnsPagesOfferThePropertiesOfWhatIsPickedAndGiveTheirColumnListsTheHeightOfThePage()
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
@@ -85,6 +85,7 @@ namespace GET.Tests.Start
                 {
                     using (SettingsDialog dialog = new SettingsDialog())
                     {
+                        dialog.Show();
                         ListBox pages = (ListBox)typeof(SettingsDialog).GetField("listPages", Any).GetValue(dialog);
                         var panels = (System.Collections.IDictionary)typeof(SettingsDialog).GetField("panels", Any).GetValue(dialog);
                         foreach (SettingsDialogPanelsEnum page in new[] { SettingsDialogPanelsEnum.ColumnSettings, SettingsDialogPanelsEnum.DashboardColumnSettings })
@@ -93,6 +94,13 @@ namespace GET.Tests.Start
                             Control shown = (Control)panels[page];
                             Control list = (Control)shown.GetType().GetField("listActiveProperties", Any).GetValue(shown);
                             Assert.True(list.Height > shown.Height / 2, page + ": " + list.Height + " of " + shown.Height);
+
+                            // the page offers the properties of what the user picks: a type's, a dashboard's
+                            ComboBox pick = (ComboBox)shown.GetType().GetField(page == SettingsDialogPanelsEnum.ColumnSettings ? "comboEntityList" : "cbTargetDashboard", Any).GetValue(shown);
+                            pick.SelectedIndex = 0;
+                            if (page == SettingsDialogPanelsEnum.ColumnSettings)
+                                Reflect.Call(shown, "comboEntityList_SelectionChangeCommitted", pick, EventArgs.Empty);
+                            Assert.NotEmpty(SignedIn.All(shown).OfType<TreeView>().Single().Nodes);
                         }
                     }
                 }
