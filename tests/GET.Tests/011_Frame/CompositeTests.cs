@@ -53,7 +53,10 @@ namespace GET.Tests.Frame
 
                 RiskCalculationResultWindow window = fw.frameworkDockPanel.Contents.OfType<RiskCalculationResultWindow>().Single();
                 Assert.Equal("13", window.ProjectID);
-                Assert.Equal("CTR-001", window.ContractID);
+                Assert.Equal("16", window.ContractID);
+                // on screen (its Load, the frame being off screen), in contract mode on that contract
+                Reflect.Call(window, "RiskCalculationResultWindow_Load", null, System.EventArgs.Empty);
+                Assert.True(((Telerik.WinControls.UI.RadRadioButton)typeof(RiskCalculationResultWindow).GetField("radRBContract", Any).GetValue(window)).IsChecked);
             }
         }
 

@@ -29,7 +29,7 @@ namespace GET.Tests.GETServer
             Assert.Equal(new[] { "Harbour Renewal", "Valley Rail Link" }, vm.dtProjectList.Rows.Cast<DataRow>().Select(r => (string)r["ProjectName"]).OrderBy(n => n));
             string project = vm.dtProjectList.Select("ProjectID = 'PRJ-001'")[0]["ID"].ToString();
             vm.GetContractList("OP1", project);
-            Assert.Equal("CTR-001", Assert.Single(vm.dtContractList.Rows.Cast<DataRow>())["ContractID"]);
+            Assert.Equal("16", Assert.Single(vm.dtContractList.Rows.Cast<DataRow>())["ContractID"]);
             vm.GetProjectDateList("OP1", project);
             Assert.Equal("2026-01-01", Assert.Single(vm.dtProjectDateList.Rows.Cast<DataRow>())["Date"]);
             // the window's radar and alerts read the scores at that version under their "$HH$" names
