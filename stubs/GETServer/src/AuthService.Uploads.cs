@@ -8,7 +8,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using System.Web.Services;
 using System.Xml;
 using System.Xml.Schema;
@@ -31,7 +30,7 @@ namespace GETServer
 
         /// <summary>Processes a complete upload: reads the file out of its zip and checks it against the upload's
         /// schema; returns the reason it fails, or null.</summary>
-        static string Process(Upload up)
+        internal static string Process(Upload up)
         {
             XmlReaderSettings settings = new XmlReaderSettings { ValidationType = ValidationType.Schema, DtdProcessing = DtdProcessing.Prohibit };
             settings.Schemas.Add(null, XmlReader.Create(new StringReader(Store.Xsds[up.Xsd][1])));
@@ -143,35 +142,29 @@ namespace GETServer
 
         [WebMethod] public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList(string cidstr, int xsd_type) { return GetUploadedFilesList2(cidstr, false, xsd_type); }
 
-        /// <summary>The user's uploads (and those of the user's group with forgroups) of that schema, all schemas for 0 or less.</summary>
+        /// <summary>The user's uploads (and those of the user's group with forgroups) of the schemas of that type
+        /// (0 data uploads, 1 ex-ante checks).</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList2(string cidstr, bool forgroups, int xsd_type)
         {
             return Run(cidstr, u => List(Store.Uploads.Where(x => (x.Owner == u.Id || forgroups && Store.UserById(x.Owner).Group == u.Group)
-                && (xsd_type <= 0 || x.Xsd == xsd_type)).Select(x => Listed(x, u))));
+                && Store.Xsds[x.Xsd][2] == xsd_type.ToString()).Select(x => Listed(x, u))));
         }
 
-        /// <summary>The schemas (for data uploads: type 0), each sent as a zip archive of its one .xsd file, as the client reads it.</summary>
+        /// <summary>The schemas with their type, each sent as a zip archive of its one .xsd file, as the client reads it.</summary>
         static IEnumerable<UploadXsd> Xsds(Func<int, bool> which)
         {
-            foreach (var x in Store.Xsds.Where(x => which(x.Key)))
-            {
-                MemoryStream zip = new MemoryStream();
-                using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
-                using (StreamWriter w = new StreamWriter(archive.CreateEntry(x.Value[0] + ".xsd").Open(), new UTF8Encoding(false)))
-                    w.Write(x.Value[1]);
-                yield return new UploadXsd(x.Value[0] + ".xsd", x.Value[0], x.Key, zip.ToArray());
-            }
+            return Store.Xsds.Where(x => which(x.Key)).Select(x => new UploadXsd(x.Value[0] + ".xsd", x.Value[0], x.Key, Store.Zip(x.Value[0] + ".xsd", x.Value[1])) { XsdType = int.Parse(x.Value[2]) });
         }
 
         [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsd(string cidstr) { return Run(cidstr, u => List(Xsds(id => true))); }
         [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsdById(string cidstr, int id) { return Run(cidstr, u => List(Xsds(x => x == id))); }
 
-        /// <summary>Each schema serves each of the user's operating programmes.</summary>
+        /// <summary>Each schema of that type serves each of the user's operating programmes.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<XsdMapElement>> GetXsdMapElements(string cidstr, int xsd_type)
         {
-            return Run(cidstr, u => List(Store.Xsds.Keys.Where(x => xsd_type <= 0 || x == xsd_type).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x)))));
+            return Run(cidstr, u => List(Store.Xsds.Where(x => x.Value[2] == xsd_type.ToString()).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x.Key)))));
         }
     }
 }

@@ -1,11 +1,14 @@
 // Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
 // (business dictionary, entities and relations and the other names of relation types, users and their settings,
-// notifications, releases, manuals, case rights and cases, filters, upload schemas), the details of alerts, and the sessions.
+// notifications, releases, manuals, case rights and cases, filters, upload schemas and uploads), the details of alerts, and the
+// sessions.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -225,7 +228,31 @@ namespace GETServer
                 });
 
             foreach (XElement x in root.Element("UploadXsds").Elements("Xsd"))
-                Xsds[(int)x.Attribute("id")] = new[] { (string)x.Attribute("name"), x.Value };
+                Xsds[(int)x.Attribute("id")] = new[] { (string)x.Attribute("name"), x.Value, (string)x.Attribute("type") ?? "0" };
+
+            // files uploaded before the server started, as the client sends them (zipped), processed
+            foreach (XElement x in root.Element("Uploads").Elements("Upload"))
+            {
+                DateTime date = (DateTime)x.Attribute("date");
+                Upload up = new Upload { Id = (int)x.Attribute("id"), Owner = (int)x.Attribute("user"), Xsd = (int)x.Attribute("xsd"), OpId = (string)x.Attribute("opid"),
+                    Name = (string)x.Attribute("name"), Size = Encoding.UTF8.GetByteCount(x.Value), Modified = date, Created = date, Uploaded = date, Complete = true };
+                byte[] zip = Zip(up.Name, x.Value);
+                up.Data.Write(zip, 0, zip.Length);
+                using (MD5 md5 = MD5.Create())
+                    up.Checksum = md5.ComputeHash(up.Data.ToArray());
+                up.Error = AuthService.Process(up);
+                Uploads.Add(up);
+            }
+        }
+
+        /// <summary>A zip archive of one text file, as the client sends files and reads schemas.</summary>
+        public static byte[] Zip(string name, string text)
+        {
+            MemoryStream zip = new MemoryStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            using (StreamWriter w = new StreamWriter(archive.CreateEntry(name).Open(), new UTF8Encoding(false)))
+                w.Write(text);
+            return zip.ToArray();
         }
 
         /// <summary>Reads an element of the data file with the wire type's own reader.</summary>

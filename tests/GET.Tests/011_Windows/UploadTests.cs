@@ -6,7 +6,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml;
 using Com.Sydevan.GET.ClientApp.Windows.UploadXML;
 using Com.Sydevan.GET.ConfigurationLayer;
@@ -75,6 +78,27 @@ namespace GET.Tests.Windows
             Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => uploads.Any(du => du.ID == ((DataUpload)r.DataBoundItem).ID)),
                 r => Assert.Equal("Delete", r.Cells["DeleteDetails"].Tag));
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void AnExAnteChecksFileDetailsShowItsFileInTheExAnteUploadStatus()
+        {
+            Start.StartTests.SignedIn("alice", (fw, file) =>
+            {
+                try
+                {
+                    // the task on an ex-ante check, whose file is the upload 1
+                    BOList check = new BOList(new BOEntity(BODictionary.GetEntityDef(MessagingSettings.EC_ExAnteEntityName), 18));
+                    Reflect.Call(fw, "ContextTaskFileDetails", "UploadedFileDetails", check, null, fw.frameworkDockPanel);
+
+                    UploadTransferXMLWindow status = fw.frameworkDockPanel.Contents.OfType<UploadTransferXMLWindow>().Single();
+                    Assert.Equal(1, ((DataUpload)((DataGridView)Field(status, "dgViewTransfer")).CurrentRow.DataBoundItem).ID);
+                }
+                finally
+                {
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+            });
         }
 
         static object Field(object o, string name)
