@@ -23,9 +23,11 @@ namespace GETServer
             return List(new[] { new UploadStatusInfo(up.Id, status, result) });
         }
 
+        /// <summary>An upload not complete that got no chunk for a minute has timed out (the client stopped sending it).</summary>
         static UploadStatus StatusOf(Upload up)
         {
-            return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+            return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed
+                : DateTime.Now - up.Touched > TimeSpan.FromMinutes(1) ? UploadStatus.Timeout : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
         }
 
         /// <summary>Processes a complete upload: reads the file out of its zip and checks it against the upload's
@@ -85,8 +87,9 @@ namespace GETServer
         {
             return OnUpload(cidstr, documentid, up =>
             {
-                if (up.Complete || up.Deleted || offset < 0 || offset > data.Length)
+                if (up.Complete || up.Deleted || StatusOf(up) == UploadStatus.Timeout || offset < 0 || offset > data.Length)
                     return Status(up, StatusOf(up), false);
+                up.Touched = DateTime.Now;
                 up.Data.Seek(0, SeekOrigin.End);
                 up.Data.Write(data, 0, (int)offset);
                 return Status(up, UploadStatus.Uploading, true);
@@ -119,7 +122,7 @@ namespace GETServer
             });
         }
 
-        /// <summary>A deleted or failed upload goes back to pending, with its bytes, to be sent again.</summary>
+        /// <summary>A deleted, failed or timed-out upload goes back to pending, without its bytes, to be sent again.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<UploadStatusInfo>> ResubmitUploadedFile(string cidstr, int documentid)
         {
@@ -128,6 +131,7 @@ namespace GETServer
                 up.Deleted = up.Complete = false;
                 up.Error = null;
                 up.Data = new MemoryStream();
+                up.Touched = DateTime.Now;
                 return Status(up, UploadStatus.Pending, true);
             });
         }
@@ -142,13 +146,13 @@ namespace GETServer
 
         [WebMethod] public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList(string cidstr, int xsd_type) { return GetUploadedFilesList2(cidstr, false, xsd_type); }
 
-        /// <summary>The user's uploads (and those of the user's group with forgroups) of the schemas of that type
+        /// <summary>The user's uploads (and those of the user's group with forgroups), not deleted, of the schemas of that type
         /// (0 data uploads, 1 ex-ante checks).</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList2(string cidstr, bool forgroups, int xsd_type)
         {
             return Run(cidstr, u => List(Store.Uploads.Where(x => (x.Owner == u.Id || forgroups && Store.UserById(x.Owner).Group == u.Group)
-                && Store.Xsds[x.Xsd][2] == xsd_type.ToString()).Select(x => Listed(x, u))));
+                && !x.Deleted && Store.Xsds[x.Xsd][2] == xsd_type.ToString()).Select(x => Listed(x, u))));
         }
 
         /// <summary>The schemas with their type, each sent as a zip archive of its one .xsd file, as the client reads it.</summary>

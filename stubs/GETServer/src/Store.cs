@@ -82,6 +82,7 @@ namespace GETServer
         public byte[] Checksum;
         public long Size;
         public DateTime Modified, Created, Uploaded;
+        public DateTime Touched = DateTime.Now; // when it was announced or last got a chunk
         public MemoryStream Data = new MemoryStream();
         public bool Complete, Deleted;
     }

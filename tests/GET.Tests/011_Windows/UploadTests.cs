@@ -55,7 +55,7 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void TwoFilesAreZippedSentInChunksProcessedAndOfferedForDeletionInTheStatusList()
+        public void TwoFilesAreZippedSentInChunksProcessedOfferedForDeletionInTheStatusListAndGoneOnceDeleted()
         {
             server.SignIn();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -77,6 +77,11 @@ namespace GET.Tests.Windows
             DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
             Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => uploads.Any(du => du.ID == ((DataUpload)r.DataBoundItem).ID)),
                 r => Assert.Equal("Delete", r.Cells["DeleteDetails"].Tag));
+            // one deleted (as its Delete button does) is listed no more
+            Com.Sydevan.GET.MessagingLayer.MessagingError error;
+            Assert.True(transfer.DeleteFile(uploads[0], out error));
+            typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { true, null });
+            Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((DataUpload)r.DataBoundItem).ID == uploads[0].ID);
             Directory.Delete(dir, true);
         }
 
