@@ -88,7 +88,8 @@ namespace GETServer
             return Locked(() => Bool(Store.Session(cidstr) != null));
         }
 
-        /// <summary>SETPWD;old;new (each part and the whole XOR-ed with the machine id): changes the password.</summary>
+        /// <summary>SETPWD;old;new (each part and the whole XOR-ed with the machine id): changes the password. A failure answers
+        /// a code, which the client shows by its text m_Cmd_&lt;command&gt;_&lt;code&gt;.</summary>
         [WebMethod]
         public UserDescriptor ExecuteCommand(string cidchunk, string command)
         {
@@ -97,9 +98,9 @@ namespace GETServer
                 ClientID id = ClientID.DecodeFromChunk(cidchunk);
                 string[] parts = id._dtos(command).Split(';');
                 if (parts[0] != "SETPWD" || parts.Length != 3)
-                    return new UserDescriptor(AuthenticationFailErrorCodeEnum.UnknownCommand, parts[0], "Unknown command");
+                    return new UserDescriptor(AuthenticationFailErrorCodeEnum.UnknownCommand, parts[0], "UnknownCommand");
                 if (id._dtos(parts[1]) != u.Password)
-                    return new UserDescriptor(AuthenticationFailErrorCodeEnum.CommandFailed, parts[0], "Wrong password");
+                    return new UserDescriptor(AuthenticationFailErrorCodeEnum.CommandFailed, parts[0], "WrongPassword");
                 u.Password = id._dtos(parts[2]);
                 return new UserDescriptor(u.Descriptor.Profile, u.Descriptor.AccessLevel);
             }, new UserDescriptor(AuthenticationFailErrorCodeEnum.AuthenticationRequired));

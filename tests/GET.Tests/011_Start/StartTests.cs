@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Xunit;
@@ -93,6 +94,45 @@ namespace GET.Tests.Start
                 ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
                 Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                 Assert.All(searches, i => Assert.True(i.Enabled));
+            });
+        }
+
+        [Fact]
+        public void AChangeOfPasswordGivenAWrongCurrentOneIsRefusedWithItsReason()
+        {
+            SignedIn("bruno", (fw, file) =>
+            {
+                // the user types a wrong current password and a new one that follows the rule, reads the answer, then gives up
+                string told = null;
+                EventHandler user = (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    if (top is GETMessageBox)
+                    {
+                        told = string.Join(" ", Windows.SignedIn.All(top).OfType<System.Windows.Forms.Label>().Select(l => l.Text));
+                        top.DialogResult = DialogResult.OK;
+                    }
+                    else if (top is ChangePwdDialog && told == null)
+                    {
+                        TextBox[] fields = Windows.SignedIn.All(top).OfType<TextBox>().ToArray();
+                        fields[1].Text = "not-brunos";
+                        fields[2].Text = fields[3].Text = "Newer-pass-123";
+                        top.DialogResult = DialogResult.OK;
+                    }
+                    else if (top is ChangePwdDialog)
+                        top.DialogResult = DialogResult.Cancel;
+                };
+                Application.Idle += user;
+                try
+                {
+                    Reflect.Call(fw, "ChangeUserPassword", true);
+                }
+                finally
+                {
+                    Application.Idle -= user;
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+                Assert.Equal("The current password is wrong.", told);
             });
         }
     }
