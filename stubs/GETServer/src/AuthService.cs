@@ -52,7 +52,8 @@ namespace GETServer
             });
         }
 
-        /// <summary>Accepts the data file's password (scrambled with the token) or a desktop ticket of the ECAS stand-in.</summary>
+        /// <summary>Accepts the data file's password (scrambled with the token) or a desktop ticket of the ECAS stand-in (then
+        /// the user's profile is an ECAS one).</summary>
         [WebMethod]
         public UserDescriptor Authenticate(string cidchunk, string scrambledpwd, bool requestLimitedAccess)
         {
@@ -66,7 +67,7 @@ namespace GETServer
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.WrongPasswordForUser);
                 u.SignedIn = true;
                 u.Notified.Clear();
-                return new UserDescriptor(u.Descriptor.Profile, requestLimitedAccess ? DataAccessLevel.LimitedAccess : u.Descriptor.AccessLevel);
+                return new UserDescriptor((ticket ? u.EcasDescriptor : u.Descriptor).Profile, requestLimitedAccess ? DataAccessLevel.LimitedAccess : u.Descriptor.AccessLevel);
             });
         }
 

@@ -31,7 +31,7 @@ namespace GETServer
         public int Id;
         public string Login, Password, First, Last;
         public int Group;
-        public UserDescriptor Descriptor;
+        public UserDescriptor Descriptor, EcasDescriptor; // the profile a sign-in answers, and the same as an ECAS profile
         public Token Token;
         public bool SignedIn;
         public SettingsData Settings;
@@ -181,12 +181,15 @@ namespace GETServer
             {
                 // the profile carries the password rule as the client reads it: Base64 of its UTF-16 text
                 u.Element("UDesc").Element("UserProfile").SetAttributeValue("pwdrule", Convert.ToBase64String(Encoding.Unicode.GetBytes((string)u.Attribute("pwdrule"))));
-                Users.Add(new User
+                User user = new User
                 {
                     Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
                     First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
                     Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
-                });
+                };
+                u.Element("UDesc").Element("UserProfile").SetAttributeValue("ecas", true);
+                user.EcasDescriptor = Read<UserDescriptor>(u.Element("UDesc"));
+                Users.Add(user);
             }
 
             foreach (XElement n in root.Element("Notifications").Elements("Notification"))

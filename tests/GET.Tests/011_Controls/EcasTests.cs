@@ -1,9 +1,15 @@
 using System;
+using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Xml;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.ECAS;
 using Com.Sydevan.GET.ClientApp.ECAS.v2;
+using Com.Sydevan.GET.MessagingLayer;
+using GET.Tests.GETServer;
 using Xunit;
 
 namespace GET.Tests.ClientControls
@@ -42,6 +48,55 @@ namespace GET.Tests.ClientControls
             Assert.StartsWith("HTTP/1.1 200 OK", text);
             Assert.Contains("Content-Length: 42", text);
             Assert.EndsWith(Environment.NewLine + Environment.NewLine, text);
+        }
+    }
+
+    [Collection("GETServer")]
+    public class EcasSignInTests
+    {
+        public EcasSignInTests(StandIn server)
+        {
+        }
+
+        [Fact]
+        public void ASignInThroughEcasGivesAnEcasProfile()
+        {
+            Windows.SignedIn.LoadWindowSettings();
+            // the ECAS pages are the stand-in's, as a setting says
+            string dir = ClientSettings.ApplicationPath, settings = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string root = new Uri(Messaging.RootServiceUrl).GetLeftPart(UriPartial.Authority);
+            File.WriteAllText(settings, File.ReadAllText(Path.Combine(dir, "ClientSettings.xml"))
+                .Replace("</Settings>", "<Section name=\"Authentication\"><Value key=\"EcasServerRootUrl\">" + root + "</Value></Section></Settings>"));
+            ClientSettings.Load(settings, dir, dir, dir);
+            try
+            {
+                using (EcasListener listener = new EcasListener(32 * 1024))
+                {
+                    string identity = null, ticket = null;
+                    ManualResetEvent done = new ManualResetEvent(false);
+                    listener.TicketValidationSucceeded += (s, e) => identity = e.Content.Identity;
+                    listener.DesktopTicketReceived += (s, e) => { ticket = e.Content.Value; done.Set(); };
+                    listener.DesktopTicketFailed += (s, e) => done.Set();
+                    Assert.True(listener.CreateListenerSocket());
+                    // the user signs in on the ECAS page the dialog opens, and the browser goes back to the listener
+                    using (WebClient browser = new WebClient())
+                    {
+                        browser.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                        browser.UploadString(string.Format(ClientSettings.EcasLoginUrl, listener.LocalUrl), "username=bruno&password=bruno-pass");
+                    }
+                    Assert.True(done.WaitOne(20000));
+
+                    Messaging.Disconnect();
+                    Assert.True(Messaging.Authenticate(identity, ticket, false, true).Succeeded);
+                    Assert.True(Messaging.Descriptor.Profile.ECASProfile);
+                    Messaging.Disconnect();
+                }
+            }
+            finally
+            {
+                ClientSettings.Load(Path.Combine(dir, "ClientSettings.xml"), dir, dir, dir);
+                File.Delete(settings);
+            }
         }
     }
 }
