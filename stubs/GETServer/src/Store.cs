@@ -187,6 +187,7 @@ namespace GETServer
                     First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
                     Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
                 };
+                user.Settings.SetValue("General.LastLoginName", user.Login);
                 u.Element("UDesc").Element("UserProfile").SetAttributeValue("ecas", true);
                 user.EcasDescriptor = Read<UserDescriptor>(u.Element("UDesc"));
                 Users.Add(user);

@@ -26,7 +26,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void ASettingChangedInTheDialogStaysInTheFileAndReachesTheServerAtSignOut()
+        public void ASettingChangedInTheDialogStaysInTheFileAndReachesTheServerAtSignOutButNotTheNextUser()
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
@@ -45,6 +45,17 @@ namespace GET.Tests.Start
                 MessagingError error;
                 Assert.True(Messaging.GetUserSettings(out error));
                 Assert.Equal("True", Messaging.SettingsData["General.EnableAutoUpdate"].Value);
+
+                // another user signs in on this machine: the server's settings for him, as the frame forces them (InitAfterLogin),
+                // leave nothing of the previous user's
+                Messaging.Disconnect();
+                Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
+                Assert.True(Messaging.GetUserSettings(out error));
+                UserSettings.ForceSettingsData(Messaging.SettingsData);
+                Assert.False(UserSettings.EnableAutoUpdate);
+                Messaging.Disconnect();
+                Assert.True(Messaging.Authenticate("alice", "alice-pass", false).Succeeded);
+                Assert.True(Messaging.GetUserSettings(out error));
                 // the next sign-ins of this user (other tests) check for no update
                 Messaging.SettingsData.SetValue("General.EnableAutoUpdate", false);
                 Messaging.SaveUserSettings(out error);
