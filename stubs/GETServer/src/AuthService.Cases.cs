@@ -310,7 +310,8 @@ namespace GETServer
 
         [WebMethod] public DataResponsePaged<DataTable> GetCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
-        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen), pageNumber, rowsPerPage); }
+        /// <summary>The user's outstanding cases: open and assigned to the user (as the statistics count them).</summary>
+        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 

@@ -171,6 +171,20 @@ namespace GET.Tests.CaseManagement
             });
         }
 
+        [Fact]
+        public void MyOutstandingCasesAreTheOpenCasesAssignedToMe()
+        {
+            server.SignIn();
+            InFrame(panel =>
+            {
+                CaseManagementHomepageView view = Open(panel);
+                PumpUntil(() => view.OutstandingCasesTable != null);
+
+                // not the unassigned cases 1 and 2, nor anyone else's
+                Assert.All(view.OutstandingCasesTable.Rows.Cast<DataRow>(), r => Assert.Equal("Marchet Alice", r["m_assignedTo"]));
+            });
+        }
+
         /// <summary>Runs a test in a frame's dock panel, the workers reporting back through the UI thread's context.</summary>
         static void InFrame(Action<DockPanel> test)
         {
