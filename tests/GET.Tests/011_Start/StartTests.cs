@@ -135,5 +135,29 @@ namespace GET.Tests.Start
                 Assert.Equal("The current password is wrong.", told);
             });
         }
+
+        [Fact]
+        public void TheNotificationsWindowOffersToRestartForANotificationThatNeedsIt()
+        {
+            SignedIn("bruno", (fw, file) =>
+            {
+                FieldInfo main = typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetField("_mainWnd", BindingFlags.Static | BindingFlags.NonPublic);
+                main.SetValue(null, fw); // as Program.Main runs it
+                try
+                {
+                    // as Windows > Notifications shows it, on the newest notification
+                    using (NotificationsDialog dialog = new NotificationsDialog())
+                    {
+                        dialog.Show();
+                        Assert.True(((Control)typeof(NotificationsDialog).GetField("btnRestart", Any).GetValue(dialog)).Enabled);
+                    }
+                }
+                finally
+                {
+                    main.SetValue(null, null);
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+            });
+        }
     }
 }
