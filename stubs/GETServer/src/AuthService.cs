@@ -1,6 +1,6 @@
 // Stand-in for the GET server: the authentication service (AuthService.asmx), with the web methods the client's
 // AuthServiceProxy calls. This file: version, status, licence (always refused), sign-in of the data file's users,
-// sessions, users and groups, client updates and exports. The other parts of the class are beside it.
+// sessions, users and their groups, client updates and exports. The other parts of the class are beside it.
 using System;
 using System.Linq;
 using System.Text;
@@ -107,20 +107,32 @@ namespace GETServer
             }, new UserDescriptor(AuthenticationFailErrorCodeEnum.AuthenticationRequired));
         }
 
+        /// <summary>The user's groups, one per operating programme of the profile (tagged by it), each with the user's case role on it.</summary>
         [WebMethod]
         public DataResponse<GroupMap> GetUserGroupMap(string cidstr)
         {
             return Run(cidstr, u =>
             {
                 GroupMap map = new GroupMap();
-                map.Add(new GroupMapElement(u.Group, "Group " + u.Group, "GP" + u.Group, 1, "Analyst"));
+                foreach (var op in u.Info.OpidRoleDict)
+                    map.Add(new GroupMapElement(map.Elements.Count() + 1, op.Key, op.Key, op.Value, u.Descriptor.Profile.CaseManagementRole.ToString()));
                 return Ok(map);
             });
         }
 
-        // export quota: the stand-in counts none, so every export is allowed
-        [WebMethod] public DataResponse<BooleanContent> RequestExports(string cidchunk, int exports) { return Run(cidchunk, u => Bool(true)); }
-        [WebMethod] public bool ConsumeExports(string cidchunk, int exports) { return Do(cidchunk, u => true); }
+        // export quota: the user's (data file) less what the user exported since the server started
+        [WebMethod] public DataResponse<BooleanContent> RequestExports(string cidchunk, int exports) { return Run(cidchunk, u => Bool(exports <= u.Exports)); }
+        [WebMethod]
+        public bool ConsumeExports(string cidchunk, int exports)
+        {
+            return Do(cidchunk, u =>
+            {
+                if (exports > u.Exports)
+                    return false;
+                u.Exports -= exports;
+                return true;
+            });
+        }
 
         // client updates: the releases of the data file, each as ReleaseDescriptor's text, Base64-encoded (an empty text
         // when there is none); the updater's address is the release's file under Updates/ on this server
@@ -132,9 +144,6 @@ namespace GETServer
         [WebMethod] public string LatestPatchForRelease(string clientid, string version) { return Do(clientid, u => Encoded(Latest(r => r.PatchNumber > 0 && r.Version == new Version(version)))); }
         [WebMethod] public string UpdaterURL(string clientid) { return Do(clientid, u => FileUrl(Latest(r => true))); }
         [WebMethod] public string UpdaterURLForVersion(string clientid, string version, short patch) { return Do(clientid, u => FileUrl(Latest(r => r.Version == new Version(version) && r.PatchNumber == patch))); }
-
-        /// <summary>The manuals of the data file: pages of this server.</summary>
-        [WebMethod] public DataResponse<StringArrayContainer> GetAvailableManuals(string cidstr) { return Run(cidstr, u => Ok(new StringArrayContainer(Store.Manuals.ToArray()))); }
 
         [WebMethod] public System.Data.DataSet FetchDataSetGeneric(string cidstr, string opDesc, string spName, string spParams) { return Do(cidstr, u => Procedures.Run(spName, spParams)); }
 
@@ -164,8 +173,8 @@ namespace GETServer
 
         [WebMethod] public bool RemoveFilter(string cidstr, int filterid) { return Do(cidstr, u => Store.Filters.RemoveAll(f => f.Owner == u.Id && f.Filter.ID == filterid) > 0); }
 
-        /// <summary>The languages the client's translations come in.</summary>
-        [WebMethod] public DataResponse<ArrayContainer<Language>> GetAvailableLanguages() { return List(new[] { new Language("en", "English"), new Language("fr", "Français") }); }
+        /// <summary>The languages the client's translations come in (those of the data file).</summary>
+        [WebMethod] public DataResponse<ArrayContainer<Language>> GetAvailableLanguages() { return Locked(() => List(Store.Languages)); }
 
         static UserInfo Info(User u)
         {
@@ -174,11 +183,5 @@ namespace GETServer
 
         [WebMethod] public DataResponse<ArrayContainer<UserInfo>> GetCurrentUserInfo(string clientid) { return Run(clientid, u => List(new[] { Info(u) })); }
         [WebMethod] public DataResponse<ArrayContainer<UserInfo>> GetGroupUsers(string clientid) { return Run(clientid, u => List(Store.Users.Where(x => x.Group == u.Group).Select(Info))); }
-
-        [WebMethod]
-        public DataResponse<ArrayContainer<UserGroup>> GetGroupAndChildren(string clientid)
-        {
-            return Run(clientid, u => List(new[] { new UserGroup(u.Group, "Group " + u.Group, "GP" + u.Group, null, 10, false, null, true, new UserGroup[0]) }));
-        }
     }
 }

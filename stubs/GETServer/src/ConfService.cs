@@ -1,6 +1,7 @@
 // Stand-in for the GET server: the configuration service (ConfService.asmx), in its own namespace, with the web
 // methods the client's ConfServiceProxy calls: the business dictionary of the data file and its hash, property
 // descriptions, and translation updates (the stand-in serves none).
+using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;
 using Com.Sydevan.GET.BusinessLayer.Communication;
@@ -34,11 +35,12 @@ namespace GETServer
                 .SelectMany(d => d.Properties.Values.Select(p => new DescriptionPair(d.Name, p.Name, d.Name + " " + p.Name))));
         }
 
-        /// <summary>The stand-in keeps no HTML descriptions of its alert properties: the client shows its translated ones.</summary>
+        /// <summary>The HTML descriptions of the alert properties that the data file gives (in English, the language the
+        /// client's translations ship in).</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<DescriptionPair>> GetHtmlAlertPropertyDescriptions(string cidstr, string langCode)
         {
-            return List(new DescriptionPair[0]);
+            return List(string.Equals(langCode, "en", System.StringComparison.OrdinalIgnoreCase) ? Store.AlertDescriptions : new List<DescriptionPair>());
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the GET server: the data service (DataService.asmx), with the web methods the client's
 // DataServiceProxy calls: entities and relations of the data file by id, by filter and by neighbourhood, distinct
-// values, aggregates, the affinity, group and local graphs, and the revised case scores.
+// values, aggregates, the affinity, group and local graphs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,9 +18,6 @@ namespace GETServer
     [WebService(Namespace = Store.Ns), WebServiceBinding(Name = "DataServiceSoap", ConformsTo = WsiProfiles.None)]
     public partial class DataService : Service
     {
-        /// <summary>Revised case scores set by SetCaseRevised*: case id to "Min", "Max" or "None".</summary>
-        public static readonly Dictionary<int, string> Revised = new Dictionary<int, string>();
-
         [WebMethod] public string GetVersion() { return Store.Version; }
 
         /// <summary>Whether the history procedures have data of that kind to serve: risk scores (AR_...) of projects and
@@ -274,20 +271,5 @@ namespace GETServer
         }
 
         [WebMethod] public System.Data.DataSet FetchDataSetGeneric(string cidstr, string opDesc, string spName, string spParams) { return Do(cidstr, u => Procedures.Run(spName, spParams)); }
-
-        [WebMethod] public bool SetCaseRevisedMin(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Min"); }
-        [WebMethod] public bool SetCaseRevisedMax(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Max"); }
-        [WebMethod] public bool SetCaseRevisedNone(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "None"); }
-
-        static bool Revise(string cid, int caseId, string how)
-        {
-            return Do(cid, u =>
-            {
-                if (CaseBook.Get(caseId) == null)
-                    return false;
-                Revised[caseId] = how;
-                return true;
-            });
-        }
     }
 }

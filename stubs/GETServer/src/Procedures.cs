@@ -112,23 +112,23 @@ namespace GETServer
                         break;
                     case "sp_Hist_GetProjectsEvolution":
                         // the welcome window's grid, totals, then the loaded, closed and cancelled projects: the stand-in's
-                        // projects of the programmes are all loaded and open at the version, none closed or cancelled
+                        // projects of the programmes are all loaded at the version, and open, closed or cancelled by their status
                         BO[] loaded = Programme(p).ToArray();
                         t = ProjectTable("Evolution", loaded);
                         DataTable totals = CaseBook.Columns("Totals");
                         foreach (string kind in new[] { "Loaded", "Opened", "Closed", "Cancelled" })
                         {
-                            int rows = kind == "Loaded" || kind == "Opened" ? loaded.Length : 0;
+                            int rows = kind == "Loaded" ? loaded.Length : WithStatus(loaded, kind == "Opened" ? "Open" : kind).Length;
                             totals.Columns.Add(kind + "_Projects__Total_Rows", typeof(int)).DefaultValue = rows;
                             totals.Columns.Add(kind + "_Projects__Total_Pages", typeof(short)).DefaultValue = (short)(rows == 0 ? 0 : 1);
                         }
                         totals.Rows.Add(totals.NewRow());
                         DataSet evolution = new DataSet(name);
-                        evolution.Tables.AddRange(new[] { t, totals, ProjectTable("Loaded", loaded), ProjectTable("Closed", new BO[0]), ProjectTable("Cancelled", new BO[0]) });
+                        evolution.Tables.AddRange(new[] { t, totals, ProjectTable("Loaded", loaded), ProjectTable("Closed", WithStatus(loaded, "Closed")), ProjectTable("Cancelled", WithStatus(loaded, "Cancelled")) });
                         return evolution;
                     case "sp_Hist_GetProjectsEvolutionPanelMode":
                         // one page of the projects of a panel (mode 0 loaded, 2 closed, 3 cancelled), each row with the totals
-                        BO[] inMode = Get(p, "mode") == "0" ? Programme(p).ToArray() : new BO[0];
+                        BO[] inMode = Get(p, "mode") == "0" ? Programme(p).ToArray() : WithStatus(Programme(p), Get(p, "mode") == "2" ? "Closed" : "Cancelled");
                         int size = Math.Max(int.Parse(Get(p, "rowsPerPage")), 1), page = Math.Max(int.Parse(Get(p, "pageNumber")), 1);
                         t = ProjectTable("Projects", inMode.Skip((page - 1) * size).Take(size));
                         t.Columns.Add("__Total_Rows", typeof(int)).DefaultValue = inMode.Length;
@@ -217,6 +217,12 @@ namespace GETServer
         {
             string[] ops = OpIds(p);
             return Graph.OfType("Project").Where(b => ops.Contains(Value(b, "OPID")));
+        }
+
+        /// <summary>The projects of that status (PRJ_ProjectStatus: Open, Closed or Cancelled).</summary>
+        static BO[] WithStatus(IEnumerable<BO> projects, string status)
+        {
+            return projects.Where(b => Value(b, "PRJ_ProjectStatus") == status).ToArray();
         }
 
         /// <summary>Projects as the welcome window maps them: ID and the properties of the project type.</summary>

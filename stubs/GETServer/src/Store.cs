@@ -1,7 +1,7 @@
 // Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
 // (business dictionary, entities and relations and the other names of relation types, users and their settings,
-// notifications, releases, manuals, case rights and cases, filters, upload schemas and uploads), the details of alerts, and the
-// sessions.
+// notifications, releases, languages, alert descriptions, case rights and cases, filters, upload schemas and uploads), the
+// details of alerts, and the sessions.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,6 +31,7 @@ namespace GETServer
         public int Id;
         public string Login, Password, First, Last;
         public int Group;
+        public int Exports; // how many records the user may still export (its quota, less those exported)
         public UserDescriptor Descriptor, EcasDescriptor; // the profile a sign-in answers, and the same as an ECAS profile
         public Token Token;
         public bool SignedIn;
@@ -107,7 +108,8 @@ namespace GETServer
         public static readonly List<CaseMgmtFilterEntry> CaseFilters = new List<CaseMgmtFilterEntry>();
         public static readonly List<Notice> Notifications = new List<Notice>();
         public static readonly List<ReleaseDescriptor> Releases = new List<ReleaseDescriptor>();
-        public static readonly List<string> Manuals = new List<string>();
+        public static readonly List<Language> Languages = new List<Language>();
+        public static readonly List<DescriptionPair> AlertDescriptions = new List<DescriptionPair>();
         public static readonly List<CmRoleRight> RoleRights = new List<CmRoleRight>();
         /// <summary>The other names of relation types: their relations are copies, left out of walks over every type.</summary>
         public static readonly HashSet<string> OtherNames = new HashSet<string>();
@@ -184,7 +186,7 @@ namespace GETServer
                 User user = new User
                 {
                     Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
-                    First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
+                    First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"), Exports = (int)u.Attribute("exports"),
                     Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
                 };
                 user.Settings.SetValue("General.LastLoginName", user.Login);
@@ -203,7 +205,8 @@ namespace GETServer
             foreach (XElement r in root.Element("Releases").Elements("Release"))
                 Releases.Add(new ReleaseDescriptor((string)r.Attribute("version"), (short)(int)r.Attribute("patch"), (DateTime)r.Attribute("date"), (string)r.Attribute("file"), r.Value));
 
-            Manuals.AddRange(root.Element("Manuals").Elements("Manual").Select(m => m.Value));
+            Languages.AddRange(root.Element("Languages").Elements("Language").Select(l => new Language((string)l.Attribute("code"), l.Value)));
+            AlertDescriptions.AddRange(root.Element("AlertDescriptions").Elements("Description").Select(d => new DescriptionPair((string)d.Attribute("type"), (string)d.Attribute("property"), d.Value)));
 
             foreach (XElement r in root.Element("CaseRoleRights").Elements("Role"))
                 foreach (string f in ((string)r.Attribute("functions")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))

@@ -63,7 +63,7 @@ namespace GET.Tests.CaseManagement
                 using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                 {
                     // a comment added as the window adds it, its input box filled and confirmed
-                    EventHandler type = (s, e) =>
+                    Windows.SignedIn.Answering(() =>
                     {
                         CmTextInputBox box = Application.OpenForms.OfType<CmTextInputBox>().FirstOrDefault();
                         if (box != null && box.Visible)
@@ -71,16 +71,7 @@ namespace GET.Tests.CaseManagement
                             Windows.SignedIn.All(box).OfType<TextBox>().First().Text = "Seen on site";
                             box.DialogResult = DialogResult.OK;
                         }
-                    };
-                    Application.Idle += type;
-                    try
-                    {
-                        Reflect.Call(view, "buttonAddComment_Click", null, EventArgs.Empty);
-                    }
-                    finally
-                    {
-                        Application.Idle -= type;
-                    }
+                    }, () => Reflect.Call(view, "buttonAddComment_Click", null, EventArgs.Empty));
                     // what the case window hands the report window (reportContainer_LoadReport), with the comments asked for
                     CaseManagementPrintOptions options = new CaseManagementPrintOptions();
                     options["comm"] = true.ToString();
@@ -107,22 +98,12 @@ namespace GET.Tests.CaseManagement
                 using (CaseManagementUpdateCaseShowDetailView view = Open(created.CaseId.Value))
                 {
                     // the user confirms the dialog's first user, picked as its list loads
-                    EventHandler confirm = (s, e) =>
+                    Windows.SignedIn.Answering(() =>
                     {
                         AssignCaseManagementView dialog = Application.OpenForms.OfType<AssignCaseManagementView>().FirstOrDefault();
                         if (dialog != null && dialog.AssignedUserId != null)
                             ((Button)dialog.Controls.Find("btnAssign", true)[0]).PerformClick();
-                    };
-                    Application.Idle += confirm;
-                    try
-                    {
-                        // the case's first action, Assign
-                        Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty);
-                    }
-                    finally
-                    {
-                        Application.Idle -= confirm;
-                    }
+                    }, () => Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty)); // the case's first action, Assign
                     Assert.Equal("Alice", view.CmCaseDetail.LatestCaseChange.AssignedUser.FirstName);
                 }
             });

@@ -2,10 +2,16 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Wizard;
 using Com.Sydevan.GET.ExportLayer;
+using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.BusinessLayer;
+using GET.Tests.GETServer;
 using Xunit;
 
 namespace GET.Tests.ClientControls
@@ -64,6 +70,40 @@ namespace GET.Tests.ClientControls
             Assert.Equal("2", doc.DocumentElement.GetAttribute("size"));
             Assert.Equal(new[] { "Acme", "Zéta" }, entities.Select(e => e.FirstChild.InnerText));
             Assert.Equal(new[] { "Company", "Company" }, entities.Select(e => e.GetAttribute("type")));
+        }
+    }
+
+    [Collection("GETServer")]
+    public class ExportQuotaTests
+    {
+        public ExportQuotaTests(StandIn server)
+        {
+        }
+
+        [Fact]
+        public void AnExportOfMoreRecordsThanTheUsersQuotaIsRefused()
+        {
+            Messaging.Disconnect();
+            Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
+            Messaging.CheckDictionary();
+            Windows.SignedIn.LoadWindowSettings();
+            // the export wizard's step that asks for the quota, on five companies (bruno may export three)
+            ExportData data = new ExportData(new BOList());
+            data.SelectedItems.AddRange(Enumerable.Range(1, 5).Select(id => (BO)new BOEntity(BODictionary.GetEntityDef("Company"), id)));
+            UserControl step = (UserControl)Activator.CreateInstance(typeof(IWizardPanel).Assembly.GetType("Com.Sydevan.GET.ClientApp.FrameworkDialogs.ExportWizard.ExportControlsPanel"), true);
+            ((IWizardPanel)step).InitializeData(data);
+            string told = null;
+            Windows.SignedIn.Answering(() =>
+            {
+                Form box = Application.OpenForms.OfType<GETMessageBox>().FirstOrDefault(f => f.Visible);
+                if (box != null)
+                {
+                    told = box.Text;
+                    box.DialogResult = DialogResult.OK;
+                }
+            }, () => Reflect.Call(step, "ExportControlsPanel_Load", null, EventArgs.Empty));
+            Messaging.Disconnect();
+            Assert.Equal(Com.Sydevan.GET.ConfigurationLayer.TranslationDictionary.TranslateKey("m_QuotaWarningTitle"), told);
         }
     }
 }

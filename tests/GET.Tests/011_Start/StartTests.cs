@@ -85,7 +85,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void SignsInADataFileUserAndBuildsTheEntitiesMenuFromTheFlows()
+        public void SignsInADataFileUserBuildsTheEntitiesMenuFromTheFlowsAndGetsTheAlertsDescriptions()
         {
             SignedIn("alice", (fw, file) =>
             {
@@ -94,6 +94,8 @@ namespace GET.Tests.Start
                 ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
                 Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                 Assert.All(searches, i => Assert.True(i.Enabled));
+                // the alerts' descriptions, which the alert window shows, come with the sign-in
+                Assert.Contains("overall risk of the project", Com.Sydevan.GET.BusinessLayer.Dictionary.BODictionary.GetEntityDef("Project").Properties["AR_PRJ_OverallAlert"].HtmlDescription);
             });
         }
 
@@ -104,7 +106,7 @@ namespace GET.Tests.Start
             {
                 // the user types a wrong current password and a new one that follows the rule, reads the answer, then gives up
                 string told = null;
-                EventHandler user = (s, e) =>
+                Action user = () =>
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
                     if (top is GETMessageBox)
@@ -122,14 +124,12 @@ namespace GET.Tests.Start
                     else if (top is ChangePwdDialog)
                         top.DialogResult = DialogResult.Cancel;
                 };
-                Application.Idle += user;
                 try
                 {
-                    Reflect.Call(fw, "ChangeUserPassword", true);
+                    Windows.SignedIn.Answering(user, () => Reflect.Call(fw, "ChangeUserPassword", true));
                 }
                 finally
                 {
-                    Application.Idle -= user;
                     Reflect.Call(fw, "DisconnectUser");
                 }
                 Assert.Equal("The current password is wrong.", told);

@@ -3,8 +3,11 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.Specific;
+using Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers;
 using Com.Sydevan.GET.ClientComponents;
 using GET.Tests.GETServer;
 using Xunit;
@@ -43,6 +46,22 @@ namespace GET.Tests.Windows
             Assert.Contains("3", arbelo);
             Assert.Contains("120", arbelo);
             window.Dispose();
+        }
+
+        [Fact]
+        public void TheEcWelcomeWindowListsTheClosedAndTheCancelledProjects()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // as TEST > ECWW opens it, loaded on the user's programmes
+            using (WelcomeWindowEC view = new WelcomeWindowEC())
+            {
+                new WelcomeWindowEcController(view);
+                view.WelcomeWindowEC_Load();
+
+                Assert.Equal(new[] { "Valley Rail Link" }, view.ProjectsClosed.Cast<BOEntity>().Select(b => b.DisplayName));
+                Assert.Equal(new[] { "Upland Schools" }, view.ProjectsCanceled.Cast<BOEntity>().Select(b => b.DisplayName));
+            }
         }
     }
 }

@@ -23,6 +23,22 @@ namespace GET.Tests.Windows
             }
         }
 
+        /// <summary>Runs the action, which shows modal dialogs, with the user answering them: the user's part runs at each idle
+        /// moment of their loops.</summary>
+        public static void Answering(Action user, Action action)
+        {
+            EventHandler idle = (s, e) => user();
+            Application.Idle += idle;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+        }
+
         /// <summary>The controls within a control, at every depth.</summary>
         public static IEnumerable<Control> All(Control c)
         {
