@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -169,14 +170,17 @@ namespace GETServer
         }
 
         /// <summary>The comments, links and state changes of the case, by date, as the client's history grid reads them: the
-        /// action by its CmStatusChangeActionEnum name (a comment's or link's title when the client gave one), the details in
+        /// action by its CmStatusChangeActionEnum name (a comment's or link's title when it names one), the details in
         /// a CaseModificationDetail form it decodes (a comment's Base64 text, a link or a change of state as escaped text).</summary>
         [WebMethod]
         public DataResponse<DataTable> GetAllCommentsAndLinksToDate(string clientId, int? caseId)
         {
             return Run(clientId, u =>
             {
-                Func<string, string, string> action = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? title : dflt; };
+                // an action by the first name the client's enum gives it (the client titles a comment with the value's ToString(),
+                // which may be another name of it, as CASE_COMMENTED_ADDED is of CommentAdded)
+                Func<string, string, string> action = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a)
+                    ? typeof(CmStatusChangeActionEnum).GetFields(BindingFlags.Public | BindingFlags.Static).First(f => a.Equals(f.GetValue(null))).Name : dflt; };
                 Func<string, string, XElement> detail = (name, value) => new XElement("CaseModificationDetail", new XElement(name, value));
                 List<CmCaseChange> changes = CaseBook.History.Where(h => h.Key == caseId).Select(h => h.Value).ToList();
                 var rows = Items(caseId, c => c.CaseCommentList.Select(m => new { date = m.CommentDate.Value, who = m.UserCommentInfo, action = action(m.CommentTitle, "CommentAdded"),
@@ -306,18 +310,25 @@ namespace GETServer
 
         [WebMethod] public DataResponsePaged<DataTable> GetCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
-        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen), pageNumber, rowsPerPage); }
+        /// <summary>The user's outstanding cases: open and assigned to the user (as the statistics count them).</summary>
+        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 
+        /// <summary>The users of the case's operating programme (all users without one), in the columns the assign dialog reads.</summary>
         [WebMethod]
         public DataResponse<DataTable> GetUsersForAssign(string clientId, string caseOpProgId)
         {
             return Run(clientId, u =>
             {
-                DataTable t = CaseBook.Columns("Users", "m_user_id:int", "m_user_full_name", "m_total:int");
-                foreach (User x in Store.Users)
-                    t.Rows.Add(x.Id, x.Info.FullName, Store.Cases.Count(c => CaseBook.IsOpen(c) && AssignedTo(c, x.Id)));
+                DataTable t = CaseBook.Columns("UsersForAssign", "UserId:int", "m_firstName", "m_lastName", "m_roleName", "GroupId:int", "m_company", "m_department",
+                    "m_contact", "m_fullname", "RoleTypeId:int", "profile_id:int", "login");
+                foreach (User x in Store.Users.Where(x => string.IsNullOrEmpty(caseOpProgId) || x.OpIds.Contains(caseOpProgId)))
+                {
+                    CmUserInfo i = x.Info;
+                    t.Rows.Add(x.Id, x.First, x.Last, x.Descriptor.Profile.CaseManagementRole.ToString(), x.Group, i.Company, i.Department, i.ContactAddress, i.FullName,
+                        i.OpidRoleDict.Values.FirstOrDefault(), x.Id, x.Login);
+                }
                 return Ok(t);
             });
         }

@@ -8,7 +8,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using System.Web.Services;
 using System.Xml;
 using System.Xml.Schema;
@@ -24,14 +23,16 @@ namespace GETServer
             return List(new[] { new UploadStatusInfo(up.Id, status, result) });
         }
 
+        /// <summary>An upload not complete that got no chunk for a minute has timed out (the client stopped sending it).</summary>
         static UploadStatus StatusOf(Upload up)
         {
-            return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+            return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed
+                : DateTime.Now - up.Touched > TimeSpan.FromMinutes(1) ? UploadStatus.Timeout : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
         }
 
         /// <summary>Processes a complete upload: reads the file out of its zip and checks it against the upload's
         /// schema; returns the reason it fails, or null.</summary>
-        static string Process(Upload up)
+        internal static string Process(Upload up)
         {
             XmlReaderSettings settings = new XmlReaderSettings { ValidationType = ValidationType.Schema, DtdProcessing = DtdProcessing.Prohibit };
             settings.Schemas.Add(null, XmlReader.Create(new StringReader(Store.Xsds[up.Xsd][1])));
@@ -86,8 +87,9 @@ namespace GETServer
         {
             return OnUpload(cidstr, documentid, up =>
             {
-                if (up.Complete || up.Deleted || offset < 0 || offset > data.Length)
+                if (up.Complete || up.Deleted || StatusOf(up) == UploadStatus.Timeout || offset < 0 || offset > data.Length)
                     return Status(up, StatusOf(up), false);
+                up.Touched = DateTime.Now;
                 up.Data.Seek(0, SeekOrigin.End);
                 up.Data.Write(data, 0, (int)offset);
                 return Status(up, UploadStatus.Uploading, true);
@@ -120,7 +122,7 @@ namespace GETServer
             });
         }
 
-        /// <summary>A deleted or failed upload goes back to pending, with its bytes, to be sent again.</summary>
+        /// <summary>A deleted, failed or timed-out upload goes back to pending, without its bytes, to be sent again.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<UploadStatusInfo>> ResubmitUploadedFile(string cidstr, int documentid)
         {
@@ -129,6 +131,7 @@ namespace GETServer
                 up.Deleted = up.Complete = false;
                 up.Error = null;
                 up.Data = new MemoryStream();
+                up.Touched = DateTime.Now;
                 return Status(up, UploadStatus.Pending, true);
             });
         }
@@ -143,35 +146,29 @@ namespace GETServer
 
         [WebMethod] public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList(string cidstr, int xsd_type) { return GetUploadedFilesList2(cidstr, false, xsd_type); }
 
-        /// <summary>The user's uploads (and those of the user's group with forgroups) of that schema, all schemas for 0 or less.</summary>
+        /// <summary>The user's uploads (and those of the user's group with forgroups), not deleted, of the schemas of that type
+        /// (0 data uploads, 1 ex-ante checks).</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<DataUpload>> GetUploadedFilesList2(string cidstr, bool forgroups, int xsd_type)
         {
             return Run(cidstr, u => List(Store.Uploads.Where(x => (x.Owner == u.Id || forgroups && Store.UserById(x.Owner).Group == u.Group)
-                && (xsd_type <= 0 || x.Xsd == xsd_type)).Select(x => Listed(x, u))));
+                && !x.Deleted && Store.Xsds[x.Xsd][2] == xsd_type.ToString()).Select(x => Listed(x, u))));
         }
 
-        /// <summary>The schemas (for data uploads: type 0), each sent as a zip archive of its one .xsd file, as the client reads it.</summary>
+        /// <summary>The schemas with their type, each sent as a zip archive of its one .xsd file, as the client reads it.</summary>
         static IEnumerable<UploadXsd> Xsds(Func<int, bool> which)
         {
-            foreach (var x in Store.Xsds.Where(x => which(x.Key)))
-            {
-                MemoryStream zip = new MemoryStream();
-                using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
-                using (StreamWriter w = new StreamWriter(archive.CreateEntry(x.Value[0] + ".xsd").Open(), new UTF8Encoding(false)))
-                    w.Write(x.Value[1]);
-                yield return new UploadXsd(x.Value[0] + ".xsd", x.Value[0], x.Key, zip.ToArray());
-            }
+            return Store.Xsds.Where(x => which(x.Key)).Select(x => new UploadXsd(x.Value[0] + ".xsd", x.Value[0], x.Key, Store.Zip(x.Value[0] + ".xsd", x.Value[1])) { XsdType = int.Parse(x.Value[2]) });
         }
 
         [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsd(string cidstr) { return Run(cidstr, u => List(Xsds(id => true))); }
         [WebMethod] public DataResponse<ArrayContainer<UploadXsd>> GetUploadXsdById(string cidstr, int id) { return Run(cidstr, u => List(Xsds(x => x == id))); }
 
-        /// <summary>Each schema serves each of the user's operating programmes.</summary>
+        /// <summary>Each schema of that type serves each of the user's operating programmes.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<XsdMapElement>> GetXsdMapElements(string cidstr, int xsd_type)
         {
-            return Run(cidstr, u => List(Store.Xsds.Keys.Where(x => xsd_type <= 0 || x == xsd_type).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x)))));
+            return Run(cidstr, u => List(Store.Xsds.Where(x => x.Value[2] == xsd_type.ToString()).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x.Key)))));
         }
     }
 }

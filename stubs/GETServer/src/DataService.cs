@@ -1,12 +1,10 @@
 // Stand-in for the GET server: the data service (DataService.asmx), with the web methods the client's
 // DataServiceProxy calls: entities and relations of the data file by id, by filter and by neighbourhood, distinct
-// values, aggregates, the affinity, group and local graphs, and the revised case scores.
+// values, aggregates, the affinity, group and local graphs.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Web.Services;
-using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Communication;
@@ -20,9 +18,6 @@ namespace GETServer
     [WebService(Namespace = Store.Ns), WebServiceBinding(Name = "DataServiceSoap", ConformsTo = WsiProfiles.None)]
     public partial class DataService : Service
     {
-        /// <summary>Revised case scores set by SetCaseRevised*: case id to "Min", "Max" or "None".</summary>
-        public static readonly Dictionary<int, string> Revised = new Dictionary<int, string>();
-
         [WebMethod] public string GetVersion() { return Store.Version; }
 
         /// <summary>Whether the history procedures have data of that kind to serve: risk scores (AR_...) of projects and
@@ -38,6 +33,13 @@ namespace GETServer
         static DataResponse<ArrayContainer<BO>> Bos(IEnumerable<BO> bos, string[] properties)
         {
             return Ok(new ArrayContainer<BO>(Graph.Project(bos, properties)));
+        }
+
+        /// <summary>A search's matches: none answers no content, which Messaging reads as an empty list (it reads past the
+        /// Content of an empty list).</summary>
+        static DataResponse<ArrayContainer<BO>> Found(IEnumerable<BO> bos, string[] properties)
+        {
+            return bos.Any() ? Bos(bos, properties) : Ok<ArrayContainer<BO>>(null);
         }
 
         static DataResponse<ArrayContainer<BORelation>> Rels(IEnumerable<BORelation> rels, string[] properties)
@@ -81,7 +83,7 @@ namespace GETServer
         [WebMethod]
         public DataResponse<ArrayContainer<BO>> GetBOsMatchingEx(string cidstring, string[] properties, BOFilter f, bool noLimit)
         {
-            return Run(cidstring, u => Bos(Graph.Match(f), properties));
+            return Run(cidstring, u => Found(Graph.Match(f), properties));
         }
 
         /// <summary>The matches from the page offset on (pages of the filter's top count, or 50).</summary>
@@ -92,7 +94,7 @@ namespace GETServer
             {
                 int size = f.TopRecords > 0 ? f.TopRecords : 50;
                 f.TopRecords = -1;
-                return Bos(Graph.Match(f).Skip(pageOfs * size).Take(size), properties);
+                return Found(Graph.Match(f).Skip(pageOfs * size).Take(size), properties);
             });
         }
 
@@ -106,7 +108,7 @@ namespace GETServer
                 int size = rowsperpage > 0 ? rowsperpage : Math.Max(all.Count, 1);
                 rows = all.Count;
                 pages = (rows + size - 1) / size;
-                return Bos(all.Skip((Math.Max(pagenumber, 1) - 1) * size).Take(size), properties);
+                return Found(all.Skip((Math.Max(pagenumber, 1) - 1) * size).Take(size), properties);
             });
             totalRows = rows;
             totalPages = pages;
@@ -117,25 +119,6 @@ namespace GETServer
         public DataResponse<ArrayContainer<BORelation>> GetRelationsMatchingEx(string cidstring, string[] properties, BORelationFilter f, bool noLimit)
         {
             return Run(cidstring, u => Rels(Graph.Match(f).Cast<BORelation>(), properties));
-        }
-
-        /// <summary>The details of an alert, named by the entity's "&lt;alert&gt;_XML" property that holds its id: the
-        /// entity's other scores of the alert's family (its name up to the last "_", e.g. AR_PRJ_), in the client's
-        /// alert-details form 1.0.</summary>
-        [WebMethod]
-        public DataResponse<StringContent> GetAlertDetails(string cidstr, string bodef, string pdef, int alertId)
-        {
-            return Run(cidstr, u =>
-            {
-                string alert = pdef.EndsWith("_XML") ? pdef.Substring(0, pdef.Length - 4) : null;
-                BO b = alert == null ? null : Graph.OfType(bodef).FirstOrDefault(x => x.HasPropertyValue(pdef) && x[pdef] != null && Convert.ToInt32(x[pdef]) == alertId);
-                if (b == null)
-                    return No<StringContent>(ResponseStatus.NoRecord, "No such alert");
-                string family = alert.Substring(0, alert.LastIndexOf('_') + 1);
-                XElement values = new XElement("Values", b.Properties.Where(p => p.Key.StartsWith(family) && p.Key != alert && !p.Key.EndsWith("_XML") && p.Value != null)
-                    .Select(p => new XElement("Value", new XAttribute("name", "m_property_" + p.Key), new XAttribute("type", "float"), Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
-                return Ok(new StringContent(new XElement("Data", new XAttribute("version", "1.0"), values).ToString(SaveOptions.DisableFormatting)));
-            });
         }
 
         /// <summary>From a person: each affinity jump goes from the people reached to their companies and on to those
@@ -288,20 +271,5 @@ namespace GETServer
         }
 
         [WebMethod] public System.Data.DataSet FetchDataSetGeneric(string cidstr, string opDesc, string spName, string spParams) { return Do(cidstr, u => Procedures.Run(spName, spParams)); }
-
-        [WebMethod] public bool SetCaseRevisedMin(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Min"); }
-        [WebMethod] public bool SetCaseRevisedMax(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "Max"); }
-        [WebMethod] public bool SetCaseRevisedNone(string clientid, int boID, string boTypename, int caseId) { return Revise(clientid, caseId, "None"); }
-
-        static bool Revise(string cid, int caseId, string how)
-        {
-            return Do(cid, u =>
-            {
-                if (CaseBook.Get(caseId) == null)
-                    return false;
-                Revised[caseId] = how;
-                return true;
-            });
-        }
     }
 }

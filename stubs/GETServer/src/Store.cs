@@ -1,10 +1,14 @@
 // Stand-in for the GET server: the data it serves, held in memory and loaded at start from GETServer.data.xml
 // (business dictionary, entities and relations and the other names of relation types, users and their settings,
-// notifications, releases, manuals, case rights and cases, filters, upload schemas), and the sessions.
+// notifications, releases, languages, alert descriptions, case rights and cases, filters, upload schemas and uploads), the
+// details of alerts, and the sessions.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -27,7 +31,8 @@ namespace GETServer
         public int Id;
         public string Login, Password, First, Last;
         public int Group;
-        public UserDescriptor Descriptor;
+        public int Exports; // how many records the user may still export (its quota, less those exported)
+        public UserDescriptor Descriptor, EcasDescriptor; // the profile a sign-in answers, and the same as an ECAS profile
         public Token Token;
         public bool SignedIn;
         public SettingsData Settings;
@@ -78,6 +83,7 @@ namespace GETServer
         public byte[] Checksum;
         public long Size;
         public DateTime Modified, Created, Uploaded;
+        public DateTime Touched = DateTime.Now; // when it was announced or last got a chunk
         public MemoryStream Data = new MemoryStream();
         public bool Complete, Deleted;
     }
@@ -102,7 +108,8 @@ namespace GETServer
         public static readonly List<CaseMgmtFilterEntry> CaseFilters = new List<CaseMgmtFilterEntry>();
         public static readonly List<Notice> Notifications = new List<Notice>();
         public static readonly List<ReleaseDescriptor> Releases = new List<ReleaseDescriptor>();
-        public static readonly List<string> Manuals = new List<string>();
+        public static readonly List<Language> Languages = new List<Language>();
+        public static readonly List<DescriptionPair> AlertDescriptions = new List<DescriptionPair>();
         public static readonly List<CmRoleRight> RoleRights = new List<CmRoleRight>();
         /// <summary>The other names of relation types: their relations are copies, left out of walks over every type.</summary>
         public static readonly HashSet<string> OtherNames = new HashSet<string>();
@@ -139,6 +146,17 @@ namespace GETServer
             DictionaryHash = BODictionary.InstanceHash;
 
             Entities.AddRange(Read<ArrayContainer<BO>>(root.Element("Entities")).Array.Cast<BOEntity>());
+            // an alert's details, its "<alert>_XML" property, in the client's alert-details form 1.0: the entity's other scores
+            // of the alert's family (its name up to the last "_", e.g. AR_PRJ_)
+            foreach (BOEntity e in Entities)
+                foreach (string xml in e.Type.Properties.Keys.Where(k => k.EndsWith("_XML")).ToList())
+                {
+                    string alert = xml.Substring(0, xml.Length - 4), family = alert.Substring(0, alert.LastIndexOf('_') + 1);
+                    if (e.HasPropertyValue(alert) && e[alert] != null)
+                        e.Properties[xml] = new XElement("Data", new XAttribute("version", "1.0"), new XElement("Values", e.Properties
+                            .Where(p => p.Key.StartsWith(family) && p.Key != alert && !p.Key.EndsWith("_XML") && p.Value != null).Select(p => new XElement("Value",
+                                new XAttribute("name", "m_property_" + p.Key), new XAttribute("type", "float"), Convert.ToString(p.Value, CultureInfo.InvariantCulture))))).ToString(SaveOptions.DisableFormatting);
+                }
             foreach (BORelation r in Read<ArrayContainer<BO>>(root.Element("Relations")).Array.Cast<BORelation>())
             {
                 // the relation's ends become the stored entities, so that filters on them see their properties
@@ -165,15 +183,19 @@ namespace GETServer
             {
                 // the profile carries the password rule as the client reads it: Base64 of its UTF-16 text
                 u.Element("UDesc").Element("UserProfile").SetAttributeValue("pwdrule", Convert.ToBase64String(Encoding.Unicode.GetBytes((string)u.Attribute("pwdrule"))));
-                Users.Add(new User
+                User user = new User
                 {
                     Id = (int)u.Attribute("id"), Login = (string)u.Attribute("login"), Password = (string)u.Attribute("password"),
-                    First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"),
+                    First = (string)u.Attribute("first"), Last = (string)u.Attribute("last"), Group = (int)u.Attribute("group"), Exports = (int)u.Attribute("exports"),
                     Descriptor = Read<UserDescriptor>(u.Element("UDesc")), Settings = (SettingsData)defaults.Clone(),
-                });
+                };
+                user.Settings.SetValue("General.LastLoginName", user.Login);
                 // the user's own settings, over the defaults
                 foreach (XElement s in u.Elements("Settings").Elements("Entry"))
-                    Users.Last().Settings.Add((string)s.Attribute("key"), (string)s.Attribute("type"), s.Value);
+                    user.Settings.Add((string)s.Attribute("key"), (string)s.Attribute("type"), s.Value);
+                u.Element("UDesc").Element("UserProfile").SetAttributeValue("ecas", true);
+                user.EcasDescriptor = Read<UserDescriptor>(u.Element("UDesc"));
+                Users.Add(user);
             }
 
             foreach (XElement n in root.Element("Notifications").Elements("Notification"))
@@ -186,7 +208,8 @@ namespace GETServer
             foreach (XElement r in root.Element("Releases").Elements("Release"))
                 Releases.Add(new ReleaseDescriptor((string)r.Attribute("version"), (short)(int)r.Attribute("patch"), (DateTime)r.Attribute("date"), (string)r.Attribute("file"), r.Value));
 
-            Manuals.AddRange(root.Element("Manuals").Elements("Manual").Select(m => m.Value));
+            Languages.AddRange(root.Element("Languages").Elements("Language").Select(l => new Language((string)l.Attribute("code"), l.Value)));
+            AlertDescriptions.AddRange(root.Element("AlertDescriptions").Elements("Description").Select(d => new DescriptionPair((string)d.Attribute("type"), (string)d.Attribute("property"), d.Value)));
 
             foreach (XElement r in root.Element("CaseRoleRights").Elements("Role"))
                 foreach (string f in ((string)r.Attribute("functions")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
@@ -216,7 +239,31 @@ namespace GETServer
                 });
 
             foreach (XElement x in root.Element("UploadXsds").Elements("Xsd"))
-                Xsds[(int)x.Attribute("id")] = new[] { (string)x.Attribute("name"), x.Value };
+                Xsds[(int)x.Attribute("id")] = new[] { (string)x.Attribute("name"), x.Value, (string)x.Attribute("type") ?? "0" };
+
+            // files uploaded before the server started, as the client sends them (zipped), processed
+            foreach (XElement x in root.Element("Uploads").Elements("Upload"))
+            {
+                DateTime date = (DateTime)x.Attribute("date");
+                Upload up = new Upload { Id = (int)x.Attribute("id"), Owner = (int)x.Attribute("user"), Xsd = (int)x.Attribute("xsd"), OpId = (string)x.Attribute("opid"),
+                    Name = (string)x.Attribute("name"), Size = Encoding.UTF8.GetByteCount(x.Value), Modified = date, Created = date, Uploaded = date, Complete = true };
+                byte[] zip = Zip(up.Name, x.Value);
+                up.Data.Write(zip, 0, zip.Length);
+                using (MD5 md5 = MD5.Create())
+                    up.Checksum = md5.ComputeHash(up.Data.ToArray());
+                up.Error = AuthService.Process(up);
+                Uploads.Add(up);
+            }
+        }
+
+        /// <summary>A zip archive of one text file, as the client sends files and reads schemas.</summary>
+        public static byte[] Zip(string name, string text)
+        {
+            MemoryStream zip = new MemoryStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            using (StreamWriter w = new StreamWriter(archive.CreateEntry(name).Open(), new UTF8Encoding(false)))
+                w.Write(text);
+            return zip.ToArray();
         }
 
         /// <summary>Reads an element of the data file with the wire type's own reader.</summary>

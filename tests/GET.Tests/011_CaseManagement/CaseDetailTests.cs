@@ -1,6 +1,12 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
@@ -11,7 +17,7 @@ using Xunit;
 
 namespace GET.Tests.CaseManagement
 {
-    /// <summary>A case's window, as the home page opens it: its description validated, what a Guest may do, its report.</summary>
+    /// <summary>A case's window, as the home page opens it: its description validated, what a Guest may do, its report, its assignment.</summary>
     [Collection("GETServer")]
     public class CaseDetailTests
     {
@@ -34,13 +40,15 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheDescriptionIsValidatedAsTheWindowCloses()
+        public void AContractsCaseShowsItsRiskEvolutionAndValidatesItsDescriptionAsTheWindowCloses()
         {
             server.SignIn();
             SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(2))
                 {
+                    // Quay wall works' overall alert (50), after the row's name, entity, type and case
+                    Assert.Equal("50", view.CaseEntityRiskEvolutionTable.Rows[0][4]);
                     // closing validates the field the user was in
                     Assert.True(view.ValidateChildren());
                 }
@@ -73,22 +81,51 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheReportOfAStoredCaseHasItsNumberAndItsRiskEvolution()
+        public void TheReportOfAStoredCaseHasItsNumberItsRiskEvolutionAndTheCommentsAddedInTheWindow()
         {
             server.SignIn();
             SignedIn.OnUIThread(() =>
             {
                 using (CaseManagementUpdateCaseShowDetailView view = Open(1))
                 {
-                    // what the case window hands the report window (reportContainer_LoadReport)
+                    // a comment added as the window adds it, its input box filled and confirmed
+                    Windows.SignedIn.Answering(box =>
+                    {
+                        Windows.SignedIn.All(box).OfType<TextBox>().First().Text = "Seen on site";
+                        box.DialogResult = DialogResult.OK;
+                    }, () => Reflect.Call(view, "buttonAddComment_Click", null, EventArgs.Empty));
+                    // what the case window hands the report window (reportContainer_LoadReport), with the comments asked for
+                    CaseManagementPrintOptions options = new CaseManagementPrintOptions();
+                    options["comm"] = true.ToString();
                     CmCaseReportStatusEntity data = new CmCaseReportStatusEntity
                     {
                         Case = view.CmCaseDetail, RiskEvolution = view.CaseEntityRiskEvolutionTable, History = view.CaseElementsDetailsTable,
-                        MappedValues = view.MappedValues, Pdefs = view.Pdefs,
+                        MappedValues = view.MappedValues, Pdefs = view.Pdefs, Options = options,
                     };
                     CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
 
                     Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
+                    Assert.Contains(view.CaseElementsDetailsTable.Rows.Cast<DataRow>(), r => (string)r["m_action_id"] == "CommentAdded");
+                }
+            });
+        }
+
+        [Fact]
+        public void TheAssignActionAssignsTheCaseToTheUserPickedInTheAssignDialog()
+        {
+            server.SignIn();
+            CmCase created = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Split tender", "Lots under the threshold", "OP2");
+            SignedIn.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(created.CaseId.Value))
+                {
+                    // the user confirms the dialog's first user, picked as its list loads
+                    Windows.SignedIn.Answering(dialog =>
+                    {
+                        if (((AssignCaseManagementView)dialog).AssignedUserId != null)
+                            ((Button)dialog.Controls.Find("btnAssign", true)[0]).PerformClick();
+                    }, () => Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty)); // the case's first action, Assign
+                    Assert.Equal("Alice", view.CmCaseDetail.LatestCaseChange.AssignedUser.FirstName);
                 }
             });
         }

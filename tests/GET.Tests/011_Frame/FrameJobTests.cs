@@ -47,7 +47,7 @@ namespace GET.Tests.Frame
             StartTests.SignedIn("alice", (fw, file) =>
             {
                 // a window shows a reply of the server that has ended the session
-                List<string> boxes = SignedIn.Boxes(() => GETWindow.ManageMessagingErrorStatic(null, new MessagingError(ResponseStatus.NotLogged, null, null, 0)));
+                List<string> boxes = SignedIn.Answering(f => f.Close(), () => GETWindow.ManageMessagingErrorStatic(null, new MessagingError(ResponseStatus.NotLogged, null, null, 0)));
 
                 Assert.False(Messaging.UserConnected);
                 // the login starts again (AutoLoginOnSessionExpiration) with the licence check, which the stand-in refuses
@@ -61,7 +61,7 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                string profile = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuFileProfile").PerformClick));
+                string profile = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuFileProfile").PerformClick));
 
                 Assert.Contains(TranslationDictionary.TranslateKey("m_UserName") + ": alice", profile);
                 Assert.Contains(TranslationDictionary.TranslateKey("m_CaseManagementRole") + ": " + Messaging.Descriptor.Profile.CaseManagementRole, profile);
@@ -138,7 +138,7 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                string notifications = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuWindowsNotifications").PerformClick));
+                string notifications = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuWindowsNotifications").PerformClick));
 
                 Assert.Contains("The delivery of 1 January 2026 is loaded", notifications);
             });
@@ -149,7 +149,7 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                string about = Assert.Single(SignedIn.Boxes(Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
+                string about = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
                 Assert.Contains(string.Format(TranslationDictionary.TranslateKey("m_VersionPlaceholder"), Application.ProductVersion), about);
 
                 // a page's window opens once the page is read from the server

@@ -16,6 +16,7 @@ using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
 using Northwoods.Go;
+using Northwoods.Go.Layout;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
 using Xunit;
@@ -58,7 +59,7 @@ namespace GET.Tests.ClientAppGraph
         }
 
         [Fact]
-        public void TheGroupsMapLabelsItsNodesWithTheGroupsNames()
+        public void TheGroupsMapLabelsItsNodesWithTheGroupsNamesAndItsLinksWithTheirShares()
         {
             GroupGroupGraph g = new GroupGroupGraph(11, 0, 2, 10);
             Messaging.LoadGroupGroupGraph(g);
@@ -67,6 +68,21 @@ namespace GET.Tests.ClientAppGraph
             view.RenderLayout(true);
             GoView go = view.Controls.OfType<GoView>().Single();
             Assert.Equal(new[] { "Arbelo Group", "Northwind Circle" }, go.Document.OfType<GoNodeF>().Select(n => n.Label.Text).OrderBy(n => n));
+            // the link reads its share (0.2) as its weight
+            Assert.Equal("20.00 %", ((GoText)go.Document.OfType<GoEdgeF>().Single().MidLabel).Text);
+        }
+
+        [Fact]
+        public void TheVersion2GroupGraphLaysTheGroupOnTopAndEachOwnerAboveWhatItOwns()
+        {
+            MessagingError error;
+            // the task's network, laid out as its worker hands it on
+            GraphConverter conv = GraphTests.Convert(new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom },
+                Messaging.V2_GetGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), out error));
+            // the group first, then Corvalen Holding, which owns Arbelo Trading, which owns Dunmerit Supplies: a row each
+            Assert.Equal(new[] { "Arbelo Group", "Corvalen Holding", "Arbelo Trading", "Dunmerit Supplies" },
+                conv.Document.OfType<GoEntityNode>().OrderBy(n => n.Top).Select(n => n.Entity.DisplayName));
+            Assert.Equal(4, conv.Document.OfType<GoEntityNode>().Select(n => n.Top).Distinct().Count());
         }
 
         /// <summary>Runs a task in a frame whose workers report back on this thread, as in the program.</summary>

@@ -28,7 +28,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void ASettingChangedInTheDialogStaysInTheFileAndReachesTheServerAtSignOut()
+        public void ASettingChangedInTheDialogStaysInTheFileAndReachesTheServerAtSignOutButNotTheNextUser()
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
@@ -49,6 +49,17 @@ namespace GET.Tests.Start
                 MessagingError error;
                 Assert.True(Messaging.GetUserSettings(out error));
                 Assert.Equal(shellExecute.ToString(), Messaging.SettingsData["General.ExportShellExecute"].Value);
+
+                // another user signs in on this machine: the server's settings for him, as the frame forces them (InitAfterLogin),
+                // leave nothing of the previous user's (alice's was the default, True)
+                Messaging.Disconnect();
+                Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
+                Assert.True(Messaging.GetUserSettings(out error));
+                UserSettings.ForceSettingsData(Messaging.SettingsData);
+                Assert.True(UserSettings.UseShellExecuteAfterExport);
+                Messaging.Disconnect();
+                Assert.True(Messaging.Authenticate("alice", "alice-pass", false).Succeeded);
+                Assert.True(Messaging.GetUserSettings(out error));
                 // the next sign-ins of this user (other tests) as before
                 Messaging.SettingsData.SetValue("General.ExportShellExecute", !shellExecute);
                 Messaging.SaveUserSettings(out error);
@@ -81,7 +92,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void TheColumnsPagesGiveTheirColumnListsTheHeightOfThePage()
+        public void TheColumnsPagesOfferThePropertiesOfWhatIsPickedAndGiveTheirColumnListsTheHeightOfThePage()
         {
             // bruno's dashboards come from his settings: the dialog has the dashboard columns page (his sign-in offers
             // an update: No)
@@ -91,6 +102,7 @@ namespace GET.Tests.Start
                 {
                     using (SettingsDialog dialog = new SettingsDialog())
                     {
+                        dialog.Show();
                         ListBox pages = (ListBox)typeof(SettingsDialog).GetField("listPages", Any).GetValue(dialog);
                         var panels = (System.Collections.IDictionary)typeof(SettingsDialog).GetField("panels", Any).GetValue(dialog);
                         foreach (SettingsDialogPanelsEnum page in new[] { SettingsDialogPanelsEnum.ColumnSettings, SettingsDialogPanelsEnum.DashboardColumnSettings })
@@ -99,6 +111,13 @@ namespace GET.Tests.Start
                             Control shown = (Control)panels[page];
                             Control list = (Control)shown.GetType().GetField("listActiveProperties", Any).GetValue(shown);
                             Assert.True(list.Height > shown.Height / 2, page + ": " + list.Height + " of " + shown.Height);
+
+                            // the page offers the properties of what the user picks: a type's, a dashboard's
+                            ComboBox pick = (ComboBox)shown.GetType().GetField(page == SettingsDialogPanelsEnum.ColumnSettings ? "comboEntityList" : "cbTargetDashboard", Any).GetValue(shown);
+                            pick.SelectedIndex = 0;
+                            if (page == SettingsDialogPanelsEnum.ColumnSettings)
+                                Reflect.Call(shown, "comboEntityList_SelectionChangeCommitted", pick, EventArgs.Empty);
+                            Assert.NotEmpty(SignedIn.All(shown).OfType<TreeView>().Single().Nodes);
                         }
                     }
                 }

@@ -10,6 +10,7 @@ using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Security;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
@@ -123,7 +124,7 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void SignsInADataFileUserAndBuildsTheEntitiesMenuFromTheFlows()
+        public void SignsInADataFileUserBuildsTheEntitiesMenuFromTheFlowsAndGetsTheAlertsDescriptions()
         {
             SignedIn("alice", (fw, file) =>
             {
@@ -132,7 +133,64 @@ namespace GET.Tests.Start
                 ToolStripItem[] searches = entities.DropDownItems.Cast<ToolStripItem>().Take(3).ToArray();
                 Assert.Equal(new[] { "Company", "Person", "Group" }, searches.Select(i => ((UIMenu)i.Tag).Filter.Name));
                 Assert.All(searches, i => Assert.True(i.Enabled));
+                // the alerts' descriptions, which the alert window shows, come with the sign-in
+                Assert.Contains("overall risk of the project", Com.Sydevan.GET.BusinessLayer.Dictionary.BODictionary.GetEntityDef("Project").Properties["AR_PRJ_OverallAlert"].HtmlDescription);
             });
+        }
+
+        [Fact]
+        public void AChangeOfPasswordGivenAWrongCurrentOneIsRefusedWithItsReason()
+        {
+            SignedIn("alice", (fw, file) =>
+            {
+                // the user types a wrong current password and a new one that follows the rule, reads the answer, then gives up
+                bool told = false;
+                List<string> shown;
+                try
+                {
+                    shown = Windows.SignedIn.Answering(f =>
+                    {
+                        if (f is ChangePwdDialog && !told)
+                        {
+                            TextBox[] fields = Windows.SignedIn.All(f).OfType<TextBox>().ToArray();
+                            fields[1].Text = "not-alices";
+                            fields[2].Text = fields[3].Text = "Newer-pass-123";
+                        }
+                        told |= !(f is ChangePwdDialog);
+                        f.DialogResult = f is ChangePwdDialog && told ? DialogResult.Cancel : DialogResult.OK;
+                    }, () => Reflect.Call(fw, "ChangeUserPassword", true));
+                }
+                finally
+                {
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+                Assert.Contains(shown, t => t.Contains("The current password is wrong."));
+            });
+        }
+
+        [Fact]
+        public void TheNotificationsWindowOffersToRestartForANotificationThatNeedsIt()
+        {
+            // bruno's sign-in offers an update: No
+            Windows.SignedIn.Answering(f => f.DialogResult = DialogResult.No, () => SignedIn("bruno", (fw, file) =>
+            {
+                FieldInfo main = typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetField("_mainWnd", BindingFlags.Static | BindingFlags.NonPublic);
+                main.SetValue(null, fw); // as Program.Main runs it
+                try
+                {
+                    // as Windows > Notifications shows it, on the newest notification
+                    using (NotificationsDialog dialog = new NotificationsDialog())
+                    {
+                        dialog.Show();
+                        Assert.True(((Control)typeof(NotificationsDialog).GetField("btnRestart", Any).GetValue(dialog)).Enabled);
+                    }
+                }
+                finally
+                {
+                    main.SetValue(null, null);
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+            }));
         }
 
         [Fact]

@@ -3,11 +3,14 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
+using Com.Sydevan.GET.ClientApp.Windows.Specific;
+using Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
@@ -91,6 +94,22 @@ namespace GET.Tests.Windows
                 answer.Dispose();
                 window.Dispose();
                 Messaging.UserFilters.Where(f => f.Name == "Rail only").ToList().ForEach(f => Messaging.RemoveUserFilter(f, out error));
+            }
+        }
+
+        [Fact]
+        public void TheEcWelcomeWindowListsTheClosedAndTheCancelledProjects()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // as TEST > ECWW opens it, loaded on the user's programmes
+            using (WelcomeWindowEC view = new WelcomeWindowEC())
+            {
+                new WelcomeWindowEcController(view);
+                view.WelcomeWindowEC_Load();
+
+                Assert.Equal(new[] { "Valley Rail Link" }, view.ProjectsClosed.Cast<BOEntity>().Select(b => b.DisplayName));
+                Assert.Equal(new[] { "Upland Schools" }, view.ProjectsCanceled.Cast<BOEntity>().Select(b => b.DisplayName));
             }
         }
     }

@@ -70,20 +70,6 @@ namespace GET.Tests.Windows
             public override SynchronizationContext CreateCopy() { return this; }
         }
 
-        /// <summary>Runs an action while the boxes it shows are closed as they come; gives the title and texts of each.</summary>
-        public static List<string> Boxes(Action action)
-        {
-            List<string> boxes = new List<string>();
-            using (Timer close = new Timer { Interval = 100 })
-            {
-                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()
-                    .ForEach(f => { boxes.Add(f.Text + ": " + string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))); f.Close(); });
-                close.Start();
-                action();
-            }
-            return boxes;
-        }
-
         /// <summary>Pumps the thread's messages until done, or for so many seconds.</summary>
         public static void PumpUntil(Func<bool> done, int seconds = 20)
         {

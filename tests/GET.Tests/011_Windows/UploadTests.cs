@@ -5,7 +5,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Communication.Upload;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml;
 using Com.Sydevan.GET.ClientApp.Windows.UploadXML;
 using Com.Sydevan.GET.ConfigurationLayer;
@@ -51,7 +55,7 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void TwoFilesAreZippedSentInChunksProcessedAndOfferedForDeletionInTheStatusList()
+        public void TwoFilesAreZippedSentInChunksProcessedOfferedForDeletionInTheStatusListAndGoneOnceDeleted()
         {
             server.SignIn();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -73,6 +77,11 @@ namespace GET.Tests.Windows
             DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
             Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => uploads.Any(du => du.ID == ((DataUpload)r.DataBoundItem).ID)),
                 r => Assert.Equal("Delete", r.Cells["DeleteDetails"].Tag));
+            // one deleted (as its Delete button does) is listed no more
+            Com.Sydevan.GET.MessagingLayer.MessagingError error;
+            Assert.True(transfer.DeleteFile(uploads[0], out error));
+            typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { true, null });
+            Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((DataUpload)r.DataBoundItem).ID == uploads[0].ID);
             Directory.Delete(dir, true);
         }
 
@@ -96,6 +105,27 @@ namespace GET.Tests.Windows
                 cancel.PerformClick();
                 Assert.Equal(UploadStatus.Cancelled, sent.Status);
             }
+        }
+
+        [Fact]
+        public void AnExAnteChecksFileDetailsShowItsFileInTheExAnteUploadStatus()
+        {
+            Start.StartTests.SignedIn("alice", (fw, file) =>
+            {
+                try
+                {
+                    // the task on an ex-ante check, whose file is the upload 1
+                    BOList check = new BOList(new BOEntity(BODictionary.GetEntityDef(MessagingSettings.EC_ExAnteEntityName), 18));
+                    Reflect.Call(fw, "ContextTaskFileDetails", "UploadedFileDetails", check, null, fw.frameworkDockPanel);
+
+                    UploadTransferXMLWindow status = fw.frameworkDockPanel.Contents.OfType<UploadTransferXMLWindow>().Single();
+                    Assert.Equal(1, ((DataUpload)((DataGridView)Field(status, "dgViewTransfer")).CurrentRow.DataBoundItem).ID);
+                }
+                finally
+                {
+                    Reflect.Call(fw, "DisconnectUser");
+                }
+            });
         }
 
         static object Field(object o, string name)
