@@ -219,7 +219,7 @@ namespace GET.Tests.Start
             Assert.Equal(2, asked.Count);
             Assert.All(asked, a => Assert.StartsWith("The version 1.1.0.0 patch 1 is available. Install it now?", a));
             // the updater got the release's address: it lists the release's files beside itself
-            for (int i = 0; i < 300 && !File.Exists(Path.Combine(folder, "postupdate.lst")); i++)
+            for (int i = 0; i < 300 && !File.Exists(Path.Combine(folder, "RELEASE.txt.updated")); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.True(File.Exists(Path.Combine(folder, "RELEASE.txt.updated")));
         }
