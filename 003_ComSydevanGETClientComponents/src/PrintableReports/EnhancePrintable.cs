@@ -36,6 +36,8 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
             header.Height = Unit.Cm(1);
             header.Items.Add(Text("txtboxTitle", 0, 0, PageWidthCm, 0.8, true, entity.DisplayName));
             report.Items.Add(header);
+            // AlertsTable measures the page less its header and footer
+            report.Items.Add(new PageFooterSection { Height = Unit.Cm(1) });
 
             Progress(worker, 10, "m_ReportSignaletics");
             Panel signaletics = Panel(
@@ -71,15 +73,16 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                 templates.Add(Text("textBoxASubTitle", 0, 0, PageWidthCm, 0.5, true, null));
                 for (int i = 1; i <= 7; i++)
                 {
-                    double width = i <= 2 ? PageWidthCm / 2 : PageWidthCm / 5;
-                    templates.Add(Text("textBoxACol0" + i, 0, 0, width, 0.5, true, null));
-                    templates.Add(Text("textBoxAVal0" + i, 0, 0, width, 0.5, false, null));
+                    double width = i <= 2 ? PageWidthCm / 2 : PageWidthCm / 5, left = i == 2 ? width : 0;
+                    templates.Add(Text("textBoxACol0" + i, left, 0, width, 0.5, true, null));
+                    templates.Add(Text("textBoxAVal0" + i, left, 0, width, 0.5, false, null));
                 }
                 templates.Add(Line("shapeLine", 0, 0, PageWidthCm));
                 Panel details = Panel(templates.ToArray());
+                // in the report before it is filled: page breaks are found from the panel's report
+                report.Items.Add(Section(details));
                 double posy = 0;
                 alertsTable.BuildDataFullAlertDynamic(alerts, ref details, ref posy, sections, entity, worker);
-                report.Items.Add(Section(details));
             }
             Progress(worker, 100, "m_ReportDone");
             return report;

@@ -111,14 +111,15 @@ namespace GET.Tests.ClientComponents
             DataRow overall = data.Localdataset.Tables["MainAlerts"].Rows[0];
             Assert.Equal(0.42, double.Parse((string)overall["alertNorm"]), 3);
 
-            // and its details, with the scores per category, on a page of a report
-            Panel details = new Panel();
-            DetailSection section = new DetailSection();
-            section.Items.Add(details);
-            new Report().Items.AddRange(new ReportItemBase[] { new PageHeaderSection(), section, new PageFooterSection() });
-            double posy = 0;
-            new AlertsTable().BuildDataFullAlertDynamic(data.Localdataset.Tables["MainAlerts"], ref details, ref posy, new List<optReportSection> { optReportSection.individualscorespercat }, project);
-            Assert.Contains(details.Items.OfType<TextBox>(), t => t.Value == "55.00");
+            // and its details, with the scores per category, on the report the program makes
+            Report report = new EnhancePrintable { NumberFormat = NumberFormatInfo.InvariantInfo }.GenerateReport(null, project, "Project",
+                new List<optReportSection> { optReportSection.individualscorespercat, optReportSection.detailsofriskindicator }, null);
+            Assert.Contains(Items(report).OfType<TextBox>(), t => t.Value == "55.00");
+        }
+
+        static IEnumerable<ReportItemBase> Items(ReportItemBase item)
+        {
+            return item.Items.SelectMany(i => new[] { i }.Concat(Items(i)));
         }
     }
 }
