@@ -150,7 +150,7 @@ namespace GET.Tests.Frame
             StartTests.SignedIn("alice", (fw, file) =>
             {
                 string about = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
-                Assert.Contains(string.Format(TranslationDictionary.TranslateKey("m_VersionPlaceholder"), Application.ProductVersion), about);
+                Assert.Contains(string.Format(TranslationDictionary.TranslateKey("m_VersionPlaceholder"), Application.ProductVersion) + " (2026-01)", about); // the data's month
 
                 // a page's window opens once the page is read from the server
                 int before = fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count();
