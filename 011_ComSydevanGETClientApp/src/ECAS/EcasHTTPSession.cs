@@ -150,8 +150,9 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
     /// <returns></returns>
     private static string ReadServiceTicket(Socket clientSocket)
     {
-      // Reads only bytes already buffered, so a request still arriving is seen as empty or
-      // truncated.
+      // A browser may connect before it sends its request: wait for it (10 s at most), then read
+      // what has come.
+      clientSocket.Poll(10000000, SelectMode.SelectRead);
       int length = clientSocket.Available;
       if (length > 0)
       {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Reflection;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -38,17 +38,6 @@ namespace GET.Tests.ClientControls
             Assert.Equal("PT-42", new EcasDesktopTicket(Response("<cas:proxySuccess><cas:proxyTicket>PT-42</cas:proxyTicket></cas:proxySuccess>")).Value);
             Assert.Throws<ArgumentException>(() => new EcasDesktopTicket(Response("<cas:proxyFailure code='X'>no</cas:proxyFailure>")));
         }
-
-        [Fact]
-        public void TheListenersReplyToTheBrowserStartsWithItsHttpHeader()
-        {
-            // the header SendHtmlResponse sends before the page
-            MethodInfo header = typeof(EcasHTTPSession).GetMethod("CreateHtmlHeader", BindingFlags.Static | BindingFlags.NonPublic);
-            string text = Encoding.ASCII.GetString((byte[])header.Invoke(null, new object[] { "GET Client Listener", "text/html", 42 }));
-            Assert.StartsWith("HTTP/1.1 200 OK", text);
-            Assert.Contains("Content-Length: 42", text);
-            Assert.EndsWith(Environment.NewLine + Environment.NewLine, text);
-        }
     }
 
     [Collection("GETServer")]
@@ -56,6 +45,26 @@ namespace GET.Tests.ClientControls
     {
         public EcasSignInTests(StandIn server)
         {
+        }
+
+        [Fact]
+        public void TheListenerAnswersABrowserThatSendsItsRequestAfterConnecting()
+        {
+            Windows.SignedIn.LoadWindowSettings();
+            using (EcasListener listener = new EcasListener(32 * 1024))
+            using (TcpClient browser = new TcpClient())
+            {
+                Assert.True(listener.CreateListenerSocket());
+                browser.Connect((IPEndPoint)listener.ListenerSocket.LocalEndPoint); // and sends a moment later
+                Thread.Sleep(300);
+                byte[] request = Encoding.ASCII.GetBytes("GET /favicon.ico HTTP/1.1\r\nHost: localhost\r\n\r\n");
+                browser.GetStream().Write(request, 0, request.Length);
+                browser.ReceiveTimeout = 10000;
+                string reply = new StreamReader(browser.GetStream()).ReadToEnd();
+                Assert.StartsWith("HTTP/1.1 200 OK", reply);
+                Assert.Contains("Content-Length: ", reply);
+                Assert.Contains(Environment.NewLine + Environment.NewLine + "<!DOCTYPE html>", reply);
+            }
         }
 
         [Fact]
