@@ -23,11 +23,12 @@ namespace GETServer
             return List(new[] { new UploadStatusInfo(up.Id, status, result) });
         }
 
-        /// <summary>An upload not complete that got no chunk for a minute has timed out (the client stopped sending it).</summary>
+        /// <summary>An upload not complete that got chunks, but none for a minute, has timed out (the client stopped sending
+        /// it); one that got none yet waits for the client's next transfer.</summary>
         static UploadStatus StatusOf(Upload up)
         {
             return up.Deleted ? UploadStatus.Deleted : up.Error != null ? UploadStatus.Error : up.Complete ? UploadStatus.Processed
-                : DateTime.Now - up.Touched > TimeSpan.FromMinutes(1) ? UploadStatus.Timeout : up.Data.Length > 0 ? UploadStatus.Uploading : UploadStatus.Pending;
+                : up.Data.Length == 0 ? UploadStatus.Pending : DateTime.Now - up.Touched > TimeSpan.FromMinutes(1) ? UploadStatus.Timeout : UploadStatus.Uploading;
         }
 
         /// <summary>Processes a complete upload: reads the file out of its zip and checks it against the upload's
@@ -122,7 +123,8 @@ namespace GETServer
             });
         }
 
-        /// <summary>A deleted, failed or timed-out upload goes back to pending, without its bytes, to be sent again.</summary>
+        /// <summary>A deleted, failed or timed-out upload goes back to pending, without its bytes, to be sent again by the
+        /// client's next transfer.</summary>
         [WebMethod]
         public DataResponse<ArrayContainer<UploadStatusInfo>> ResubmitUploadedFile(string cidstr, int documentid)
         {

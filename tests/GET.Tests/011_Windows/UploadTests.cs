@@ -55,7 +55,7 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void TwoFilesAreZippedSentInChunksProcessedOfferedForDeletionInTheStatusListAndGoneOnceDeleted()
+        public void TwoFilesAreZippedSentInChunksProcessedOfferedForDeletionGoneOnceDeletedAndSentAgainOnceResubmitted()
         {
             server.SignIn();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -82,6 +82,14 @@ namespace GET.Tests.Windows
             Assert.True(transfer.DeleteFile(uploads[0], out error));
             typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { true, null });
             Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((DataUpload)r.DataBoundItem).ID == uploads[0].ID);
+            // the other, resubmitted (as its Resubmit button does), is sent again by the next transfer and processed
+            Assert.True(transfer.ResubmitFile(uploads[1], out error));
+            done.Reset();
+            Assert.True(SpinWait.SpinUntil(() => transfer.Worker == null, 5000));
+            transfer.CreateBackgroundWorker();
+            // (the status window made this thread a UI thread: the transfer's end comes through its messages)
+            Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return done.WaitOne(0); }, 60000));
+            Assert.Equal(UploadStatus.Processed, uploads[1].Status);
             Directory.Delete(dir, true);
         }
 

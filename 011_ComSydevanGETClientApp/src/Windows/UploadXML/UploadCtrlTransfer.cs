@@ -738,12 +738,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                             //Contact the server to prepare to upload the file
                             //-----------------------------------------------
 
-                            MessagingError err = null;
+                            // Ok for an item resuming a transfer: it skips BeginDataUpload, keeps its
+                            // existing ID as trackId and sends the blocks not yet received.
+                            MessagingError err = new MessagingError(ResponseStatus.Ok, null, null, 0);
                             bool initUpload = true;
                             int trackId = du.ID;
 
-                            // Items resuming a transfer skip BeginDataUpload and keep their
-                            // existing ID as trackId.
                             if (!blocktransferred)
                             {
                                 UploadStatusInfo[] uploadinfo = Messaging.BeginDataUpload(du, out err);
