@@ -24,20 +24,20 @@ namespace GETServer
 {
     public partial class AuthService
     {
-        static DataResponsePaged<DataTable> Paged(IEnumerable<CmCase> cases, int? page, int? rows, bool encodedNames)
+        static DataResponsePaged<DataTable> Paged(IEnumerable<CmCase> cases, int? page, int? rows, bool encodedNames, string statusDate)
         {
             int total, pages;
-            DataTable t = CaseBook.Page(CaseBook.Table(cases, encodedNames), page, rows, out total, out pages);
+            DataTable t = CaseBook.Page(CaseBook.Table(cases, encodedNames, statusDate), page, rows, out total, out pages);
             return new DataResponsePaged<DataTable>(ResponseStatus.NoError, ResponseIsolationStatus.NoStatus, t, TimeSpan.Zero, null, 0, false, null, pages, total);
         }
 
-        static DataResponsePaged<DataTable> PagedRun(string cid, Func<User, IEnumerable<CmCase>> cases, int? page, int? rows, bool encodedNames = false)
+        static DataResponsePaged<DataTable> PagedRun(string cid, Func<User, IEnumerable<CmCase>> cases, int? page, int? rows, bool encodedNames = false, string statusDate = "m_statusDate")
         {
             lock (Store.Lock)
             {
                 User u = Store.Session(cid);
                 return u == null ? new DataResponsePaged<DataTable>(ResponseStatus.ClientSessionNotFound, ResponseIsolationStatus.NoStatus, null, TimeSpan.Zero, "No session", 0, false, null, 0, 0)
-                    : Paged(cases(u), page, rows, encodedNames);
+                    : Paged(cases(u), page, rows, encodedNames, statusDate);
             }
         }
 
@@ -311,7 +311,7 @@ namespace GETServer
         [WebMethod] public DataResponsePaged<DataTable> GetCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
         /// <summary>The user's outstanding cases: open and assigned to the user (as the statistics count them).</summary>
-        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage, false, "CaseChangeDate"); }
         [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 

@@ -173,19 +173,29 @@ namespace GETServer
             return q;
         }
 
+        /// <summary>The target's value of a property, 0 when it has none.</summary>
+        static double Value(CmCase c, string property)
+        {
+            return c.TargetBoEntity != null && c.TargetBoEntity.Properties.ContainsKey(property) && c.TargetBoEntity[property] != null ? Convert.ToDouble(c.TargetBoEntity[property]) : 0;
+        }
+
         /// <summary>The rows of a case list, with the columns the client's case grids read; titles as kept (Base64), the
-        /// target's name Base64-encoded too where the grid decodes it (encodedNames).</summary>
-        public static DataTable Table(IEnumerable<CmCase> cases, bool encodedNames = false)
+        /// target's name Base64-encoded too where the grid decodes it (encodedNames); the target's overall score and amount
+        /// under the names the case window reads them; the status date as statusDate (the outstanding list's grid binds
+        /// CaseChangeDate, the other lists are headed by their translated column names).</summary>
+        public static DataTable Table(IEnumerable<CmCase> cases, bool encodedNames = false, string statusDate = "m_statusDate")
         {
             DataTable t = Columns("Cases", "m_caseid:int", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus", "m_blackwhitelistedind",
                 "m_overallscore:int", "m_amount:double", "m_creationdate:date", "m_modifieddate:date", "m_assignmentdate:date", "m_createdby",
-                "m_assignedTo", "m_OperatingProgram", "m_os_minval:int", "m_os_maxVal:int", "m_os_reverseGrad:bool", "CaseChangeDate:date", "m_assignedUserId:long");
+                "m_assignedTo", "m_OperatingProgram", "m_os_minval:int", "m_os_maxVal:int", "m_os_reverseGrad:bool", statusDate + ":date", "m_assignedUserId:long");
             foreach (CmCase c in cases)
             {
                 CmCaseChange ch = c.LatestCaseChange;
                 string target = c.TargetBoEntity != null ? c.TargetBoEntity.Name : "";
+                bool project = c.CaseBoTypeName == "Project";
                 t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, encodedNames ? target.EncodeToBase64String() : target,
-                    States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "", 0, 0.0,
+                    States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "",
+                    (int)Math.Round(Value(c, project ? "AR_PRJ_OverallAlert" : "AR_CCT_OverallAlert")), Value(c, project ? "ProjectCost" : "ContractAmount"),
                     c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
                     c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime,
                     ch.AssignedUser != null ? (object)ch.AssignedUser.ID : DBNull.Value);

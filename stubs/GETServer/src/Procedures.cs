@@ -142,7 +142,7 @@ namespace GETServer
                     case "sp_GetWlcWndCaseStats":
                         // the cases on the projects and contracts of the programmes: per type, all, open and closed ones
                         string[] ops = OpIds(p);
-                        t = CaseBook.Columns("GetWlcWndCaseStats", "EntityType", "Total:int", "Open:int", "Closed:int");
+                        t = CaseBook.Columns("GetWlcWndCaseStats", "m_EntityType", "m_total:int", "m_open:int", "m_closed:int");
                         foreach (string type in new[] { "Project", "Contract" })
                         {
                             CmCase[] cases = Store.Cases.Where(c => c.CaseBoTypeName == type && ops.Contains(c.OpProgId)).ToArray();

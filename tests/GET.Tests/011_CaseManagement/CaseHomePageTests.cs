@@ -220,8 +220,11 @@ namespace GET.Tests.CaseManagement
                 Reflect.Call(fw, "menuWindowsWelcome_Click", null, EventArgs.Empty);
                 WelcomeWindow welcome = (WelcomeWindow)typeof(FrameworkWindow).GetField("welcomeWnd", Reflect.Any).GetValue(fw);
                 welcome.ReloadWelcomeWindow();
-                DataTable listed = welcome.Cases;
-                Assert.Equal("Double invoicing", listed.Rows.Cast<DataRow>().Single(r => (int)r["m_caseid"] == mine.CaseId)["m_casetitle"]);
+                DataRow listed = welcome.Cases.Rows.Cast<DataRow>().Single(r => (int)r["m_caseid"] == mine.CaseId);
+                Assert.Equal("Double invoicing", listed["m_casetitle"]);
+                // the contract's overall alert and amount, as its case window reads them
+                Assert.Equal(77, listed["m_overallscore"]);
+                Assert.Equal(1250000.0, listed["m_amount"]);
 
                 Reflect.Call(fw, "menuTEST_ECWW_Click", null, EventArgs.Empty);
                 WelcomeWindowEC ec = fw.frameworkDockPanel.Contents.OfType<WelcomeWindowEC>().Single();
@@ -229,6 +232,8 @@ namespace GET.Tests.CaseManagement
                 DataGridView open = SignedIn.All(ec).OfType<DataGridView>().First();
                 Assert.Equal("Double invoicing", open.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["m_caseid"].Value == mine.CaseId).Cells["m_casetitle"].Value);
                 Assert.Equal("Case ID", open.Columns["m_caseid"].HeaderText);
+                // no list is headed by a raw column name (the case statistics' included)
+                Assert.All(SignedIn.All(ec).Concat(SignedIn.All(welcome)).OfType<DataGridView>().SelectMany(g => g.Columns.Cast<DataGridViewColumn>()), c => Assert.NotEqual(c.DataPropertyName, c.HeaderText));
                 Reflect.Call(fw, "DisconnectUser");
             });
         }
