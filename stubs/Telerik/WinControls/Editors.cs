@@ -57,6 +57,17 @@ namespace Telerik.WinControls.UI
 
         public RootRadElement RootElement { get; }
         public RadTextBoxElement TextBoxElement { get; }
+
+        /// <summary>Raised as the box draws itself (Mono's TextBoxBase declares a Paint of its own that nothing raises).</summary>
+        public new event PaintEventHandler Paint { add { ((Control)this).Paint += value; } remove { ((Control)this).Paint -= value; } }
+
+        /// <summary>An equal font changes nothing (as in WinForms; Mono would lay out and draw the box again).</summary>
+        public override Font Font
+        {
+            get { return base.Font; }
+            set { if (!Equals(value, base.Font)) base.Font = value; }
+        }
+
         public TextBoxScroll VerticalScroll { get { return new TextBoxScroll(this); } }
 
         /// <summary>A multiline box scrolls vertically when its text is longer than it.</summary>
@@ -76,10 +87,16 @@ namespace Telerik.WinControls.UI
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            // WM_PAINT: draw the hint over an empty box.
-            if (m.Msg == 0xF && TextLength == 0 && !string.IsNullOrEmpty(nullText) && !Focused)
-                using (Graphics g = CreateGraphics())
+            if (m.Msg != 0xF)
+                return;
+            // WM_PAINT: the box raises Paint as it draws itself (a text box of WinForms raises none), and draws the hint
+            // over an empty box.
+            using (Graphics g = CreateGraphics())
+            {
+                OnPaint(new PaintEventArgs(g, ClientRectangle));
+                if (TextLength == 0 && !string.IsNullOrEmpty(nullText) && !Focused)
                     TextRenderer.DrawText(g, nullText, Font, ClientRectangle, SystemColors.GrayText, TextFormatFlags.Left);
+            }
         }
 
         public void BeginInit() { }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -17,7 +18,7 @@ using Xunit;
 
 namespace GET.Tests.CaseManagement
 {
-    /// <summary>A case's window, as the home page opens it: its description validated, what a Guest may do, its report, its assignment.</summary>
+    /// <summary>A case's window, as the home page opens it: its description validated, what a Guest may do and sees, its report, its assignment.</summary>
     [Collection("GETServer")]
     public class CaseDetailTests
     {
@@ -59,6 +60,7 @@ namespace GET.Tests.CaseManagement
         public void ACaseGuestCanNeitherCommentNorLinkNorEditTheDescription()
         {
             // bruno is a Guest of the case-management roles
+            server.SignIn();
             Messaging.Disconnect();
             Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
             try
@@ -71,6 +73,9 @@ namespace GET.Tests.CaseManagement
                         Assert.False(field("buttonAddComment").Enabled);
                         Assert.False(field("btnAddLink").Enabled);
                         Assert.True(((TextBoxBase)field("txtDescription")).ReadOnly);
+                        // drawn (txtDescription_Paint) black on the control colour
+                        field("txtDescription").Refresh();
+                        Assert.Equal(Color.Black, field("txtDescription").ForeColor);
                     }
                 });
             }
