@@ -304,6 +304,19 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
+        /// Docked, the window keeps its MinimumSize as Windows Forms' SetBounds does (Mono lays a docked form out below it).
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (!TopLevel)
+            {
+                width = Math.Max(width, MinimumSize.Width);
+                height = Math.Max(height, MinimumSize.Height);
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        /// <summary>
         /// Focus coming into the window makes it the panel's active content.
         /// </summary>
         protected override void OnEnter(EventArgs e)

@@ -86,7 +86,7 @@ namespace Telerik.WinControls.UI
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);
-            List<Control> panels = Controls.Cast<Control>().Where(c => c.Visible).Reverse().ToList();
+            List<Control> panels = Controls.Cast<Control>().Where(c => c.Visible).ToList();
             if (panels.Count == 0)
                 return;
             bool across = orientation == Orientation.Vertical;
@@ -111,21 +111,13 @@ namespace Telerik.WinControls.UI
         public void EndInit() { }
     }
 
-    /// <summary>The content of a collapsible panel. It keeps the size that its panel's designer gave it, scaled with it: a
-    /// narrower panel scrolls it rather than squeeze the content (Mono never draws again a control it gave no width).</summary>
     public class RadScrollablePanelContainer : Panel
     {
         public RadScrollablePanelContainer() { AutoScroll = true; Dock = DockStyle.Fill; }
-
-        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
-        {
-            AutoScrollMinSize = new Size((int)Math.Round(AutoScrollMinSize.Width * factor.Width), (int)Math.Round(AutoScrollMinSize.Height * factor.Height));
-            base.ScaleControl(factor, specified);
-        }
     }
 
     /// <summary>A panel with a header that folds its content away and back.</summary>
-    public class RadCollapsiblePanel : RadControl, ISupportInitialize
+    public class RadCollapsiblePanel : RadControl
     {
         private readonly Button header = new Button { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft, FlatStyle = FlatStyle.Flat };
         private bool expanded = true;
@@ -143,9 +135,6 @@ namespace Telerik.WinControls.UI
         public RadScrollablePanelContainer PanelContainer { get; }
         public Rectangle OwnerBoundsCache { get; set; }
         public bool ShowHeaderLine { get; set; } = true;
-
-        /// <summary>The content's designed size becomes the least it is laid out in.</summary>
-        public new void EndInit() { PanelContainer.AutoScrollMinSize = PanelContainer.Size; }
 
         public string HeaderText
         {

@@ -452,12 +452,12 @@ namespace Telerik.WinControls.UI
         {
             e.DrawBackground();
             if (e.Index < 0 && freeText != null)
-                TextRenderer.DrawText(e.Graphics, freeText, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(e.Graphics, freeText, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             else if (e.Index >= 0 && e.Index < base.Items.Count)
             {
                 RadListVisualItem visual = new RadListVisualItem((RadListDataItem)base.Items[e.Index], Font);
                 VisualListItemFormatting?.Invoke(this, new VisualItemFormattingEventArgs(visual));
-                TextRenderer.DrawText(e.Graphics, visual.Text, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(e.Graphics, visual.Text, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
                 if ((e.State & DrawItemState.Selected) != 0 && DroppedDown && !string.IsNullOrEmpty(visual.ToolTipText))
                     itemTip.Show(visual.ToolTipText, this, e.Bounds.Right, e.Bounds.Bottom, 1500);
             }
