@@ -76,7 +76,7 @@ namespace Com.Sydevan.GET.ClientApp
             sb.AppendLine(String.Format("{0}: {1}", _T("m_UserName"), Messaging.UserID.Login));
             sb.AppendLine(String.Format("{0}: {1}", _T("m_Profile"), profile.Name));
             sb.AppendLine(String.Format("{0}: {1}", _T("m_ProfileType"), profile.ProfileType));
-            sb.AppendLine(String.Format("{0}: {1}", _T("m_AccessLevel"), Messaging.Descriptor.AccessLevel));
+            sb.AppendLine(String.Format("{0}: {1}", _T("m_AccessLevel"), _T("m_AccessLevel_" + (int)Messaging.Descriptor.AccessLevel)));
             sb.AppendLine(String.Format("{0}: {1}", _T("m_CaseManagementRole"), profile.CaseManagementRole));
             GETMessageBox.Show(_T("m_CurrentProfile"), sb.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

@@ -64,6 +64,7 @@ namespace GET.Tests.Frame
                 string profile = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuFileProfile").PerformClick));
 
                 Assert.Contains(TranslationDictionary.TranslateKey("m_UserName") + ": alice", profile);
+                Assert.Contains(TranslationDictionary.TranslateKey("m_AccessLevel") + ": Full access", profile);
                 Assert.Contains(TranslationDictionary.TranslateKey("m_CaseManagementRole") + ": " + Messaging.Descriptor.Profile.CaseManagementRole, profile);
             });
         }
