@@ -26,6 +26,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         {
             PropertiesVisibility = VisibilityEnum.All;
             Height = 21;
+            // A field one line high, even where its caller docks it in a taller cell.
+            MaximumSize = new Size(0, Height);
 
             btnClear = new Button();
             btnClear.Text = "x";
@@ -36,6 +38,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
             lblProperty = new Label();
             lblProperty.Dock = DockStyle.Fill;
+            lblProperty.BorderStyle = BorderStyle.FixedSingle;
+            lblProperty.BackColor = SystemColors.Window;
             lblProperty.TextAlign = ContentAlignment.MiddleLeft;
             lblProperty.Cursor = Cursors.Hand;
             lblProperty.Click += (s, e) => ShowPopup();

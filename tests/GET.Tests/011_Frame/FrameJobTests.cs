@@ -7,6 +7,7 @@ using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ConfigurationLayer;
@@ -82,7 +83,22 @@ namespace GET.Tests.Frame
 
                 Assert.True(((UIMenu)first.Tag).IsAdvanced);
                 string type = TranslationDictionary.TranslateKey("m_entity_" + ((UIMenu)first.Tag).BOName + "_p");
-                Assert.EndsWith(" - " + type, fw.frameworkDockPanel.Contents.OfType<AdvancedSearchWindow>().Single().Text);
+                AdvancedSearchWindow window = fw.frameworkDockPanel.Contents.OfType<AdvancedSearchWindow>().Single();
+                Assert.EndsWith(" - " + type, window.Text);
+
+                // the first condition's field, one line high; a click offers the type's indexed properties (Name), and the
+                // one picked shows in it and is followed by its operators
+                PropertyPickerControl picker = SignedIn.All(window).OfType<PropertyPickerControl>().Single();
+                Label field = picker.Controls.OfType<Label>().Single();
+                SignedIn.Answering(f =>
+                {
+                    TreeView tree = SignedIn.All(f).OfType<TreeView>().Single();
+                    typeof(PropertyTreeControl).GetMethod("NodeDoubleClicked", Reflect.Any).Invoke(SignedIn.All(f).OfType<PropertyTreeControl>().Single(),
+                        new object[] { tree, new TreeNodeMouseClickEventArgs(tree.Nodes.Cast<TreeNode>().Single(), MouseButtons.Left, 2, 0, 0) });
+                }, () => typeof(Control).GetMethod("OnClick", Reflect.Any).Invoke(field, new object[] { EventArgs.Empty }));
+                Assert.Equal(picker.MaximumSize.Height, picker.Height);
+                Assert.Equal(TranslationDictionary.TranslateKey("m_property_NAME"), field.Text);
+                Assert.Single(SignedIn.All(window).OfType<ComboBox>());
             });
         }
 
