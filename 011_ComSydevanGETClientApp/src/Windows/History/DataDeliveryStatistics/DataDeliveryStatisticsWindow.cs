@@ -131,6 +131,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 			if (!_vm.GetProjectList(delivery.OPID, type, delivery.VersionFrom, delivery.VersionTo))
 				return;
 			ProjectListWindow list = new ProjectListWindow();
+			list.Translate();
 			list.GridDataSource = _vm.dtProjectList;
 			list.CustomTaskSelected += (s, e) => RaiseCustomTaskSelected(e);
 			list.Show(DockPanel, DockState.Document);
