@@ -49,27 +49,22 @@ namespace GET.Tests.CaseManagement
                     view.Show();
 
                     // The name box is answered as a user would: a name, then OK; the confirmation is closed.
-                    Timer answer = new Timer { Interval = 100 };
-                    answer.Tick += (s, e) =>
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != view && f.Modal).ToList())
-                        {
-                            TextBox name = SignedIn.All(f).OfType<TextBox>().FirstOrDefault();
-                            if (f.GetType().Name == "CmTextInputBox" && name != null)
-                            {
-                                name.Text = "Weekly review";
-                                f.DialogResult = DialogResult.OK;
-                            }
-                            else
-                                f.Close();
-                        }
-                    };
-                    answer.Start();
-                    Button newFilter = (Button)view.Controls.Find("btnNewItem", true).Single();
-                    view.BeginInvoke((Action)newFilter.PerformClick);
                     Func<bool> saved = () => Messaging.GetCaseManagementUserFilters(null).Any(f => f.FilterName == "Weekly review");
-                    SignedIn.PumpUntil(saved);
-                    answer.Stop();
+                    SignedIn.Answering(f =>
+                    {
+                        TextBox name = SignedIn.All(f).OfType<TextBox>().FirstOrDefault();
+                        if (f.GetType().Name == "CmTextInputBox" && name != null)
+                        {
+                            name.Text = "Weekly review";
+                            f.DialogResult = DialogResult.OK;
+                        }
+                        else
+                            f.Close();
+                    }, () =>
+                    {
+                        view.BeginInvoke((Action)((Button)view.Controls.Find("btnNewItem", true).Single()).PerformClick);
+                        SignedIn.PumpUntil(saved);
+                    });
                     Assert.True(saved());
                 }
                 finally
@@ -123,21 +118,12 @@ namespace GET.Tests.CaseManagement
                 CaseManagementHomepageView view = Open(panel);
                 new DockContent().Show(panel, DockState.Document);
                 bool asked = false;
-                Timer answer = new Timer { Interval = 100 };
-                answer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "GETMessageBox").ToList())
-                    {
-                        asked = true;
-                        f.Close();
-                    }
-                };
-                answer.Start();
-
                 // the user comes back to the home page's tab
-                view.Activate();
-                SignedIn.PumpUntil(() => asked, 10);
-                answer.Stop();
+                SignedIn.Answering(f => { asked = true; f.Close(); }, () =>
+                {
+                    view.Activate();
+                    SignedIn.PumpUntil(() => asked, 10);
+                });
 
                 Assert.True(asked);
             });

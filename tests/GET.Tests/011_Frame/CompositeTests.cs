@@ -104,14 +104,8 @@ namespace GET.Tests.Frame
                 typeof(FrameworkWindow).GetMethod("DirectHGFromCompany", Any).Invoke(fw, new object[] { "HG", companies, null, fw.frameworkDockPanel });
                 Assert.Equal(new[] { 11, 12 }, fw.frameworkDockPanel.Contents.OfType<HierarchicalViewWindow>().Select(w => w.GroupEntity.ID));
 
-                // a type the task does not know gets a warning box instead of the window: it is closed and counted
-                List<string> boxes = new List<string>();
-                Timer close = new Timer { Interval = 100 };
-                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { boxes.Add(f.Text); f.Close(); });
-                close.Start();
-                typeof(FrameworkWindow).GetMethod("ContextTaskRiskEvolutionContractor", Any).Invoke(fw, new object[] { "REC", company, null, fw.frameworkDockPanel });
-                close.Stop();
-                Assert.Empty(boxes);
+                // a type the task does not know gets a warning box instead of the window
+                Assert.Empty(SignedIn.Answering(f => f.Close(), () => typeof(FrameworkWindow).GetMethod("ContextTaskRiskEvolutionContractor", Any).Invoke(fw, new object[] { "REC", company, null, fw.frameworkDockPanel })));
                 Assert.Single(fw.frameworkDockPanel.Contents.OfType<RiskEvolutionWindow>());
             }
         }
@@ -130,33 +124,28 @@ namespace GET.Tests.Frame
                 .SelectMany(c => c.Descendants("MenuEntry").Where(e => (string)e.Attribute("task") == "Reporting").Select(e => new { Type = (string)c.Attribute("target"), Parms = (string)e.Attribute("parms") })).ToList();
             Assert.Equal(first.Keys.OrderBy(k => k), entries.Select(e => e.Type).OrderBy(k => k));
 
-            // the sections dialog is answered with the overall scores; any other box is a failure
-            List<string> boxes = new List<string>();
-            Timer answer = new Timer { Interval = 100 };
-            answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f =>
+            // the report's worker reports back to this thread, as the program's report back to its UI thread
+            SignedIn.OnUIThread(() =>
             {
-                CheckedListBox sections = f.Controls.OfType<CheckedListBox>().SingleOrDefault();
-                if (sections == null)
+                using (FrameworkWindow fw = new FrameworkWindow())
                 {
-                    boxes.Add(f.Text);
-                    f.Close();
-                    return;
+                    Func<int> reports = () => fw.frameworkDockPanel.Contents.Count(c => c is EntityBusinessCardReportWindow || c is EnhanceReportWindow);
+                    // the sections dialog is answered with the overall scores, the only box shown
+                    Assert.Single(SignedIn.Answering(f =>
+                    {
+                        CheckedListBox sections = f.Controls.OfType<CheckedListBox>().SingleOrDefault();
+                        for (int i = 0; sections != null && i < sections.Items.Count; i++)
+                            sections.SetItemChecked(i, (optReportSection)sections.Items[i] == optReportSection.projectoverallscores);
+                        f.DialogResult = sections == null ? DialogResult.Cancel : DialogResult.OK;
+                    }, () =>
+                    {
+                        foreach (var entry in entries)
+                            typeof(FrameworkWindow).GetMethod("ContextTaskReporting", Any).Invoke(fw, new object[] { "Reporting", new BOList(new BOEntity(BODictionary.GetEntityDef(entry.Type), first[entry.Type])), entry.Parms, fw.frameworkDockPanel });
+                        SignedIn.PumpUntil(() => reports() == entries.Count);
+                    }));
+                    Assert.Equal(entries.Count, reports());
                 }
-                for (int i = 0; i < sections.Items.Count; i++)
-                    sections.SetItemChecked(i, (optReportSection)sections.Items[i] == optReportSection.projectoverallscores);
-                f.DialogResult = DialogResult.OK;
             });
-            using (FrameworkWindow fw = new FrameworkWindow())
-            {
-                answer.Start();
-                foreach (var entry in entries)
-                    typeof(FrameworkWindow).GetMethod("ContextTaskReporting", Any).Invoke(fw, new object[] { "Reporting", new BOList(new BOEntity(BODictionary.GetEntityDef(entry.Type), first[entry.Type])), entry.Parms, fw.frameworkDockPanel });
-                Func<int> reports = () => fw.frameworkDockPanel.Contents.Count(c => c is EntityBusinessCardReportWindow || c is EnhanceReportWindow);
-                SignedIn.PumpUntil(() => reports() == entries.Count || boxes.Any());
-                answer.Stop();
-                Assert.Empty(boxes);
-                Assert.Equal(entries.Count, reports());
-            }
         }
     }
 }

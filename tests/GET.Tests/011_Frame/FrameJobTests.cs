@@ -109,7 +109,7 @@ namespace GET.Tests.Frame
 
                 Assert.StartsWith("Company Arbelo Trading\n", Clipboard.GetText());
                 Assert.Contains("\tNAME=Arbelo Trading\n", Clipboard.GetText());
-                Assert.Contains("\tRISK=High\n", Clipboard.GetText()); // as the grids show it, not its key // as the grids show it, not its key
+                Assert.Contains("\tRISK=High\n", Clipboard.GetText()); // as the grids show it, not its key
             });
         }
 

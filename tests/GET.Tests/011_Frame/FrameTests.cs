@@ -86,14 +86,12 @@ namespace GET.Tests.Frame
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
             {
-                List<string> boxes = new List<string>();
-                Timer close = new Timer { Interval = 100 };
-                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { boxes.Add(f.Text); f.Close(); });
-                close.Start();
                 // the frame closes a document over its MaxOpenedTabs as it comes (frameworkDockPanel_ContentAdded)
-                for (int i = 0; i <= ClientSettings.MaxOpenedTabs; i++)
-                    new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);
-                close.Stop();
+                List<string> boxes = SignedIn.Answering(f => f.Close(), () =>
+                {
+                    for (int i = 0; i <= ClientSettings.MaxOpenedTabs; i++)
+                        new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);
+                });
 
                 Assert.Equal(ClientSettings.MaxOpenedTabs, fw.frameworkDockPanel.DocumentsCount);
                 Assert.Single(boxes);

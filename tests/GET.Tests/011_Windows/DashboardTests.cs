@@ -8,7 +8,6 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Com.Sydevan.GET.ClientApp.Windows.Specific;
 using Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers;
 using Com.Sydevan.GET.ClientComponents;
@@ -66,20 +65,19 @@ namespace GET.Tests.Windows
             MessagingError error;
             Assert.True(Messaging.GetUserSettings(out error));
             Func<TextBox> name = () => SignedIn.All(window).OfType<TextBox>().SingleOrDefault(t => (t.Tag as DashboardFilterItemDescriptor)?.SortProperty.Name == "NAME");
-            Timer answer = new Timer { Interval = 100 };
-            answer.Tick += (s, e) => Application.OpenForms.OfType<CmTextInputBox>().ToList().ForEach(f =>
-            {
-                SignedIn.All(f).OfType<TextBox>().Single().Text = "Rail only";
-                f.DialogResult = DialogResult.OK;
-            });
             try
             {
                 window.Show();
                 name().Text = "Rail";
-                answer.Start();
-                window.BeginInvoke((Action)((Button)window.Controls.Find("btnNewItem", true).Single()).PerformClick);
-                SignedIn.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
-                answer.Stop();
+                SignedIn.Answering(f =>
+                {
+                    SignedIn.All(f).OfType<TextBox>().Single().Text = "Rail only";
+                    f.DialogResult = DialogResult.OK;
+                }, () =>
+                {
+                    window.BeginInvoke((Action)((Button)window.Controls.Find("btnNewItem", true).Single()).PerformClick);
+                    SignedIn.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
+                });
 
                 // Reset rebuilds the fields empty; the preset, listed for this dashboard, gives its text back.
                 ((Button)window.Controls.Find("resetFilterBtn", true).Single()).PerformClick();
@@ -91,8 +89,8 @@ namespace GET.Tests.Windows
             }
             finally
             {
-                answer.Dispose();
                 window.Dispose();
+                ClientSettings.EnableFilterPresets = false;
                 Messaging.UserFilters.Where(f => f.Name == "Rail only").ToList().ForEach(f => Messaging.RemoveUserFilter(f, out error));
             }
         }
