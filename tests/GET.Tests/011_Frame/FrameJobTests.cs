@@ -100,6 +100,26 @@ namespace GET.Tests.Frame
             });
         }
 
+        /// <summary>Runs the task on Arbelo Trading: the window of type T that it opens lists one row, whose values are given.</summary>
+        static IEnumerable<string> OnlyRow<T>(FrameworkWindow fw, string task) where T : Control
+        {
+            RunOnCompany(task);
+            DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<T>().Single()).OfType<DataGridView>().Single();
+            return Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value));
+        }
+
+        [Fact]
+        public void ShareholdersListsTheCompanysOwner()
+        {
+            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Corvalen Holding", OnlyRow<RelationTableWindow>(fw, "Shareholders")));
+        }
+
+        [Fact]
+        public void DirectListListsTheCompany()
+        {
+            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Arbelo Trading", OnlyRow<EntityTableWindow>(fw, "DirectList")));
+        }
+
         [Fact]
         public void CopyValuesPutsTheCompanysPropertiesOnTheClipboard()
         {

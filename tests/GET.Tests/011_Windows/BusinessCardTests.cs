@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -99,6 +100,35 @@ namespace GET.Tests.Windows
 
                 Assert.Equal("Unassigned", card.Controls.Find("lblCaseStatus", true)[0].Text);
             }
+        }
+
+        [Fact]
+        public void ARightClickOnAnAlertsValueShowsTheScoresItsDetailsHold()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            SignedIn.OnUIThread(() =>
+            {
+                using (Form frame = new Form())
+                {
+                    // Harbour Renewal (13): its overall alert, the first row, is detailed by the other scores of the project
+                    DataGridView alerts = (DataGridView)ShowCard(frame, "Project", 13, true).Controls.Find("rgvAlerts", true)[0];
+                    string[] scores = null;
+                    DateTime until = DateTime.Now.AddSeconds(20);
+                    // the details box is closed once its worker has listed the scores (or, failing that, after 20 s)
+                    SignedIn.Answering(f =>
+                    {
+                        DataGridView values = f.Controls.Find("lstVwAlertValues", true).OfType<DataGridView>().SingleOrDefault();
+                        if (values != null && values.Rows.Count == 0 && DateTime.Now < until)
+                            return;
+                        scores = values?.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray();
+                        f.Close();
+                    }, () => typeof(DataGridView).GetMethod("OnCellMouseClick", Reflect.Any).Invoke(alerts, new object[] {
+                        new DataGridViewCellMouseEventArgs(alerts.Columns["colValue"].Index, 0, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) }));
+
+                    Assert.Equal(new[] { "55.00", "30.00", "61.00", "38.00", "47.00", "20.00", "12.00" }, scores);
+                }
+            });
         }
     }
 }

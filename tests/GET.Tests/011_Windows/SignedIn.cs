@@ -12,7 +12,7 @@ using Com.Sydevan.GET.ClientApp.Config;
 namespace GET.Tests.Windows
 {
     /// <summary>What the frame loads at sign-in for its windows: the program's dictionary, the icons of the flows and,
-    /// for a user without a file, the default user settings.</summary>
+    /// for a user without a file (or whose file a test before has deleted with its folder), the default user settings.</summary>
     static class SignedIn
     {
         public static void LoadWindowSettings()
@@ -20,7 +20,7 @@ namespace GET.Tests.Windows
             if (UIDictionary.Instance == null)
                 UIDictionary.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UI", "UI.Dictionary.en.xml"));
             UIIconProvider.LoadIcons(ClientSettings.FlowDefinitionFileName);
-            if (UserSettings.FileName == null)
+            if (UserSettings.FileName == null || !File.Exists(UserSettings.FileName))
             {
                 try { UserSettings.Load(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())); }
                 catch (Exception) { UserSettings.SetDefaults(null); }
