@@ -100,10 +100,11 @@ namespace GET.Tests.Frame
             });
         }
 
-        /// <summary>Runs the task on Arbelo Trading: the window of type T that it opens lists one row, whose values are given.</summary>
+        /// <summary>Runs the task on Arbelo Trading (a box it shows fails the test): the window of type T that it opens lists
+        /// one row, whose values are given.</summary>
         static IEnumerable<string> OnlyRow<T>(FrameworkWindow fw, string task) where T : Control
         {
-            RunOnCompany(task);
+            Assert.Empty(SignedIn.Answering(f => f.Close(), () => RunOnCompany(task)));
             DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<T>().Single()).OfType<DataGridView>().Single();
             return Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value));
         }
