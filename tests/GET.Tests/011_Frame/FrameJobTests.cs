@@ -117,6 +117,27 @@ namespace GET.Tests.Frame
             });
         }
 
+        /// <summary>Runs the task on Arbelo Trading (a box it shows fails the test): the window of type T that it opens lists
+        /// one row, whose values are given.</summary>
+        static IEnumerable<string> OnlyRow<T>(FrameworkWindow fw, string task) where T : Control
+        {
+            Assert.Empty(SignedIn.Answering(f => f.Close(), () => RunOnCompany(task)));
+            DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<T>().Single()).OfType<DataGridView>().Single();
+            return Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value));
+        }
+
+        [Fact]
+        public void ShareholdersListsTheCompanysOwner()
+        {
+            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Corvalen Holding", OnlyRow<RelationTableWindow>(fw, "Shareholders")));
+        }
+
+        [Fact]
+        public void DirectListListsTheCompany()
+        {
+            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Arbelo Trading", OnlyRow<EntityTableWindow>(fw, "DirectList")));
+        }
+
         [Fact]
         public void CopyValuesPutsTheCompanysPropertiesOnTheClipboard()
         {
@@ -126,7 +147,7 @@ namespace GET.Tests.Frame
 
                 Assert.StartsWith("Company Arbelo Trading\n", Clipboard.GetText());
                 Assert.Contains("\tNAME=Arbelo Trading\n", Clipboard.GetText());
-                Assert.Contains("\tRISK=High\n", Clipboard.GetText()); // as the grids show it, not its key // as the grids show it, not its key
+                Assert.Contains("\tRISK=High\n", Clipboard.GetText()); // as the grids show it, not its key
             });
         }
 
