@@ -76,34 +76,63 @@ namespace Telerik.Reporting
         private float Place(IEnumerable<ReportItemBase> items, float x0, float y0, object record, List<Placed> into)
         {
             float end = y0;
-            float growth = 0, grownFrom = float.MaxValue;
+            // Items under one that grew (a table with its data, a text with its lines) move down with it: each
+            // placed item's designed bottom and how far its bottom moved.
+            List<PointF> moved = new List<PointF>();
             foreach (ReportItem item in items.OfType<ReportItem>().Where(i => i.Visible).OrderBy(i => i.Top.ToPoints()))
             {
                 RectangleF r = new RectangleF(x0 + (float)item.Left.ToPoints(), y0 + (float)item.Top.ToPoints(),
                     (float)item.Width.ToPoints(), (float)item.Height.ToPoints());
-                // Items under a table that grew with its data move down with it.
-                if (r.Top >= grownFrom)
-                    r.Offset(0, growth);
+                float designedBottom = r.Bottom;
+                r.Offset(0, moved.Where(m => m.X <= r.Top + 0.01f).Select(m => m.Y).DefaultIfEmpty(0).Max());
                 float bottom;
                 if (item is Table table)
-                {
                     bottom = PlaceTable(table, r.Location, record, into);
-                    if (bottom > r.Bottom)
-                    {
-                        growth += bottom - r.Bottom;
-                        grownFrom = Math.Min(grownFrom, y0 + (float)(item.Top.ToPoints() + item.Height.ToPoints()));
-                    }
-                }
                 else
                 {
+                    r.Height = Math.Max(r.Height, TextHeight(item, r.Width, record));
                     into.Add(new Placed { Item = item, Bounds = r, Record = record });
                     bottom = r.Bottom;
                     if (item is Panel)
                         bottom = Math.Max(bottom, Place(item.Items, r.X, r.Y, record, into));
                 }
+                moved.Add(new PointF(designedBottom, Math.Max(bottom, r.Bottom) - designedBottom));
                 end = Math.Max(end, bottom);
             }
             return end;
+        }
+
+        /// <summary>The height a text item needs to show its whole text at the given width, in points: text items
+        /// grow (CanGrow, on by default), the others keep their height (0).</summary>
+        private float TextHeight(ReportItem item, float width, object record)
+        {
+            ApplyBindings(item, record);
+            string text = Shown(item, record);
+            if (text == null || !item.Style.Visible || ((item as TextBox)?.Angle ?? 0) % 180 != 0)
+                return 0;
+            Style st = item.Style;
+            using (Bitmap bmp = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (System.Drawing.Font font = st.Font.ToFont())
+            using (StringFormat sf = new StringFormat())
+            {
+                g.PageUnit = GraphicsUnit.Point;
+                if ((item as TextBox)?.Multiline == false)
+                    sf.FormatFlags |= StringFormatFlags.NoWrap;
+                float padX = (float)(st.Padding.Left.ToPoints() + st.Padding.Right.ToPoints());
+                return (float)(g.MeasureString(text, font, new SizeF(Math.Max(1, width - padX), float.MaxValue), sf).Height + st.Padding.Top.ToPoints() + st.Padding.Bottom.ToPoints());
+            }
+        }
+
+        /// <summary>The text a text item shows for a record; null for other items.</summary>
+        private string Shown(ReportItem item, object record)
+        {
+            if (item is TextBox tb)
+                return Text(tb.Value, tb.Format, record);
+            if (!(item is HtmlTextBox html))
+                return null;
+            string text = Regex.Replace(Text(html.Value, null, record), @"<br\s*/?>|</p>", "\n", RegexOptions.IgnoreCase);
+            return System.Net.WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
         }
 
         /// <summary>Places a table: the column group headers, then the body once per data record.</summary>
@@ -121,15 +150,19 @@ namespace Telerik.Reporting
             if (leaves.Count > 0 && leaves.Any(g => g.ReportItem != null))
             {
                 float h = 0;
+                int first = into.Count;
                 for (int c = 0; c < leaves.Count && c < table.Body.Columns.Count; c++)
                 {
                     ReportItem head = leaves[c].ReportItem;
                     if (head == null)
                         continue;
-                    float hh = (float)head.Height.ToPoints();
+                    float hh = Math.Max((float)head.Height.ToPoints(), TextHeight(head, colX[c + 1] - colX[c], record));
                     into.Add(new Placed { Item = head, Bounds = new RectangleF(at.X + colX[c], y, colX[c + 1] - colX[c], hh), Record = record });
                     h = Math.Max(h, hh);
                 }
+                // The header's cells are as high as the header row.
+                for (int i = first; i < into.Count; i++)
+                    into[i].Bounds.Height = h;
                 y += h;
             }
 
@@ -137,8 +170,10 @@ namespace Telerik.Reporting
             foreach (object rec in records)
             {
                 float[] rowY = new float[table.Body.Rows.Count + 1];
+                // A row is as high as its highest text (cells of one row), at least its designed height.
                 for (int r = 0; r < table.Body.Rows.Count; r++)
-                    rowY[r + 1] = rowY[r] + (float)table.Body.Rows[r].Height.ToPoints();
+                    rowY[r + 1] = rowY[r] + table.Body.Cells.Where(c => c.Row == r && c.RowSpan == 1 && c.Column + c.ColumnSpan <= table.Body.Columns.Count)
+                        .Select(c => TextHeight(c.Item, colX[c.Column + c.ColumnSpan] - colX[c.Column], rec)).Concat(new[] { (float)table.Body.Rows[r].Height.ToPoints() }).Max();
                 foreach (TableCell cell in table.Body.Cells)
                 {
                     int r2 = Math.Min(cell.Row + cell.RowSpan, table.Body.Rows.Count);
@@ -334,13 +369,8 @@ namespace Telerik.Reporting
                         if (img != null)
                             g.DrawImage(img, inner);
                     }
-                    else if (item is TextBox tb)
-                        DrawText(g, Text(tb.Value, tb.Format, p.Record), st, inner, tb.Angle, tb.Multiline);
-                    else if (item is HtmlTextBox html)
-                    {
-                        string text = Regex.Replace(Text(html.Value, null, p.Record), @"<br\s*/?>|</p>", "\n", RegexOptions.IgnoreCase);
-                        DrawText(g, System.Net.WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")), st, inner, 0, true);
-                    }
+                    else if (Shown(item, p.Record) is string text)
+                        DrawText(g, text, st, inner, (item as TextBox)?.Angle ?? 0, (item as TextBox)?.Multiline ?? true);
                 }
             }
         }
