@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Reports;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
 using Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution;
@@ -156,6 +158,12 @@ namespace GET.Tests.Frame
                 answer.Stop();
                 Assert.Empty(boxes);
                 Assert.Equal(entries.Count, reports());
+                // the contract report has a label for each field its layout prints
+                Telerik.Reporting.Report contract = fw.frameworkDockPanel.Contents.OfType<EntityBusinessCardReportWindow>().Select(w =>
+                    ((Telerik.ReportViewer.WinForms.ReportViewer)typeof(EntityBusinessCardReportWindow).GetField("reportViewer1", Any).GetValue(w)).ReportSource.ReportDocument).Single(r => r is ContractPrintableReport);
+                IEnumerable<Telerik.Reporting.ReportItemBase> all(Telerik.Reporting.ReportItemBase i) => new[] { i }.Concat(i.Items.SelectMany(all));
+                Assert.All(all(contract).OfType<Telerik.Reporting.TextBox>().Select(t => Regex.Match(t.Value, @"Parameters\.(\w+)\.Text")).Where(m => m.Success),
+                    m => Assert.False(string.IsNullOrEmpty(contract.ReportParameters[m.Groups[1].Value].Text), m.Value));
             }
         }
     }
