@@ -405,11 +405,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             int groupNum = 1;
             bool skipGroupLabels = false;
             Control _ctrl = null;
-            // Missing row styles are added up to the row count; an extra one is added otherwise,
-            // so RowStyles always has at least one entry for the trailing label.
+            // Missing row styles are added up to the row count and the trailing label's row (Mono gives
+            // the free height to the last styled row); an extra one is added otherwise.
             if (RowStyles.Count < _nrows)
             {
-                for (int kk = RowStyles.Count; kk < _nrows; kk++)
+                for (int kk = RowStyles.Count; kk <= _nrows; kk++)
                 {
                     RowStyles.Add(new RowStyle(SizeType.AutoSize));
                 }

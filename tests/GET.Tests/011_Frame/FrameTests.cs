@@ -178,6 +178,20 @@ namespace GET.Tests.Frame
             });
         }
 
+        [Fact]
+        public void TheCompanySearchShowsEachConditionsFieldOnItsRow()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                StartTests.OnScreen(fw);
+                Reflect.Call(fw, "InitializeSearchWindow", "Company");
+                TableLayoutPanel form = (TableLayoutPanel)SignedIn.All(WinLister.ActiveForm).Single(c => c.Name == "dynamicForm");
+                Control field = form.Controls["fieldCOUNTRY"], country = form.GetControlFromPosition(0, form.GetRow(field));
+                Assert.InRange(country.Top + country.Height / 2, field.Top, field.Bottom);
+                Reflect.Call(fw, "DisconnectUser");
+            });
+        }
+
         /// <summary>Opens the Company search as the Entities menu does and lets it find the companies of country AA.</summary>
         static EntitySearchWindow CompaniesFound(FrameworkWindow fw)
         {
