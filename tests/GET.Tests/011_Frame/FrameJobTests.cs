@@ -129,7 +129,12 @@ namespace GET.Tests.Frame
         [Fact]
         public void ShareholdersListsTheCompanysOwner()
         {
-            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Corvalen Holding", OnlyRow<RelationTableWindow>(fw, "Shareholders")));
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                IEnumerable<string> owner = OnlyRow<RelationTableWindow>(fw, "Shareholders");
+                Assert.Contains("Corvalen Holding", owner);
+                Assert.Contains("0.6", owner); // its share: the relation's default column
+            });
         }
 
         [Fact]
