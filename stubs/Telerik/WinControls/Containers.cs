@@ -98,10 +98,14 @@ namespace Telerik.WinControls.UI
                 return w > 0 ? w : 1f;
             }).ToArray();
             float sum = weights.Sum();
+            // Beside a Fill panel the others keep their length (as designed) and the Fill panel takes the rest.
+            Control fill = panels.FirstOrDefault(p => (p as SplitPanel)?.SizeInfo.SizeMode == SplitPanelSizeMode.Fill);
+            Func<Control, int> length = p => across ? p.Width : p.Height;
             int pos = 0;
             for (int i = 0; i < panels.Count; i++)
             {
-                int size = i == panels.Count - 1 ? total - pos + splitterWidth * i : (int)(total * weights[i] / sum);
+                int size = fill != null ? (panels[i] == fill ? total - panels.Where(p => p != fill).Sum(length) : length(panels[i]))
+                    : i == panels.Count - 1 ? total - pos + splitterWidth * i : (int)(total * weights[i] / sum);
                 panels[i].Bounds = across ? new Rectangle(pos, 0, Math.Max(0, size), ClientSize.Height) : new Rectangle(0, pos, ClientSize.Width, Math.Max(0, size));
                 pos += size + splitterWidth;
             }
