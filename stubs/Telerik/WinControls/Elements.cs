@@ -219,6 +219,9 @@ namespace Telerik.WinControls.UI
         private CommandBarTextBox(ToolStripTextBox item) : base(item)
         {
             TextBoxElement = new RadTextBoxElement(item.TextBox);
+            // Mono's ToolStripControlHost finalizer disposes its hosted box on the finalizer thread, which lays the strip
+            // out there and aborts the program at exit when the grid was not disposed: the box goes with its grid.
+            GC.SuppressFinalize(item);
             item.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
             item.KeyPress += (s, e) =>
             {
