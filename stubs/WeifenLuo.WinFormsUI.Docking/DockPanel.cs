@@ -254,20 +254,6 @@ namespace WeifenLuo.WinFormsUI.Docking
             }
         }
 
-        // Mono's Form.OnLayout lays nothing out while an AutoSize form (the frame) is as large as it needs or larger: the
-        // panel lays out the docked controls of the form it fills when that form is resized or one of them is shown or
-        // hidden (the task pane, the ticker), as Windows Forms does.
-        protected override void OnParentChanged(EventArgs e)
-        {
-            base.OnParentChanged(e);
-            Form form = Parent as Form;
-            if (form == null)
-                return;
-            EventHandler layout = (s, a) => form.LayoutEngine.Layout(form, new LayoutEventArgs(form, "Bounds"));
-            form.Resize += layout;
-            form.ControlAdded += (s, a) => a.Control.VisibleChanged += layout;
-        }
-
         protected override void OnResize(EventArgs eventargs)
         {
             ApplyPortions();
