@@ -152,6 +152,7 @@ namespace Com.BelroNex {
         
         #region Events/Methods
         protected override void OnVisibleChanged(EventArgs e) {
+            base.OnVisibleChanged(e);
             if (Visible) {
                 // Restarts only if the timer was running when the control was hidden, so a stopped
                 // ticker stays stopped.

@@ -254,6 +254,20 @@ namespace WeifenLuo.WinFormsUI.Docking
             }
         }
 
+        // Mono's Form.OnLayout lays nothing out while an AutoSize form (the frame) is as large as it needs or larger: the
+        // panel lays out the docked controls of the form it fills when that form or one of them is resized, shown or
+        // hidden (the task pane is shown by its width, the ticker by Show), as Windows Forms does.
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            Form form = Parent as Form;
+            if (form == null)
+                return;
+            EventHandler layout = (s, a) => form.LayoutEngine.Layout(form, new LayoutEventArgs(form, "Bounds"));
+            form.Resize += layout;
+            form.ControlAdded += (s, a) => { a.Control.VisibleChanged += layout; a.Control.SizeChanged += layout; };
+        }
+
         protected override void OnResize(EventArgs eventargs)
         {
             ApplyPortions();
