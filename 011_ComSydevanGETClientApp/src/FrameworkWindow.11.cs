@@ -716,6 +716,7 @@ namespace Com.Sydevan.GET.ClientApp
                 expDetails.BO = null;
 
                 menuFileAuthenticate.Text = _T("m_MenuAuthenticate");
+                menuFileAuthenticateEcas.Text = _T("m_MenuAuthenticateEcas");
                 stripConnection.Image = GeneralResources.connected_fail;
                 stripStatus.Text = _T("m_Disconnected");
 
