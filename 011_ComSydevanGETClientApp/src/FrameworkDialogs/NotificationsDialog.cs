@@ -32,9 +32,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
 
             foreach (Notification not in Program.MainWindow.PendingNotifications)
             {
-                // The "hh" format gives a 12-hour clock with no AM/PM marker, so 09:30 and 21:30
-                // both show as 09:30.
-                item = new ListViewItem(new string[] { not.When.ToString("yyyyMMdd hh:mm"), _T(not.Title) });
+                item = new ListViewItem(new string[] { not.When.ToString("yyyyMMdd HH:mm"), _T(not.Title) });
                 item.Tag = not;
 
                 // Inserting each item at index 0 reverses the source order, so the last

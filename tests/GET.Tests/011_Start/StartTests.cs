@@ -178,11 +178,15 @@ namespace GET.Tests.Start
                 main.SetValue(null, fw); // as Program.Main runs it
                 try
                 {
-                    // as Windows > Notifications shows it, on the newest notification
+                    // one more, in the afternoon, as a server response carries it
+                    fw.PendingNotifications.Enqueue((Notification)new System.Xml.Serialization.XmlSerializer(typeof(Notification)).Deserialize(new StringReader(
+                        "<Notification type='ClientRestartNeeded' when='2026-01-01T15:30:00'><Title>Late</Title><Text>Restart</Text></Notification>")));
+                    // as Windows > Notifications shows it, on the newest notification, at its time
                     using (NotificationsDialog dialog = new NotificationsDialog())
                     {
                         dialog.Show();
                         Assert.True(((Control)typeof(NotificationsDialog).GetField("btnRestart", Any).GetValue(dialog)).Enabled);
+                        Assert.Equal("20260101 15:30", ((ListView)typeof(NotificationsDialog).GetField("lvEvents", Any).GetValue(dialog)).Items[0].Text);
                     }
                 }
                 finally
