@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -14,6 +15,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -131,6 +133,32 @@ namespace GET.Tests.CaseManagement
                             ((Button)dialog.Controls.Find("btnAssign", true)[0]).PerformClick();
                     }, () => Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty)); // the case's first action, Assign
                     Assert.Equal("Alice", view.CmCaseDetail.LatestCaseChange.AssignedUser.FirstName);
+                }
+            });
+        }
+
+        [Fact]
+        public void TheClosingActionOfAnOpenCaseProposesItsClosingOnTheWhiteListWithTheReasonTyped()
+        {
+            server.SignIn();
+            CmCase created = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Split tender", "Lots under the threshold", "OP2");
+            Messaging.UpdateCmCase(created.CaseId, 1, null, null, 1, null, null, null, null, null, null); // assigned to alice
+            Messaging.UpdateCmCase(created.CaseId, null, null, null, 3, null, null, null, null, null, null); // accepted: open
+            SignedIn.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(created.CaseId.Value))
+                {
+                    List<string> shown = Windows.SignedIn.Answering(dialog =>
+                    {
+                        WhiteBlackListCaseManagementView wb = dialog as WhiteBlackListCaseManagementView;
+                        if (wb == null) { dialog.Close(); return; }
+                        ((RadRadioButton)wb.Controls.Find("rdWhiteListed", true)[0]).IsChecked = true;
+                        wb.Controls.Find("rdClosintACaseDescription", true)[0].Text = "Checked on site";
+                        ((Button)wb.Controls.Find("btnClosingCase", true)[0]).PerformClick();
+                    }, () => Reflect.Call(view, "rbCase01_Click", null, EventArgs.Empty)); // the open case's first action, Closing
+                    Assert.Equal(1, shown.Count);
+                    Assert.Equal("CLOSING", view.CmCaseDetail.LatestCaseChange.StateAction.TargetState.Name);
+                    Assert.Equal("W", view.CmCaseDetail.LatestBlackWhiteListedCase.Mode);
                 }
             });
         }

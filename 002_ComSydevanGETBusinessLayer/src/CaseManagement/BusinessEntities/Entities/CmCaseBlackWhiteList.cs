@@ -92,6 +92,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
 
             // Only an optional CreatedBy child is read. CmUserInfo.ReadXml reads that child
             // through its closing tag.
+            if (reader.IsEmptyElement) { reader.Read(); return; }
             reader.ReadStartElement();
 
             if (reader.IsStartElement("CreatedBy"))
@@ -100,6 +101,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 user.ReadXml(reader);
                 this.CreatedBy = user;
             }
+            reader.ReadEndElement();
         }
 
 
