@@ -890,7 +890,7 @@ namespace Com.Sydevan.GET.ClientApp
         /// </summary>
         private void InitPoolsMenu()
         {
-            // built again at each sign-in, in place of the last one's
+            // The menu is built again at each sign-in, in place of the last one's.
             menuFilePools.DropDownItems.Clear();
             foreach (BusinessLayer.Dictionary.BOEntityDef bo in BusinessLayer.Dictionary.BODictionary.EntityTypes)
             {

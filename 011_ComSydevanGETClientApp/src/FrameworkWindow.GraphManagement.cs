@@ -348,7 +348,7 @@ namespace Com.Sydevan.GET.ClientApp
                 ManageMessagingError(error, 0);
             if (bvdId == null && matchingCompanyEntities != null)
             {
-                // the page of that company, as for its bvdid
+                // The page of that company is shown, as for its bvdid.
                 BOEntity company = (BOEntity)matchingCompanyEntities[0];
                 Messaging.LoadBO(company, new[] { company.Type.Properties["company_unique_id"] }, out error);
                 if (company.HasPropertyValue("company_unique_id"))

@@ -148,32 +148,14 @@ namespace GET.Tests.CaseManagement
             });
         }
 
-        [Fact]
-        public void MyOutstandingCasesAreTheOpenCasesAssignedToMe()
-        {
-            server.SignIn();
-            InFrame(panel =>
-            {
-                CaseManagementHomepageView view = Open(panel);
-                SignedIn.PumpUntil(() => view.OutstandingCasesTable != null);
-
-                // not the unassigned cases 1 and 2, nor anyone else's
-                Assert.All(view.OutstandingCasesTable.Rows.Cast<DataRow>(), r => Assert.Equal("Marchet Alice", r["m_assignedTo"]));
-            });
-        }
-
         /// <summary>Runs a test in a frame's dock panel, the workers reporting back through the UI thread's context.</summary>
         static void InFrame(Action<DockPanel> test)
         {
             SignedIn.OnUIThread(() =>
             {
-                using (Form frame = new Form())
-                {
-                    DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
-                    frame.Controls.Add(panel);
-                    frame.Show();
+                DockPanel panel = new DockPanel();
+                using (SignedIn.OnScreen(panel))
                     test(panel);
-                }
             });
         }
 

@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Controls;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.ConfigurationLayer;
@@ -161,11 +164,8 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) => SignedIn.OnUIThread(() =>
             {
-                // the frame's panel on screen, where a window loads (showing the frame itself would start it again)
-                using (Form screen = new Form())
+                using (SignedIn.OnScreen(fw.frameworkDockPanel))
                 {
-                    screen.Controls.Add(fw.frameworkDockPanel);
-                    screen.Show();
                     RunOnCompany("Monitoring");
 
                     DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<MonitoringWindow>().Single()).OfType<DataGridView>().Single();
@@ -181,9 +181,22 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                string notifications = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuWindowsNotifications").PerformClick));
+                // one more, in the afternoon, as a server response carries it
+                fw.PendingNotifications.Enqueue((Notification)new XmlSerializer(typeof(Notification)).Deserialize(new StringReader(
+                    "<Notification type='ClientRestartNeeded' when='2026-01-01T15:30:00'><Title>Late</Title><Text>Restart</Text></Notification>")));
+                bool restart = false;
+                string[] listed = null;
+                Assert.Single(SignedIn.Answering(f =>
+                {
+                    restart = ((Control)typeof(NotificationsDialog).GetField("btnRestart", Reflect.Any).GetValue(f)).Enabled;
+                    listed = ((ListView)typeof(NotificationsDialog).GetField("lvEvents", Reflect.Any).GetValue(f)).Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text).ToArray();
+                    f.Close();
+                }, Field<ToolStripItem>(fw, "menuWindowsNotifications").PerformClick));
 
-                Assert.Contains("The delivery of 1 January 2026 is loaded", notifications);
+                // the newest first, at its time, with the restart it needs offered; then the one carried at sign-in
+                Assert.Equal("20260101 15:30 Late", listed[0]);
+                Assert.EndsWith(" Data delivery loaded", listed[1]);
+                Assert.True(restart);
             });
         }
 
@@ -200,6 +213,20 @@ namespace GET.Tests.Frame
                 Field<ToolStripItem>(fw, "menuHelpDataInfo").PerformClick();
                 Field<ToolStripItem>(fw, "menuHelpSupport").PerformClick();
                 Assert.Equal(before + 2, fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count());
+            });
+        }
+
+        [Fact]
+        public void HelpReleaseNotesOpensThemInABrowserWindow()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                int before = fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count();
+
+                Assert.Empty(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuHelpReleaseNotes").PerformClick));
+
+                Assert.Equal(before + 1, fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count());
+                Assert.Equal(TranslationDictionary.TranslateKey("m_ReleaseNotes"), fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Last().Text);
             });
         }
     }

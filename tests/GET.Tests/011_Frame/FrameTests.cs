@@ -103,11 +103,8 @@ namespace GET.Tests.Frame
         {
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
-            using (Form screen = new Form())
+            using (SignedIn.OnScreen(fw.frameworkDockPanel))
             {
-                // the frame's panel on screen, where its windows load and are listed (showing the frame would start it)
-                screen.Controls.Add(fw.frameworkDockPanel);
-                screen.Show();
                 BasketWindow first = new BasketWindow();
                 first.Show(fw.frameworkDockPanel, DockState.Document);
                 new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);

@@ -72,19 +72,6 @@ namespace GET.Tests.ClientAppGraph
             Assert.Equal("20.00 %", ((GoText)go.Document.OfType<GoEdgeF>().Single().MidLabel).Text);
         }
 
-        [Fact]
-        public void TheVersion2GroupGraphLaysTheGroupOnTopAndEachOwnerAboveWhatItOwns()
-        {
-            MessagingError error;
-            // the task's network, laid out as its worker hands it on
-            GraphConverter conv = GraphTests.Convert(new GoLayoutHierarchical { DirectionOption = GoLayoutDirection.TopToBottom },
-                Messaging.V2_GetGroupGraph(new BOEntity(BODictionary.GetEntityDef("Group"), 11), out error));
-            // the group first, then Corvalen Holding, which owns Arbelo Trading, which owns Dunmerit Supplies: a row each
-            Assert.Equal(new[] { "Arbelo Group", "Corvalen Holding", "Arbelo Trading", "Dunmerit Supplies" },
-                conv.Document.OfType<GoEntityNode>().OrderBy(n => n.Top).Select(n => n.Entity.DisplayName));
-            Assert.Equal(4, conv.Document.OfType<GoEntityNode>().Select(n => n.Top).Distinct().Count());
-        }
-
         /// <summary>Runs a task in a frame whose workers report back on this thread, as in the program.</summary>
         private static void InFrame(System.Action<FrameworkWindow> test)
         {

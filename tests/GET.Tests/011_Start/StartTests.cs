@@ -169,35 +169,6 @@ namespace GET.Tests.Start
         }
 
         [Fact]
-        public void TheNotificationsWindowOffersToRestartForANotificationThatNeedsIt()
-        {
-            // bruno's sign-in offers an update: No
-            Windows.SignedIn.Answering(f => f.DialogResult = DialogResult.No, () => SignedIn("bruno", (fw, file) =>
-            {
-                FieldInfo main = typeof(FrameworkWindow).Assembly.GetType("Com.Sydevan.GET.ClientApp.Program").GetField("_mainWnd", BindingFlags.Static | BindingFlags.NonPublic);
-                main.SetValue(null, fw); // as Program.Main runs it
-                try
-                {
-                    // one more, in the afternoon, as a server response carries it
-                    fw.PendingNotifications.Enqueue((Notification)new System.Xml.Serialization.XmlSerializer(typeof(Notification)).Deserialize(new StringReader(
-                        "<Notification type='ClientRestartNeeded' when='2026-01-01T15:30:00'><Title>Late</Title><Text>Restart</Text></Notification>")));
-                    // as Windows > Notifications shows it, on the newest notification, at its time
-                    using (NotificationsDialog dialog = new NotificationsDialog())
-                    {
-                        dialog.Show();
-                        Assert.True(((Control)typeof(NotificationsDialog).GetField("btnRestart", Any).GetValue(dialog)).Enabled);
-                        Assert.Equal("20260101 15:30", ((ListView)typeof(NotificationsDialog).GetField("lvEvents", Any).GetValue(dialog)).Items[0].Text);
-                    }
-                }
-                finally
-                {
-                    main.SetValue(null, null);
-                    Reflect.Call(fw, "DisconnectUser");
-                }
-            }));
-        }
-
-        [Fact]
         public void HelpFindUpdatesStartsTheUpdaterFromTheProgramFolderWithTheReleaseAddress()
         {
             // the program folder (the working one, as the start script sets it) with its updater
@@ -226,6 +197,7 @@ namespace GET.Tests.Start
             for (int i = 0; i < 300 && !File.Exists(Path.Combine(folder, "RELEASE.txt.updated")); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.True(File.Exists(Path.Combine(folder, "RELEASE.txt.updated")));
+            Directory.Delete(folder, true);
         }
     }
 }

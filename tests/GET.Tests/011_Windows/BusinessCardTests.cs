@@ -34,10 +34,9 @@ namespace GET.Tests.Windows
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", Path.GetFileName(layout)), layout, true);
             else if (!shipped)
                 File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups/><Alerts/><Neighbors/></DetailScreen>");
-            DockPanel panel = new DockPanel { Dock = DockStyle.Fill };
+            DockPanel panel = new DockPanel();
             frame.Size = new System.Drawing.Size(700, 500);
-            frame.Controls.Add(panel);
-            frame.Show();
+            SignedIn.OnScreen(panel, frame);
             EntityBusinessCardWindow2 card = new EntityBusinessCardWindow2(new BOEntity(BODictionary.GetEntityDef(type), id), type);
             card.Show(panel, DockState.Document);
             Application.DoEvents();

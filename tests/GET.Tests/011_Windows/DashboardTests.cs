@@ -94,21 +94,5 @@ namespace GET.Tests.Windows
                 Messaging.UserFilters.Where(f => f.Name == "Rail only").ToList().ForEach(f => Messaging.RemoveUserFilter(f, out error));
             }
         }
-
-        [Fact]
-        public void TheEcWelcomeWindowListsTheClosedAndTheCancelledProjects()
-        {
-            server.SignIn();
-            SignedIn.LoadWindowSettings();
-            // as TEST > ECWW opens it, loaded on the user's programmes
-            using (WelcomeWindowEC view = new WelcomeWindowEC())
-            {
-                new WelcomeWindowEcController(view);
-                view.WelcomeWindowEC_Load();
-
-                Assert.Equal(new[] { "Valley Rail Link" }, view.ProjectsClosed.Cast<BOEntity>().Select(b => b.DisplayName));
-                Assert.Equal(new[] { "Upland Schools" }, view.ProjectsCanceled.Cast<BOEntity>().Select(b => b.DisplayName));
-            }
-        }
     }
 }

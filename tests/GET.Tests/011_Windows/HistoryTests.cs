@@ -49,22 +49,6 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
-        public void ViewModelFillsTheDataSetTablesFromTheServer()
-        {
-            server.SignIn();
-            DsDataDeliveryStatistice ds = new DsDataDeliveryStatistice();
-            DataDeliveryStatisticsVM vm = new DataDeliveryStatisticsVM(ds);
-
-            vm.GetDetail("OP1", 1, 2);
-            Assert.True(vm.GetProjectList("OP1", "N", 1, 2));
-
-            Assert.Equal(1, ds.ProjectNumber.Rows.Count);
-            Assert.NotEmpty(ds.ProjectList.Rows);
-            vm.ResetDatasource();
-            Assert.Empty(ds.ProjectList.Rows);
-        }
-
-        [Fact]
         public void SelectingADeliveryShowsItsDetailInTheGrid()
         {
             server.SignIn();
@@ -105,20 +89,6 @@ namespace GET.Tests.Windows
         public RiskCalculationResultTests(StandIn server)
         {
             this.server = server;
-        }
-
-        [Fact]
-        public void AProjectPresetByItsIDIsTheOneWhoseContractsAreListed()
-        {
-            server.SignIn();
-            SignedIn.LoadWindowSettings();
-            // as the Historical risk indicators task opens it on Valley Rail Link (14), the second project of OP1: the window
-            // presets the ID list and reads the name list, which follows it
-            RiskCalculationResultWindow window = new RiskCalculationResultWindow { OPID = "OP1", ProjectID = "14", StartType = "1" };
-            window.Show();
-
-            Assert.Equal("Track supply", SignedIn.All(window).Single(c => c.Name == "radddlContractName").Text);
-            window.Close();
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace GET.Tests.Windows
 {
@@ -79,6 +80,17 @@ namespace GET.Tests.Windows
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+
+        /// <summary>Shows a dock panel on a form of its own (the one given or a new one), as the frame's, where its windows
+        /// load (showing the frame itself would start it).</summary>
+        public static Form OnScreen(DockPanel panel, Form screen = null)
+        {
+            screen = screen ?? new Form();
+            panel.Dock = DockStyle.Fill;
+            screen.Controls.Add(panel);
+            screen.Show();
+            return screen;
         }
 
         /// <summary>Runs the step while a timer answers each modal form it opens; returns the texts the forms showed.</summary>

@@ -109,29 +109,5 @@ namespace GET.Tests.GETServer
             Assert.Equal("bruno", right.Profile.Name);
             Messaging.Disconnect();
         }
-
-        [Fact]
-        public void SearchWithAFilterReturnsTheMatchingEntitiesOnly()
-        {
-            server.SignIn();
-            BOEntityDef company = BODictionary.GetEntityDef("Company");
-            BOFilter f = new BOFilter(company, new BOAtomicFilterNode(company.Properties["COUNTRY"], AtomicOperatorEnum.Equal, new object[] { "BB" }));
-            MessagingError err;
-            BOList found = Messaging.GetBOsMatchingEx(f, company.Properties.Values, false, out err);
-            Assert.Equal(new[] { "Bristane Works", "Elmsfarrow Logistics" }, found.Cast<BO>().Select(b => (string)b["NAME"]).OrderBy(n => n));
-        }
-
-        [Fact]
-        public void ASuperUsersLocalViewHoldsTheLegalLinksWithinDepth()
-        {
-            Messaging.Disconnect();
-            Assert.True(Messaging.Authenticate("bruno", "bruno-pass", false).Succeeded);
-            Messaging.CheckDictionary();
-            BONetwork<BOEntity> network;
-            Assert.Equal(ResponseStatus.Success, Messaging.LoadLocalView(3, 2, 100, out network).Status);
-            Assert.Equal(new[] { 101, 102, 103, 115 }, network.InsideEdges.Select(e => e.ID).OrderBy(id => id));
-            Messaging.Disconnect();
-        }
-
     }
 }

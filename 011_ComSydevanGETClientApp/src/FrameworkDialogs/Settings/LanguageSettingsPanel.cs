@@ -181,7 +181,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             }
             else
             {
-                // No keeps the language: its button is checked again
+                // No keeps the language: its button is checked again.
                 foreach (RadioButton rb in fpLanguages.Controls.OfType<RadioButton>())
                     if (rb.Tag as string == _selectedLgCode)
                         rb.Checked = true;
