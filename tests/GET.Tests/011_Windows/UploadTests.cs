@@ -99,11 +99,14 @@ namespace GET.Tests.Windows
             using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
             {
                 status.Show();
-                DataUpload sent = new DataUpload { ID = 7, FileName = "big.xml", OpID = "OP1", Status = UploadStatus.Sending };
-                status.UploadCtrlTransfer.Data = new List<DataUpload> { new DataUpload { ID = 6, FileName = "done.xml", OpID = "OP1", Status = UploadStatus.Processed }, sent };
+                // neither has a server id yet: the one sent, and one that failed
+                DataUpload sent = new DataUpload { ID = -1, FileName = "big.xml", OpID = "OP1", Status = UploadStatus.Sending };
+                status.UploadCtrlTransfer.Data = new List<DataUpload> { new DataUpload { ID = -1, FileName = "failed.xml", OpID = "OP1", Status = UploadStatus.Error }, sent };
                 MethodInfo update = typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic);
                 update.Invoke(status, new object[] { false, null });
                 DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
+                // the user lists them by name, the failed one first
+                grid.Sort(grid.Columns["FileName"], System.ComponentModel.ListSortDirection.Descending);
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == sent).Cells[1];
 
                 // each progress tick of the transfer refreshes the list

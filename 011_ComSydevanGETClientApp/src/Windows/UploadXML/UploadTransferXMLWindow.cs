@@ -23,6 +23,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         private bool exanteMode;
         private int? selectedFileId = null;
         private bool refreshing;
+        private DataUpload selectedUpload;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UploadTransferXMLWindow"/> class.
@@ -468,9 +469,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         private void dgViewTransfer_SelectionChanged(object sender, System.EventArgs e)
         {
             // Each refresh of the list rebinds the grid, which drops the selection: the upload
-            // the user selected is kept by its ID, which UpdateContent selects again.
+            // the user selected is kept by its ID, or itself while it has none (-1 until it ends),
+            // which UpdateContent selects again.
             if (!this.refreshing && this.dgViewTransfer.SelectedRows.Count > 0)
-                this.selectedFileId = (this.dgViewTransfer.SelectedRows[0].DataBoundItem as DataUpload).ID;
+                this.selectedFileId = (this.selectedUpload = this.dgViewTransfer.SelectedRows[0].DataBoundItem as DataUpload).ID;
             this.RefreshCancelButtonState();
         }
 
@@ -745,7 +747,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             this.refreshing = false;
             if (this.selectedFileId != null)
             {
-                DataGridViewRow row = this.LocateRowByFileId(this.selectedFileId);
+                DataGridViewRow row = this.selectedFileId < 0 ? this.FindRow(this.selectedUpload) : this.LocateRowByFileId(this.selectedFileId);
                 if (row != null)
                 {
                     this.dgViewTransfer.CurrentCell = row.Cells[0];
