@@ -1,13 +1,15 @@
 // Stand-in for the GET server: the upload web methods of the authentication service (AuthService.asmx), as the
 // client's AuthServiceProxy calls them: files sent in chunks and checked against their MD5, processed once complete
 // (the file checked against its schema: Processed, or in error with the reason), listed back, deleted, resubmitted,
-// and the upload schemas (XSD) of the data file with their operating programmes.
+// and the upload schemas (XSD) of the data file with their operating programmes. Also the download of an uploaded file
+// (UploadXMLService.ashx, reached as /UploadXMLService.svc/GetUploadXMLFile).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Web;
 using System.Web.Services;
 using System.Xml;
 using System.Xml.Schema;
@@ -171,6 +173,36 @@ namespace GETServer
         public DataResponse<ArrayContainer<XsdMapElement>> GetXsdMapElements(string cidstr, int xsd_type)
         {
             return Run(cidstr, u => List(Store.Xsds.Where(x => x.Value[2] == xsd_type.ToString()).SelectMany(x => u.OpIds.Select(op => new XsdMapElement(op, x.Key)))));
+        }
+    }
+
+    /// <summary>GetUploadXMLFile?cidstring=…&amp;fileId=N: the file of the session's user's upload N (unzipped, as the user sent
+    /// it); a refusal (403) when the session has no such upload, complete and not deleted.</summary>
+    public class UploadFile : IHttpHandler
+    {
+        public bool IsReusable { get { return true; } }
+
+        public void ProcessRequest(HttpContext context)
+        {
+            Upload up;
+            byte[] data = null;
+            lock (Store.Lock)
+            {
+                User u = Store.Session(context.Request.QueryString["cidstring"]);
+                up = u == null ? null : Store.Uploads.FirstOrDefault(x => x.Id.ToString() == context.Request.QueryString["fileId"] && x.Owner == u.Id && x.Complete && !x.Deleted);
+                if (up != null)
+                    data = up.Data.ToArray();
+            }
+            if (up == null)
+            {
+                context.Response.StatusCode = 403;
+                context.Response.Write("No such upload of yours");
+                return;
+            }
+            context.Response.ContentType = "application/octet-stream";
+            context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + up.Name + "\"");
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(data), ZipArchiveMode.Read))
+                zip.Entries.First().Open().CopyTo(context.Response.OutputStream);
         }
     }
 }
