@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Wizard;
 using Com.Sydevan.GET.ExportLayer;
@@ -70,6 +71,14 @@ namespace GET.Tests.ClientControls
             Assert.Equal("2", doc.DocumentElement.GetAttribute("size"));
             Assert.Equal(new[] { "Acme", "Zéta" }, entities.Select(e => e.FirstChild.InnerText));
             Assert.Equal(new[] { "Company", "Company" }, entities.Select(e => e.GetAttribute("type")));
+        }
+
+        [Fact]
+        public void TheExportPropertyTreeShowsItsBoxesUntickedTickedAndHalfTicked()
+        {
+            TreeView tree = (TreeView)typeof(PropertyTreeControl).GetField("treeCategories", Reflect.Any).GetValue(new PropertyTreeControl());
+            // the middle of each state's box: blank, the tick, the half-ticked square
+            Assert.Equal(3, tree.StateImageList.Images.Cast<System.Drawing.Bitmap>().Select(b => b.GetPixel(8, 8)).Distinct().Count());
         }
     }
 
