@@ -89,8 +89,8 @@ namespace GETServer
             return Locked(() => Bool(Store.Session(cidstr) != null));
         }
 
-        /// <summary>SETPWD;old;new (each part and the whole XOR-ed with the machine id): changes the password. A failure answers
-        /// a code, which the client shows by its text m_Cmd_&lt;command&gt;_&lt;code&gt;.</summary>
+        /// <summary>SETPWD;old;new (each part and the whole XOR-ed with the machine id): changes the password, no longer forced to
+        /// change nor in its grace period. A failure answers a code, which the client shows by its text m_Cmd_&lt;command&gt;_&lt;code&gt;.</summary>
         [WebMethod]
         public UserDescriptor ExecuteCommand(string cidchunk, string command)
         {
@@ -103,6 +103,7 @@ namespace GETServer
                 if (id._dtos(parts[1]) != u.Password)
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.CommandFailed, parts[0], "WrongPassword");
                 u.Password = id._dtos(parts[2]);
+                u.Descriptor.Profile.PasswordMustChange = u.Descriptor.Profile.PasswordInGracePeriod = false;
                 return new UserDescriptor(u.Descriptor.Profile, u.Descriptor.AccessLevel);
             }, new UserDescriptor(AuthenticationFailErrorCodeEnum.AuthenticationRequired));
         }
