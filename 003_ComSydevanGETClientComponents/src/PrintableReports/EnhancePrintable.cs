@@ -2,8 +2,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ConfigurationLayer;
+using Com.Sydevan.GET.MessagingLayer;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Telerik.Reporting.Drawing.Shapes;
@@ -12,9 +15,10 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
 {
     /// <summary>
     /// Builds the printable report of an entity: a title, the identification section (Signaletics
-    /// of the report type's layout file), then for the chosen sections the alert scores and the
-    /// details of each risk indicator. Each section is a panel holding the named template items
-    /// that SectionTable and AlertsTable copy; progress goes to the worker.
+    /// of the report type's layout file), then for the chosen sections the involved parties,
+    /// contracts and expenses, the alert scores and the details of each risk indicator. Each
+    /// section is a panel holding the named template items that SectionTable and AlertsTable copy;
+    /// progress goes to the worker.
     /// </summary>
     public class EnhancePrintable
     {
@@ -49,6 +53,31 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                 Text("txtboxRefValueColRight", 11.5, 0.8, 4.4, 0.5, false, null));
             new SectionTable().LoadDynamicSignaletics(reportType, ds, signaletics, entity);
             report.Items.Add(Section(signaletics));
+
+            if (sections.Contains(optReportSection.involvedcompanies) || sections.Contains(optReportSection.listofcontracts) || sections.Contains(optReportSection.listofexpenses))
+            {
+                List<ReportItemBase> templates = new List<ReportItemBase>();
+                // SectionTable draws the titles of the involved parties from 1 cm down.
+                templates.Add(Text("textBoxSubTitle", 0, 0.5, PageWidthCm, 0.5, true, null));
+                templates.Add(Text("textBoxTitleCol01", 0, 0, 3.2, 0.5, true, null));
+                templates.Add(Text("textBoxTitleCol02", 3.2, 0, 9, 0.5, true, null));
+                templates.Add(Text("textBoxTitleCol03", 12.2, 0, 3.7, 0.5, true, null));
+                templates.Add(Text("textBoxVal01", 0, 0, 3.2, 0.5, false, null));
+                templates.Add(Text("textBoxVal02", 3.2, 0, 9, 0.5, false, null));
+                templates.Add(Circle("circleScore", 15, 0, 0.35));
+                for (int i = 1; i <= 5; i++)
+                {
+                    templates.Add(Text("txtCol0" + i + "05", (i - 1) * PageWidthCm / 5, 0, PageWidthCm / 5, 0.5, true, null));
+                    templates.Add(Text("txtVal0" + i + "05", (i - 1) * PageWidthCm / 5, 0, PageWidthCm / 5, 0.5, false, null));
+                }
+                // The font is small enough for the amounts in the 2.72 cm that SectionTable gives them.
+                foreach (TextBox t in templates.OfType<TextBox>())
+                    t.Style.Font.Size = Unit.Point(8);
+                Panel parties = Panel(templates.ToArray());
+                // The panel is in the report before it is filled: the expenses' page breaks are found from its report.
+                report.Items.Add(Section(parties));
+                new SectionTable().LoadDynamicInvolvedParties(reportType, ds, Neighbours(entity), parties, entity, sections);
+            }
 
             DataTable alerts = ds.Tables["MainAlerts"];
             AlertsTable alertsTable = new AlertsTable();
@@ -86,6 +115,40 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
             }
             Progress(worker, 100, "m_ReportDone");
             return report;
+        }
+
+        /// <summary>
+        /// The entity's neighbours as SectionTable reads them: per relation from its type, a table
+        /// named by the plural key of the other end's type (m_entity_Contract_p ...), with the other
+        /// ends' names (AR_Name) and properties, each column's default value naming its property;
+        /// after each table but the contracts', the table of those ends' overall alerts
+        /// (AR_CPY_OverallAlert, "-" where their type has none).
+        /// </summary>
+        private DataSet Neighbours(BOEntity entity)
+        {
+            DataSet ds = new DataSet();
+            foreach (BORelationDef rel in BODictionary.RelationTypes.Where(r => r.SrcType == entity.Type))
+            {
+                MessagingError error;
+                BORelationList relations = Messaging.GetNeighbours(rel, entity, BORole.Source, null, rel.DestType.Properties.Values, false, out error) ?? new BORelationList();
+                BOPropertyDef alert;
+                rel.DestType.Properties.TryGetValue("AR_CPY_OverallAlert", out alert);
+                DataTable names = ds.Tables.Add("m_entity_" + rel.DestType.Name + "_p");
+                DataTable alerts = new DataTable(names.TableName + "-alert-AR_CPY_OverallAlert");
+                names.Columns.Add("AR_Name").DefaultValue = "AR_Name";
+                foreach (BOPropertyDef p in rel.DestType.Properties.Values)
+                    names.Columns.Add(p.Name).DefaultValue = p.Name;
+                alerts.Columns.Add("alertValue");
+                alerts.Columns.Add("alertNorm", typeof(double));
+                foreach (BOEntity other in relations.Select(r => r.DestEntity))
+                {
+                    names.Rows.Add(new object[] { other.DisplayName }.Concat(rel.DestType.Properties.Values.Select(p => ReportData.FormatAutoBOObject(p.TypeDef, other[p.Name], p.TypeDef.IsWeight, NumberFormat))).ToArray());
+                    alerts.Rows.Add(alert == null ? "-" : alert.TypeDef.FormatValue(other[alert], NumberFormat), alert == null ? double.NaN : alert.TypeDef.NormalizeValue(other[alert]));
+                }
+                if (names.TableName != "m_entity_Contract_p")
+                    ds.Tables.Add(alerts);
+            }
+            return ds;
         }
 
         private static void Progress(BackgroundWorker worker, int percent, string mnemonic)

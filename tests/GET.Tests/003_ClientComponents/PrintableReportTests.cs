@@ -111,10 +111,13 @@ namespace GET.Tests.ClientComponents
             DataRow overall = data.Localdataset.Tables["MainAlerts"].Rows[0];
             Assert.Equal(0.42, double.Parse((string)overall["alertNorm"]), 3);
 
-            // and its details, with the scores per category, on the report the program makes
-            Report report = new EnhancePrintable { NumberFormat = NumberFormatInfo.InvariantInfo }.GenerateReport(null, project, "Project",
-                new List<optReportSection> { optReportSection.individualscorespercat, optReportSection.detailsofriskindicator }, null);
-            Assert.Contains(Items(report).OfType<TextBox>(), t => t.Value == "55.00");
+            // and its details, with the scores per category, its beneficiaries and its contract, on the report the program makes
+            Report report = new EnhancePrintable { NumberFormat = NumberFormatInfo.InvariantInfo }.GenerateReport(null, project, "Project", new List<optReportSection>
+                { optReportSection.involvedcompanies, optReportSection.listofcontracts, optReportSection.individualscorespercat, optReportSection.detailsofriskindicator }, null);
+            List<string> texts = Items(report).OfType<TextBox>().Select(t => t.Value).ToList();
+            Assert.Contains("55.00", texts);
+            Assert.Contains("Corvalen Holding", texts);
+            Assert.Contains("Quay wall works", texts);
         }
 
         static IEnumerable<ReportItemBase> Items(ReportItemBase item)
