@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using Com.BelroNex;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
@@ -95,9 +97,10 @@ namespace Com.Sydevan.GET.ClientApp.Reports
         }
 
         /// <summary>
-        /// Colours a risk led from its parameter (the led's name less "pictureBox"), a level from 0
-        /// to 1 along the user's gradient; a led whose value is not a number stays grey. Pictures
-        /// that are no leds are left alone.
+        /// Colours a risk led from its parameter (the led's name less "pictureBox"), a score that the
+        /// type of its property (the one the case window maps to the led's column) normalises along
+        /// the user's gradient, as the business card does; a led whose value is not a number stays
+        /// grey. Pictures that are no leds are left alone.
         /// </summary>
         private void FillLedColor(PictureBox pb, IntPtr hwnd)
         {
@@ -109,8 +112,9 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             Color color = Color.Silver;
             if (isNumeric.IsMatch(text))
             {
-                double level = Math.Max(0, Math.Min(1, double.Parse(text, System.Globalization.CultureInfo.InvariantCulture)));
-                color = new ColorGradient(UserSettings.GradientColorString).GetColor(level);
+                BOTypeDef type = data.Pdefs.First(p => data.MappedValues[p.Name] == columnMapping[key]).TypeDef;
+                double level = Math.Max(0, Math.Min(1, type.NormalizeValue(double.Parse(text, System.Globalization.CultureInfo.InvariantCulture))));
+                color = new ColorGradient(UserSettings.GradientColorString).GetColor(type.ReverseGradient ? level : 1 - level);
             }
             pb.Value = Bullet(pb, hwnd, color, Color.Gray);
         }

@@ -4,9 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Com.BelroNex;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Reports;
@@ -112,6 +114,10 @@ namespace GET.Tests.CaseManagement
                     CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
 
                     Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
+                    // Valley Rail Link's overall score (71) lights its led as the business card does, on the scale of its type (not reversed)
+                    IEnumerable<Telerik.Reporting.ReportItemBase> all(Telerik.Reporting.ReportItemBase i) => new[] { i }.Concat(i.Items.SelectMany(all));
+                    Bitmap led = (Bitmap)all(report).OfType<Telerik.Reporting.PictureBox>().Single(p => p.Name == "pictureBoxCS_OVERALL").Value;
+                    Assert.Equal(new ColorGradient(UserSettings.GradientColorString).GetColor(1 - 0.71).ToArgb(), led.GetPixel(led.Width / 2, led.Height / 2).ToArgb());
                     Assert.Contains(view.CaseElementsDetailsTable.Rows.Cast<DataRow>(), r => (string)r["m_action_id"] == "CommentAdded");
                 }
             });
