@@ -23,7 +23,7 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             PageHeaderSection header = new PageHeaderSection();
             header.Height = Unit.Cm(1.2);
             header.Items.Add(Cell("=Parameters._ENTITYTYPE.Value", 0, 0, PageWidthCm / 2, true));
-            header.Items.Add(Cell("=Parameters.__CaseName.Value", PageWidthCm / 2, 0, PageWidthCm / 2, true));
+            header.Items.Add(Cell(entity.DisplayName, PageWidthCm / 2, 0, PageWidthCm / 2, true));
 
             Table properties = new Table();
             properties.Location = new PointU(Unit.Cm(0), Unit.Cm(0));
@@ -42,7 +42,7 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             Table alerts = new Table();
             alerts.Location = new PointU(Unit.Cm(0), Unit.Cm(0.6 * row + 0.5));
             alerts.DataSource = alertsDataSource;
-            double[] widths = { 0.8, 7.12, 4, 4 };
+            double[] widths = { 0.8, 11.12, 4 };
             foreach (double w in widths)
                 alerts.Body.Columns.Add(new TableBodyColumn(Unit.Cm(w)));
             alerts.Body.Rows.Add(new TableBodyRow(Unit.Cm(0.6)));
@@ -52,7 +52,6 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             alerts.Body.SetCellContent(0, 0, bullet);
             alerts.Body.SetCellContent(0, 1, Cell("=Fields.alName", 0, 0, widths[1], false));
             alerts.Body.SetCellContent(0, 2, Cell("=Fields.alValue", 0, 0, widths[2], false));
-            alerts.Body.SetCellContent(0, 3, Cell("=Fields.alMinMax", 0, 0, widths[3], false));
             alerts.Height = Unit.Cm(0.6);
 
             DetailSection detail = new DetailSection();

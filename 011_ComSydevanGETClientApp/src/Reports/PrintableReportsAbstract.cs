@@ -5,10 +5,15 @@ using System.Drawing.Drawing2D;
 using System.Globalization;
 using Com.BelroNex;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientComponents.PrintableReports;
 using Com.Sydevan.GET.ConfigurationLayer;
+using Com.Sydevan.GET.MessagingLayer;
 using Telerik.Reporting;
 
 namespace Com.Sydevan.GET.ClientApp.Reports
@@ -48,8 +53,12 @@ namespace Com.Sydevan.GET.ClientApp.Reports
             SetParameter("Global_Alerts", _T("m_GlobalAlerts"), null);
             SetParameter("Global_Value", _T("m_GlobalValue"), null);
             SetParameter("__CaseID", _T("m_caseIdLabel"), entity.CaseID.HasValue ? entity.CaseID.Value.ToString(CultureInfo.CurrentCulture) : string.Empty);
-            SetParameter("__CaseName", _T("m_CaseName"), entity.DisplayName);
-            SetParameter("__CaseStatus", _T("m_CaseStatus"), string.IsNullOrEmpty(entity.CaseStatus) ? string.Empty : _T("m_CaseStatus_" + entity.CaseStatus));
+            // The case's own title and status text, as SectionTable prints them on the Project report.
+            MessagingError error;
+            CmCase caseInfo = entity.CaseID.HasValue ? Messaging.GetCaseInformation(entity.CaseID.Value, out error) : null;
+            CmStatusEnum status;
+            SetParameter("__CaseName", _T("m_CaseName"), caseInfo != null && caseInfo.LatestCaseInfo != null ? caseInfo.LatestCaseInfo.CaseInfoTitle.DecodeFromBase64String() : string.Empty);
+            SetParameter("__CaseStatus", _T("m_CaseStatus"), Enum.TryParse(entity.CaseStatus, true, out status) ? _T(status.GetEnumDescription()) : string.Empty);
             SetParameter("__CaseBlackWhiteListedIndicator", _T("m_CaseBlackWhiteListedIndicator"), entity.CaseBlackWhiteListedIndicator ?? string.Empty);
 
             dtAlerts = new DataTable("Alerts");

@@ -146,12 +146,16 @@ namespace GET.Tests.Frame
                         SignedIn.PumpUntil(() => reports() == entries.Count);
                     }));
                     Assert.Equal(entries.Count, reports());
-                    // the contract report has a label for each field its layout prints
-                    Telerik.Reporting.Report contract = fw.frameworkDockPanel.Contents.OfType<EntityBusinessCardReportWindow>().Select(w =>
-                        ((Telerik.ReportViewer.WinForms.ReportViewer)typeof(EntityBusinessCardReportWindow).GetField("reportViewer1", Any).GetValue(w)).ReportSource.ReportDocument).Single(r => r is ContractPrintableReport);
+                    // the contract report has a label for each field its layout prints, and its case's own name and status
+                    List<Telerik.Reporting.Report> shown = fw.frameworkDockPanel.Contents.OfType<EntityBusinessCardReportWindow>().Select(w =>
+                        ((Telerik.ReportViewer.WinForms.ReportViewer)typeof(EntityBusinessCardReportWindow).GetField("reportViewer1", Any).GetValue(w)).ReportSource.ReportDocument).ToList();
+                    Telerik.Reporting.Report contract = shown.Single(r => r is ContractPrintableReport);
                     IEnumerable<Telerik.Reporting.ReportItemBase> all(Telerik.Reporting.ReportItemBase i) => new[] { i }.Concat(i.Items.SelectMany(all));
                     Assert.All(all(contract).OfType<Telerik.Reporting.TextBox>().Select(t => Regex.Match(t.Value, @"Parameters\.(\w+)\.Text")).Where(m => m.Success),
                         m => Assert.False(string.IsNullOrEmpty(contract.ReportParameters[m.Groups[1].Value].Text), m.Value));
+                    Assert.Equal(new object[] { "Late amendment", "Unassigned" }, new[] { "__CaseName", "__CaseStatus" }.Select(p => contract.ReportParameters[p].Value));
+                    // the company report's alert rows: bullet, name and value, once
+                    Assert.Equal(3, all(shown.Single(r => r is CompanyPrintableReport)).OfType<Telerik.Reporting.Table>().Single(t => t.DataSource != null).Body.Columns.Count);
                 }
             });
         }
