@@ -114,10 +114,10 @@ namespace GET.Tests.CaseManagement
                     CasePrintableReport report = new CasePrintableReport(data, null, "EN", IntPtr.Zero);
 
                     Assert.Equal(1, report.ReportParameters["CASE_ID"].Value);
-                    // Valley Rail Link's overall score (71) lights its led as the business card does, on the scale of its type (not reversed)
+                    // Valley Rail Link's overall score (71) lights its led as the business card does, on the scale of its type (a risk: reversed, high is red)
                     IEnumerable<Telerik.Reporting.ReportItemBase> all(Telerik.Reporting.ReportItemBase i) => new[] { i }.Concat(i.Items.SelectMany(all));
                     Bitmap led = (Bitmap)all(report).OfType<Telerik.Reporting.PictureBox>().Single(p => p.Name == "pictureBoxCS_OVERALL").Value;
-                    Assert.Equal(new ColorGradient(UserSettings.GradientColorString).GetColor(1 - 0.71).ToArgb(), led.GetPixel(led.Width / 2, led.Height / 2).ToArgb());
+                    Assert.Equal(new ColorGradient(UserSettings.GradientColorString).GetColor(0.71).ToArgb(), led.GetPixel(led.Width / 2, led.Height / 2).ToArgb());
                     Assert.Contains(view.CaseElementsDetailsTable.Rows.Cast<DataRow>(), r => (string)r["m_action_id"] == "CommentAdded");
                 }
             });
