@@ -68,7 +68,7 @@ namespace GETServer
             {
                 List<BORelation> walked = Graph.Around("MEMBERSHIP", new[] { groupId }, BORole.Dest).ToList();
                 HashSet<int> reached = new HashSet<int>(walked.Select(r => r.SourceID)) { groupId };
-                List<BORelation> legal = Store.Relations.Where(r => r.TypeName == "LEGALLINK" && reached.Contains(r.SourceID) && reached.Contains(r.DestID)).ToList();
+                List<BORelation> legal = Store.Relations.Where(r => r.TypeName == "Legal Link" && reached.Contains(r.SourceID) && reached.Contains(r.DestID)).ToList();
                 walked.AddRange(legal);
                 BONetwork<BOEntity> network = Network(reached, walked);
                 Func<int, int, int> level = null;

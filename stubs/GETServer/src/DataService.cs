@@ -123,7 +123,7 @@ namespace GETServer
 
         /// <summary>From a person: each affinity jump goes from the people reached to their companies and on to those
         /// companies' people, over the management links (AFFINITY, person to company), at most maxPeople people and
-        /// maxComp companies; then the legal jumps (LEGALLINK) from those companies. The answer holds the number of
+        /// maxComp companies; then the legal jumps (Legal Link) from those companies. The answer holds the number of
         /// affinity jumps made (fewer when nothing new is reached); out, the legal and the management links walked.</summary>
         [WebMethod]
         public DataResponse<Int32ArrayContainer> GetAffinityGraph(string cidstring, int pID, int nAffinityJumps, int nLegalJumps, int maxPeople, int maxComp, out int[] LLIds, out int[] mgIds)
@@ -148,7 +148,7 @@ namespace GETServer
                     jumps++;
                 }
                 List<BORelation> legal = new List<BORelation>();
-                Graph.Walk(companies, new[] { "LEGALLINK" }, nLegalJumps, companies.Count + maxComp, legal);
+                Graph.Walk(companies, new[] { "Legal Link" }, nLegalJumps, companies.Count + maxComp, legal);
                 ll = legal.Select(x => x.ID).ToArray();
                 mg = management.Distinct().Select(x => x.ID).ToArray();
                 return Ok(new Int32ArrayContainer(new[] { jumps }));
@@ -158,8 +158,8 @@ namespace GETServer
             return r;
         }
 
-        /// <summary>From the group over G2G links of at least the weight, intNbJumpMax jumps and intMaxGraphSize groups at
-        /// most: the answer holds the number of jumps made; out, the links walked.</summary>
+        /// <summary>From the group over Group-to-group links of at least the weight, intNbJumpMax jumps and intMaxGraphSize
+        /// groups at most: the answer holds the number of jumps made; out, the links walked.</summary>
         [WebMethod]
         public DataResponse<Int32ArrayContainer> GetGroupGroupGraph(string cidstring, int intGroupID, int intNbJumpMax, double dblMinWeight, int intMaxGraphSize, out int[] arGroupLegalLinkId)
         {
@@ -172,7 +172,7 @@ namespace GETServer
                 for (; jumps < intNbJumpMax; jumps++)
                 {
                     int before = walked.Count;
-                    foreach (BORelation x in Store.Relations.Where(x => x.TypeName == "G2G" && x.Weight >= dblMinWeight && !walked.Contains(x)
+                    foreach (BORelation x in Store.Relations.Where(x => x.TypeName == "Group-to-group" && x.Weight >= dblMinWeight && !walked.Contains(x)
                         && (groups.Contains(x.SourceID) || groups.Contains(x.DestID))).ToList())
                         if (groups.Contains(x.SourceID) && groups.Contains(x.DestID) || groups.Count < intMaxGraphSize && groups.Add(groups.Contains(x.SourceID) ? x.DestID : x.SourceID))
                             walked.Add(x);
@@ -252,7 +252,7 @@ namespace GETServer
             });
         }
 
-        /// <summary>The legal links (LEGALLINK relations) walked from the centre, depth steps at most and reaching at most
+        /// <summary>The legal links (Legal Link relations) walked from the centre, depth steps at most and reaching at most
         /// maxNodes entities, whose ends the filter (if any) selects, sorted by that property of their ends when one is given:
         /// the client loads them as legal links.</summary>
         [WebMethod]
@@ -261,7 +261,7 @@ namespace GETServer
             return Run(cidstring, u =>
             {
                 List<BORelation> links = new List<BORelation>();
-                Graph.Walk(new[] { centerID }, new[] { "LEGALLINK" }, depth, maxNodes > 0 ? maxNodes : int.MaxValue, links);
+                Graph.Walk(new[] { centerID }, new[] { "Legal Link" }, depth, maxNodes > 0 ? maxNodes : int.MaxValue, links);
                 Func<BOEntity, bool> keep = e => e.ID == centerID || filter == null || e.Type != filter.BOType || Graph.Selects(filter, e);
                 IEnumerable<BORelation> near = links.Where(r => keep(r.SourceEntity) && keep(r.DestEntity));
                 if (!string.IsNullOrEmpty(pdefSort))

@@ -124,7 +124,8 @@ namespace GETServer
                         reached.Add(other);
                         next.Add(other);
                     }
-                    if (walked != null && !walked.Contains(r))
+                    // a relation and its copy under another name are one relation: one id in a network
+                    if (walked != null && !walked.Any(w => w.ID == r.ID))
                         walked.Add(r);
                 }
                 front = next;

@@ -12,6 +12,7 @@ using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.ClientApp.Windows;
+using Com.Sydevan.GET.ClientApp.Windows.GenericGraph;
 using Com.Sydevan.GET.MessagingLayer;
 using GoVisualLib;
 using GoVisualLib.Classes;
@@ -36,11 +37,18 @@ namespace GET.Tests.ClientAppGraph
         [Fact]
         public void ExplorationLoadsTheSurroundingsAlongTheChosenRelationsAndConvertsThem()
         {
-            // Arbelo Trading (1) is owned by Corvalen Holding (3) and owns Dunmerit Supplies (4); its other links are no legal links
+            // Arbelo Trading (1) is owned by Corvalen Holding (3), owns Dunmerit Supplies (4) and is a member of Arbelo Group (11),
+            // a membership picked twice: as MEMBERSHIP and as MEMBERS, the one seen from the group
             BOList items = new BOList(new BO[] { new BOEntity(BODictionary.GetEntityDef("Company"), 1) });
             GraphConverter conv = new GraphConverter(null) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter() };
-            using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=LEGALLINK;depth=1", null, false))
+            using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=Legal Link+MEMBERSHIP+MEMBERS;depth=1", null, false))
             {
+                // the parameters panel (here of no graph: every type) lists each relation type once
+                ExplorationGraphParametersControl panel = new ExplorationGraphParametersControl();
+                Reflect.Call(panel, "ExplorationGraphParametersControl_Load", null, System.EventArgs.Empty);
+                Assert.Equal(new[] { "AFFINITY", "Beneficiary", "Contractor", "ContractRequestor", "Group-to-group", "Legal Link", "MEMBERSHIP", "Person-to-person", "MEMBERS" },
+                    panel.Controls.OfType<ListBox>().Single().Items.Cast<Com.BelroNex.Elements.ComboBoxElement<BORelationDef>>().Select(i => i.Value.Name));
+
                 DoWorkEventArgs args = new DoWorkEventArgs(null);
                 executor.BackgroundProcess(new BackgroundWorker { WorkerReportsProgress = true }, args);
 
@@ -53,8 +61,8 @@ namespace GET.Tests.ClientAppGraph
                 conv.ConvertAsync();
                 Assert.True(done.WaitOne(20000));
                 Assert.Null(conv.Error);
-                Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, conv.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
-                Assert.Equal(2, conv.Document.OfType<GoRelationEdge>().Count());
+                Assert.Equal(new[] { "Arbelo Group", "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, conv.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+                Assert.Equal(3, conv.Document.OfType<GoRelationEdge>().Count());
             }
         }
 
@@ -132,7 +140,7 @@ namespace GET.Tests.ClientAppGraph
         {
             // Harbour Renewal (13) names Arbelo Trading (1) and Corvalen Holding (3) its beneficiaries; the legal links go on from them
             BOEntity project = new BOEntity(BODictionary.GetEntityDef("Project"), 13);
-            using (ShortestPathExecutor executor = new ShortestPathExecutor(null, project, "Beneficiary>LEGALLINK", string.Empty, new GraphConverter(null), null))
+            using (ShortestPathExecutor executor = new ShortestPathExecutor(null, project, "Beneficiary>Legal Link", string.Empty, new GraphConverter(null), null))
             {
                 DoWorkEventArgs args = new DoWorkEventArgs(null);
                 executor.BackgroundProcess(new BackgroundWorker { WorkerReportsProgress = true }, args);

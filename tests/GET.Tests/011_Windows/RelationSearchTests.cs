@@ -39,7 +39,7 @@ namespace GET.Tests.Windows
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
-            BORelationDef legal = BODictionary.GetRelationDef("LEGALLINK");
+            BORelationDef legal = BODictionary.GetRelationDef("Legal Link");
             RelationSearchWindow window = new RelationSearchWindow(legal, true);
             window.Show();
             Set(window, "_relationPanel", Where(legal, "SHARE", AtomicOperatorEnum.GreaterOrEqual, 0.2));
