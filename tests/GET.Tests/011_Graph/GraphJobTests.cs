@@ -43,9 +43,10 @@ namespace GET.Tests.ClientAppGraph
             GraphConverter conv = new GraphConverter(null) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter() };
             using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=Legal Link+MEMBERSHIP+MEMBERS;depth=1", null, false))
             {
-                // the parameters panel (here of no graph: every type) lists each relation type once
+                // the parameters panel (here of no graph: every type) reads its label's translation and lists each relation type once
                 ExplorationGraphParametersControl panel = new ExplorationGraphParametersControl();
                 Reflect.Call(panel, "ExplorationGraphParametersControl_Load", null, System.EventArgs.Empty);
+                Assert.Equal("Append neighbors", panel.Controls.OfType<Label>().Single().Text);
                 Assert.Equal(new[] { "AFFINITY", "Beneficiary", "Contractor", "ContractRequestor", "Group-to-group", "Legal Link", "MEMBERSHIP", "Person-to-person", "MEMBERS" },
                     panel.Controls.OfType<ListBox>().Single().Items.Cast<Com.BelroNex.Elements.ComboBoxElement<BORelationDef>>().Select(i => i.Value.Name));
 

@@ -22,6 +22,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.GenericGraph
         public ExplorationGraphParametersControl()
         {
             InitializeComponent();
+            Translate();
         }
 
         /// <summary>
