@@ -114,6 +114,8 @@ namespace GET.Tests.ClientAppGraph
                 Reflect.Call(fw, "ContextTaskAffinityGraph", "AG", new BOList(new BOEntity(BODictionary.GetEntityDef("Person"), 6)), null, fw.frameworkDockPanel);
                 GoView affinity = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<AffinityViewWindow>().Single()).OfType<GoView>().Single();
                 Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies", "Ilsa Mornay" }, affinity.Document.OfType<GoNodeF>().SelectMany(n => n.m.listEntity).Select(e => e.DisplayName).OrderBy(n => n));
+                // its company nodes read their names, as the user's settings ask (Settings > General, by default)
+                Assert.Contains(affinity.Document.OfType<GoNodeF>(), n => n.Label.Text == "Corvalen Holding");
 
                 // the local view asks for the top access level, which alice has (FullAccess)
                 fw.ContextTaskLocalViewV2("LV", new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), "depth=2;maxnodes=100", fw.frameworkDockPanel);

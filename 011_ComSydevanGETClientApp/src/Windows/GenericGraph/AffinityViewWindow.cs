@@ -4,6 +4,7 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.Business.Graph;
 using Com.Sydevan.GET.Exceptions;
+using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows.Abstract;
 using Com.Sydevan.GET.MessagingLayer;
@@ -48,6 +49,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 }
                 this.view.EntityGraph = GraphConv.CpAffinity2MEntity(g);
                 this.view.RenderLayout();
+                this.view.ShowCompanyLabels = UserSettings.ShowCompanyNamesByDefault;
                 this.view.SetCenterNode(this.Entity);
             }
             catch (MessagingException ex)
