@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
+using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows;
 using GET.Tests.GETServer;
@@ -58,6 +61,14 @@ namespace GET.Tests.Windows
             // 3 -> 1 (0.6) has a child in AA, 2 -> 5 (0.3) a parent in BB: only 1 -> 4 (1.0) matches all three filters
             Assert.Equal(new[] { 102 }, relations().Cast<BORelation>().Select(r => r.ID));
             window.Close();
+
+            // the link's own form (UI.Filters.xml), as the window builds it, takes the share as a number within its type's
+            // bounds (0..1)
+            Control form = (Control)Activator.CreateInstance(typeof(UIFormFilter).Assembly.GetType("Com.Sydevan.GET.ClientApp.Controls.DynamicFormPanel"),
+                new UIFormFilter(legal.Name, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "UI.Filters.xml")), false);
+            NumericUpDown share = SignedIn.All(form).OfType<NumericUpDown>().Single();
+            share.Text = "5";
+            Assert.Equal(1m, share.Value);
         }
 
         static void Set(RelationSearchWindow window, string field, BOFilter filter)
