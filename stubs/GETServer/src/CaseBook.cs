@@ -163,7 +163,7 @@ namespace GETServer
             if (f.DateFrom != null)
                 q = q.Where(c => c.CreatedDate >= f.DateFrom);
             if (f.DateTo != null)
-                q = q.Where(c => c.CreatedDate <= f.DateTo);
+                q = q.Where(c => c.CreatedDate < f.DateTo.Value.AddDays(1));
             if (f.CaseCreatedBy != null && f.CaseCreatedBy.ID != null)
                 q = q.Where(c => c.CreatedBy.ID == f.CaseCreatedBy.ID);
             if (f.CaseUpdatedBy != null && f.CaseUpdatedBy.ID != null)
