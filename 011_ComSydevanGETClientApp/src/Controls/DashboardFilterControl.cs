@@ -1456,6 +1456,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         private void resetFilterBtn_Click(object sender, EventArgs e)
         {
+            // As the "no preset" entry does, the reset forgets the preset last picked, so the
+            // list is rebuilt with none chosen.
+            this.UpdateLatestFilterSelected(null);
             this.Reset();
             ApplyFilterAdShowResult();
         }
@@ -1974,6 +1977,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         private void btnClearFilterOnly_Click(object sender, EventArgs e)
         {
+            this.UpdateLatestFilterSelected(null);
             this.Reset();
         }
     }

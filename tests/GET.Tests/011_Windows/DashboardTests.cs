@@ -79,11 +79,10 @@ namespace GET.Tests.Windows
                     SignedIn.PumpUntil(() => Messaging.UserFilters.Any(f => f.Name == "Rail only"));
                 });
 
-                // Reset rebuilds the fields empty; the preset, listed for this dashboard, gives its text back.
+                // Reset rebuilds the fields empty, no preset chosen; the preset, listed for this dashboard, picked gives its text back.
                 ((Button)window.Controls.Find("resetFilterBtn", true).Single()).PerformClick();
                 Assert.Equal("", name().Text);
                 RadDropDownList presets = SignedIn.All(window).OfType<RadDropDownList>().Single();
-                presets.SelectedIndex = 0;
                 presets.SelectedIndex = presets.Items.IndexOf(presets.Items.Single(i => i.Text == "Rail only"));
                 Assert.Equal("Rail", name().Text);
             }
