@@ -151,7 +151,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         private const string DashboardsKey = "Files.Dashboards";
 
         /// <summary>
-        /// Puts the columns chosen on the page in the dashboards and in their Properties in the setting they come from.
+        /// Puts the columns chosen on the page in the dashboards and in their Properties in the setting they come from,
+        /// in the user's settings too, which a later OK and the sign-out rebuild the server's copy from.
         /// </summary>
         private static void CommitDashboardColumns(ColumnDashboardSettingsPanel page)
         {
@@ -167,6 +168,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
                     properties.InnerText = string.Join(";", chosen.Select(c => (c.First ? "-" : "") + c.PropertyDef.Name));
             }
             Messaging.SettingsData.SetValue(DashboardsKey, doc.OuterXml);
+            UserSettings.ForceSettingsData(Messaging.SettingsData, true);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -151,7 +151,8 @@ namespace GET.Tests.Start
                     typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
                 }
                 Assert.Equal(new[] { "NAME", "COUNTRY", "EMPLOYEES" }, DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk").DisplayColumns.Select(c => c.PropertyDef.Name));
-                Assert.Contains("<Properties>-NAME;COUNTRY;EMPLOYEES</Properties>", Messaging.SettingsData["Files.Dashboards"].Value);
+                // as a later OK and the sign-out rebuild the setting
+                Assert.Contains("<Properties>-NAME;COUNTRY;EMPLOYEES</Properties>", UserSettings.ToSettingsData(Messaging.SettingsData)["Files.Dashboards"].Value);
                 Messaging.Disconnect();
             }));
         }
