@@ -154,6 +154,9 @@ namespace Com.BelroNex {
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible) {
+                // Mono never moves a window made before the ticker had its parent (TickerText
+                // measures the text) into that parent: it is made again once shown there.
+                RecreateHandle();
                 // Restarts only if the timer was running when the control was hidden, so a stopped
                 // ticker stays stopped.
                 if (wasRunning) {
