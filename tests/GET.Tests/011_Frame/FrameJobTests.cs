@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -192,8 +193,10 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
-                string about = Assert.Single(SignedIn.Answering(f => f.Close(), Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
+                Color copyright = Color.Empty;
+                string about = Assert.Single(SignedIn.Answering(f => { copyright = f.Controls.Find("lblCopyright", true).Single().ForeColor; f.Close(); }, Field<ToolStripItem>(fw, "menuHelpAbout").PerformClick));
                 Assert.Contains(string.Format(TranslationDictionary.TranslateKey("m_VersionPlaceholder"), Application.ProductVersion) + " (2026-01)", about); // the data's month
+                Assert.Equal(Color.Black, copyright); // over the light branding picture
 
                 // a page's window opens once the page is read from the server
                 int before = fw.frameworkDockPanel.Contents.OfType<BrowserWindow>().Count();
