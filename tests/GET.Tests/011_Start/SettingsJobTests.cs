@@ -129,6 +129,21 @@ namespace GET.Tests.Start
             }));
         }
 
+        [Fact]
+        public void TheTemplatesPageListsThePrintTemplateThatShips()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                using (SettingsDialog dialog = new SettingsDialog())
+                {
+                    dialog.PreselectOption(SettingsDialogPanelsEnum.TemplatesSettings);
+                    dialog.Show();
+                    ListView templates = SignedIn.All(dialog).OfType<ListView>().Single(l => l.Name == "lvTemplates");
+                    Assert.Equal(new[] { "en", "print.html", "Company", "Y" }, templates.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+                }
+            });
+        }
+
         static readonly Action<Form> NoUpdate = f => f.DialogResult = DialogResult.No;
 
         [Fact]
