@@ -9,6 +9,7 @@ using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings;
+using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
@@ -128,6 +129,21 @@ namespace GET.Tests.Start
             }));
         }
 
+        [Fact]
+        public void TheTemplatesPageListsThePrintTemplateThatShips()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                using (SettingsDialog dialog = new SettingsDialog())
+                {
+                    dialog.PreselectOption(SettingsDialogPanelsEnum.TemplatesSettings);
+                    dialog.Show();
+                    ListView templates = SignedIn.All(dialog).OfType<ListView>().Single(l => l.Name == "lvTemplates");
+                    Assert.Equal(new[] { "en", "print.html", "Company", "Y" }, templates.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+                }
+            });
+        }
+
         static readonly Action<Form> NoUpdate = f => f.DialogResult = DialogResult.No;
 
         [Fact]
@@ -135,6 +151,9 @@ namespace GET.Tests.Start
         {
             SignedIn.Answering(NoUpdate, () => StartTests.SignedIn("bruno", (fw, file) =>
             {
+                // his dashboards give their text filters a field
+                using (DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "ProjectRisk"), null, null))
+                    Assert.Contains(SignedIn.All(window).OfType<TextBox>(), t => (t.Tag as DashboardFilterItemDescriptor)?.SortProperty.Name == "NAME");
                 using (SettingsDialog dialog = new SettingsDialog())
                 {
                     dialog.PreselectOption(SettingsDialogPanelsEnum.DashboardColumnSettings);
@@ -147,7 +166,8 @@ namespace GET.Tests.Start
                     typeof(Button).GetMethod("OnClick", Any).Invoke(typeof(SettingsDialog).GetField("btnOk", Any).GetValue(dialog), new object[] { EventArgs.Empty });
                 }
                 Assert.Equal(new[] { "NAME", "COUNTRY", "EMPLOYEES" }, DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "CompanyRisk").DisplayColumns.Select(c => c.PropertyDef.Name));
-                Assert.Contains("<Properties>-NAME;COUNTRY;EMPLOYEES</Properties>", Messaging.SettingsData["Files.Dashboards"].Value);
+                // as a later OK and the sign-out rebuild the setting
+                Assert.Contains("<Properties>-NAME;COUNTRY;EMPLOYEES</Properties>", UserSettings.ToSettingsData(Messaging.SettingsData)["Files.Dashboards"].Value);
                 Messaging.Disconnect();
             }));
         }
