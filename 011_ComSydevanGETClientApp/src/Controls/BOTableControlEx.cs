@@ -254,8 +254,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         /// <summary>
         /// Paints an alert bullet in a grid cell: a disc of the given width, coloured along the
-        /// gradient by the value normalized to 0..1 (read from the other end when reverse), or in
-        /// nullColor when there is no value.
+        /// gradient by the value normalized to 0..1 (read from the other end unless reverse, as the
+        /// business card does), or in nullColor when there is no value.
         /// </summary>
         public static void PaintAlertIndicator(GridViewCellPaintEventArgs e, int bulletWidth, ColorGradient gradient, Color nullColor, double? normalizedValue, bool reverse)
         {
@@ -263,7 +263,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             if (normalizedValue.HasValue && !double.IsNaN(normalizedValue.Value))
             {
                 double v = Math.Max(0, Math.Min(1, normalizedValue.Value));
-                color = gradient.GetColor(reverse ? 1 - v : v);
+                color = gradient.GetColor(reverse ? v : 1 - v);
             }
             Rectangle cell = new Rectangle(Point.Empty, e.Cell.Bounds.Size);
             Rectangle bullet = new Rectangle(cell.Left + 2, cell.Top + (cell.Height - bulletWidth) / 2, bulletWidth, bulletWidth);

@@ -9,6 +9,7 @@ using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 namespace GETServer
@@ -180,9 +181,9 @@ namespace GETServer
         }
 
         /// <summary>The rows of a case list, with the columns the client's case grids read; titles as kept (Base64), the
-        /// target's name Base64-encoded too where the grid decodes it (encodedNames); the target's overall score and amount
-        /// under the names the case window reads them; the status date as statusDate (the outstanding list's grid binds
-        /// CaseChangeDate, the other lists are headed by their translated column names).</summary>
+        /// target's name Base64-encoded too where the grid decodes it (encodedNames); the target's overall score (on 0..100,
+        /// reversed as its type is) and amount under the names the case window reads them; the status date as statusDate
+        /// (the outstanding list's grid binds CaseChangeDate, the other lists are headed by their translated column names).</summary>
         public static DataTable Table(IEnumerable<CmCase> cases, bool encodedNames = false, string statusDate = "m_statusDate")
         {
             DataTable t = Columns("Cases", "m_caseid:int", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus", "m_blackwhitelistedind",
@@ -192,12 +193,14 @@ namespace GETServer
             {
                 CmCaseChange ch = c.LatestCaseChange;
                 string target = c.TargetBoEntity != null ? c.TargetBoEntity.Name : "";
-                bool project = c.CaseBoTypeName == "Project";
+                string score = c.CaseBoTypeName == "Project" ? "AR_PRJ_OverallAlert" : "AR_CCT_OverallAlert";
+                BOPropertyDef def;
+                bool reverse = BODictionary.GetBODef(c.CaseBoTypeName).Properties.TryGetValue(score, out def) && def.TypeDef.ReverseGradient;
                 t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, encodedNames ? target.EncodeToBase64String() : target,
                     States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "",
-                    (int)Math.Round(Value(c, project ? "AR_PRJ_OverallAlert" : "AR_CCT_OverallAlert")), Value(c, project ? "ProjectCost" : "ContractAmount"),
+                    (int)Math.Round(Value(c, score)), Value(c, score == "AR_PRJ_OverallAlert" ? "ProjectCost" : "ContractAmount"),
                     c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
-                    c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, false, ch.CaseChangeDate.Value.DateTime,
+                    c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, reverse, ch.CaseChangeDate.Value.DateTime,
                     ch.AssignedUser != null ? (object)ch.AssignedUser.ID : DBNull.Value);
             }
             return t;
