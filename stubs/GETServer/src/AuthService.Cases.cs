@@ -416,14 +416,15 @@ namespace GETServer
 
         [WebMethod] public DataTable GetEvolutionCasesStatsTablePerLongPeriod(string clientId, string intervalType, CaseMgmtFilter cmFilter) { return Do(clientId, u => Evolution(cmFilter, intervalType)); }
 
-        /// <summary>Totals and average ages in days of the cases by state, over the whole period.</summary>
+        /// <summary>Totals and average ages in days of the cases by state, over the whole period (to 4 decimals, as a database's
+        /// decimal: the client reads no exponent form).</summary>
         [WebMethod]
         public DataTable GetEvolutionCasesStatsTablePerSinglePeriod(string clientId, string intervalType, string tempTableName, CaseMgmtFilter cmFilter)
         {
             return Do(clientId, u =>
             {
                 CmCase[] all = CaseBook.Select(cmFilter).ToArray();
-                Func<int[], double> age = s => all.Where(c => s.Contains(CaseBook.StateOf(c))).Select(c => (DateTimeOffset.Now - c.CreatedDate.Value).TotalDays).DefaultIfEmpty(0).Average();
+                Func<int[], double> age = s => Math.Round(all.Where(c => s.Contains(CaseBook.StateOf(c))).Select(c => (DateTimeOffset.Now - c.CreatedDate.Value).TotalDays).DefaultIfEmpty(0).Average(), 4);
                 Func<int[], int> count = s => all.Count(c => s.Contains(CaseBook.StateOf(c)));
                 DataTable t = CaseBook.Columns("StateTime", "m_newTotalCases:int", "m_newAvg:double", "m_reopenTotal:int", "m_reopenAvg:double", "m_closedTotal:int", "m_closedAvg:double",
                     "m_totalCancelled:int", "m_cancelledAvg:double", "m_totalClosedWhiteListed:int", "m_totalClosedBlackListed:int");
@@ -434,7 +435,8 @@ namespace GETServer
         }
 
         /// <summary>Average times in days between the steps of the cases' lives: creation to assignment, assignment to
-        /// acceptance or refusal, acceptance to the closing proposal, that proposal to the closing, creation to the end.</summary>
+        /// acceptance or refusal, acceptance to the closing proposal, that proposal to the closing, creation to the end (each
+        /// average to 4 decimals, as a database's decimal: the client reads no exponent form).</summary>
         [WebMethod]
         public DataTable GetTotalAndAvgStateTimeStats(string clientId, string intervalType, CaseMgmtFilter cmFilter)
         {
@@ -442,13 +444,13 @@ namespace GETServer
             {
                 CmCase[] all = CaseBook.Select(cmFilter).ToArray();
                 // the average over the cases of the time from their first change by one of the actions to the next change by the other
-                Func<int[], int[], double> between = (from, to) => all.Select(c =>
+                Func<int[], int[], double> between = (from, to) => Math.Round(all.Select(c =>
                 {
                     var changes = CaseBook.History.Where(h => h.Key == c.CaseId).Select(h => h.Value).ToList();
                     CmCaseChange a = changes.FirstOrDefault(h => from.Contains(h.StateAction.Action.ActionId.Value));
                     CmCaseChange b = a == null ? null : changes.Skip(changes.IndexOf(a) + 1).FirstOrDefault(h => to.Contains(h.StateAction.Action.ActionId.Value));
                     return b == null ? (double?)null : (b.CaseChangeDate.Value - a.CaseChangeDate.Value).TotalDays;
-                }).Where(d => d != null).Select(d => d.Value).DefaultIfEmpty(0).Average();
+                }).Where(d => d != null).Select(d => d.Value).DefaultIfEmpty(0).Average(), 4);
                 DataTable t = CaseBook.Columns("StateTimes", "m_avgtimeassigncase:double", "m_avgdiffaccrefcase:double", "m_avgpropclosingcase:double", "m_avgacceptclosingcase:double", "m_avglifetimecycle:double");
                 t.Rows.Add(between(new[] { 9 }, new[] { 3, 5 }), between(new[] { 3, 5 }, new[] { 1, 2 }), between(new[] { 1 }, new[] { 7 }), between(new[] { 7 }, new[] { 1, 4 }), between(new[] { 9 }, new[] { 1, 4 }));
                 return t;
