@@ -193,12 +193,13 @@ namespace GETServer
             {
                 CmCaseChange ch = c.LatestCaseChange;
                 string target = c.TargetBoEntity != null ? c.TargetBoEntity.Name : "";
-                string score = c.CaseBoTypeName == "Project" ? "AR_PRJ_OverallAlert" : "AR_CCT_OverallAlert";
+                bool project = c.CaseBoTypeName == "Project";
+                string score = project ? "AR_PRJ_OverallAlert" : "AR_CCT_OverallAlert";
                 BOPropertyDef def;
                 bool reverse = BODictionary.GetBODef(c.CaseBoTypeName).Properties.TryGetValue(score, out def) && def.TypeDef.ReverseGradient;
                 t.Rows.Add(c.CaseId, c.LatestCaseInfo.CaseInfoTitle, c.CaseBoTypeName, encodedNames ? target.EncodeToBase64String() : target,
                     States[StateOf(c)], c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : "",
-                    (int)Math.Round(Value(c, score)), Value(c, score == "AR_PRJ_OverallAlert" ? "ProjectCost" : "ContractAmount"),
+                    (int)Math.Round(Value(c, score)), Value(c, project ? "ProjectCost" : "ContractAmount"),
                     c.CreatedDate.Value.DateTime, c.ModifiedDate.Value.DateTime, ch.AssignmentDate != null ? (object)ch.AssignmentDate.Value.DateTime : DBNull.Value,
                     c.CreatedByFullName, ch.AssignedUser != null ? ch.AssignedUser.FullName : "", c.OpProgId, 0, 100, reverse, ch.CaseChangeDate.Value.DateTime,
                     ch.AssignedUser != null ? (object)ch.AssignedUser.ID : DBNull.Value);

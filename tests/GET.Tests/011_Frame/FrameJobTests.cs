@@ -165,15 +165,13 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) => SignedIn.OnUIThread(() =>
             {
-                using (SignedIn.OnScreen(fw.frameworkDockPanel))
-                {
-                    RunOnCompany("Monitoring");
+                StartTests.OnScreen(fw);
+                RunOnCompany("Monitoring");
 
-                    DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<MonitoringWindow>().Single()).OfType<DataGridView>().Single();
-                    SignedIn.PumpUntil(() => grid.Rows.Count > 0);
-                    DataGridViewRow company = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
-                    Assert.Contains("Arbelo Trading", company.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
-                }
+                DataGridView grid = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<MonitoringWindow>().Single()).OfType<DataGridView>().Single();
+                SignedIn.PumpUntil(() => grid.Rows.Count > 0);
+                DataGridViewRow company = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+                Assert.Contains("Arbelo Trading", company.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
             }));
         }
 

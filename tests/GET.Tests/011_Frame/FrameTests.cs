@@ -103,8 +103,8 @@ namespace GET.Tests.Frame
         {
             SignedIn.LoadWindowSettings();
             using (FrameworkWindow fw = new FrameworkWindow())
-            using (SignedIn.OnScreen(fw.frameworkDockPanel))
             {
+                StartTests.OnScreen(fw);
                 BasketWindow first = new BasketWindow();
                 first.Show(fw.frameworkDockPanel, DockState.Document);
                 new BasketWindow().Show(fw.frameworkDockPanel, DockState.Document);

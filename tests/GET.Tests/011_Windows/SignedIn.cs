@@ -82,8 +82,8 @@ namespace GET.Tests.Windows
             }
         }
 
-        /// <summary>Shows a dock panel on a form of its own (the one given or a new one), as the frame's, where its windows
-        /// load (showing the frame itself would start it).</summary>
+        /// <summary>Shows a dock panel of no frame on a form of its own (the one given or a new one), where its windows load
+        /// (StartTests.OnScreen puts a frame itself on screen).</summary>
         public static Form OnScreen(DockPanel panel, Form screen = null)
         {
             screen = screen ?? new Form();
