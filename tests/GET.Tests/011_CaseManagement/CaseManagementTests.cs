@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -9,9 +11,11 @@ using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
+using GET.Tests.Windows;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -83,6 +87,33 @@ namespace GET.Tests.CaseManagement
         {
             // as the case statistics write the server's averages (fr-FR, one decimal place)
             Assert.Equal("32,9", "32.9132690881192".SetCurrencyTextFormat("fr-FR", 1));
+        }
+
+        [Fact]
+        public void TheStatisticsCountACaseCreatedTodayAmongTheNewOnesAndAverageItsAssignment()
+        {
+            Start.StartTests.SignedIn("alice", (fw, file) => SignedIn.OnUIThread(() =>
+            {
+                Start.StartTests.OnScreen(fw);
+                // Case management > Statistics, once loaded: its New total and its average time to assign a case; then closed
+                Func<string[]> open = () =>
+                {
+                    Reflect.Call(fw, "menuCM_CaseList_Click", null, EventArgs.Empty);
+                    CaseManagementStatisticsView view = fw.frameworkDockPanel.Contents.OfType<CaseManagementStatisticsView>().Single();
+                    SignedIn.PumpUntil(() => view.CaseEvolutionPerPeriodStatsTable != null && CaseHomePageTests.Loaded(view));
+                    string[] shown = new[] { "radLabelTotalNewCases", "radLabelAverageAssignACase" }.Select(l => ((Control)typeof(CaseManagementStatisticsView).GetField(l, Reflect.Any).GetValue(view)).Text).ToArray();
+                    view.Close();
+                    return shown;
+                };
+                int before = int.Parse(open()[0]);
+                // a case created and assigned at once
+                Messaging.UpdateCmCase(Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Split tenders", "Split below the threshold", "OP2").CaseId, 1, null, null, 1, null, null, null, null, null, null);
+
+                // counted among the new ones, its assignment taking no time (to a tenth of a day)
+                string[] after = open();
+                Assert.Equal(before + 1, int.Parse(after[0]));
+                Assert.Equal(0m, decimal.Parse(after[1], CultureInfo.GetCultureInfo("fr-FR")));
+            }));
         }
     }
 }
