@@ -96,6 +96,7 @@ namespace GET.Tests.Windows
         [Fact]
         public void AnUploadSelectedInTheStatusListCanStillBeCancelledAfterTheListIsRefreshed()
         {
+            server.SignIn();
             using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
             {
                 status.Show();
