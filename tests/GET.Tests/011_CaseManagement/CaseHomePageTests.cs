@@ -139,9 +139,7 @@ namespace GET.Tests.CaseManagement
                 CmCase created = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Split tenders", "Split below the threshold", "OP2");
                 Func<bool> listed = () => view.CasesTable.Rows.Cast<DataRow>().Any(r => (int)r["m_caseid"] == created.CaseId);
 
-                // as the home page searches again once the case window is closed (ShowCaseDetailWindow), up to today
-                ((DateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single()).Value = DateTime.Today.AddDays(-7);
-                ((DateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single()).Value = DateTime.Today;
+                // as the home page searches again once the case window is closed (ShowCaseDetailWindow)
                 view.SetFilterFromSearchFields(true);
                 view.SearchView();
                 SignedIn.PumpUntil(listed);

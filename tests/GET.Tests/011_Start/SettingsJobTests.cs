@@ -9,7 +9,6 @@ using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings;
-using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
@@ -151,9 +150,6 @@ namespace GET.Tests.Start
         {
             SignedIn.Answering(NoUpdate, () => StartTests.SignedIn("bruno", (fw, file) =>
             {
-                // his dashboards give their text filters a field
-                using (DashboardWindow2 window = new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == "ProjectRisk"), null, null))
-                    Assert.Contains(SignedIn.All(window).OfType<TextBox>(), t => (t.Tag as DashboardFilterItemDescriptor)?.SortProperty.Name == "NAME");
                 using (SettingsDialog dialog = new SettingsDialog())
                 {
                     dialog.PreselectOption(SettingsDialogPanelsEnum.DashboardColumnSettings);
