@@ -75,20 +75,3 @@ namespace GET.Tests.Windows
         }
     }
 }
-
-namespace GET.Tests.Windows
-{
-    using Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult;
-    using GET.Tests.GETServer;
-
-    [Collection("GETServer")]
-    public class RiskCalculationResultTests
-    {
-        readonly StandIn server;
-
-        public RiskCalculationResultTests(StandIn server)
-        {
-            this.server = server;
-        }
-    }
-}

@@ -1,15 +1,8 @@
 using System;
-using System.Data;
 using System.Linq;
-using Com.Sydevan.GET.BusinessLayer.Admin;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
-using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
-using Com.Sydevan.GET.BusinessLayer.Helpers;
-using Com.Sydevan.GET.ClientApp.Config;
-using Com.Sydevan.GET.ClientApp.Properties;
-using Com.Sydevan.GET.ClientComponents.CmCaseManagement;
 using Com.Sydevan.GET.MessagingLayer;
 using Com.Sydevan.GET.MessagingLayer.NonGeneric;
 using GET.Tests.Windows;
