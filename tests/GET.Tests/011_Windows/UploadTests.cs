@@ -99,9 +99,10 @@ namespace GET.Tests.Windows
             using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
             {
                 status.Show();
-                // neither has a server id yet: the one sent, and one that failed
+                // none has a server id yet: the one sent, one that failed, and one waiting its turn
                 DataUpload sent = new DataUpload { ID = -1, FileName = "big.xml", OpID = "OP1", Status = UploadStatus.Sending };
-                status.UploadCtrlTransfer.Data = new List<DataUpload> { new DataUpload { ID = -1, FileName = "failed.xml", OpID = "OP1", Status = UploadStatus.Error }, sent };
+                DataUpload waiting = new DataUpload { ID = -1, FileName = "next.xml", OpID = "OP1", Status = UploadStatus.Waiting };
+                status.UploadCtrlTransfer.Data = new List<DataUpload> { new DataUpload { ID = -1, FileName = "failed.xml", OpID = "OP1", Status = UploadStatus.Error }, sent, waiting };
                 MethodInfo update = typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic);
                 update.Invoke(status, new object[] { false, null });
                 DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
@@ -111,6 +112,8 @@ namespace GET.Tests.Windows
 
                 // each progress tick of the transfer refreshes the list
                 update.Invoke(status, new object[] { false, null });
+                // the one waiting is listed while the other is sent
+                Assert.Contains(waiting, grid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem));
                 Button cancel = (Button)Field(status, "btnCancel");
                 Assert.True(cancel.Enabled);
                 cancel.PerformClick();

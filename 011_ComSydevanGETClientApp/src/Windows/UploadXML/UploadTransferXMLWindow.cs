@@ -699,6 +699,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             // Retrieve datas to fill dataGridView
             this.dgViewTransfer.SuspendLayout();
             this.refreshing = true;
+            // Asked while the grid still holds its rows: once cleared, it would read no transfer.
+            bool running = this.TransfersRunning;
             // Clearing the data source first makes the grid drop its old rows before a fresh copy
             // of the list is bound.
             this.dgViewTransfer.DataSource = null;
@@ -706,7 +708,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
 
             // Waiting and Created uploads are only hidden when nothing is running; during a
             // transfer they stay visible as work still to come.
-            if (!this.TransfersRunning)
+            if (!running)
             {
                 List<DataUpload> toRemove = new List<DataUpload>();
                 foreach (DataUpload du in newdata)
