@@ -48,7 +48,8 @@ namespace GETServer
                             t.Rows.Add(target.ID, target.TypeName, target.Name, Value(target, "COUNTRY"));
                         break;
                     case "sp_Hist_GetOP_History":
-                        // one delivery (the version) per allowed programme: its projects' average scores, none before it
+                        // one delivery (the version) per allowed programme with a project of the member state and managing
+                        // authority asked (yyyyMMdd bounds): its projects' average scores, none before it
                         t = CaseBook.Columns("OP_History", "OPID", "VersionFrom:int", "VersionTo:int");
                         foreach (string[] c in Categories)
                         {
@@ -56,10 +57,12 @@ namespace GETServer
                             t.Columns.Add("OP_AR_PRJ_" + c[1] + "_Avg", typeof(double));
                         }
                         DateTime day;
-                        bool inPeriod = (!DateTime.TryParse(Get(p, "startDay"), out day) || day <= version) && (!DateTime.TryParse(Get(p, "endDay"), out day) || version <= day);
+                        bool inPeriod = (!DateTime.TryParseExact(Get(p, "startDay"), "yyyyMMdd", null, 0, out day) || day <= version) && (!DateTime.TryParseExact(Get(p, "endDay"), "yyyyMMdd", null, 0, out day) || version <= day);
                         foreach (string op in Get(p, "allowedOPIDs").Split(',').Select(o => o.Trim().Trim('\'')).Where(o => o != "" && inPeriod && (Get(p, "operationProgram") == "" || o == Get(p, "operationProgram"))))
                         {
                             BO[] projects = Graph.OfType("Project").Where(b => Value(b, "OPID") == op).ToArray();
+                            if (!projects.Any(b => (Get(p, "memberState") == "" || Value(b, "MS") == Get(p, "memberState")) && (Get(p, "manageingAth") == "" || Value(b, "MA") == Get(p, "manageingAth"))))
+                                continue;
                             DataRow r = t.Rows.Add(op, versionId, versionId);
                             foreach (string[] c in Categories)
                             {
