@@ -14,7 +14,8 @@ namespace Telerik.WinControls.UI
     public enum FadeAnimationType { None, FadeIn, FadeOut }
     public enum RadDirection { Left, Right, Up, Down }
 
-    /// <summary>A small window that pops up in a screen corner with a caption, an image and a text, and closes by itself.</summary>
+    /// <summary>A small window that pops up in a screen corner with a caption, an image, a text and a row of its button items
+    /// (a click closes it and raises the item's Click), and closes by itself.</summary>
     public class RadDesktopAlert : Component
     {
         public RadDesktopAlert() { }
@@ -54,6 +55,14 @@ namespace Telerik.WinControls.UI
             Label text = new Label { Text = ContentText, Dock = DockStyle.Fill, Padding = new Padding(4) };
             f.Controls.Add(text);
             text.BringToFront();
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, WrapContents = false };
+            foreach (RadItem item in ButtonItems)
+            {
+                Button b = new Button { Text = item.Text, Image = (item as LightVisualElement)?.Image, TextImageRelation = TextImageRelation.ImageBeforeText, AutoSize = true, Visible = item.Visibility == ElementVisibility.Visible };
+                b.Click += (s, e) => { f.Close(); item.PerformClick(); };
+                buttons.Controls.Add(b);
+            }
+            f.Controls.Add(buttons);
             if (AutoCloseDelay > 0)
             {
                 Timer t = new Timer { Interval = AutoCloseDelay * 1000 };
