@@ -90,7 +90,8 @@ namespace GETServer
         }
 
         /// <summary>SETPWD;old;new (each part and the whole XOR-ed with the machine id): changes the password, no longer forced to
-        /// change nor in its grace period. A failure answers a code, which the client shows by its text m_Cmd_&lt;command&gt;_&lt;code&gt;.</summary>
+        /// change nor in its grace period, valid again for its full age (the days left, ChangeDelay, back to PasswordAge). A failure
+        /// answers a code, which the client shows by its text m_Cmd_&lt;command&gt;_&lt;code&gt;.</summary>
         [WebMethod]
         public UserDescriptor ExecuteCommand(string cidchunk, string command)
         {
@@ -104,6 +105,7 @@ namespace GETServer
                     return new UserDescriptor(AuthenticationFailErrorCodeEnum.CommandFailed, parts[0], "WrongPassword");
                 u.Password = id._dtos(parts[2]);
                 u.Descriptor.Profile.PasswordMustChange = u.Descriptor.Profile.PasswordInGracePeriod = false;
+                u.Descriptor.Profile.ChangeDelay = u.Descriptor.Profile.PasswordAge;
                 return new UserDescriptor(u.Descriptor.Profile, u.Descriptor.AccessLevel);
             }, new UserDescriptor(AuthenticationFailErrorCodeEnum.AuthenticationRequired));
         }
