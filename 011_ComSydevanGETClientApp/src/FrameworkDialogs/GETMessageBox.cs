@@ -59,8 +59,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             buttonPanel.AutoSize = true;
             buttonPanel.Anchor = AnchorStyles.Right;
             buttonPanel.FlowDirection = FlowDirection.RightToLeft;
-            layout.Controls.Add(buttonPanel, 0, 2);
-            layout.SetColumnSpan(buttonPanel, 2);
+            buttonPanel.WrapContents = false;
+            layout.Controls.Add(buttonPanel, 1, 2);
 
             DialogResult[] results = ResultsOf(buttons);
             for (int i = results.Length - 1; i >= 0; i--)

@@ -167,8 +167,11 @@ namespace GET.Tests.Frame
                 Reflect.Call(fw, "MenuCloseAllwindowsClicked", fw, EventArgs.Empty);
                 Assert.DoesNotContain(basket, WinLister.Forms);
 
-                List<string> asked = SignedIn.Answering(f => f.DialogResult = DialogResult.Yes, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
+                Button[] buttons = null;
+                List<string> asked = SignedIn.Answering(f => { buttons = SignedIn.All(f).OfType<Button>().ToArray(); f.DialogResult = DialogResult.Yes; }, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
                 Assert.Single(asked);
+                // Yes and No side by side, within the box
+                Assert.All(buttons, b => Assert.True(b.Top == buttons[0].Top && b.Left >= 0));
                 Assert.False(Messaging.UserConnected);
             });
         }
