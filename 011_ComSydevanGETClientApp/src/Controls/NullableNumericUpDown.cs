@@ -4,25 +4,30 @@ using System.Windows.Forms;
 namespace Com.Sydevan.GET.ClientApp.Controls
 {
     /// <summary>
-    /// A NumericUpDown whose value may be left blank: Value is then null. Setting null blanks the
-    /// box, and clearing the text makes it null.
+    /// A number box whose value may be left blank: Value is then null. Setting null blanks the
+    /// box, and clearing the text makes it null. It is no NumericUpDown, so that the factory's own
+    /// branches for it run (a blank box sends no condition).
     /// </summary>
-    public class NullableNumericUpDown : NumericUpDown
+    public class NullableNumericUpDown : UpDownBase
     {
-        private bool blank;
+        private decimal? value;
 
-        public new decimal? Value
+        public decimal Minimum { get; set; }
+        public decimal Maximum { get; set; } = 100;
+        public decimal Increment { get; set; } = 1;
+        public int DecimalPlaces { get; set; }
+        public event EventHandler ValueChanged;
+
+        public decimal? Value
         {
-            get { return blank ? (decimal?)null : base.Value; }
+            get { return value; }
             set
             {
-                bool wasBlank = blank;
-                blank = !value.HasValue;
-                if (value.HasValue)
-                    base.Value = Math.Max(Minimum, Math.Min(Maximum, value.Value));
+                decimal? old = this.value;
+                this.value = value.HasValue ? Math.Max(Minimum, Math.Min(Maximum, value.Value)) : value;
                 UpdateEditText();
-                if (wasBlank != blank)
-                    OnValueChanged(EventArgs.Empty);
+                if (old != this.value && ValueChanged != null)
+                    ValueChanged(this, EventArgs.Empty);
             }
         }
 
@@ -35,27 +40,34 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             set { TextAlign = value; }
         }
 
+        public override void UpButton() { Value = (value ?? Minimum) + Increment; }
+
+        public override void DownButton() { Value = (value ?? Minimum) - Increment; }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            base.OnLostFocus(e);
+            if (UserEdit)
+                ValidateEditText();
+        }
+
         protected override void ValidateEditText()
         {
+            decimal typed;
+            UserEdit = false;
             if (Text.Trim().Length == 0)
-            {
-                if (!blank)
-                {
-                    blank = true;
-                    OnValueChanged(EventArgs.Empty);
-                }
-                return;
-            }
-            blank = false;
-            base.ValidateEditText();
+                Value = null;
+            else if (decimal.TryParse(Text, out typed))
+                Value = typed;
+            else
+                UpdateEditText();
         }
 
         protected override void UpdateEditText()
         {
-            if (blank)
-                Text = string.Empty;
-            else
-                base.UpdateEditText();
+            ChangingText = true;
+            Text = value.HasValue ? value.Value.ToString("F" + DecimalPlaces) : string.Empty;
+            ChangingText = false;
         }
     }
 }

@@ -120,6 +120,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 					ManageMessagingError(result.Error, count);
 				if (count > 0)
 					_results.Add(result.Result, true);
+				RaiseFrameworkMessage(string.Format(_T("m_RecordsFound"), count));
 			};
 			bw.RunWorkerAsync(filter);
 		}

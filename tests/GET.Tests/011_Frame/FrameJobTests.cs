@@ -79,6 +79,7 @@ namespace GET.Tests.Frame
         {
             StartTests.SignedIn("alice", (fw, file) =>
             {
+                StartTests.OnScreen(fw);
                 ToolStripItemCollection entities = Field<ToolStripMenuItem>(fw, "menuEntitiesRoot").DropDownItems;
                 entities.OfType<ToolStripMenuItem>().Single(i => i.Name == "menuActivateExpert").PerformClick();
                 ToolStripItem first = entities.Cast<ToolStripItem>().First(i => i.Tag is UIMenu && i.Available);
@@ -102,7 +103,19 @@ namespace GET.Tests.Frame
                 }, () => typeof(Control).GetMethod("OnClick", Reflect.Any).Invoke(field, new object[] { EventArgs.Empty }));
                 Assert.Equal(picker.MaximumSize.Height, picker.Height);
                 Assert.Equal(TranslationDictionary.TranslateKey("m_property_NAME"), field.Text);
-                Assert.Single(SignedIn.All(window).OfType<ComboBox>());
+                ComboBox op = Assert.Single(SignedIn.All(window).OfType<ComboBox>());
+
+                // Name contains "Arbelo": the search writes its count in the status bar, as the standard search does
+                op.SelectedIndex = op.FindStringExact(TranslationDictionary.TranslateKey("m_operator_Contains"));
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Reflect.Any).Invoke(op, new object[] { EventArgs.Empty });
+                SignedIn.All(window).OfType<TextBox>().Single().Text = "Arbelo";
+                string found = string.Format(TranslationDictionary.TranslateKey("m_RecordsFound"), 1);
+                SignedIn.OnUIThread(() =>
+                {
+                    SignedIn.All(window).OfType<Button>().Single(b => b.Text == TranslationDictionary.TranslateKey("m_Search")).PerformClick();
+                    SignedIn.PumpUntil(() => Field<ToolStripItem>(fw, "stripStatus").Text == found);
+                });
+                Assert.Equal(found, Field<ToolStripItem>(fw, "stripStatus").Text);
             });
         }
 

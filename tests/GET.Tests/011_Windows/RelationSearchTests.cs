@@ -63,12 +63,18 @@ namespace GET.Tests.Windows
             window.Close();
 
             // the link's own form (UI.Filters.xml), as the window builds it, takes the share as a number within its type's
-            // bounds (0..1)
+            // bounds (0..1); Clear, or emptying the box, leaves it blank and the share out of the search
             Control form = (Control)Activator.CreateInstance(typeof(UIFormFilter).Assembly.GetType("Com.Sydevan.GET.ClientApp.Controls.DynamicFormPanel"),
                 new UIFormFilter(legal.Name, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "UI.Filters.xml")), false);
-            NumericUpDown share = SignedIn.All(form).OfType<NumericUpDown>().Single();
+            NullableNumericUpDown share = SignedIn.All(form).OfType<NullableNumericUpDown>().Single();
             share.Text = "5";
             Assert.Equal(1m, share.Value);
+            ((IFilterControl)form).Reset();
+            Assert.Equal("", share.Text);
+            Assert.True(((IFilterControl)form).Filter.IsEmpty);
+            share.Text = "0.5";
+            share.Text = "";
+            Assert.True(((IFilterControl)form).Filter.IsEmpty);
         }
 
         static void Set(RelationSearchWindow window, string field, BOFilter filter)
