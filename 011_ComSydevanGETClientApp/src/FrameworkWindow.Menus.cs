@@ -530,6 +530,7 @@ namespace Com.Sydevan.GET.ClientApp
             wnd.Origins = new BOList(((BONetwork<BOEntity>)conv.Network).InsideNodes.OfType<BONode<BOEntity>>()
                 .Select(n => (BO)n.Data).Where(bo => bo.TypeName == MessagingSettings.DefaultGroupEntityName));
             wnd.Show(frameworkDockPanel, DockState.Document);
+            wnd.SetDefaultKPIs(ClientSettings.DefaultKPIs);
         }
 
         private void conv_Fail(object sender, EventArgs e)

@@ -480,6 +480,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         /// </summary>
         private void OnKPIRemovedFromGraphWindow(object sender, KPIEventArgs e)
         {
+            this.RemoveTabPage(sender as GenericGraphWindow, e);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -9,6 +10,7 @@ using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.ClientApp;
 using Com.Sydevan.GET.ClientApp.Executors;
+using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends;
 using Com.Sydevan.GET.ClientApp.GoComponents;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoElements;
 using Com.Sydevan.GET.ClientApp.Windows;
@@ -19,6 +21,7 @@ using GoVisualLib.Classes;
 using Northwoods.Go;
 using Northwoods.Go.Layout;
 using GET.Tests.GETServer;
+using GET.Tests.Start;
 using GET.Tests.Windows;
 using Xunit;
 
@@ -81,15 +84,16 @@ namespace GET.Tests.ClientAppGraph
             Assert.Equal("20.00 %", ((GoText)go.Document.OfType<GoEdgeF>().Single().MidLabel).Text);
         }
 
-        /// <summary>Runs a task in a frame whose workers report back on this thread, as in the program.</summary>
+        /// <summary>Runs a task in the signed-in frame of the shipped settings, whose workers report back on this thread, as in the program.</summary>
         private static void InFrame(System.Action<FrameworkWindow> test)
         {
-            SignedIn.LoadWindowSettings();
-            SignedIn.OnUIThread(() =>
-            {
-                using (FrameworkWindow fw = new FrameworkWindow())
-                    test(fw);
-            });
+            StartTests.SignedIn("alice", (fw, file) => SignedIn.OnUIThread(() => test(fw)));
+        }
+
+        /// <summary>The colour a node's icon lights.</summary>
+        private static Color Lit(GoEntityNode node)
+        {
+            return ((Bitmap)node.Image.Image).GetPixel(8, 8);
         }
 
         [Fact]
@@ -98,17 +102,22 @@ namespace GET.Tests.ClientAppGraph
             InFrame(fw =>
             {
                 // Ilsa Mornay (6) directs Arbelo Trading (1), which Corvalen Holding (3) owns and which owns Dunmerit Supplies (4)
+                // (its layout is random, seeded once a run: this seed lays the companies out left of her)
+                typeof(VisualOperationForce).GetField("_seed", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 1);
                 Reflect.Call(fw, "ContextTaskAffinityGraph", "AG", new BOList(new BOEntity(BODictionary.GetEntityDef("Person"), 6)), null, fw.frameworkDockPanel);
                 GoView affinity = SignedIn.All(fw.frameworkDockPanel.Contents.OfType<AffinityViewWindow>().Single()).OfType<GoView>().Single();
                 Assert.Equal(new[] { "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies", "Ilsa Mornay" }, affinity.Document.OfType<GoNodeF>().SelectMany(n => n.m.listEntity).Select(e => e.DisplayName).OrderBy(n => n));
-                // its company nodes read their names, as the user's settings ask (Settings > General, by default)
+                // its company nodes read their names, as the user's settings ask (Settings > General, by default), whole on first view
                 Assert.Contains(affinity.Document.OfType<GoNodeF>(), n => n.Label.Text == "Corvalen Holding");
+                Assert.All(affinity.Document.OfType<GoNodeF>(), n => Assert.True(n.Label.Left >= affinity.DocPosition.X, n.Label.Text));
 
                 // the local view asks for the top access level, which alice has (FullAccess)
                 fw.ContextTaskLocalViewV2("LV", new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), "depth=2;maxnodes=100", fw.frameworkDockPanel);
                 SignedIn.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
                 Assert.Equal(new[] { "Arbelo Trading", "Bristane Works", "Corvalen Holding", "Dunmerit Supplies" },
                     fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+                // each lights the colour of its risk (the settings' KPI of companies), low, medium or high
+                Assert.Equal(3, fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(Lit).Distinct().Count());
             });
         }
 
@@ -122,6 +131,37 @@ namespace GET.Tests.ClientAppGraph
                 GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
                 Assert.Equal("Arbelo Group", graph.Text);
                 Assert.Equal(new[] { "Arbelo Group", "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, graph.View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
+                // the companies light their risks: Corvalen Holding's (medium) differs from the others' (high)
+                Assert.Equal(2, graph.View.Document.OfType<GoEntityNode>().Where(n => n.Entity.TypeName == "Company").Select(Lit).Distinct().Count());
+            });
+        }
+
+        [Fact]
+        public void TheExplorationGraphLightsScoresOnTheirTypesBoundsAndItsLegendKeepsAPagePerKPIOnApply()
+        {
+            InFrame(fw =>
+            {
+                // Arbelo Trading (1) is Harbour Renewal's (13, at 42) beneficiary and Track supply's (17, at 77) contractor; then come
+                // Corvalen Holding (3), Quay wall works (16, at 50) and Valley Rail Link (14, at 71)
+                Reflect.Call(fw, "ContextTaskExplorationGraph", "EG", new BOList(new BOEntity(BODictionary.GetEntityDef("Company"), 1)), "rel=Beneficiary+Contractor+ContractRequestor;depth=2", fw.frameworkDockPanel);
+                SignedIn.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
+                GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
+                // a score (high = risky) spans its type's bounds, 0 to 100: 50 lights their middle, yellow, whatever else is shown
+                Assert.Equal(Color.Yellow.ToArgb(), Lit(graph.View.Document.OfType<GoEntityNode>().Single(n => n.Entity.DisplayName == "Quay wall works")).ToArgb());
+                // its parameters, once shown, offer the relations of the types shown but the affinities, as the shipped settings ask
+                Reflect.Call(graph.ParametersPanel, "ExplorationGraphParametersControl_Load", null, System.EventArgs.Empty);
+                var offered = SignedIn.All(graph.ParametersPanel).OfType<ListBox>().Single().Items.Cast<Com.BelroNex.Elements.ComboBoxElement<BORelationDef>>().Select(i => i.Value.Name);
+                Assert.Contains("Beneficiary", offered);
+                Assert.DoesNotContain("AFFINITY", offered);
+
+                // applied again, Windows > Legends keeps a page per KPI (of companies, projects, contracts); the scores' bars run from 0 green to 100 red
+                GoView first = graph.View;
+                ((ToolStripButton)typeof(GenericGraphWindow).GetField("btnApply", Reflect.Any).GetValue(graph)).PerformClick();
+                SignedIn.PumpUntil(() => graph.View != first);
+                TabPage[] pages = SignedIn.All(fw.LegendWindow).OfType<TabControl>().Single().TabPages.Cast<TabPage>().ToArray();
+                Assert.Equal(3, pages.Length);
+                Assert.Equal(new[] { "0-100 Green-Red", "0-100 Green-Red" }, pages.OfType<GradientTabPage>().Select(p => (Com.BelroNex.GradientLegendControl)p.Controls["GradientBar"])
+                    .Select(b => string.Format("{0}-{1} {2}-{3}", b.LowerValue, b.UpperValue, b.StartColor.Name, b.EndColor.Name)));
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Com.Sydevan.GET.ClientApp.GoComponents.GoColors;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
@@ -29,8 +30,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 		}
 
 		/// <summary>
-		/// Bounds go to the bar before the colour manager is set, so the bar already holds them
-		/// when the manager setter runs.
+		/// Bounds go to the bar before the colour manager is set; the manager setter then gives
+		/// the bar the manager's own bounds and colours.
 		/// </summary>
 		public GradientTabPage(IColorManager mgr, float minVal, float maxVal) : this()
 		{
@@ -77,6 +78,12 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 
 		private void UpdateElements()
 		{
+			List<float> points = new List<float>(((GradientColorManager)mgr).Points);
+			GradientControl.LowerValue = points[0];
+			GradientControl.UpperValue = points[points.Count - 1];
+			GradientControl.StartColor = mgr[points[0]];
+			GradientControl.MiddleColor = mgr[(points[0] + points[points.Count - 1]) / 2];
+			GradientControl.EndColor = mgr[points[points.Count - 1]];
 		}
 		#endregion // Methods
 

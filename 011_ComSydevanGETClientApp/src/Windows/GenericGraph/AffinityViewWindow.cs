@@ -50,6 +50,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 this.view.EntityGraph = GraphConv.CpAffinity2MEntity(g);
                 this.view.RenderLayout();
                 this.view.ShowCompanyLabels = UserSettings.ShowCompanyNamesByDefault;
+                this.view.FitInWindow();
                 this.view.SetCenterNode(this.Entity);
             }
             catch (MessagingException ex)

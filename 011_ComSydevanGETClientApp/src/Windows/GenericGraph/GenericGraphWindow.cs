@@ -168,7 +168,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 this.split.Panel2.Controls.Remove(old);
                 old.Dispose();
             }
-            this.kpis.Clear();
+            this.RemoveAllKPIs();
         }
 
         /// <summary>
@@ -228,9 +228,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         }
 
         /// <summary>
-        /// Colours and labels the elements of a definition by a property, and adds its legend page.
-        /// Numbers take a gradient from their lowest to their highest value; other values take one
-        /// colour each.
+        /// Colours the elements of a definition by a property, and adds its legend page.
+        /// Numbers take a gradient over their type's bounds, or else from their lowest to their
+        /// highest value; other values take one colour each.
         /// </summary>
         public void ShowKPI(BODef def, BOPropertyDef pdef)
         {
@@ -246,7 +246,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             foreach (IEditableKPI k in elmts)
             {
                 k.UpdateKPIIcon(pdef, mgr);
-                k.UpdateKPILabel(pdef, this.Translator, Program.NumberFormat);
             }
             KPINodesEventArgs args = new KPINodesEventArgs(def, pdef, DisplayOptions.None, elmts);
             this.kpis[def] = args;
@@ -265,8 +264,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                 case BOBaseTypeEnum.Integer:
                 case BOBaseTypeEnum.Float:
                 case BOBaseTypeEnum.Money:
-                    float min = values.Count == 0 ? 0 : values.Min(v => Convert.ToSingle(v));
-                    float max = values.Count == 0 ? 1 : values.Max(v => Convert.ToSingle(v));
+                    float min = pdef.TypeDef.MinVal != null ? Convert.ToSingle(pdef.TypeDef.MinVal) : values.Count == 0 ? 0 : values.Min(v => Convert.ToSingle(v));
+                    float max = pdef.TypeDef.MaxVal != null ? Convert.ToSingle(pdef.TypeDef.MaxVal) : values.Count == 0 ? 1 : values.Max(v => Convert.ToSingle(v));
                     if (max <= min)
                     {
                         max = min + 1;
