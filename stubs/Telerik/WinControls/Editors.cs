@@ -577,7 +577,7 @@ namespace Telerik.WinControls.UI
             if (isNull)
             {
                 base.Format = DateTimePickerFormat.Custom;
-                CustomFormat = "'" + (nullText ?? "").Replace("'", "") + "'";
+                base.CustomFormat = "'" + (nullText ?? "").Replace("'", "") + "'";
             }
         }
 
@@ -586,7 +586,8 @@ namespace Telerik.WinControls.UI
         private DateTime? outside;
         private bool raising;
 
-        /// <summary>The date; one the inner picker cannot show (such as year 1, set before a date is chosen) is kept as it is.</summary>
+        /// <summary>The date; one the inner picker cannot show (such as year 1, set before a date is chosen) is kept as it is.
+        /// Any date set leaves the null state, the one held before too (the inner picker raises no change for it).</summary>
         public new DateTime Value
         {
             get { return outside ?? base.Value; }
@@ -595,6 +596,8 @@ namespace Telerik.WinControls.UI
                 if (value >= MinDate && value <= MaxDate)
                 {
                     outside = null;
+                    if (isNull && base.Value == value)
+                        OnValueChanged(EventArgs.Empty);
                     base.Value = value;
                 }
                 else if (outside != value)

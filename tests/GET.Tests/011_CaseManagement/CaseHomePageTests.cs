@@ -15,6 +15,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
+using Telerik.WinControls.UI;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 using ListItem = System.Web.UI.WebControls.ListItem;
@@ -80,12 +81,21 @@ namespace GET.Tests.CaseManagement
         {
             using (CaseManagementHomepageView view = new CaseManagementHomepageView())
             {
+                RadDateTimePicker from = (RadDateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single(), to = (RadDateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single();
+                Action enter = () => { from.Value = DateTime.Today.AddDays(-7); to.Value = DateTime.Today; };
+                enter(); // the dates of a search before
                 view.ResetView();
                 // as the home page searches again once a case window is closed (ShowCaseDetailWindow)
                 view.SetFilterFromSearchFields(true);
 
                 Assert.Null(view.CmFilter.DateFrom);
                 Assert.Null(view.CmFilter.DateTo);
+
+                // the same dates entered again: sent and shown
+                enter();
+                view.SetFilterFromSearchFields(true);
+                Assert.Equal(DateTime.Today, view.CmFilter.DateTo?.Date);
+                Assert.Equal("dd/MM/yyyy", ((DateTimePicker)to).CustomFormat); // the format it shows in, not the null text's
             }
         }
 
