@@ -8,6 +8,7 @@ using System.Text;
 using System.Xml;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
@@ -31,6 +32,12 @@ namespace GETServer
         // the values of the case lists' status filter (the client's CaseMgmtStateFilter) that a case in each state answers
         // to: a case not yet assigned is new (created) and submitted, work in progress is open or reopened
         static readonly int[][] Filters = { new int[0], new[] { 1, 0, 10 }, new[] { 2 }, new[] { 3, 12 }, new[] { 4, 12 }, new[] { 5 }, new[] { 6 }, new[] { 9 } };
+        // the entries of a case's history (the client's CmStatusChangeActionEnum) that each action of the home page's search
+        // (its CaseMgmtActionType, by number) finds: none, updated, any change of state, created, assigned, refused, closing
+        // proposed, white listed, black listed, reopened, cancelled, description changed, comment added, link added
+        static readonly string[] Searched = { "", "CaseUpdated", "CaseAccept CaseRefuse CaseAssign CaseCancel CaseReAssign CaseReopen ClosingProposal CaseDecline",
+            "CaseCreated", "CaseAssign CaseReAssign", "CaseRefuse", "ClosingProposal", "CaseWhiteList", "CaseBlackList", "CaseReopen", "CaseCancel",
+            "CaseDescriptionChanged", "CommentAdded", "LinkAdded" };
         // state action id, from state, action, to state
         static readonly int[,] Moves = { { 1, 1, 3, 2 }, { 2, 1, 4, 7 }, { 3, 2, 1, 3 }, { 4, 2, 2, 1 }, { 5, 2, 5, 2 }, { 6, 3, 7, 5 }, { 7, 3, 5, 2 },
             { 8, 4, 7, 5 }, { 9, 4, 5, 2 }, { 10, 5, 1, 6 }, { 11, 5, 8, 3 }, { 12, 6, 6, 4 }, { 13, 7, 6, 4 }, { 14, 0, 9, 1 } };
@@ -145,7 +152,8 @@ namespace GETServer
             return States[state];
         }
 
-        /// <summary>The cases a case-management filter selects (statuses, operating programmes, entity types, number, title, dates, people).</summary>
+        /// <summary>The cases a case-management filter selects (statuses, operating programmes, entity types, number, title, dates of
+        /// creation or of the action picked, people).</summary>
         public static IEnumerable<CmCase> Select(CaseMgmtFilter f)
         {
             IEnumerable<CmCase> q = Store.Cases;
@@ -161,10 +169,12 @@ namespace GETServer
                 q = q.Where(c => c.CaseId.ToString() == f.CaseId.Trim());
             if (!string.IsNullOrEmpty(f.CaseName))
                 q = q.Where(c => (c.LatestCaseInfo.CaseInfoTitle.DecodeFromBase64String() ?? "").IndexOf(f.CaseName, StringComparison.OrdinalIgnoreCase) >= 0);
-            if (f.DateFrom != null)
-                q = q.Where(c => c.CreatedDate >= f.DateFrom);
-            if (f.DateTo != null)
-                q = q.Where(c => c.CreatedDate < f.DateTo.Value.AddDays(1));
+            // the dates bound the case's creation, or the entries of its history that hold the action picked
+            Func<DateTimeOffset?, bool> within = d => (f.DateFrom == null || d >= f.DateFrom) && (f.DateTo == null || d < f.DateTo.Value.AddDays(1));
+            if (f.ActionType > 0 && f.ActionType != (int)CaseMgmtActionType.CaseCreated)
+                q = q.Where(c => Holds(c, Searched[f.ActionType.Value].Split(' '), within));
+            else
+                q = q.Where(c => within(c.CreatedDate));
             if (f.CaseCreatedBy != null && f.CaseCreatedBy.ID != null)
                 q = q.Where(c => c.CreatedBy.ID == f.CaseCreatedBy.ID);
             if (f.CaseUpdatedBy != null && f.CaseUpdatedBy.ID != null)
@@ -172,6 +182,17 @@ namespace GETServer
             if (f.CaseAssignedTo != null && f.CaseAssignedTo.ID != null)
                 q = q.Where(c => c.LatestCaseChange.AssignedUser != null && c.LatestCaseChange.AssignedUser.ID == f.CaseAssignedTo.ID);
             return q;
+        }
+
+        /// <summary>Whether the case's history holds one of the actions on a date within: its changes of state, its comments and
+        /// links (by the action a title names), as its history (GetAllCommentsAndLinksToDate) lists them.</summary>
+        static bool Holds(CmCase c, string[] actions, Func<DateTimeOffset?, bool> within)
+        {
+            Func<string, CmStatusChangeActionEnum, CmStatusChangeActionEnum> named = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? a : dflt; };
+            return History.Where(h => h.Key == c.CaseId).Select(h => new { a = named(HistoryActions[h.Value.StateAction.Action.ActionId.Value], 0), d = h.Value.CaseChangeDate })
+                .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
+                .Concat(c.CaseLinkList.Select(l => new { a = named(l.LinkTitle, CmStatusChangeActionEnum.LinkAdded), d = l.LinkDate }))
+                .Any(e => within(e.d) && actions.Any(n => named(n, 0) == e.a));
         }
 
         /// <summary>The target's value of a property, 0 when it has none.</summary>
