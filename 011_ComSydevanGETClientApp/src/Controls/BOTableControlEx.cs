@@ -265,7 +265,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 double v = Math.Max(0, Math.Min(1, normalizedValue.Value));
                 color = gradient.GetColor(reverse ? v : 1 - v);
             }
-            Rectangle cell = new Rectangle(Point.Empty, e.Cell.Bounds.Size);
+            Rectangle cell = e.Cell.Bounds;
             Rectangle bullet = new Rectangle(cell.Left + 2, cell.Top + (cell.Height - bulletWidth) / 2, bulletWidth, bulletWidth);
             SmoothingMode old = e.Graphics.SmoothingMode;
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;

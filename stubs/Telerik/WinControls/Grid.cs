@@ -325,7 +325,11 @@ namespace Telerik.WinControls.UI
             get { return grid.InnerRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow); }
         }
 
-        public int Count { get { return DataRows.Count(); } }
+        /// <summary>A bound grid keeps its data's rows while it has no columns (the DataGridView drops them until a column comes back).</summary>
+        public int Count
+        {
+            get { return grid.InnerColumns.Count == 0 && grid.DataSource != null && grid.BindingContext != null ? grid.BindingContext[grid.DataSource, grid.DataMember].Count : DataRows.Count(); }
+        }
         public GridViewRowInfo this[int index] { get { return GridViewRowInfo.Of(grid.InnerRows[index]); } }
 
         public IEnumerator<GridViewRowInfo> GetEnumerator() { return DataRows.Select(GridViewRowInfo.Of).ToList().GetEnumerator(); }

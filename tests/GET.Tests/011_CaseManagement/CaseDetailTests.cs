@@ -44,6 +44,20 @@ namespace GET.Tests.CaseManagement
             return view;
         }
 
+        /// <summary>The case lists' colour scale of the scores.</summary>
+        internal static readonly ColorGradient Scale = new ColorGradient(Color.Green, Color.Yellow, Color.Red);
+
+        /// <summary>The colour a grid draws in the middle of a cell's bullet (11 px wide, 2 px from the cell's left).</summary>
+        internal static int Bullet(RadGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            using (Bitmap drawn = new Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(drawn, new Rectangle(Point.Empty, drawn.Size));
+                return drawn.GetPixel(cell.X + 7, cell.Y + cell.Height / 2).ToArgb();
+            }
+        }
+
         [Fact]
         public void AContractsCaseShowsItsRiskEvolutionAndValidatesItsDescriptionAsTheWindowCloses()
         {
@@ -54,6 +68,8 @@ namespace GET.Tests.CaseManagement
                 {
                     // Quay wall works' overall alert (50), after the row's name, entity, type and case
                     Assert.Equal("50", view.CaseEntityRiskEvolutionTable.Rows[0][4]);
+                    // drawn in its cell as a bullet of the colour of 50 on the scale
+                    Assert.Equal(Scale.GetColor(0.5).ToArgb(), Bullet((RadGridView)view.Controls.Find("rgRiskEvolution", true).Single(), 4, 0));
                     // closing validates the field the user was in
                     Assert.True(view.ValidateChildren());
                 }

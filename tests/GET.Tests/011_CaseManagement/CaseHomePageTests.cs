@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp;
@@ -157,6 +159,33 @@ namespace GET.Tests.CaseManagement
                 SignedIn.PumpUntil(listed);
 
                 Assert.True(listed());
+            });
+        }
+
+        [Fact]
+        public void TheSearchByActionListsTheCasesCommentedWithinTheDatesWithTheirScoresAsBullets()
+        {
+            server.SignIn();
+            SignedIn.OnUIThread(() =>
+            {
+                DockPanel panel = new DockPanel();
+                using (SignedIn.OnScreen(panel, new Form { Size = new Size(1600, 1000) }))
+                {
+                    CaseManagementHomepageView view = Open(panel);
+                    DataTable before = view.CasesTable;
+                    // "Comment added" in November: case 1 was commented on the 3rd, case 2 never
+                    ((RadDropDownList)view.Controls.Find("radDropDownListActions", true).Single()).SelectedIndex = (int)CaseMgmtActionType.CommentAdded;
+                    ((RadDateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single()).Value = new DateTime(2026, 11, 1);
+                    ((RadDateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single()).Value = new DateTime(2026, 11, 30);
+                    view.SetFilterFromSearchFields(true);
+                    view.SearchView();
+                    SignedIn.PumpUntil(() => view.CasesTable != before && Loaded(view));
+
+                    Assert.Equal(new[] { 1 }, view.CasesTable.Rows.Cast<DataRow>().Select(r => (int)r["m_caseid"]));
+                    // Valley Rail Link's overall score (71), on its type's reversed scale
+                    RadGridView grid = (RadGridView)view.Controls.Find("rgCases", true).Single();
+                    Assert.Equal(CaseDetailTests.Scale.GetColor(0.71).ToArgb(), CaseDetailTests.Bullet(grid, grid.Columns["m_overallscore"].Index, 0));
+                }
             });
         }
 

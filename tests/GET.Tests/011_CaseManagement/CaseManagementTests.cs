@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
@@ -9,9 +10,12 @@ using Com.Sydevan.GET.BusinessLayer.Helpers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
+using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
+using Telerik.WinControls.UI;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -76,6 +80,30 @@ namespace GET.Tests.CaseManagement
             ICaseManagementValidator validator = new CaseManagementValidator();
             Assert.True(validator.IsCaseIdSearchValidInput(""));
             Assert.False(validator.IsFilterNameValidInput("my filter"));
+        }
+
+        [Fact]
+        public void TheStatisticsTenOldestCasesShowTheirScoresAsBullets()
+        {
+            server.SignIn();
+            Windows.SignedIn.LoadWindowSettings();
+            Windows.SignedIn.OnUIThread(() =>
+            {
+                DockPanel panel = new DockPanel();
+                using (Windows.SignedIn.OnScreen(panel, new Form { Size = new Size(3000, 1000) }))
+                {
+                    // as Case management > Statistics opens it (ShowCaseManagementStatisticsView)
+                    CaseManagementStatisticsView view = new CaseManagementStatisticsView();
+                    new CaseManagementStatisticsController(view);
+                    view.Show(panel);
+                    Windows.SignedIn.PumpUntil(() => view.OldestOutStandingCasesTable != null && CaseHomePageTests.Loaded(view));
+                    RadGridView oldest = (RadGridView)typeof(CaseManagementStatisticsView).GetField("rgTopTenOldest", Reflect.Any).GetValue(view);
+                    int row = oldest.Rows.Single(r => (int)r.Cells["m_caseid"].Value == 1).Index;
+
+                    // case 1's Valley Rail Link, its overall score (71) on its type's reversed scale
+                    Assert.Equal(CaseDetailTests.Scale.GetColor(0.71).ToArgb(), CaseDetailTests.Bullet(oldest, oldest.Columns["m_overallscore"].Index, row));
+                }
+            });
         }
 
         [Fact]

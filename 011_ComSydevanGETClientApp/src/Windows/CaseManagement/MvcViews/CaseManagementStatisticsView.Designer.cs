@@ -100,7 +100,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             this.splitPanel1.Controls.Add(this.radCollapsiblePanelSearchForCases);
             // oldest cases, users with most outstanding cases, totals per project and per contract
             this.radCollapsiblePanelTop10 = new RadCollapsiblePanel { Dock = DockStyle.Fill };
-            this.rgTopTenOldest = new RadGridView { Dock = DockStyle.Fill, ReadOnly = true };
+            this.rgTopTenOldest = new RadGridView { Dock = DockStyle.Fill, ReadOnly = true, EnableCustomDrawing = true };
             this.radCollapsiblePanelTop10.PanelContainer.Controls.Add(this.rgTopTenOldest);
             this.radCollapsiblePanelMostOutstanding = new RadCollapsiblePanel { Dock = DockStyle.Fill };
             this.rgUsersHavingMostOutstandingCases = new RadGridView { Dock = DockStyle.Fill, ReadOnly = true };

@@ -49,7 +49,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             this.btnSaveCaseDesc = new RadButton { Text = "m_save", Visible = false };
             this.rbCase01 = new RadButton { Visible = false };
             this.rbCase02 = new RadButton { Visible = false };
-            this.rgRiskEvolution = new RadGridView { Dock = DockStyle.Fill, Name = "rgRiskEvolution", ReadOnly = true };
+            this.rgRiskEvolution = new RadGridView { Dock = DockStyle.Fill, Name = "rgRiskEvolution", ReadOnly = true, EnableCustomDrawing = true };
             this.rgHistory = new RadGridView { Dock = DockStyle.Fill, Name = "rgHistory", ReadOnly = true };
             this.btnCancel = new Button { Dock = DockStyle.Right, Text = "m_close", Width = 100 };
             this.btnReport = new Button { Dock = DockStyle.Right, Text = "m_report", Width = 100 };
