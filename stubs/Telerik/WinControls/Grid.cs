@@ -763,9 +763,9 @@ namespace Telerik.WinControls.UI
                     e.CellStyle.BackColor = re.RowElement.BackColor;
             }
             CellFormatting?.Invoke(this, new CellFormattingEventArgs(cell));
-            if (cell.Text != text || !string.IsNullOrEmpty(col.FormatString))
+            if (cell.Text != text || !string.IsNullOrEmpty(col.FormatString) || !cell.DrawText)
             {
-                e.Value = cell.Text;
+                e.Value = cell.DrawText ? cell.Text : string.Empty;
                 e.FormattingApplied = true;
             }
             if (cell.Font != null) e.CellStyle.Font = cell.Font;
@@ -809,7 +809,15 @@ namespace Telerik.WinControls.UI
             if (cell.Children.Count > 0)
                 cell.PaintTree(e.Graphics);
             if (custom)
+            {
+                // the handlers paint in the cell's own coordinates, its origin at the cell's top left
+                System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+                e.Graphics.TranslateTransform(e.CellBounds.X, e.CellBounds.Y);
+                cell.Bounds = new Rectangle(Point.Empty, e.CellBounds.Size);
                 CellPaint(this, new GridViewCellPaintEventArgs(cell, e.Graphics));
+                cell.Bounds = e.CellBounds;
+                e.Graphics.Restore(state);
+            }
             e.Handled = true;
         }
 

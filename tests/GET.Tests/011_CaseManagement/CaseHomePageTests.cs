@@ -239,8 +239,9 @@ namespace GET.Tests.CaseManagement
                 DataGridView open = SignedIn.All(ec).OfType<DataGridView>().First();
                 Assert.Equal("Double invoicing", open.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["m_caseid"].Value == mine.CaseId).Cells["m_casetitle"].Value);
                 Assert.Equal("Case ID", open.Columns["m_caseid"].HeaderText);
-                // no list is headed by a raw column name (the case statistics' included)
-                Assert.All(SignedIn.All(ec).Concat(SignedIn.All(welcome)).OfType<DataGridView>().SelectMany(g => g.Columns.Cast<DataGridViewColumn>()), c => Assert.NotEqual(c.DataPropertyName, c.HeaderText));
+                // no list shows a column headed by a raw or untranslated name (the case statistics' included)
+                Assert.All(SignedIn.All(ec).Concat(SignedIn.All(welcome)).OfType<DataGridView>().SelectMany(g => g.Columns.Cast<DataGridViewColumn>()).Where(c => c.Visible),
+                    c => Assert.False(c.HeaderText == c.DataPropertyName || c.HeaderText.StartsWith("*"), c.HeaderText));
                 Reflect.Call(fw, "DisconnectUser");
             });
         }

@@ -210,7 +210,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific
 			return page;
 		}
 
-		/// <summary>A list of the welcome windows: read-only rows, the columns headed by their translated names.</summary>
+		/// <summary>A list of the welcome windows: read-only rows, the columns headed by their translated names; a column with
+		/// no translation is hidden, as on the case home page.</summary>
 		internal static DataGridView Grid()
 		{
 			DataGridView grid = new DataGridView
@@ -221,7 +222,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific
 			grid.DataBindingComplete += (s, e) =>
 			{
 				foreach (DataGridViewColumn column in grid.Columns)
+				{
 					column.HeaderText = TranslationDictionary.TranslateKey(column.DataPropertyName);
+					column.Visible = !column.HeaderText.StartsWith("*");
+				}
 			};
 			return grid;
 		}
