@@ -172,7 +172,10 @@ namespace GETServer
             // the dates bound the case's creation, or the entries of its history that hold the action picked
             Func<DateTimeOffset?, bool> within = d => (f.DateFrom == null || d >= f.DateFrom) && (f.DateTo == null || d < f.DateTo.Value.AddDays(1));
             if (f.ActionType > 0 && f.ActionType != (int)CaseMgmtActionType.CaseCreated)
-                q = q.Where(c => Holds(c, Searched[f.ActionType.Value].Split(' '), within));
+            {
+                CmStatusChangeActionEnum[] actions = Searched[f.ActionType.Value].Split(' ').Select(n => (CmStatusChangeActionEnum)Enum.Parse(typeof(CmStatusChangeActionEnum), n)).ToArray();
+                q = q.Where(c => Holds(c, actions, within));
+            }
             else
                 q = q.Where(c => within(c.CreatedDate));
             if (f.CaseCreatedBy != null && f.CaseCreatedBy.ID != null)
@@ -186,13 +189,13 @@ namespace GETServer
 
         /// <summary>Whether the case's history holds one of the actions on a date within: its changes of state, its comments and
         /// links (by the action a title names), as its history (GetAllCommentsAndLinksToDate) lists them.</summary>
-        static bool Holds(CmCase c, string[] actions, Func<DateTimeOffset?, bool> within)
+        static bool Holds(CmCase c, CmStatusChangeActionEnum[] actions, Func<DateTimeOffset?, bool> within)
         {
             Func<string, CmStatusChangeActionEnum, CmStatusChangeActionEnum> named = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? a : dflt; };
             return History.Where(h => h.Key == c.CaseId).Select(h => new { a = named(HistoryActions[h.Value.StateAction.Action.ActionId.Value], 0), d = h.Value.CaseChangeDate })
                 .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
                 .Concat(c.CaseLinkList.Select(l => new { a = named(l.LinkTitle, CmStatusChangeActionEnum.LinkAdded), d = l.LinkDate }))
-                .Any(e => within(e.d) && actions.Any(n => named(n, 0) == e.a));
+                .Any(e => within(e.d) && actions.Contains(e.a));
         }
 
         /// <summary>The target's value of a property, 0 when it has none.</summary>
