@@ -55,15 +55,15 @@ namespace Com.BelroNex.Helpers
                 points.Add(pts[i], cols[i]);
             }
 
-            // Zero elements gives an infinite delta but an empty palette, since the loop never
-            // runs; a negative count throws when the list is created.
-            float delta = 1.0f / (float)elements;
+            // One element takes the first stop, and zero elements give an empty palette, since
+            // the loop never runs; a negative count throws when the list is created.
+            float delta = elements > 1 ? 1.0f / (float)(elements - 1) : 0;
 
             colors = new List<Color>(elements);
             for (int i = 0; i < elements; i++)
             {
-                // Positions run from 0 up to 1 minus delta, so the last stop (1) itself is never
-                // sampled; with 4 elements the positions are 0, 0.25, 0.5 and 0.75.
+                // Positions run from 0 to 1, so the first and last colours are the first and last
+                // stops; with 5 elements the positions are 0, 0.25, 0.5, 0.75 and 1.
                 float pos = delta * (float)i;
                 float nearPos = 0;
 

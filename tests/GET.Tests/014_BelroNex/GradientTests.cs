@@ -11,13 +11,14 @@ namespace GET.Tests.BelroNex
         [Fact]
         public void PaletteInterpolatesBetweenItsStops()
         {
-            ColorGradientPalette palette = new ColorGradientPalette(new float[] { 0, 0.5f, 1f }, new[] { Color.Green, Color.Yellow, Color.Red }, 8);
-            // Samples 0, 0.125 ... 0.875; 0.125 is a quarter from green to yellow, 0.625 a quarter from yellow to red.
-            Assert.Equal(8, palette.Count);
+            ColorGradientPalette palette = new ColorGradientPalette(new float[] { 0, 0.5f, 1f }, new[] { Color.Green, Color.Yellow, Color.Red }, 5);
+            // Samples 0, 0.25 ... 1; 0.25 is halfway from green to yellow, 0.75 halfway from yellow to red, 1 the last stop.
+            Assert.Equal(5, palette.Count);
             Assert.Equal(Color.Green.ToArgb(), palette[0].ToArgb());
-            Assert.Equal(Color.FromArgb(63, 159, 0).ToArgb(), palette[1].ToArgb());
-            Assert.Equal(Color.FromArgb(255, 255, 0).ToArgb(), palette[4].ToArgb());
-            Assert.Equal(Color.FromArgb(255, 191, 0).ToArgb(), palette[5].ToArgb());
+            Assert.Equal(Color.FromArgb(127, 191, 0).ToArgb(), palette[1].ToArgb());
+            Assert.Equal(Color.FromArgb(255, 255, 0).ToArgb(), palette[2].ToArgb());
+            Assert.Equal(Color.FromArgb(255, 127, 0).ToArgb(), palette[3].ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), palette[4].ToArgb());
         }
 
         [Fact]
