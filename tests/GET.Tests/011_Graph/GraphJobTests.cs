@@ -9,6 +9,7 @@ using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.GraphStructure;
 using Com.Sydevan.GET.ClientApp;
+using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Executors;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends;
 using Com.Sydevan.GET.ClientApp.GoComponents;
@@ -35,35 +36,6 @@ namespace GET.Tests.ClientAppGraph
             server.SignIn();
             // the executors load the columns the user's settings name for each type
             SignedIn.LoadWindowSettings();
-        }
-
-        [Fact]
-        public void ExplorationLoadsTheSurroundingsAlongTheChosenRelationsAndConvertsThem()
-        {
-            // Arbelo Trading (1) is owned by Corvalen Holding (3), owns Dunmerit Supplies (4) and is a member of Arbelo Group (11),
-            // of which the legal links are walked
-            BOList items = new BOList(new BO[] { new BOEntity(BODictionary.GetEntityDef("Company"), 1) });
-            GraphConverter conv = new GraphConverter(null) { NodeConverter = new GETNodeConverter(), EdgeConverter = new GETEdgeConverter() };
-            using (ExplorationExecutor executor = new ExplorationExecutor(null, items, null, conv, "rel=Legal Link;depth=1", null, false))
-            {
-                // the parameters panel reads its label's translation
-                ExplorationGraphParametersControl panel = new ExplorationGraphParametersControl();
-                Reflect.Call(panel, "ExplorationGraphParametersControl_Load", null, System.EventArgs.Empty);
-                Assert.Equal("Append neighbors", panel.Controls.OfType<Label>().Single().Text);
-
-                DoWorkEventArgs args = new DoWorkEventArgs(null);
-                executor.BackgroundProcess(new BackgroundWorker { WorkerReportsProgress = true }, args);
-
-                // the executor's graph window put a Windows Forms context on this thread, which no message loop pumps here
-                SynchronizationContext.SetSynchronizationContext(null);
-                conv.Network = (BONetwork<BOEntity>)args.Result;
-                ManualResetEvent done = new ManualResetEvent(false);
-                conv.Done += (s, a) => done.Set();
-                conv.Fail += (s, a) => done.Set();
-                conv.ConvertAsync();
-                Assert.True(done.WaitOne(20000));
-                Assert.Null(conv.Error);
-            }
         }
 
         [Fact]
@@ -112,8 +84,10 @@ namespace GET.Tests.ClientAppGraph
                 SignedIn.PumpUntil(() => fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Any(w => w.View.Document.OfType<GoEntityNode>().Any()));
                 Assert.Equal(new[] { "Arbelo Trading", "Bristane Works", "Corvalen Holding", "Dunmerit Supplies" },
                     fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
-                // each lights the colour of its risk (the settings' KPI of companies), low, medium or high
-                Assert.Equal(3, fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().Select(Lit).Distinct().Count());
+                // each lights the colour of its risk (the settings' KPI of companies) in the order of its values: Arbelo Trading and
+                // Dunmerit Supplies high, red; Bristane Works low, green; Corvalen Holding medium, yellow
+                Assert.Equal(new[] { Color.Red, Color.Green, Color.Yellow, Color.Red }.Select(c => c.ToArgb()),
+                    fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single().View.Document.OfType<GoEntityNode>().OrderBy(n => n.Entity.DisplayName).Select(n => Lit(n).ToArgb()));
             });
         }
 
@@ -127,13 +101,19 @@ namespace GET.Tests.ClientAppGraph
                 GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
                 Assert.Equal("Arbelo Group", graph.Text);
                 Assert.Equal(new[] { "Arbelo Group", "Arbelo Trading", "Corvalen Holding", "Dunmerit Supplies" }, graph.View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName).OrderBy(n => n));
-                // the companies light their risks: Corvalen Holding's (medium) differs from the others' (high)
-                Assert.Equal(2, graph.View.Document.OfType<GoEntityNode>().Where(n => n.Entity.TypeName == "Company").Select(Lit).Distinct().Count());
+                // the companies light their risks as in every graph, though no company here is low: Arbelo Trading and Dunmerit
+                // Supplies high, red; Corvalen Holding medium, yellow
+                Assert.Equal(new[] { Color.Red, Color.Yellow, Color.Red }.Select(c => c.ToArgb()),
+                    graph.View.Document.OfType<GoEntityNode>().Where(n => n.Entity.TypeName == "Company").OrderBy(n => n.Entity.DisplayName).Select(n => Lit(n).ToArgb()));
+                // and Windows > Legends' Risk page gives every value its colour
+                ColorPicker[] rows = SignedIn.All(fw.LegendWindow).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Single().Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<ColorPicker>().ToArray();
+                Assert.Equal(new[] { "None", "Low", "Medium", "High" }, rows.Select(r => r.LabelText));
+                Assert.Equal(new[] { Color.LightGray, Color.Green, Color.Yellow, Color.Red }.Select(c => c.ToArgb()), rows.Select(r => r.SelectedColor.ToArgb()));
             });
         }
 
         [Fact]
-        public void TheExplorationGraphLightsScoresOnTheirTypesBoundsAndItsLegendKeepsAPagePerKPIOnApply()
+        public void TheExplorationGraphLightsScoresOnTheirTypesBoundsAndItsLegendKeepsAPagePerKPIOnApplyAndHistory()
         {
             InFrame(fw =>
             {
@@ -144,8 +124,10 @@ namespace GET.Tests.ClientAppGraph
                 GenericGraphWindow graph = fw.frameworkDockPanel.Contents.OfType<GenericGraphWindow>().Single();
                 // a score (high = risky) spans its type's bounds, 0 to 100: 50 lights their middle, yellow, whatever else is shown
                 Assert.Equal(Color.Yellow.ToArgb(), Lit(graph.View.Document.OfType<GoEntityNode>().Single(n => n.Entity.DisplayName == "Quay wall works")).ToArgb());
-                // its parameters, once shown, offer the relations of the types shown but the affinities, as the shipped settings ask
+                // its parameters, once shown, offer the relations of the types shown but the affinities, as the shipped settings ask,
+                // under their label's translation
                 Reflect.Call(graph.ParametersPanel, "ExplorationGraphParametersControl_Load", null, System.EventArgs.Empty);
+                Assert.Equal("Append neighbors", graph.ParametersPanel.Controls.OfType<Label>().Single().Text);
                 var offered = SignedIn.All(graph.ParametersPanel).OfType<ListBox>().Single().Items.Cast<Com.BelroNex.Elements.ComboBoxElement<BORelationDef>>().Select(i => i.Value.Name);
                 Assert.Contains("Beneficiary", offered);
                 Assert.DoesNotContain("AFFINITY", offered);
@@ -158,6 +140,15 @@ namespace GET.Tests.ClientAppGraph
                 Assert.Equal(3, pages.Length);
                 Assert.Equal(new[] { "0-100 Green-Red", "0-100 Green-Red" }, pages.OfType<GradientTabPage>().Select(p => (Com.BelroNex.GradientLegendControl)p.Controls["GradientBar"])
                     .Select(b => string.Format("{0}-{1} {2}-{3}", b.LowerValue, b.UpperValue, b.StartColor.Name, b.EndColor.Name)));
+
+                // History > first entry brings that graph back lit, with its legend pages: Arbelo Trading high, red; Corvalen
+                // Holding medium, yellow; Quay wall works at 50, yellow
+                GoView applied = graph.View;
+                graph.HistoryContextMenuStrip.Items[0].PerformClick();
+                SignedIn.PumpUntil(() => graph.View != applied);
+                Assert.Equal(new[] { Color.Red, Color.Yellow, Color.Yellow }.Select(c => c.ToArgb()), new[] { "Arbelo Trading", "Corvalen Holding", "Quay wall works" }
+                    .Select(name => Lit(graph.View.Document.OfType<GoEntityNode>().Single(n => n.Entity.DisplayName == name)).ToArgb()));
+                Assert.Equal(3, SignedIn.All(fw.LegendWindow).OfType<TabControl>().Single().TabPages.Count);
             });
         }
 

@@ -176,18 +176,18 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// </summary>
         public void ResetView()
         {
-            this.RemoveAllKPIs();
             this.ShowDocument(new GoDocument());
         }
 
         /// <summary>
-        /// Shows a document kept in the history.
+        /// Shows a document kept in the history, with the KPIs shown.
         /// </summary>
         public void UpdateDocumentFromHistory(GoDocument doc)
         {
-            this.RemoveAllKPIs();
+            Dictionary<BODef, BOPropertyDef> shown = this.kpis.ToDictionary(kv => kv.Key, kv => kv.Value.PropertyDefinition);
             this.ShowDocument(doc);
             this.Origins = this.executor == null ? this.origins : this.executor.Items;
+            this.SetDefaultKPIs(shown);
         }
 
         /// <summary>
@@ -230,7 +230,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// <summary>
         /// Colours the elements of a definition by a property, and adds its legend page.
         /// Numbers take a gradient over their type's bounds, or else from their lowest to their
-        /// highest value; other values take one colour each.
+        /// highest value; enumerations a gradient over all their values in their order; other
+        /// values take one colour each.
         /// </summary>
         public void ShowKPI(BODef def, BOPropertyDef pdef)
         {
@@ -274,6 +275,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                         ? new Color[] { Color.Green, Color.Yellow, Color.Red }
                         : new Color[] { Color.Red, Color.Yellow, Color.Green };
                     return new GradientColorManager(def, new float[] { min, (min + max) / 2, max }, colors, Color.LightGray);
+                case BOBaseTypeEnum.Enum:
+                    return new PaletteColorManager(def, pdef.TypeDef.Enumeration.Values.Select(v => (object)v.Value).Distinct(), PaletteColorManager.ColorMode.GradientBased, pdef.TypeDef.ReverseGradient);
                 default:
                     return new PaletteColorManager(def, values, PaletteColorManager.ColorMode.HSLBased);
             }
