@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -18,7 +17,6 @@ using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
 using Telerik.WinControls.UI;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace GET.Tests.CaseManagement
@@ -86,30 +84,6 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheStatisticsTenOldestCasesShowTheirScoresAsBullets()
-        {
-            server.SignIn();
-            Windows.SignedIn.LoadWindowSettings();
-            Windows.SignedIn.OnUIThread(() =>
-            {
-                DockPanel panel = new DockPanel();
-                using (Windows.SignedIn.OnScreen(panel, new Form { Size = new Size(3000, 1000) }))
-                {
-                    // as Case management > Statistics opens it (ShowCaseManagementStatisticsView)
-                    CaseManagementStatisticsView view = new CaseManagementStatisticsView();
-                    new CaseManagementStatisticsController(view);
-                    view.Show(panel);
-                    Windows.SignedIn.PumpUntil(() => view.OldestOutStandingCasesTable != null && CaseHomePageTests.Loaded(view));
-                    RadGridView oldest = (RadGridView)typeof(CaseManagementStatisticsView).GetField("rgTopTenOldest", Reflect.Any).GetValue(view);
-                    int row = oldest.Rows.Single(r => (int)r.Cells["m_caseid"].Value == 1).Index;
-
-                    // case 1's Valley Rail Link, its overall score (71) on its type's reversed scale
-                    Assert.Equal(CaseDetailTests.Scale.GetColor(0.71).ToArgb(), CaseDetailTests.Bullet(oldest, oldest.Columns["m_overallscore"].Index, row));
-                }
-            });
-        }
-
-        [Fact]
         public void AStatisticsAverageIsShownWithTheDecimalPlacesAsked()
         {
             // as the case statistics write the server's averages (fr-FR, one decimal place)
@@ -127,8 +101,13 @@ namespace GET.Tests.CaseManagement
                 {
                     Reflect.Call(fw, "menuCM_CaseList_Click", null, EventArgs.Empty);
                     CaseManagementStatisticsView view = fw.frameworkDockPanel.Contents.OfType<CaseManagementStatisticsView>().Single();
-                    SignedIn.PumpUntil(() => view.CaseEvolutionPerPeriodStatsTable != null && CaseHomePageTests.Loaded(view));
+                    SignedIn.PumpUntil(() => view.CaseEvolutionPerPeriodStatsTable != null && view.OldestOutStandingCasesTable != null && CaseHomePageTests.Loaded(view));
                     string[] shown = new[] { "radLabelTotalNewCases", "radLabelAverageAssignACase" }.Select(l => ((Control)typeof(CaseManagementStatisticsView).GetField(l, Reflect.Any).GetValue(view)).Text).ToArray();
+                    // among the ten oldest cases, case 1's Valley Rail Link: its overall score (71) a bullet on its type's reversed scale
+                    RadGridView oldest = (RadGridView)typeof(CaseManagementStatisticsView).GetField("rgTopTenOldest", Reflect.Any).GetValue(view);
+                    int row = oldest.Rows.Single(r => (int)r.Cells["m_caseid"].Value == 1).Index;
+                    oldest.PerformLayout(); // its columns filled to its width, as on screen
+                    Assert.Equal(CaseDetailTests.Scale.GetColor(0.71).ToArgb(), CaseDetailTests.Bullet(oldest, oldest.Columns["m_overallscore"].Index, row));
                     view.Close();
                     return shown;
                 };
