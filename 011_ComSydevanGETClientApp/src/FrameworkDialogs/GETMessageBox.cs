@@ -69,7 +69,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
                 button.Text = results[i].ToString();
                 button.DialogResult = results[i];
                 buttonPanel.Controls.Add(button);
-                if (i == 0) AcceptButton = button;
+                // the first button (Yes, OK) answers Enter and has the focus, as in a standard message box
+                if (i == 0) { AcceptButton = button; ActiveControl = button; }
                 if (results[i] == DialogResult.Cancel || results[i] == DialogResult.No || results.Length == 1) CancelButton = button;
             }
         }

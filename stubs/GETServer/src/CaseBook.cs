@@ -159,8 +159,9 @@ namespace GETServer
             IEnumerable<CmCase> q = Store.Cases;
             if (f == null)
                 return q;
+            // a case closed to the white or black list answers to its list's status as well as to closed
             if (f.StatusList != null && f.StatusList.Count > 0)
-                q = q.Where(c => Filters[StateOf(c)].Any(f.StatusList.Contains));
+                q = q.Where(c => Filters[StateOf(c)].Any(f.StatusList.Contains) || f.StatusList.Contains(ClosedTo(c) == "W" ? 7 : ClosedTo(c) == "B" ? 8 : -1));
             if (f.OpIdList != null && f.OpIdList.Count > 0)
                 q = q.Where(c => f.OpIdList.Contains(c.OpProgId));
             if (f.BoTypeNameList != null && f.BoTypeNameList.Count > 0)
@@ -195,7 +196,16 @@ namespace GETServer
             return History.Where(h => h.Key == c.CaseId).Select(h => new { a = named(HistoryActions[h.Value.StateAction.Action.ActionId.Value], 0), d = h.Value.CaseChangeDate })
                 .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
                 .Concat(c.CaseLinkList.Select(l => new { a = named(l.LinkTitle, CmStatusChangeActionEnum.LinkAdded), d = l.LinkDate }))
+                // a case closed to the white or black list was put on it the day it was closed
+                .Concat(History.Where(h => h.Key == c.CaseId && h.Value.StateAction.TargetState.StateId == 6)
+                    .Select(h => new { a = ClosedTo(c) == "W" ? CmStatusChangeActionEnum.CaseWhiteList : ClosedTo(c) == "B" ? CmStatusChangeActionEnum.CaseBlackList : 0, d = h.Value.CaseChangeDate }))
                 .Any(e => within(e.d) && actions.Contains(e.a));
+        }
+
+        /// <summary>The list a closed case was closed to: W (white), B (black), or none (null).</summary>
+        static string ClosedTo(CmCase c)
+        {
+            return StateOf(c) == 6 && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
         }
 
         /// <summary>The target's value of a property, 0 when it has none.</summary>

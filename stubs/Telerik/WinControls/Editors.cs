@@ -619,7 +619,7 @@ namespace Telerik.WinControls.UI
         public new string CustomFormat
         {
             get { return customFormat; }
-            set { customFormat = value; if (!isNull) base.CustomFormat = value; else base.CustomFormat = value; }
+            set { customFormat = value; if (!isNull) base.CustomFormat = value; }
         }
 
         protected override void OnValueChanged(EventArgs e)

@@ -52,6 +52,9 @@ namespace Telerik.WinControls.UI
             f.Location = new Point(wa.Right - size.Width - 8, wa.Bottom - size.Height - 8);
             if (ContentImage != null)
                 f.Controls.Add(new PictureBox { Image = ContentImage, SizeMode = PictureBoxSizeMode.Zoom, Dock = DockStyle.Left, Width = 48 });
+            // a borderless form shows no title: the caption heads the alert
+            if (!ShowCloseButton)
+                f.Controls.Add(new Label { Text = CaptionText, Dock = DockStyle.Top, Height = 22, Padding = new Padding(4, 4, 4, 0), Font = new Font(f.Font, FontStyle.Bold) });
             Label text = new Label { Text = ContentText, Dock = DockStyle.Fill, Padding = new Padding(4) };
             f.Controls.Add(text);
             text.BringToFront();
@@ -66,7 +69,9 @@ namespace Telerik.WinControls.UI
             if (AutoCloseDelay > 0)
             {
                 Timer t = new Timer { Interval = AutoCloseDelay * 1000 };
-                t.Tick += (s, e) => { t.Dispose(); f.Close(); };
+                // closed once it can be: Mono ignores Close() on a form that a modal box has disabled, so it is tried again
+                t.Tick += (s, e) => { t.Interval = 200; f.Close(); };
+                f.FormClosed += (s, e) => t.Dispose();
                 t.Start();
             }
             f.Show();

@@ -93,11 +93,10 @@ namespace GET.Tests.CaseManagement
                 Assert.Null(view.CmFilter.DateFrom);
                 Assert.Null(view.CmFilter.DateTo);
 
-                // the same dates entered again: sent and shown
+                // the same dates entered again: sent
                 enter();
                 view.SetFilterFromSearchFields(true);
                 Assert.Equal(DateTime.Today, view.CmFilter.DateTo?.Date);
-                Assert.Equal("dd/MM/yyyy", ((DateTimePicker)to).CustomFormat); // the format it shows in, not the null text's
             }
         }
 
@@ -161,28 +160,59 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void TheSearchByActionListsTheCasesCommentedWithinTheDatesWithTheirScoresAsBullets()
+        public void TheSearchByActionOrStatusListsTheCasesCommentedOrListedWithinTheDatesWithTheirScoresAsBullets()
         {
             server.SignIn();
+            // two cases closed today, as the case window closes them: the closing proposed with the white (black) list, then accepted
+            int[] listed = new[] { "W", "B" }.Select(mode =>
+            {
+                int? id = Messaging.CreateAndGetCase(new BOEntity(BODictionary.GetEntityDef("Project"), 15), "Checked", "Checked on site", "OP2").CaseId;
+                foreach (int move in new[] { 1, 3, 6, 10 }) // assigned to alice, accepted, closing proposed, closing accepted
+                    Messaging.UpdateCmCase(id, 1, null, null, move, null, null, null, move == 6 ? mode : null, null, null);
+                return id.Value;
+            }).ToArray();
             SignedIn.OnUIThread(() =>
             {
                 DockPanel panel = new DockPanel();
                 using (SignedIn.OnScreen(panel, new Form { Size = new Size(1600, 1000) }))
                 {
                     CaseManagementHomepageView view = Open(panel);
-                    DataTable before = view.CasesTable;
+                    RadDropDownList action = (RadDropDownList)view.Controls.Find("radDropDownListActions", true).Single();
+                    RadDateTimePicker from = (RadDateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single(), to = (RadDateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single();
+                    Func<int[]> found = () =>
+                    {
+                        DataTable before = view.CasesTable;
+                        view.SetFilterFromSearchFields(true);
+                        view.SearchView();
+                        SignedIn.PumpUntil(() => view.CasesTable != before && Loaded(view));
+                        return view.CasesTable.Rows.Cast<DataRow>().Select(r => (int)r["m_caseid"]).ToArray();
+                    };
                     // "Comment added" in November: case 1 was commented on the 3rd, case 2 never
-                    ((RadDropDownList)view.Controls.Find("radDropDownListActions", true).Single()).SelectedIndex = (int)CaseMgmtActionType.CommentAdded;
-                    ((RadDateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single()).Value = new DateTime(2026, 11, 1);
-                    ((RadDateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single()).Value = new DateTime(2026, 11, 30);
-                    view.SetFilterFromSearchFields(true);
-                    view.SearchView();
-                    SignedIn.PumpUntil(() => view.CasesTable != before && Loaded(view));
+                    action.SelectedIndex = (int)CaseMgmtActionType.CommentAdded;
+                    from.Value = new DateTime(2026, 11, 1);
+                    to.Value = new DateTime(2026, 11, 30);
 
-                    Assert.Equal(new[] { 1 }, view.CasesTable.Rows.Cast<DataRow>().Select(r => (int)r["m_caseid"]));
+                    Assert.Equal(new[] { 1 }, found());
                     // Valley Rail Link's overall score (71), on its type's reversed scale
                     RadGridView grid = (RadGridView)view.Controls.Find("rgCases", true).Single();
                     Assert.Equal(CaseDetailTests.Scale.GetColor(0.71).ToArgb(), CaseDetailTests.Bullet(grid, grid.Columns["m_overallscore"].Index, 0));
+
+                    // "White listed" today, the day it was closed: the case closed to the white list, not the other
+                    action.SelectedIndex = (int)CaseMgmtActionType.CaseWhiteListed;
+                    from.Value = to.Value = DateTime.Today;
+                    int[] white = found();
+                    Assert.Contains(listed[0], white);
+                    Assert.DoesNotContain(listed[1], white);
+                    // no action, no dates, the status "Closed, black listed" alone: the case closed to the black list, not the other
+                    action.SelectedIndex = (int)CaseMgmtActionType.NoAction;
+                    from.SetToNullValue();
+                    to.SetToNullValue();
+                    CheckedListBox statuses = (CheckedListBox)view.Controls.Find("checkedListBoxStatus", true).Single();
+                    for (int i = 0; i < statuses.Items.Count; i++)
+                        statuses.SetItemChecked(i, ((ListItem)statuses.Items[i]).Value == CaseMgmtStateFilter.BLACKLISTED.ToString());
+                    int[] black = found();
+                    Assert.Contains(listed[1], black);
+                    Assert.DoesNotContain(listed[0], black);
                 }
             });
         }

@@ -168,10 +168,17 @@ namespace GET.Tests.Frame
                 Assert.DoesNotContain(basket, WinLister.Forms);
 
                 Button[] buttons = null;
-                List<string> asked = SignedIn.Answering(f => { buttons = SignedIn.All(f).OfType<Button>().ToArray(); f.DialogResult = DialogResult.Yes; }, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
+                List<string> asked = SignedIn.Answering(f =>
+                {
+                    buttons = SignedIn.All(f).OfType<Button>().ToArray();
+                    // Enter, as the box takes the key: the button that has the focus answers
+                    Message enter = Message.Create(f.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Enter, IntPtr.Zero);
+                    f.PreProcessMessage(ref enter);
+                }, () => Reflect.Call(fw, "menuFileQuit_Click", null, EventArgs.Empty));
                 Assert.Single(asked);
                 // Yes and No side by side, within the box
                 Assert.All(buttons, b => Assert.True(b.Top == buttons[0].Top && b.Left >= 0));
+                // Enter answered Yes: the program quits, signing out
                 Assert.False(Messaging.UserConnected);
             });
         }

@@ -121,8 +121,14 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities
             // cancelled
             [Description("m_cancelled")]
             CANCELLED = 9,
+            // submitted
+            [Description("m_submitted")]
             SUBMITTED,
+            // rejected
+            [Description("m_rejected")]
             REJECTED,
+            // work in progress
+            [Description("m_workInProgress")]
             WORK_IN_PROGRESS,
             NEW = CREATED,
             REopened = REOPEN
