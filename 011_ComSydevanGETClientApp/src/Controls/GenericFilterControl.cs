@@ -418,7 +418,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                             // Decimals step by 0.01 with two places. Without type limits they take
                             // the full decimal range, while other numeric types fall back to the
                             // Int32 range.
-                            if (property.TypeDef.BaseType == BOBaseTypeEnum.Decimal)
+                            if (property.TypeDef.IsFloatingPoint)
                             {
                                 if (property.TypeDef.MinVal != null)
                                     (c as NumericUpDown).Minimum = Convert.ToDecimal(property.TypeDef.MinVal);
@@ -469,7 +469,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                             // Bounds come from the type, and from the user settings defaults when
                             // the type gives none. Non-decimal types step by whole units.
                             c = new InBetweenControl();
-                            if (property.TypeDef.BaseType == BOBaseTypeEnum.Decimal)
+                            if (property.TypeDef.IsFloatingPoint)
                             {
                                 if (property.TypeDef.MaxVal != null) (c as InBetweenControl).UpperLimit = Convert.ToDecimal(property.TypeDef.MaxVal);
                                 else (c as InBetweenControl).UpperLimit = UserSettings.DefaultMaxValue;

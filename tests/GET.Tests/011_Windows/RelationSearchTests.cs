@@ -45,6 +45,16 @@ namespace GET.Tests.Windows
             BORelationDef legal = BODictionary.GetRelationDef("Legal Link");
             RelationSearchWindow window = new RelationSearchWindow(legal, true);
             window.Show();
+
+            // the expert window's own link form takes the share (a Float from 0 to 1) with two decimals, stepping by 0.01
+            object expertForm = typeof(RelationSearchWindow).GetField("_relationPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+            NumericUpDown expertShare = (NumericUpDown)expertForm.GetType().GetMethod("CreateValueControl", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(expertForm, new object[] { legal.Properties["SHARE"], AtomicOperatorEnum.GreaterOrEqual });
+            expertShare.Value = 0.5m;
+            Assert.Equal("0.50", expertShare.Text);
+            expertShare.UpButton();
+            Assert.Equal(0.51m, expertShare.Value);
+
             Set(window, "_relationPanel", Where(legal, "SHARE", AtomicOperatorEnum.GreaterOrEqual, 0.2));
             Set(window, "_parentEntityPanel", Where(legal.SrcType, "COUNTRY", AtomicOperatorEnum.Equal, "AA"));
             Set(window, "_childentityPanel", Where(legal.DestType, "COUNTRY", AtomicOperatorEnum.Equal, "CC"));
