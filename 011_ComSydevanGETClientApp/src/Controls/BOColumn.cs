@@ -429,13 +429,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             switch (typedef.BaseType)
             {
                 case BOBaseTypeEnum.String:
-                case BOBaseTypeEnum.Picklist:
                     return obj[PropertyDef.Name];
 
                 // The formatted text is passed through the dictionary once more, so a formatted
-                // Boolean or Time value can be translated.
+                // Boolean, Time or enumeration value can be translated.
                 case BOBaseTypeEnum.Boolean:
                 case BOBaseTypeEnum.Time:
+                case BOBaseTypeEnum.Picklist:
                     return _T(typedef.FormatValue(obj[PropertyDef.Name], Program.NumberFormat));
 
                 case BOBaseTypeEnum.Integer:                    
@@ -601,7 +601,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             CustomControlDraw.DrawLED(e.Graphics, led, cellColor, true, BorderStyle.FixedSingle, outrange);
 
             // Don't show value String when the property type is boolean only show the colored ball in the middle
-            string s = propdef.TypeDef.BaseType == BOBaseTypeEnum.Boolean ? null : string.Format("{0}", obj[propdef]);
+            string s = propdef.TypeDef.BaseType == BOBaseTypeEnum.Boolean ? null : string.Format("{0}", e.FormattedValue);
             if (s != null)
             {
                 RectangleF textBounds = new RectangleF(e.CellBounds.X + 16, e.CellBounds.Y, e.CellBounds.Width - 15, e.CellBounds.Height);

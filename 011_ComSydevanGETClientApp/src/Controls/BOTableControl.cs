@@ -250,6 +250,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         public void FitColumns()
         {
             grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
+            // room for the alert light drawn before the value
+            foreach (DataGridViewColumn c in grid.Columns)
+                if (ActiveAlertColumn != null && ActiveAlertColumn.Equals(c.Tag as BOColumn))
+                    c.Width += 16;
         }
 
         /// <summary>
@@ -419,10 +423,18 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         private void OnCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || ActiveAlertColumn == null)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
-            if (!ActiveAlertColumn.Equals(grid.Columns[e.ColumnIndex].Tag as BOColumn))
+            // an entity without icon: an empty cell rather than the grid's error image
+            if (e.Value == null && grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            {
+                e.Paint(e.CellBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+                e.Handled = true;
+            }
+            if (ActiveAlertColumn == null || !ActiveAlertColumn.Equals(grid.Columns[e.ColumnIndex].Tag as BOColumn))
                 return;
+            // PaintAlert draws the whole cell; it gives a row without object back to the grid
+            e.Handled = true;
             BOColumn.PaintAlert(grid.Rows[e.RowIndex].Tag as BO, ActiveAlertColumn, new ColorGradient(UserSettings.GradientColorString), e);
         }
 

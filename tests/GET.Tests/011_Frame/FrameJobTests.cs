@@ -157,7 +157,12 @@ namespace GET.Tests.Frame
         [Fact]
         public void DirectListListsTheCompany()
         {
-            StartTests.SignedIn("alice", (fw, file) => Assert.Contains("Arbelo Trading", OnlyRow<EntityTableWindow>(fw, "DirectList")));
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                IEnumerable<string> arbelo = OnlyRow<EntityTableWindow>(fw, "DirectList");
+                Assert.Contains("Arbelo Trading", arbelo);
+                Assert.Contains("High", arbelo); // its RISK by the enumeration's name, in the user's default columns
+            });
         }
 
         [Fact]

@@ -1,13 +1,18 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Com.BelroNex;
+using Com.BelroNex.Helpers;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientComponents;
+using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Telerik.WinControls.UI;
@@ -30,6 +35,7 @@ namespace GET.Tests.Windows
         {
             server.SignIn();
             SignedIn.LoadWindowSettings();
+            TranslationDictionary.AppendXmlFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "BO.Dictionary.en.xml")); // the business dictionary, as the sign-in's worker loads it
             DashboardLoadError error;
             Assert.True(DashboardDescriptor.LoadDashboardDescriptors(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Dashboards.xml"), out error));
             return new DashboardWindow2(DashboardDescriptor.MenuDescriptors.Single(d => d.Name == name), null, null);
@@ -49,9 +55,53 @@ namespace GET.Tests.Windows
             DataGridView grid = SignedIn.All(window).OfType<DataGridView>().Single();
             string[] arbelo = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray())
                 .Single(cells => cells.Contains("Arbelo Trading"));
-            Assert.Contains("3", arbelo);
+            Assert.Contains("High", arbelo); // its RISK by the enumeration's name, as the business card shows it
             Assert.Contains("120", arbelo);
+
+            // the grid as drawn: the alert column (RISK, 1 to 3) lights each row along the user's gradient, its value beside
+            // the light, and the Icon column leaves a company without icon empty
+            Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, name))).Index;
+            Func<string, int> column = header => grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
+            ColorGradient gradient = new ColorGradient(UserSettings.GradientColorString);
+            using (Bitmap drawn = new Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(drawn, new Rectangle(Point.Empty, drawn.Size));
+                Rectangle high = grid.GetCellDisplayRectangle(column("Risk"), row("Arbelo Trading"), false);
+                Rectangle low = grid.GetCellDisplayRectangle(column("Risk"), row("Bristane Works"), false);
+                Assert.Equal(Light(gradient.GetColor(1)), drawn.GetPixel(high.X + 8, high.Y + (high.Height - 12) / 2 + 6).ToArgb());
+                Assert.Equal(Light(gradient.GetColor(0)), drawn.GetPixel(low.X + 8, low.Y + (low.Height - 12) / 2 + 6).ToArgb());
+                // "Medium" written whole beside the light
+                Rectangle medium = grid.GetCellDisplayRectangle(column("Risk"), row("Corvalen Holding"), false);
+                using (Bitmap text = new Bitmap(200, 40))
+                using (Graphics g = Graphics.FromImage(text))
+                {
+                    g.Clear(Color.White);
+                    g.DrawString("Medium", grid.DefaultCellStyle.Font, Brushes.Black, 0, 0);
+                    Assert.Equal(Ink(text, new Rectangle(0, 0, 200, 40)), Ink(drawn, new Rectangle(medium.X + 16, medium.Y, medium.Width - 16, medium.Height)));
+                }
+                Rectangle icon = grid.GetCellDisplayRectangle(column("Icon"), row("Bristane Works"), false);
+                Assert.DoesNotContain(from x in Enumerable.Range(icon.X, icon.Width) from y in Enumerable.Range(icon.Y, icon.Height) select drawn.GetPixel(x, y), p => p.R > 150 && p.G < 100 && p.B < 100);
+            }
             window.Dispose();
+        }
+
+        /// <summary>How wide the text drawn in this part of a picture is, from its first dark column to its last.</summary>
+        static int Ink(Bitmap drawn, Rectangle part)
+        {
+            int[] ink = Enumerable.Range(part.X, part.Width).Where(x => Enumerable.Range(part.Y, part.Height).Any(y => drawn.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+            return ink.Length == 0 ? 0 : ink.Max() - ink.Min() + 1;
+        }
+
+        /// <summary>The colour in the middle of a 12-pixel alert light of this colour, as the grid draws it.</summary>
+        static int Light(Color color)
+        {
+            using (Bitmap led = new Bitmap(12, 12))
+            using (Graphics g = Graphics.FromImage(led))
+            {
+                g.SmoothingMode = SmoothingMode.AntiAlias;
+                CustomControlDraw.DrawLED(g, new Rectangle(0, 0, 12, 12), color, true, BorderStyle.FixedSingle, false);
+                return led.GetPixel(6, 6).ToArgb();
+            }
         }
 
         [Fact]
