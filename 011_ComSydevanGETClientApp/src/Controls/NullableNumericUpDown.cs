@@ -40,9 +40,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             set { TextAlign = value; }
         }
 
-        public override void UpButton() { Value = (value ?? 0) + Increment; }
+        public override void UpButton() { if (UserEdit) ValidateEditText(); Value = (value ?? 0) + Increment; }
 
-        public override void DownButton() { Value = (value ?? 0) - Increment; }
+        public override void DownButton() { if (UserEdit) ValidateEditText(); Value = (value ?? 0) - Increment; }
 
         protected override void OnLostFocus(EventArgs e)
         {

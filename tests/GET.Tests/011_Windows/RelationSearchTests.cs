@@ -85,6 +85,10 @@ namespace GET.Tests.Windows
             share.Text = "0.5";
             share.Text = "";
             Assert.True(((IFilterControl)form).Filter.IsEmpty);
+            // 0.3 typed in the blank box, then its up arrow clicked without leaving it, steps from the typed 0.3
+            SignedIn.All(share).OfType<TextBox>().Single().Text = "0.3";
+            share.UpButton();
+            Assert.Equal(0.31m, share.Value);
         }
 
         static void Set(RelationSearchWindow window, string field, BOFilter filter)
