@@ -149,6 +149,22 @@ namespace GET.Tests.ClientAppGraph
                 Assert.Equal(new[] { Color.Red, Color.Yellow, Color.Yellow }.Select(c => c.ToArgb()), new[] { "Arbelo Trading", "Corvalen Holding", "Quay wall works" }
                     .Select(name => Lit(graph.View.Document.OfType<GoEntityNode>().Single(n => n.Entity.DisplayName == name)).ToArgb()));
                 Assert.Equal(3, SignedIn.All(fw.LegendWindow).OfType<TabControl>().Single().TabPages.Count);
+
+                // Legal links alone, applied, show the companies only; History > first entry then brings that graph back as above,
+                // its project and contracts lit too, with the same legend pages
+                System.Func<List<string>> shown = () => graph.View.Document.OfType<GoEntityNode>().Select(n => n.Entity.DisplayName + " " + Lit(n))
+                    .Concat(SignedIn.All(fw.LegendWindow).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Text)).ToList();
+                List<string> lit = shown();
+                ListBox relations = SignedIn.All(graph.ParametersPanel).OfType<ListBox>().Single();
+                relations.ClearSelected();
+                relations.SelectedItem = relations.Items.Cast<Com.BelroNex.Elements.ComboBoxElement<BORelationDef>>().Single(i => i.Value.Name == "Legal Link");
+                GoView back = graph.View;
+                ((ToolStripButton)typeof(GenericGraphWindow).GetField("btnApply", Reflect.Any).GetValue(graph)).PerformClick();
+                SignedIn.PumpUntil(() => graph.View != back);
+                GoView legal = graph.View;
+                graph.HistoryContextMenuStrip.Items[0].PerformClick();
+                SignedIn.PumpUntil(() => graph.View != legal);
+                Assert.Equal(lit, shown());
             });
         }
 

@@ -45,6 +45,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// </summary>
         private readonly Dictionary<BODef, KPINodesEventArgs> kpis = new Dictionary<BODef, KPINodesEventArgs>();
 
+        /// <summary>
+        /// The default KPI given for each definition, shown again on the graphs of the history.
+        /// </summary>
+        private readonly Dictionary<BODef, BOPropertyDef> defaultKPIs = new Dictionary<BODef, BOPropertyDef>();
+
         #endregion Fields
 
         #region Events
@@ -180,14 +185,17 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         }
 
         /// <summary>
-        /// Shows a document kept in the history, with the KPIs shown.
+        /// Shows a document kept in the history, with the KPIs shown and the default ones of the other definitions.
         /// </summary>
         public void UpdateDocumentFromHistory(GoDocument doc)
         {
             Dictionary<BODef, BOPropertyDef> shown = this.kpis.ToDictionary(kv => kv.Key, kv => kv.Value.PropertyDefinition);
             this.ShowDocument(doc);
             this.Origins = this.executor == null ? this.origins : this.executor.Items;
-            this.SetDefaultKPIs(shown);
+            foreach (BODef def in this.defaultKPIs.Keys.Union(shown.Keys))
+            {
+                this.ShowKPI(def, shown.ContainsKey(def) ? shown[def] : this.defaultKPIs[def]);
+            }
         }
 
         /// <summary>
@@ -223,6 +231,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             }
             foreach (KeyValuePair<BODef, BOPropertyDef> kv in props)
             {
+                this.defaultKPIs[kv.Key] = kv.Value;
                 this.ShowKPI(kv.Key, kv.Value);
             }
         }
