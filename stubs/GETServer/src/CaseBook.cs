@@ -193,7 +193,7 @@ namespace GETServer
         static bool Holds(CmCase c, CmStatusChangeActionEnum[] actions, Func<DateTimeOffset?, bool> within)
         {
             Func<string, CmStatusChangeActionEnum, CmStatusChangeActionEnum> named = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? a : dflt; };
-            string list = ClosedTo(c);
+            string list = c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
             CmStatusChangeActionEnum listed = list == "W" ? CmStatusChangeActionEnum.CaseWhiteList : list == "B" ? CmStatusChangeActionEnum.CaseBlackList : 0;
             return History.Where(h => h.Key == c.CaseId).Select(h => new { a = named(HistoryActions[h.Value.StateAction.Action.ActionId.Value], 0), d = h.Value.CaseChangeDate })
                 .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
