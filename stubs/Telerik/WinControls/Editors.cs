@@ -587,10 +587,11 @@ namespace Telerik.WinControls.UI
         private bool raising;
 
         /// <summary>The date; one the inner picker cannot show (such as year 1, set before a date is chosen) is kept as it is.
-        /// Any date set leaves the null state, the one held before too (the inner picker raises no change for it).</summary>
+        /// Any date set leaves the null state, the one held before too (the inner picker raises no change for it).
+        /// While set to none it is the control's NullDate, by default its default MinDate, year 1.</summary>
         public new DateTime Value
         {
-            get { return outside ?? base.Value; }
+            get { return isNull ? DateTime.MinValue : outside ?? base.Value; }
             set
             {
                 if (value >= MinDate && value <= MaxDate)
