@@ -161,7 +161,7 @@ namespace GETServer
                 return q;
             // a case closed to the white or black list answers to its list's status as well as to closed
             if (f.StatusList != null && f.StatusList.Count > 0)
-                q = q.Where(c => Filters[StateOf(c)].Any(f.StatusList.Contains) || f.StatusList.Contains(ClosedTo(c) == "W" ? 7 : ClosedTo(c) == "B" ? 8 : -1));
+                q = q.Where(c => Filters[StateOf(c)].Any(f.StatusList.Contains) || f.StatusList.Contains(ClosedTo(c)));
             if (f.OpIdList != null && f.OpIdList.Count > 0)
                 q = q.Where(c => f.OpIdList.Contains(c.OpProgId));
             if (f.BoTypeNameList != null && f.BoTypeNameList.Count > 0)
@@ -204,10 +204,11 @@ namespace GETServer
                 .Any(e => within(e.d) && actions.Contains(e.a));
         }
 
-        /// <summary>The list a closed case was closed to: W (white), B (black), or none (null).</summary>
-        static string ClosedTo(CmCase c)
+        /// <summary>The status of the list a closed case was closed to: 7 (white), 8 (black), or none (-1).</summary>
+        static int ClosedTo(CmCase c)
         {
-            return StateOf(c) == 6 && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
+            string list = StateOf(c) == 6 && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
+            return list == "W" ? 7 : list == "B" ? 8 : -1;
         }
 
         /// <summary>The target's value of a property, 0 when it has none.</summary>
