@@ -588,7 +588,7 @@ namespace Telerik.WinControls.UI
 
         /// <summary>The date; one the inner picker cannot show (such as year 1, set before a date is chosen) is kept as it is.
         /// Any date set leaves the null state, the one held before too (the inner picker raises no change for it).
-        /// While set to none it is the control's NullDate, by default its default MinDate, year 1.</summary>
+        /// While set to none it is year 1 (DateTime.MinValue), the control's default NullDate.</summary>
         public new DateTime Value
         {
             get { return isNull ? DateTime.MinValue : outside ?? base.Value; }
