@@ -429,7 +429,7 @@ namespace GETServer
                 DataTable t = CaseBook.Columns("StateTime", "m_newTotalCases:int", "m_newAvg:double", "m_reopenTotal:int", "m_reopenAvg:double", "m_closedTotal:int", "m_closedAvg:double",
                     "m_totalCancelled:int", "m_cancelledAvg:double", "m_totalClosedWhiteListed:int", "m_totalClosedBlackListed:int");
                 t.Rows.Add(count(new[] { 1, 2, 3 }), age(new[] { 1, 2, 3 }), count(new[] { 4 }), age(new[] { 4 }), count(new[] { 6 }), age(new[] { 6 }), count(new[] { 7 }), age(new[] { 7 }),
-                    all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "W"), all.Count(c => c.LatestBlackWhiteListedCase != null && c.LatestBlackWhiteListedCase.Mode == "B"));
+                    all.Count(c => CaseBook.ClosedTo(c) == 7), all.Count(c => CaseBook.ClosedTo(c) == 8));
                 return t;
             });
         }

@@ -205,7 +205,7 @@ namespace GETServer
         }
 
         /// <summary>The status of the list a closed case was closed to: 7 (white), 8 (black), or none (-1).</summary>
-        static int ClosedTo(CmCase c)
+        public static int ClosedTo(CmCase c)
         {
             string list = StateOf(c) == 6 && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
             return list == "W" ? 7 : list == "B" ? 8 : -1;
