@@ -185,16 +185,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         }
 
         /// <summary>
-        /// Shows a document kept in the history, with the KPIs shown and the default ones of the other definitions.
+        /// Shows a document kept in the history, with the default KPIs.
         /// </summary>
         public void UpdateDocumentFromHistory(GoDocument doc)
         {
-            Dictionary<BODef, BOPropertyDef> shown = this.kpis.ToDictionary(kv => kv.Key, kv => kv.Value.PropertyDefinition);
             this.ShowDocument(doc);
             this.Origins = this.executor == null ? this.origins : this.executor.Items;
-            foreach (BODef def in this.defaultKPIs.Keys.Union(shown.Keys))
+            foreach (KeyValuePair<BODef, BOPropertyDef> kv in this.defaultKPIs)
             {
-                this.ShowKPI(def, shown.ContainsKey(def) ? shown[def] : this.defaultKPIs[def]);
+                this.ShowKPI(kv.Key, kv.Value);
             }
         }
 
