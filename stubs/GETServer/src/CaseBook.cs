@@ -195,12 +195,12 @@ namespace GETServer
             Func<string, CmStatusChangeActionEnum, CmStatusChangeActionEnum> named = (title, dflt) => { CmStatusChangeActionEnum a; return Enum.TryParse(title, out a) ? a : dflt; };
             string list = c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
             CmStatusChangeActionEnum listed = list == "W" ? CmStatusChangeActionEnum.CaseWhiteList : list == "B" ? CmStatusChangeActionEnum.CaseBlackList : 0;
-            return History.Where(h => h.Key == c.CaseId).Select(h => new { a = named(HistoryActions[h.Value.StateAction.Action.ActionId.Value], 0), d = h.Value.CaseChangeDate })
+            List<CmCaseChange> changes = History.Where(h => h.Key == c.CaseId).Select(h => h.Value).ToList();
+            return changes.Select(h => new { a = named(HistoryActions[h.StateAction.Action.ActionId.Value], 0), d = h.CaseChangeDate })
                 .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
                 .Concat(c.CaseLinkList.Select(l => new { a = named(l.LinkTitle, CmStatusChangeActionEnum.LinkAdded), d = l.LinkDate }))
                 // a case closed to the white or black list was put on it the day it was closed
-                .Concat(History.Where(h => h.Key == c.CaseId && h.Value.StateAction.TargetState.StateId == 6)
-                    .Select(h => new { a = listed, d = h.Value.CaseChangeDate }))
+                .Concat(changes.Where(h => h.StateAction.TargetState.StateId == 6).Select(h => new { a = listed, d = h.CaseChangeDate }))
                 .Any(e => within(e.d) && actions.Contains(e.a));
         }
 
