@@ -30,7 +30,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             // search for cases
             this.radCollapsiblePanelSearchForCases = new RadCollapsiblePanel { Dock = DockStyle.Top, Height = 150 };
             this.radPanelSearchCases = new RadPanel { Dock = DockStyle.Fill };
-            this.opIdSelector = new OpIdSelector { Dock = DockStyle.Left, Width = 320 };
+            this.opIdSelector = new OpIdSelector { Dock = DockStyle.Left, Width = 320, ShowApplyResetButtons = false };
             this.label4 = new Label { Text = "m_dateFrom", AutoSize = true };
             this.radDateTimePickerFrom = new RadDateTimePicker { Width = 130 };
             this.label5 = new Label { Text = "m_dateTo", AutoSize = true };
