@@ -442,6 +442,9 @@ namespace Com.Sydevan.GET.AdminLayer
         {
             // The calling method is taken from inside this helper, so the stack walk still passes
             // through TraceLog frames before it finds the caller.
+            if (instance == null)
+                return;
+
             string log = BuildLogEntry(severity, message, FindCallingMethod());
 
             //check to see if the source exists
