@@ -185,6 +185,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 
                 // Moves to the next sibling. The loop ends at the first node that is not Modality.
                 reader.Read();
+                reader.MoveToContent();
             }
 
             // The data read so far stays in values even when this throws.
@@ -192,7 +193,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
                 throw new ArgumentException();
 
             if (!reader.IsEmptyElement)
-                reader.ReadEndElement(); // </Object>
+                reader.ReadEndElement(); // </Modalities>
             else
                 reader.Read();
         }
