@@ -252,11 +252,10 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
         {
             get
             {
-                // Only the first element decides the status, so a list starting with an entity is
-                // reported as not hybrid without comparing the other definitions. An empty list
+                // A single element list is not hybrid. An empty list
                 // counts as hybrid. Other lists compare definitions by Type.Name, not by
                 // reference.
-                if(this.Status == BOListTypeEnum.Entities) return false;
+                if(this.Count == 1) return false;
                 if(this.Status == BOListTypeEnum.Empty) return true;
                 
                 string firstName = this[0].Type.Name;
@@ -438,7 +437,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
                 {
                     // ContainsValue is checked first, so the indexer is read only for records that
                     // hold the property.
-                    return bo.ContainsValue(pdef) && bo[pdef] == value;
+                    return bo.ContainsValue(pdef) && object.Equals(bo[pdef], value);
                 }
             );
         }

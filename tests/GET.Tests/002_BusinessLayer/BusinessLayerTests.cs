@@ -90,6 +90,17 @@ namespace GET.Tests.BusinessLayer
         }
 
         [Fact]
+        public void ASelectionOfEntitiesOfTwoTypesIsHybridAndHasNoType()
+        {
+            var person = new BOEntityDef("Person", "$ID$", new BOPropertyDefList(), new BOKPICategory("root"), false, false);
+            var selection = new BOList(new BO[] { TestDictionary.NewCompany(1, "Acme", 1), new BOEntity(person, 2) });
+
+            Assert.True(selection.IsHybrid);
+            Assert.Null(selection.Type);
+            Assert.False(new BOList(new BO[] { TestDictionary.NewCompany(1, "Acme", 1), TestDictionary.NewCompany(2, "Zeta", 2) }).IsHybrid);
+        }
+
+        [Fact]
         public void AesEncryptionRoundTrips()
         {
             string text = string.Concat(Enumerable.Repeat("Société générale 42; ", 20));
