@@ -166,6 +166,13 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 				return;
 			}
 
+			// no bottom boundaries, we center at upper boundary
+			if (weightVar.TypeDef.MinVal == null)
+			{
+				weight = Math.Tanh(val.Value - (double)weightVar.TypeDef.MaxVal);
+				return;
+			}
+
 			// no top boundaries, we center at lower boundary
 			double min = (double)weightVar.TypeDef.MinVal;
 			if (weightVar.TypeDef.MaxVal == null)
