@@ -228,28 +228,41 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			// Read outer elements
 			reader.ReadStartElement("RelList");
 			
-			// Read Table 
-			reader.ReadStartElement("Table");
-			
 			// Read attributes
-			reader.MoveToAttribute("size");
-			reader.ReadAttributeValue();
+			reader.MoveToContent();
 			// The size attribute sets how many relation elements are read.
 			int sz = Int32.Parse(reader.GetAttribute("size"));
+
+			// Read Table 
+			bool isEmpty = reader.IsEmptyElement;
+			reader.ReadStartElement("Table");
+			XmlSerializer relSer = new XmlSerializer(typeof(BORelation));
 			for (int i = 0; i < sz; i++)
 			{
-				BORelation rel = (BORelation)reader.ReadElementContentAs(typeof(BORelation), null);
+				// A relation without properties is an empty element, which its ReadXml does not step past.
+				bool relIsEmpty = reader.IsEmptyElement;
+				BORelation rel = (BORelation)relSer.Deserialize(reader);
+				if (relIsEmpty) reader.Read();
 				Add(rel);
 			}
-			reader.ReadEndElement();
-
-			// Read entities 
-			reader.ReadStartElement("Entities");
+			if (!isEmpty) reader.ReadEndElement();
 
 			// Read attributes
-			reader.MoveToAttribute("size");
-			reader.ReadAttributeValue();
+			reader.MoveToContent();
 			sz = Int32.Parse(reader.GetAttribute("size"));
+
+			// Read entities 
+			isEmpty = reader.IsEmptyElement;
+			reader.ReadStartElement("Entities");
+			XmlSerializer entSer = new XmlSerializer(typeof(BOEntity));
+			for (int i = 0; i < sz; i++)
+			{
+				bool entIsEmpty = reader.IsEmptyElement;
+				entSer.Deserialize(reader);
+				if (entIsEmpty) reader.Read();
+			}
+			if (!isEmpty) reader.ReadEndElement(); // Entities
+			reader.ReadEndElement(); // RelList
 		}
 
 		public void WriteXml(System.Xml.XmlWriter writer)
@@ -261,8 +274,9 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			// write entities size attribute
 			writer.WriteAttributeString("size", Count.ToString());
 			// Write each relation
+			XmlSerializer relSer = new XmlSerializer(typeof(BORelation));
 			foreach (BORelation rel in this)
-				writer.WriteValue(rel);
+				relSer.Serialize(writer, rel);
 			// Terminate element
 			writer.WriteEndElement();
 			// Write entities
@@ -275,8 +289,9 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			// write entities size attribute
 			writer.WriteAttributeString("size", ents.Count.ToString());
 
+			XmlSerializer entSer = new XmlSerializer(typeof(BOEntity));
 			foreach (BOEntity ent in ents)
-				writer.WriteValue(ent);
+				entSer.Serialize(writer, ent);
 			// Terminate elements
 			writer.WriteEndElement(); // Entities
 			writer.WriteEndElement(); // RelList
