@@ -125,7 +125,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Comparers
 			{	// no relation defined, we are compeering the virtual ID field.
 				// Without a relation type this compares IDs directly: ascending puts the lower ID
 				// first, which is the reverse of BOComparer's ID order.
-				return ( direction == SortDirection.Ascending ? 1 : -1) * Math.Sign(y.ID - x.ID);
+				return ( direction == SortDirection.Ascending ? 1 : -1) * Math.Sign(x.ID - y.ID);
 			}
 
 			BO boX = null;
