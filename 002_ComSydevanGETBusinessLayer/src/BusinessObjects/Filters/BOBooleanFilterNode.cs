@@ -337,15 +337,14 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters{
             for (int i = 0; i < nodesStr.Length; i++)
             {
                 // A piece starting with "(" opens a nested group, and pieces are glued back with
-                // '/' until one ends with ")". For example, "a/(Or#b/c)/d" splits into a, (Or#b,
+                // '/' until its parentheses balance. For example, "a/(Or#b/c)/d" splits into a, (Or#b,
                 // c), d and is rejoined into a, (Or#b/c), d.
                 if (nodesStr[i].StartsWith("("))
                 {
                     string temp2 = nodesStr[i];
-                    // Stops at the first piece ending in ")". With deeper nesting such as
-                    // "(And#(Or#a/b)/c)", the rejoin stops after "(Or#a/b)", leaving the outer
-                    // group split apart.
-                    while (!temp2.EndsWith(")") && i + 1 < nodesStr.Length)
+                    // Stops once every opened parenthesis is closed, so deeper nesting such as
+                    // "(And#(Or#a/b)/c)" is rejoined as one group.
+                    while (ParenDepth(temp2) > 0 && i + 1 < nodesStr.Length)
                     {
                         i++;
                         temp2 += "/" + nodesStr[i];
@@ -400,6 +399,17 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters{
             return true;
         }
 
+
+        private static int ParenDepth(string s)
+        {
+            int depth = 0;
+            foreach (char c in s)
+            {
+                if (c == '(') depth++;
+                else if (c == ')') depth--;
+            }
+            return depth;
+        }
 
         /// <summary>
         /// Adds a subnode to the filter node
