@@ -90,6 +90,19 @@ namespace GET.Tests.BusinessLayer
         }
 
         [Fact]
+        public void ACopyOfAFilterKeepsItsSortsWithoutATopLimit()
+        {
+            var company = TestDictionary.Company;
+            var filter = new BOFilter(company);
+            filter.AddSort(company.Properties["Turnover"], SortDirection.Descending);
+
+            var copy = BOFilter.CreateCopy(filter);
+
+            Assert.Equal(new[] { "Turnover" }, copy.Sorts.Select(s => s.SortProperty.Name));
+            Assert.Equal(SortDirection.Descending, copy.Sorts.Single().SortDirection);
+        }
+
+        [Fact]
         public void ASelectionOfEntitiesOfTwoTypesIsHybridAndHasNoType()
         {
             var person = new BOEntityDef("Person", "$ID$", new BOPropertyDefList(), new BOKPICategory("root"), false, false);

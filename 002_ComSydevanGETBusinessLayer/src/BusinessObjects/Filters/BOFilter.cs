@@ -58,9 +58,11 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         public BOFilter(BODef type, int filterId = -1, string filterName = null)
             : this()
         {
-            // The filterId and filterName arguments are not stored, so FilterId stays -1.
+            // The filterId and filterName arguments are stored as FilterId and FilterName.
             _objtype = type;
             _cond = null;
+            this.filterId = filterId;
+            saveName = filterName;
         }
 
         public BOFilter(BODef type, BOFilterNode cond)
@@ -437,9 +439,13 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
                     return false;
                 }
 
-                // int.Parse and Enum.Parse throw on bad input here instead of making TryParse
-                // return false.
-                var top = int.Parse(pars[0]);
+                // A bad top count or sort direction makes TryParse return false.
+                int top;
+                if (!int.TryParse(pars[0], out top))
+                {
+                    filter = null;
+                    return false;
+                }
                 fil.TopRecords = top;
 
                 // sort
@@ -453,7 +459,12 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
                         return false;
                     }
 
-                    var sort = (SortDirection)Enum.Parse(typeof(SortDirection), pars[i++]);
+                    SortDirection sort;
+                    if (!Enum.TryParse(pars[i++], out sort))
+                    {
+                        filter = null;
+                        return false;
+                    }
                     fil.AddSort(pdef, sort);                    
                 }
 
@@ -866,15 +877,11 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
             else
                 copy.RootCondition = null;
             copy.TopRecords = original.TopRecords;
-            // Sorts are copied only when a top limit is set, so a copy of a sorted filter with no
-            // limit has no sorts.
-            if (copy.TopRecords != NOTOPRECORDS)
+            // Sorts are copied whether or not a top limit is set.
+            foreach (BOFilterSortCriterion crit in original.Sorts)
             {
-                foreach (BOFilterSortCriterion crit in original.Sorts)
-                {
-                    var newCrit = new BOFilterSortCriterion(crit.SortProperty, crit.SortDirection, null);
-                    copy.AddSort(newCrit);
-                }
+                var newCrit = new BOFilterSortCriterion(crit.SortProperty, crit.SortDirection, null);
+                copy.AddSort(newCrit);
             }
             // The copy shares the same status array with the original, so a change to an element
             // shows up in both.
