@@ -234,7 +234,11 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
 			}
 
 			if ( isEmpty )
+			{
+				reader.Read();
+				reader.MoveToContent();
 				return;
+			}
 
 			reader.Read();
 
@@ -344,11 +348,11 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
 
 		public override string ToString(ITranslator trans)
 		{
-			// SourceFilter and TargetFilter must both be set here, since each is dereferenced
-			// without a null check.
-			string left = string.Format("{0}: {1}",trans._T(string.Format("m_entity_{0}",this.SourceFilter.BOType.Name)),this.SourceFilter.ToString(trans));
+			// A side without a filter is described by the relation's own side type and an empty
+			// description.
+			string left = string.Format("{0}: {1}",trans._T(string.Format("m_entity_{0}",this.BOType.SrcType.Name)),this.SourceFilter != null ? this.SourceFilter.ToString(trans) : string.Empty);
 			string rel = string.Format("{0}: {1}",trans._T(string.Format("m_relation_{0}",this.BOType.Name)),base.ToString(trans));
-			string right = string.Format("{0}: {1}",trans._T(string.Format("m_entity_{0}",this.TargetFilter.BOType.Name)),this.TargetFilter.ToString(trans));
+			string right = string.Format("{0}: {1}",trans._T(string.Format("m_entity_{0}",this.BOType.DestType.Name)),this.TargetFilter != null ? this.TargetFilter.ToString(trans) : string.Empty);
 			return string.Join(" / ",new string[] {left,rel,right});
 		}
 
