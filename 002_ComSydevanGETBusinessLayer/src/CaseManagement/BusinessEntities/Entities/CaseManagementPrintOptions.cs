@@ -33,8 +33,6 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
             // dictionary unchanged.
             if (reader.IsStartElement(_startElemName))
             {
-                reader.ReadStartElement(_startElemName);
-
                 if (reader.HasAttributes)
                 {
                     attributes = new Dictionary<string, string>();
@@ -43,7 +41,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                     {
                         reader.MoveToAttribute(i1);
 
-                        string name = reader.GetAttribute(i1);
+                        string name = reader.Name;
 
                         string value = reader.Value.ToString(CultureInfo.InvariantCulture);
 
@@ -53,6 +51,8 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                     //move back
                     reader.MoveToElement();
                 }
+
+                reader.ReadStartElement(_startElemName);
 
                 // Child elements are read until the reader comes back to the closing tag of the
                 // root element. Each child's text is stored under its element name, and a repeated
