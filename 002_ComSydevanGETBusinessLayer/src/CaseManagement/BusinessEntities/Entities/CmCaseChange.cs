@@ -361,7 +361,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 StateId=Int32.Parse(reader.GetAttribute("StateId"));
             }
             // read element
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
 
             //<AssignedUser>
             if (reader.IsStartElement("AssignedUser"))
