@@ -211,12 +211,21 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
             }
             if (reader.GetAttribute("CommentDate") != null)
             {
-                // Only the CommentDate attribute is read here.
+                // The CommentDate attribute is preferred; the ModifiedDate attribute written by WriteXml is read otherwise.
                 CommentDate = CmHelper.XmlDeserialize<DateTimeOffset>(reader.GetAttribute("CommentDate").ToString());
+            }
+            else if (reader.GetAttribute("ModifiedDate") != null)
+            {
+                CommentDate = CmHelper.XmlDeserialize<DateTimeOffset>(reader.GetAttribute("ModifiedDate"));
             }
 
             // read element
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
 
             //<UserCommentInfo>
             if (reader.IsStartElement("UserCommentInfo"))
