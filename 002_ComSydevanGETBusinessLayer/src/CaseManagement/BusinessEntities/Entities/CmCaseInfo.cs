@@ -189,7 +189,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 this.CaseDate = CmHelper.XmlDeserialize<DateTimeOffset>(reader.GetAttribute("CaseDate").ToString());
             }
             // read element
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
 
             //<ModifiedBy>
             if (reader.IsStartElement("ModifiedBy"))
