@@ -212,7 +212,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
             }
             
             // read element
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
 
             //<ModifiedBy>
             if (reader.IsStartElement("ModifiedBy"))
