@@ -290,10 +290,11 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
             {
                 opIdList.ForEach(x =>
                     {
-                        // This takes the first group mapped to the operation id. If no group maps
-                        // to it, FirstOrDefault returns 0, which parses as group 0, so unmatched
-                        // ids end up under key 0. When several ids share a group, only the first
+                        // This takes the first group mapped to the operation id. Ids that no
+                        // group maps to are skipped. When several ids share a group, only the first
                         // one in the list is kept.
+                        if (!cmUserInfo.GroupOpIdDict.Keys.Any(y => cmUserInfo.GroupOpIdDict[y] == x))
+                            return;
                         var groupId = int.Parse(cmUserInfo.GroupOpIdDict.Keys.Where(y => cmUserInfo.GroupOpIdDict[y] == x).FirstOrDefault().ToString());
                         if (!matches.ContainsKey(groupId))
                             matches.Add(groupId, x);
