@@ -63,7 +63,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
 
             // Child elements must come in the order written: the detail list first, then
             // StateChangeUserInfo; an element out of order is not read.
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
             if (reader.IsStartElement("CmCaseStateChangeDetailList"))
             {
                 List<CmStateChangeDetail> lState = new List<CmStateChangeDetail>();
@@ -91,8 +96,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
                 userInfo.ReadXml(reader);
                 StateChangeUserInfo = userInfo;
             }
-            // Closes the reason element. An element with no children has no end tag to close here,
-            // so the reader must point at real content.
+            // Closes the reason element.
             reader.ReadEndElement();
         }
 
