@@ -47,6 +47,12 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities
 
         public void ReadXml(XmlReader reader)
         {
+            reader.MoveToContent();
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
             using (new XmlReaderWrapper(reader))
             {
                 // The loop stops on the wrapper's end tag because it has the same name; an item
