@@ -192,6 +192,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter
 
             // Child elements are checked in the same fixed order WriteXml uses; an element out of
             // that order is skipped and is not read.
+            bool isEmptyFilterElement = reader.IsEmptyElement;
             reader.ReadStartElement();
 
             if (reader.IsStartElement("CaseAssignedTo"))
@@ -219,6 +220,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter
             // items adds to them.
             if (reader.IsStartElement("OpIdList"))
             {
+                bool isEmptyOpIdList = reader.IsEmptyElement;
                 reader.ReadStartElement();
                 while (reader.IsStartElement("OpIdItem"))
                 {
@@ -226,7 +228,10 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter
                     OpIdList.Add(opId);
                     reader.ReadEndElement();
                 }
-                reader.ReadEndElement();
+                if (!isEmptyOpIdList)
+                {
+                    reader.ReadEndElement();
+                }
             }
 
             if (reader.IsStartElement("StatusList"))
@@ -271,11 +276,15 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter
                     OrderByTypeDict.Add(key, val);
                     
                 }
-                // No ReadEndElement closes the filter element itself here, so the caller has to
-                // consume it.
+                // This closes the OrderByTypeDict element; the filter element itself is closed
+                // below.
                 reader.ReadEndElement();
             }
 
+            if (!isEmptyFilterElement)
+            {
+                reader.ReadEndElement();
+            }
         }
 
 
