@@ -481,6 +481,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
             if (reader.IsStartElement("CaseComments"))
             {
                 List<CaseComment> tlist = new System.Collections.Generic.List<CaseComment>();
+                bool commentsEmpty = reader.IsEmptyElement;
                 reader.ReadStartElement();
                 while (reader.IsStartElement("CaseComment"))
                 {
@@ -488,7 +489,8 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                     tag.ReadXml(reader);
                     tlist.Add(tag);
                 }
-                reader.ReadEndElement();
+                if (!commentsEmpty)
+                    reader.ReadEndElement();
 
                 // Comments are replaced only when a CaseComments element is present; otherwise any
                 // existing list, possibly null, is kept.
@@ -528,17 +530,20 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                 {
                     // The initial-state BO is built as the same runtime type as the target BO, so
                     // TargetBO must be read before this element; without a target the inner XML is
-                    // skipped and InitBO stays null.
+                    // kept only as text and InitBO stays null.
                     BO bo = (BO)typeof(BO).Assembly.CreateInstance(targetBO.GetType().FullName);
-                    reader.ReadStartElement();
-                    bo.ReadXml(reader);
+                    initialstateXml = reader.ReadInnerXml();
+                    using (XmlReader stateReader = XmlReader.Create(new System.IO.StringReader(initialstateXml)))
+                    {
+                        stateReader.MoveToContent();
+                        bo.ReadXml(stateReader);
+                    }
                     initBO = bo;
-                    reader.ReadEndElement();
                 }
                 else
                 {
                     initBO = null;
-                    reader.ReadInnerXml();
+                    initialstateXml = reader.ReadInnerXml();
                 }
                 if (reader.IsEmptyElement)
                     reader.Read();
