@@ -117,14 +117,15 @@ set { title = value; }
             {
                 created = new DateTime(Int64.Parse(reader.GetAttribute("created")));
             }
+            bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement(); // Read <CaseComment>
-            if (reader.IsStartElement("Poster"))
+            if (!isEmpty && reader.IsStartElement("Poster"))
             {
                 var temp = new UserInfo();
                 temp.ReadXml(reader);
                 poster = temp;
             }
-            reader.Read(); // Read </CaseComment>
+            if (!isEmpty) reader.Read(); // Read </CaseComment>
         }
 
         public void WriteXml(XmlWriter writer)
