@@ -350,7 +350,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                 case CaseFilterType.ByGroup:
                 case CaseFilterType.ByGroupTree:
                     valueStr = reader.GetAttribute("FilterValue");
-                    this.filterValue = int.Parse(valueStr);
+                    this.filterValue = filterType == CaseFilterType.ByGroupTree ? (object)ParseIntList(valueStr) : int.Parse(valueStr);
                     break;
                 case CaseFilterType.ByBOidList:
                     valueStr = reader.GetAttribute("FilterValue");
@@ -364,7 +364,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                     this.filterValue = valueStr;
                     break;
             }
-            if (reader.IsEmptyElement)
+            if (filterType != CaseFilterType.ByBO && reader.IsEmptyElement)
             {
                 reader.Read();
             }
@@ -416,7 +416,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                         writer.WriteAttributeString("FilterValue", this.FilterValue.ToString());
                         break;
                     case CaseFilterType.ByBOidList:
-                        List<string> valuesStr = new List<string>(ValuesIntToString((List<int>)filterValue));
+                        List<string> valuesStr = new List<string>(ValuesIntToString(filterValue as List<int> ?? ParseIntList(filterValue.ToString())));
                         writer.WriteAttributeString("FilterValue",String.Join(",", valuesStr.ToArray()));
                         if (filterExtraValue != null)
                         {
@@ -428,7 +428,7 @@ namespace Com.Sydevan.GET.BusinessLayer.CaseManagement
                         }
                         break;
                     default:
-                        writer.WriteAttributeString("FilterValue", this.FilterValue.ToString());
+                        writer.WriteAttributeString("FilterValue", filterType == CaseFilterType.ByGroupTree ? ValueToString() : this.FilterValue.ToString());
                         break;
                 }
 
