@@ -96,9 +96,9 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Containers
             foreach (float single in array)
             {
                 float singl = (float) single;
-                // Round-trip precision for float is not guaranteed in .NET Framework 4.0, so the
-                // value read back can differ in its last digits.
-                singles.Add(singl.ToString(CultureInfo.InvariantCulture));
+                // Nine significant digits are always enough for a float to read back as the
+                // same value.
+                singles.Add(singl.ToString("G9", CultureInfo.InvariantCulture));
             }
             writer.WriteString(string.Join(";", singles.ToArray()));
         }
