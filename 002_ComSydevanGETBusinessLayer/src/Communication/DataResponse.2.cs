@@ -192,6 +192,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
                 if (!reader.IsEmptyElement)
                 {
                     XmlSerializer dsSerializer = new XmlSerializer(typeof(DataSet));
+                    reader.ReadStartElement();
                     this.ds = dsSerializer.Deserialize(reader) as DataSet;
                     if (reader.IsEmptyElement)
                         reader.Read();
