@@ -142,7 +142,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
                     TResult retVal;
                     try
                     {
-                        retVal = (TResult)Convert.ChangeType(o, typeof(TResult));
+                        retVal = typeof(TResult).IsEnum ? (TResult)Enum.Parse(typeof(TResult), o) : (TResult)Convert.ChangeType(o, typeof(TResult));
                     }
                     catch (InvalidCastException)
                     {
