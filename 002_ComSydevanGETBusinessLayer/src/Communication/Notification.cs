@@ -107,11 +107,22 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication
                 this.title = reader.ReadString();
                 reader.ReadEndElement();
             }
-            // read to text element
-            if (!reader.IsEmptyElement && (reader.Name == _xmlElementText))
+            else
             {
-                this.text = reader.ReadString();
-                reader.ReadEndElement();
+                reader.Read();
+            }
+            // read to text element
+            if (reader.Name == _xmlElementText)
+            {
+                if (!reader.IsEmptyElement)
+                {
+                    this.text = reader.ReadString();
+                    reader.ReadEndElement();
+                }
+                else
+                {
+                    reader.Read();
+                }
             }
             // end element
             reader.ReadEndElement();
