@@ -87,7 +87,9 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
             // Read the Cases table
             if(reader.IsStartElement("CasesTable"))
             {
+                reader.ReadStartElement();
                 this.CasesTable.ReadXml(reader);
+                reader.ReadEndElement();
             }
 
             // Read the list of Projects
@@ -95,14 +97,14 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
             {
                 List<BO> projectsList = new List<BO>();
 
+                bool isEmptyList = reader.IsEmptyElement;
                 reader.ReadStartElement();
 
                 while (reader.IsStartElement("BOelement"))
                 {
-                    reader.ReadStartElement();
-
-                    // Get the class name
-                    String projectClassName = reader.GetAttribute("type");
+                    // Each BOelement is the project itself, as WriteXml writes it; with no type
+                    // attribute it is read as an entity.
+                    String projectClassName = reader.GetAttribute("type") ?? typeof(BOEntity).FullName;
                     Type projectClassType = typeof(BO);
                     Type elementType = (projectClassName == null) ? null : projectClassType.Assembly.GetType(projectClassName);
                     if (elementType == null || elementType.IsAbstract || !projectClassType.IsAssignableFrom(elementType))
@@ -111,15 +113,14 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
                     BO project = (BO)Activator.CreateInstance(elementType);
                     project.ReadXml(reader);
                     projectsList.Add(project);
-
-                    reader.ReadEndElement();
                 }
 
-                reader.ReadEndElement();
+                if (!isEmptyList)
+                    reader.ReadEndElement();
                 this.ProjectsList.AddRange(projectsList);
             }
 
-            reader.ReadStartElement();
+            // The closing tag is left to the caller, DataResponse, which reads it.
         }
 
         /// <summary>
@@ -130,7 +131,9 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
             // Store the Cases table
             if (this.CasesTable!= null)
             {
-                this.CasesTable.WriteXml(writer);
+                writer.WriteStartElement("CasesTable");
+                this.CasesTable.WriteXml(writer, XmlWriteMode.WriteSchema);
+                writer.WriteEndElement();
             }
 
             // Store the projects list
