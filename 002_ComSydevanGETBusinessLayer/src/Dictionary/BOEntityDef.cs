@@ -75,7 +75,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
             if (_displayFields == null || _displayFields.Length == 0)
             {
                 string displayStr = DisplayField(propName);
-                result = DisplayFormatString.Contains(displayStr);
+                result = DisplayFormatString != null && DisplayFormatString.Contains(displayStr);
             }
             else
             {
@@ -183,6 +183,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
             StringBuilder sb = new StringBuilder(fmt, fmt.Length);
             int endIndex;
             string name;
+            int placeholderCount = fmt.Count(c => c == '$') / 2;
 
             int i = fmt.Length;
             while( i > 0 )
@@ -214,7 +215,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
                 // Drops the whole "$name$" including both '$' signs, e.g. "Name: $Code$" becomes
                 // "Name: {0}".
                 sb.Remove(i, (endIndex - i + 1));
-                sb.Insert(i, "{" + (attrs.Count - 1) + "}");
+                sb.Insert(i, "{" + (placeholderCount - attrs.Count) + "}");
             }
             _displayFmt = sb.ToString();
             // Fields were collected from the last placeholder back to the first; reversing lists
