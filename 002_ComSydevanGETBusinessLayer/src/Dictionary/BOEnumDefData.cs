@@ -322,6 +322,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
             // culture, so HasWeight stays false after reading.
             this.weight = double.Parse(reader.GetAttribute("weight"), CultureInfo.InvariantCulture);
             this.imgdata = reader.GetAttribute("imgdata");
+            reader.Skip();
         }
 
         /// <summary>
@@ -333,7 +334,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary
             writer.WriteAttributeString("value", this.value.ToString(CultureInfo.InvariantCulture));
             // The weight is always written, including the no-weight sentinel, unlike
             // BOEnumDef.WriteXml, which omits it.
-            writer.WriteAttributeString("weight", this.weight.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("weight", this.weight.ToString("R", CultureInfo.InvariantCulture));
             writer.WriteAttributeString("imgdata", this.imgdata);
         }
         #endregion
