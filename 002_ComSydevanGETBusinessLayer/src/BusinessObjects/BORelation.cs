@@ -150,7 +150,8 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 				return;
 			}
 
-			double? val = (double?)this[weightVar.Name];
+			object raw = this[weightVar.Name];
+			double? val = (raw == null) ? (double?)null : Convert.ToDouble(raw, CultureInfo.InvariantCulture);
 			if (val == null)
 			{
 				weight = Double.NaN;
@@ -169,12 +170,12 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			// no bottom boundaries, we center at upper boundary
 			if (weightVar.TypeDef.MinVal == null)
 			{
-				weight = Math.Tanh(val.Value - (double)weightVar.TypeDef.MaxVal);
+				weight = Math.Tanh(val.Value - Convert.ToDouble(weightVar.TypeDef.MaxVal, CultureInfo.InvariantCulture));
 				return;
 			}
 
 			// no top boundaries, we center at lower boundary
-			double min = (double)weightVar.TypeDef.MinVal;
+			double min = Convert.ToDouble(weightVar.TypeDef.MinVal, CultureInfo.InvariantCulture);
 			if (weightVar.TypeDef.MaxVal == null)
 			{
 				// Zero at the lower bound and rising toward 1; for example, min 2 and val 3 give
@@ -184,7 +185,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			}
 
 			// normal case, we center in the median position and are caped on both side
-			double max = (double)weightVar.TypeDef.MaxVal;
+			double max = Convert.ToDouble(weightVar.TypeDef.MaxVal, CultureInfo.InvariantCulture);
 			// Equal bounds would divide by zero, so the weight is fixed at 0.
 			if (min == max)
 			{

@@ -104,7 +104,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary {
 	    BOPropertyDef prop = Properties[varName];
 	    BOTypeDef type = prop.TypeDef;
 
-	    if (!typeof(double).IsAssignableFrom(type.BaseCsType))
+	    TypeCode code = Type.GetTypeCode(type.BaseCsType);
+	    if (code < TypeCode.SByte || code > TypeCode.Decimal || type.BaseCsType.IsEnum)
 		throw new Com.Sydevan.GET.Exceptions.BusinessLayerException(
 		    "Weight variable must be convertible to double");
 
