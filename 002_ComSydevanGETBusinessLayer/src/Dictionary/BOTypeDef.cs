@@ -436,7 +436,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary {
 		    break;
 
 		case BOBaseTypeEnum.DateTime:
-		    TimeSpan diff = (DateTime)v2 - (DateTime)v1;
+		    TimeSpan diff = (DateTime)v1 - (DateTime)v2;
 		    res = Math.Sign (diff.Ticks);
 		    break;
 
@@ -469,10 +469,10 @@ namespace Com.Sydevan.GET.BusinessLayer.Dictionary {
 		writer.WriteAttributeString (xmlAttrMask, this.Mask);
 
 	    if (this.MinVal != null)
-		writer.WriteAttributeString (xmlAttrMinVal, this.MinVal.ToString());
+		writer.WriteAttributeString (xmlAttrMinVal, Convert.ToString (this.MinVal, NumberFormatInfo.InvariantInfo));
 
 	    if (this.MaxVal != null)
-		writer.WriteAttributeString (xmlAttrMaxVal, this.MaxVal.ToString());
+		writer.WriteAttributeString (xmlAttrMaxVal, Convert.ToString (this.MaxVal, NumberFormatInfo.InvariantInfo));
 
 	    if (this._reftable != null)
 		writer.WriteAttributeString (xmlAttrReferenceTable, this._reftable);
