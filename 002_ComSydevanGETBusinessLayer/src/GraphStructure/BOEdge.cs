@@ -124,7 +124,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
 
         object INetEdge.Data
         {
-            get { return data; }
+            get { return data[0]; }
         }
 
         bool INetEdge.AddSubData(object data)
@@ -370,8 +370,8 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
         public void WriteXml(System.Xml.XmlWriter writer)
         {
             writer.WriteAttributeString(xmlAttrID, ID.ToString());
-            writer.WriteAttributeString(xmlAttrIDFrom, FromNode.ID.ToString());
-            writer.WriteAttributeString(xmlAttrIDTo, ToNode.ID.ToString());
+            writer.WriteAttributeString(xmlAttrIDFrom, FromID.ToString());
+            writer.WriteAttributeString(xmlAttrIDTo, ToID.ToString());
             writer.WriteAttributeString(xmlAttrDirect, isDirected.ToString());
             writer.WriteAttributeString(xmlAttrAttributes, attributes);
             writer.WriteAttributeString(xmlAttrSubData, HasSubData.ToString());
@@ -404,7 +404,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
             writer.WriteStartElement(type.Name);
             if (type.IsPrimitive || type == typeof(string))
             {
-                if (!Equals(default(TData), data))
+                if (data != null)
                     writer.WriteString(data.ToString());
             }
             else if (!Equals(default(TData), data) && data as IXmlSerializable != null)
