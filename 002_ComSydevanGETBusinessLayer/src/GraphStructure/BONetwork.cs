@@ -583,6 +583,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
             }
 
             towork.Clear();
+            this.insideNodes.Remove(node.ID);
         }
 
         /// <summary>
@@ -1003,6 +1004,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
                         string type = reader.GetAttribute("type");
                         INetNode netw = (INetNode)Assembly.GetAssembly(this.GetType()).CreateInstance(alltypes == null ? type : alltypes, false);
                         netw.ReadXml(reader);
+                        reader.ReadEndElement();
                         insideNodes.Add(netw.ID, netw);
                     }
                     else 
@@ -1194,9 +1196,9 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
         {
             // it works for now but if somewhere I got the idea to copy node or edge parent reference and hate me for it, refactor that
             Dictionary<int, INetNode> cloned = new Dictionary<int,INetNode>(this.AllEdgesCount);
-            // Every edge, both inside and transient, is cloned with both ends rebound to cloned
-            // nodes. The indexer throws KeyNotFoundException for a transient edge whose outer node
-            // is not in this network.
+            // Every edge, both inside and transient, is cloned with each end rebound to its cloned
+            // node when that node is in this network. The outer node of a transient edge is kept
+            // as it is.
             List<INetEdge> newtransient = new List<INetEdge>(this.InsideNodesCount);
 
             foreach (INetNode node in this.InsideNodes)
@@ -1210,8 +1212,8 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure
             foreach (INetEdge edge in this.AllEdges)
             {
                 newedge = edge.Clone() as INetEdge;
-                newedge.FromNode = cloned[newedge.FromID];
-                newedge.ToNode = cloned[newedge.ToID];
+                newedge.FromNode = cloned.ContainsKey(newedge.FromID) ? cloned[newedge.FromID] : edge.FromNode;
+                newedge.ToNode = cloned.ContainsKey(newedge.ToID) ? cloned[newedge.ToID] : edge.ToNode;
                 newtransient.Add(newedge);
             }
 
