@@ -127,6 +127,7 @@ namespace Com.Sydevan.GET.BusinessLayer.GraphStructure.Mining
             INetwork network = e.Argument as INetwork;
             BackgroundWorker worker = sender as BackgroundWorker;
             e.Result = ComputeMetric(worker, network);
+            e.Cancel = worker.CancellationPending;
         }
 
 
