@@ -175,6 +175,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
             // The count attribute, not the child elements, decides how many entries are read; a
             // missing or non-numeric count throws.
             int count = int.Parse(reader.GetAttribute("count"));
+            bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement("DataRights");
 
             if (count > 0)
@@ -192,7 +193,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                     reader.ReadEndElement();
                 }
             }
-            reader.ReadEndElement();
+            if (!isEmpty) reader.ReadEndElement();
         }
 
         public void WriteXml(System.Xml.XmlWriter writer)
