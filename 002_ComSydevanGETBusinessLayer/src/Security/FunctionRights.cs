@@ -90,6 +90,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
             { throw new ArgumentException(); }
 
             int count = int.Parse(reader.GetAttribute("count"));
+            bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement("FnRights");
 
             if (count > 0)
@@ -107,7 +108,8 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                     list.Add(fn, value);
                 }
             }
-            reader.ReadEndElement();
+            if (!isEmpty)
+            { reader.ReadEndElement(); }
         }
 
         public void WriteXml(XmlWriter writer)
