@@ -173,9 +173,12 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
             if (hasData != null)
             { bool.Parse(hasData); } // test read of bool for node standard conformity                            
             error = (AuthenticationFailErrorCodeEnum)(Enum.Parse(typeof(AuthenticationFailErrorCodeEnum), reader.GetAttribute(_xmlAttrErrorCode)));
+            bool isEmptyElement = reader.IsEmptyElement;
             // Every attribute must be read before this call, because it moves past the start
             // element.
             reader.ReadStartElement(_xmlElementName);
+            if (isEmptyElement)
+            { return; }
 
             // A profile must come before the Data element, matching the order WriteXml uses.
             if (reader.IsStartElement("UserProfile"))
