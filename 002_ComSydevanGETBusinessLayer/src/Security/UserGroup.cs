@@ -357,7 +357,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                 if (!string.IsNullOrEmpty(Tag))
                 { yield return Tag; }
 
-                foreach (UserGroup subgroup in ChildGroupsDeep)
+                foreach (UserGroup subgroup in ChildGroups)
                 {
                     foreach (string tag in subgroup.TagsDeep)
                     { yield return tag; }
@@ -497,7 +497,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                 else
                 { return internalUsers.Count; }
             }
-            protected set { internalUsers = new List<UserInfo>(value); }
+            protected set { base.UserCount = value; }
         }
         #endregion Public properties
 
