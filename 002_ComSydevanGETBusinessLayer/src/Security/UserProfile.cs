@@ -495,7 +495,10 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                     }
 
                     usrgrpInfo = grps.ToArray();
-                    reader.ReadEndElement();
+                    if (reader.IsEmptyElement)
+                        reader.Read();
+                    else
+                        reader.ReadEndElement();
                 }
                 else
                 {
@@ -504,6 +507,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                     UserGroupInfo ug = new UserGroup();
                     ug.ReadXml(reader);
                     grp.Add(ug);
+                    usrgrpInfo = grp.ToArray();
 
                     reader.ReadEndElement();
                 }
