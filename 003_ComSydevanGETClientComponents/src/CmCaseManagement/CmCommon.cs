@@ -339,7 +339,7 @@ namespace Com.Sydevan.GET.ClientComponents.CmCaseManagement
                             CmStatusChangeDetailsEnum fromEnumReader = new CmStatusChangeDetailsEnum();
                             CmStatusChangeDetailsEnum toEnumReader = new CmStatusChangeDetailsEnum();
                             string elementStatusFromValue = xmlReader.ReadElementString(CmStatusChangeDetailsEnum.CaseStatusFrom.ToString());
-                            bool blnReadFrom = Enum.TryParse<CmStatusChangeDetailsEnum>(strStatusFullXmlValue, true, out fromEnumReader);
+                            bool blnReadFrom = Enum.TryParse<CmStatusChangeDetailsEnum>(CmStatusChangeDetailsEnum.CaseStatusFrom.ToString(), true, out fromEnumReader);
                             string elementStatusToValue = xmlReader.ReadElementString(CmStatusChangeDetailsEnum.CaseStatusTo.ToString());
                             bool blnReadTo = Enum.TryParse<CmStatusChangeDetailsEnum>(CmStatusChangeDetailsEnum.CaseStatusTo.ToString(), true, out toEnumReader);
                             if (blnReadFrom && blnReadTo)
