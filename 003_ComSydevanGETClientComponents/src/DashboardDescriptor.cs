@@ -216,11 +216,19 @@ namespace Com.Sydevan.GET.ClientComponents
 		/// <returns></returns>
 		public IEnumerable<BOPropertyDef> GetDependencies(BOPropertyDef pdef)
 		{
+			if(dependencies == null)
+			{
+				return Enumerable.Empty<BOPropertyDef>();
+			}
 			return dependencies.GetDependencies(this.EntityFocus,pdef);
 		}
 		
 		public bool HasDependencies(BOPropertyDef pdef)
 		{
+			if(dependencies == null)
+			{
+				return false;
+			}
 			return dependencies.HasDependencies(this.EntityFocus,pdef);
 		}
 		
@@ -1072,16 +1080,15 @@ namespace Com.Sydevan.GET.ClientComponents
                 // The tag is built from the full prefixed name; CreateTag splits the prefix into a
                 // role.
                 BOColumnTag tag=this.CreateTag(bo,pname,isMini,order,access,false);
-				tag.GroupColor = groupClr;
                 // Create the linked alert.
                 BOColumnTag linktag = null;
-                // This check runs after GroupColor has been assigned, so a null tag throws before
-                // it is reached.
+                // This check runs before GroupColor is assigned, so a null tag is skipped.
                 if (tag == null) // basically creating a tag can’t fail today 
 				{
 					TraceLog.Append(Severity.WARNING,"Failed to create tag {0} for {1}",pname,bo);
                     continue;
 				}
+				tag.GroupColor = groupClr;
 					
 				if(string.IsNullOrEmpty(linked)==false)
 				{
@@ -1150,11 +1157,9 @@ namespace Com.Sydevan.GET.ClientComponents
                     // A prefix that is not a BORole name throws here. Names with more than one dot
                     // only use the first two parts.
                     role = (BORole)Enum.Parse(typeof(BORole), shortpair[0]);
-                    // The property is looked up on the opposite end from the role; "Source.X"
-                    // resolves X on the destination type. ParseAlertProperties validates the same
-                    // name on the source type, so both ends must define it for the tag to be
-                    // created.
-                    BODef entdef = role == BORole.Source ? (def as BORelationDef).DestType : (def as BORelationDef).SrcType;
+                    // The property is looked up on the end named by the role; "Source.X"
+                    // resolves X on the source type, as ParseAlertProperties validates it.
+                    BODef entdef = role == BORole.Source ? (def as BORelationDef).SrcType : (def as BORelationDef).DestType;
                     if (entdef.Properties.ContainsKey(shortpair[1]))
 		                pdef = entdef.Properties[shortpair[1]];
 	                else
