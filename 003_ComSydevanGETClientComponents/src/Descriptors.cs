@@ -66,6 +66,7 @@ namespace Com.Sydevan.GET.ClientComponents
 			this.isMin = isMin;
 			this.sortProperty = desc.SortProperty;
 			this.title = desc.Title;
+			this.TabName = desc.TabName;
 			this.sortMembers = desc.sortMembers;
 			parms = null;
 			// The parameters are cloned so that the min and max descriptors of a pair can be
