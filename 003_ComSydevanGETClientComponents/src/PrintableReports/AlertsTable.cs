@@ -297,16 +297,16 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                             {
                                 ArrayValuesNode aNode = arrayList[tableIndex];
                                 int nodeValuesIndex = 0;
+                                int rowCount = arrayList.Max(n => n.NodeValues.Length);
                                 // Walks the values row by row: tableIndex picks the column, and
                                 // nodeValuesIndex picks the position in every column's list. The
-                                // row count is taken from the first column's list length only, as
-                                // read before the loop. A shorter later column throws
-                                // IndexOutOfRange.
-                                while (tableIndex < arrayList.Count && nodeValuesIndex < aNode.NodeValues.Length)
+                                // row count is the longest column's list length, read before the
+                                // loop. A shorter column gets empty cells in its missing rows.
+                                while (tableIndex < arrayList.Count && nodeValuesIndex < rowCount)
                                 {
                                     aNode = arrayList[tableIndex];
 
-                                    colValueFormatted = AlertDetailsTools.GetSingleFormattedValue(aNode.NodeValues[nodeValuesIndex], aNode.NodeType);
+                                    colValueFormatted = nodeValuesIndex < aNode.NodeValues.Length ? AlertDetailsTools.GetSingleFormattedValue(aNode.NodeValues[nodeValuesIndex], aNode.NodeType) : string.Empty;
 
                                     double localSaveWitdh = textBoxAVal03.Width.Value;
                                     if (tableEntries.Length != 1)

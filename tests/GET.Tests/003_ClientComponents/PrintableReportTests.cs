@@ -83,6 +83,27 @@ namespace GET.Tests.ClientComponents
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void AnAlertsTableIsDrawnToItsLongestColumn()
+        {
+            var report = new Report();
+            report.Items.Add(new PageHeaderSection());
+            report.Items.Add(new PageFooterSection());
+            var panel = new Panel();
+            report.Items.Add(new DetailSection());
+            report.Items[2].Items.Add(panel);
+            TextBox[] t = Enumerable.Range(0, 18).Select(i => new TextBox()).ToArray();
+            double posy = 0;
+            // a short column first, then a longer one
+            new AlertsTable().BuildHtmlReportAlertDetailsWithTelerik("<Data version=\"2.0\"><Values><V n=\"Share\" mf=\"1\">half</V>" +
+                "<V n=\"Country\" mf=\"1\">FR;BE;LU</V></Values></Data>", new BOPropertyDef("Turnover", new BOTypeDef("Amount", BOBaseTypeEnum.Float)),
+                panel, t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11], t[12], t[13], t[14], t[15], t[16], t[17], new Shape(), ref posy);
+
+            List<string> drawn = panel.Items.OfType<TextBox>().Select(x => x.Value).ToList();
+            Assert.Contains("half", drawn);
+            Assert.Contains("LU", drawn);
+        }
     }
 
     [Collection("GETServer")]
