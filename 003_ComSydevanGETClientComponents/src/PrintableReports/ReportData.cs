@@ -148,6 +148,7 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                     itemDataColumns.Add(item.DisplayName);
                 }
 
+                if (item != null)
                 foreach (string strProperty in item.Properties.Keys)
                 {
                     BOPropertyDef prop = item.Type.Properties[strProperty];
