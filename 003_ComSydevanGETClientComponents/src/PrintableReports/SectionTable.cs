@@ -477,12 +477,12 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                                 }
                             }
 
-                            if (caseInfo.LatestCaseChange != null && caseInfo.LatestBlackWhiteListedCase != null && !string.IsNullOrEmpty(caseInfo.LatestBlackWhiteListedCase.Mode))
+                            if (caseInfo.LatestCaseChange != null && caseInfo.LatestCaseChange.StateAction != null && caseInfo.LatestCaseChange.StateAction.CurrentState != null && caseInfo.LatestBlackWhiteListedCase != null && !string.IsNullOrEmpty(caseInfo.LatestBlackWhiteListedCase.Mode))
                             {
                                 CmStatusEnum listMode = default(CmStatusEnum);
                                 // The list mode line is drawn only for a closed case whose list
                                 // mode parses to a non-default CmStatusEnum value. This reads
-                                // StateAction.CurrentState without the null checks used above.
+                                // StateAction.CurrentState once it is known to be present.
                                 if (caseInfo.LatestCaseChange.StateAction.CurrentState.Name.ToString().ToLower().Equals(CmStatusEnum.Closed.ToString().ToLower()) && Enum.TryParse(caseInfo.LatestBlackWhiteListedCase.Mode, true, out listMode) && listMode != default(CmStatusEnum))
                                 {
                                     // Resizes the left value template although the line is drawn
