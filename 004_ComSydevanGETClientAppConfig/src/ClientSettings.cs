@@ -1133,9 +1133,9 @@ namespace Com.Sydevan.GET.ClientApp.Config
 
 				//Non rooted path
 				if (IsPortableInstall)
-					return CreateIfNotExists(Path.Combine(LocalAppPath, path));
-				else
 					return Path.Combine(ApplicationPath, path);
+				else
+					return CreateIfNotExists(Path.Combine(LocalAppPath, path));
 			}
 		}
 
@@ -1173,7 +1173,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 			}
 			else
 			{
-				return "file://" + ConfigurationPath + html;
+				return ConfigurationPath + html;
 			}
 		}
 

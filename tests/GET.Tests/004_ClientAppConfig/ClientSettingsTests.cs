@@ -34,6 +34,25 @@ namespace GET.Tests.ClientAppConfig
         }
 
         [Fact]
+        public void WithRemoteConfigurationFilesTheIntroPageIsAskedOfTheServer()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "ClientSettings.xml");
+            File.WriteAllText(file, "<Settings><Section name=\"Connection\"><Value key=\"ServerURL\">myhost/GET/</Value></Section>" +
+                "<Section name=\"Files\"><Value key=\"Location\">RemoteHTTP</Value></Section></Settings>");
+            try
+            {
+                ClientSettings.Load(file, dir, dir, dir);
+                Assert.Equal("http://myhost:80/GET/config/introEN.html", ClientSettings.GetIntroHTMLFileName("EN"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void AMissingOrBrokenSettingsFileRaisesSettingsExceptionAndNoFileGivesTheDefaults()
         {
             string file = Path.GetTempFileName();
