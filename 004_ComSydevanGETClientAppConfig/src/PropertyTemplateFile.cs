@@ -213,7 +213,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
         /// <returns>List of property definitions or empty list</returns>
         public IEnumerable<BOPropertyDef> GetPropertiesFor(BODef def, string template)
         {
-            XmlNode root = doc.SelectSingleNode(string.Format("/templates/bo[@name='{0}']/template[@name='{1}']", def.Name, template));
+            XmlNode root = doc.SelectSingleNode(string.Format("/templates/bo[@name='{0}']/template[@name={1}]", def.Name, XPathLiteral(template)));
             // Nodes are collected first and removed after the loop, because removing children
             // while enumerating ChildNodes would disturb the iteration.
             List<XmlNode> erasenodes = new List<XmlNode>();
@@ -260,7 +260,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
             if (root == null)
                 root = CreateBODefNode(def);
 
-            XmlNode tempRoot = root.SelectSingleNode(string.Format("template[@name='{0}']", template));
+            XmlNode tempRoot = root.SelectSingleNode(string.Format("template[@name={0}]", XPathLiteral(template)));
             if (tempRoot == null)
                 tempRoot = CreateTemplateNode(root, template);
 
@@ -308,11 +308,19 @@ namespace Com.Sydevan.GET.ClientApp.Config
             return boroot;
         }
 
+        private static string XPathLiteral(string value)
+        {
+            if (value == null) value = string.Empty;
+            if (value.IndexOf('\'') < 0) return "'" + value + "'";
+            if (value.IndexOf('"') < 0) return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
+        }
+
         public bool DeletePropertiesFor(BODef def, string name)
         {
             // This formats def itself rather than def.Name, so the match depends on what
             // BODef.ToString returns.
-            XmlNode temproot = doc.SelectSingleNode(string.Format("/templates/bo[@name='{0}']/template[@name='{1}']", def, name));
+            XmlNode temproot = doc.SelectSingleNode(string.Format("/templates/bo[@name='{0}']/template[@name={1}]", def, XPathLiteral(name)));
             if (temproot != null)
             {
                 XmlNode root = temproot.ParentNode;
