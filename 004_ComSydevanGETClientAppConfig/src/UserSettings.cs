@@ -672,9 +672,10 @@ namespace Com.Sydevan.GET.ClientApp.Config
 
         // Names unknown to the object definition are dropped silently, keeping stored lists
         // readable after properties are removed.
-        if (entity.Properties.ContainsKey(name))
+        string propname = name.Contains("|") ? name.Substring(0, name.IndexOf('|')) : name;
+        if (entity.Properties.ContainsKey(propname))
         {
-          ret.Add(name, entity.Properties[name]);
+          ret.Add(propname, entity.Properties[propname]);
         }
       }
 
