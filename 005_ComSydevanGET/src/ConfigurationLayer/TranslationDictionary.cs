@@ -69,8 +69,9 @@ namespace Com.Sydevan.GET.ConfigurationLayer
                 _instance = new TranslationDictionary("GET Dictionary");
             }
 
-            // Passing false means this file's language attribute must match the code already held.
-            _instance.AppendFromXML(xmlFileName, false);
+            // An instance with no language yet takes it from this file; otherwise this file's
+            // language attribute must match the code already held.
+            _instance.AppendFromXML(xmlFileName, _instance.LangCode == NoLanguage);
         }
 
         public static string TranslateKey(string key)
@@ -131,7 +132,7 @@ namespace Com.Sydevan.GET.ConfigurationLayer
 
             foreach (String key in translations.Keys)
             {
-                cc.Add(key, translations[key]);
+                Add(key, translations[key]);
             }
         }
 
