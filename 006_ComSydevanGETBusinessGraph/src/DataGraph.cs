@@ -212,7 +212,8 @@ namespace Com.Sydevan.GET.Business.Graph
                     CentralNode = v;
                 }
             }
-            this._centralNodeId = CentralNode.Data.ID;
+            if (CentralNode != null)
+                this._centralNodeId = CentralNode.Data.ID;
         }
         /// <summary>
         /// Ancestors are counted as descendants in the reversed graph. The second reverseEdges call
@@ -354,13 +355,13 @@ namespace Com.Sydevan.GET.Business.Graph
             get
             {
                 int minl;
-                int maxl = Int32.MinValue;
-                minl = Int32.MaxValue;
+                int maxl = 0;
+                minl = 0;
                 foreach (VEntity ve in this)
                 {
                     int cl = ve.level;
-                    if (cl > 0 && cl > maxl)
-                        maxl = cl;
+                    if (cl > 0)
+                        maxl = Math.Max(maxl, cl);
                     else if (cl < minl)
                         minl = cl;
                 }
@@ -374,15 +375,15 @@ namespace Com.Sydevan.GET.Business.Graph
         public int countLevels()
         {
             int minl;
-            int maxl = Int32.MinValue;
-            minl = Int32.MaxValue;
+            int maxl = 0;
+            minl = 0;
             foreach (VEntity ve in this)
             {
                 int cl = ve.level;
                 if (ve.levelAssigned)
                 {
-                    if (cl > 0 && cl > maxl)
-                        maxl = cl;
+                    if (cl > 0)
+                        maxl = Math.Max(maxl, cl);
                     else if (cl < minl)
                         minl = cl;
                 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Com.Sydevan.GET.Business.Graph;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm;
 using NGenerics.DataStructures.General;
 using Xunit;
@@ -45,6 +46,15 @@ namespace GET.Tests.Graph
             Assert.Equal(new[] { 4, 3, 1, 0, 0 }, new[] { "X", "P", "A", "B", "C" }.Select(n => v[n].Data.NbOffspring));
             Assert.Equal(5, g.Edges.Count);
             Assert.True(g.IsCyclic());
+        }
+
+        [Fact]
+        public void Load_AGroupWithNoCompaniesGivesAnEmptyGraph()
+        {
+            var g = new DataGraph();
+            g.load(new BOEntityList(), new BORelationList(), null);
+            Assert.Equal(0, g.Vertices.Count);
+            Assert.Equal(int.MinValue, g.centralNodeId);
         }
     }
 
