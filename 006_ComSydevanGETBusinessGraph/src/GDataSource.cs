@@ -19,7 +19,7 @@ namespace Com.Sydevan.GET.Business.Graph {
         /// <summary>
         /// Runs five queries in order on one open connection; each reader is closed before the next
         /// command, since a connection allows one open reader at a time. If a query throws, the
-        /// connection stays open.
+        /// connection is still closed.
         /// </summary>
         public GraphData loadData(int groupId) {
             // Keeps only relations where both companies belong to the group, and drops rows whose
@@ -30,6 +30,7 @@ namespace Com.Sydevan.GET.Business.Graph {
                 + "and part_dir <> -1";
 
             sqlConn.Open();
+            try {
             SqlCommand sqlComm = new SqlCommand(ParamString, sqlConn);
             sqlComm.Parameters.AddWithValue("@groupId", groupId);
             SqlDataReader dataReader = sqlComm.ExecuteReader();
@@ -105,8 +106,10 @@ namespace Com.Sydevan.GET.Business.Graph {
             }
             dataReader.Close();
 
-            sqlConn.Close();
             return rsltGraph;
+            } finally {
+                sqlConn.Close();
+            }
         }
     }
 }
