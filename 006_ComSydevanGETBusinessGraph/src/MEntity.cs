@@ -162,8 +162,29 @@ namespace Com.Sydevan.GET.Business.Graph
 
         public override bool Equals(object obj)
         {
-            // Equality is hash equality, so Id and listData play no part in it.
-            return (this.GetHashCode().Equals(obj.GetHashCode()));
+            // Equality compares the entity IDs as a multiset, so Id and listData play no part in it.
+            MEntity other = obj as MEntity;
+            if (other == null || other.listEntity.Count != listEntity.Count)
+                return false;
+            List<int> mine = SortedEntityIds();
+            List<int> theirs = other.SortedEntityIds();
+            for (int i = 0; i < mine.Count; i++)
+            {
+                if (mine[i] != theirs[i])
+                    return false;
+            }
+            return true;
+        }
+
+        private List<int> SortedEntityIds()
+        {
+            List<int> ids = new List<int>(listEntity.Count);
+            foreach (BOEntity bo in listEntity)
+            {
+                ids.Add(bo.ID);
+            }
+            ids.Sort();
+            return ids;
         }
         #endregion
 
