@@ -139,9 +139,10 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
         {
             public override bool Equals(object obj)
             {
-                // Equality compares hashes only, so two different parent sets with the same XOR of
-                // IDs are grouped together.
-                return GetHashCode().Equals(obj.GetHashCode());
+                // Equality compares the parent IDs themselves, so only identical parent sets are grouped together.
+                var other = obj as CustomSortedList<T>;
+                return other != null && other.Count == Count
+                    && new HashSet<int>(this.Select(x => x.Data.ID)).SetEquals(other.Select(x => x.Data.ID));
             }
 
             public override int GetHashCode()
