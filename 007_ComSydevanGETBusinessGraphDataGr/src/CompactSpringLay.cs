@@ -343,9 +343,12 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
         {
             public override bool Equals(object obj)
             {
-                // Equality is by hash only, so colliding neighbour sets are merged as if they
-                // matched.
-                return GetHashCode().Equals(obj.GetHashCode());
+                // Equality compares the ids of the neighbour sets, so only identical sets match.
+                var other = obj as CustomSortedList<T>;
+                if (other == null || other.Count != Count)
+                    return false;
+                return this.All(e => other.Any(o => o.Id == e.Id))
+                    && other.All(o => this.Any(e => e.Id == o.Id));
             }
 
             public override int GetHashCode()
