@@ -64,8 +64,8 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
 
 
         /// <summary>
-        /// Returns the highest vertex degree, used as the size limit at which Procedure1 stops
-        /// growing a clique.
+        /// Returns the highest vertex degree; Procedure1 stops growing a clique once it holds one
+        /// vertex more than this.
         /// </summary>
         public static int SizeMaxClique<T>(Graph<T> g)
         {
@@ -111,7 +111,7 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
                 // Only the local list is replaced; the caller's reachable list is unchanged, while
                 // clique is extended in place.
                 reachable = bestsReachable;
-                if (clique.Count < lev)
+                if (clique.Count <= lev)
                 {
                     Procedure1(clique, reachable, lev);
                 }
