@@ -21,11 +21,11 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
             List<Vertex<T>> listVertex;
             List<int> listLevelVertex;
             List<Edge<T>> listChieldEdge;
-            AlgoGen.BFS(lgraph[0], vStart, int.MaxValue, out listVertex,
+            AlgoGen.BFS(lgraph[lgraph.Count - 1], vStart, int.MaxValue, out listVertex,
                        out listLevelVertex, out listChieldEdge);
 
             int counter = listLevelVertex.Count - 1;
-            int lev, level = 1;
+            int lev, level = lgraph.Count;
             // Relies on listLevelVertex being non-decreasing, so the outermost ring sits at the
             // end. The loop stops once only level 0 remains.
             while (listLevelVertex[counter] > 0)
@@ -65,7 +65,7 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
         /// </summary>
         public static void GenGraphSkeleton(List<Graph<NodeDir>> lgraph, int limitCoarse)
         {
-            int lindex = 0;
+            int lindex = lgraph.Count - 1;
             Graph<NodeDir> skeletonG;
             while (true)
             {
