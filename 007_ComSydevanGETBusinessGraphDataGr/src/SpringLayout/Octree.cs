@@ -262,9 +262,9 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
                    mass += mm;
                }
                cm = new Vector3D(0, 0, 0);
-               foreach (Vector3D cmm in cms)
+               for (int k = 0; k < cms.Count; k++)
                {
-                   cm = cm+cmm;
+                   cm = cm + new Vector3D(cms[k].X * masses[k], cms[k].Y * masses[k], cms[k].Z * masses[k]);
                }
                cm = cm / mass;
 
