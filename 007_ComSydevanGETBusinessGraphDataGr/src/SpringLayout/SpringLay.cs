@@ -32,6 +32,18 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
 
 		private double ft;
 
+		/// <summary>
+		/// Orders keys ascending and lets equal keys sit side by side.
+		/// </summary>
+		private sealed class DuplicateKeyComparer : IComparer<double>
+		{
+			public int Compare(double x, double y)
+			{
+				int c = x.CompareTo(y);
+				return c == 0 ? 1 : c;
+			}
+		}
+
 		protected SpringLay()
 		{
 		}
@@ -60,7 +72,7 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
 
 		public static void ReShuffle(Graph<NodeDir> g)
 		{
-			SortedList<double, NodeDir> slToReplace = new SortedList<double, NodeDir>();
+			SortedList<double, NodeDir> slToReplace = new SortedList<double, NodeDir>(new DuplicateKeyComparer());
 			Dictionary<NodeDir, Vector3D> dicoReplace = new Dictionary<NodeDir, Vector3D>();
 			foreach (Vertex<NodeDir> vt in g.Vertices)
 			{
@@ -80,8 +92,8 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
 					center /= vt.IncidentEdges.Count;
 					Vector3D vcenter = new Vector3D(vt.Data.Orig, center);
 					// Keyed by summed edge length over distance to the neighbour centre, so nodes
-					// already near their centre sort last; two nodes with an equal ratio make Add
-					// throw.
+					// already near their centre sort last; nodes with an equal ratio are kept side
+					// by side.
 					slToReplace.Add(totallength / vcenter.Length, vt.Data);
 					// Each chosen node moves a tenth of the way towards its neighbours' centre.
 					dicoReplace.Add(vt.Data, vcenter / 10);

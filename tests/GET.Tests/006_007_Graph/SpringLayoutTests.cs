@@ -23,5 +23,21 @@ namespace GET.Tests.Graph
                 for (int j = i + 1; j < pos.Count; j++)
                     Assert.True(new Vector3D(pos[i], pos[j]).Length > 0.1);
         }
+
+        [Fact]
+        public void ReShuffle_TakesNodesLyingOnAStraightLine()
+        {
+            var g = new Graph<NodeDir>(false);
+            var line = Enumerable.Range(0, 5).Select(i => g.AddVertex(new NodeDir { Orig = new Vector3D(i, 0, 0) })).ToList();
+            for (int i = 0; i + 1 < line.Count; i++)
+                g.AddEdge(line[i], line[i + 1]);
+            var lay = new SpringLayMulti();
+            lay.CreateGraphSkeleton(g);
+            lay.ReShuffle();
+            var pos = lay.Results().Select(n => n.Orig).ToList();
+            for (int i = 0; i < pos.Count; i++)
+                for (int j = i + 1; j < pos.Count; j++)
+                    Assert.True(new Vector3D(pos[i], pos[j]).Length > 0.1);
+        }
     }
 }
