@@ -77,7 +77,7 @@ namespace Com.Sydevan.GET.ExportLayer
             foreach (Type objType in objAssembly.GetTypes())
             {
                 //Ensure it is a class
-                if (!objType.IsClass)
+                if (!objType.IsClass || objType.IsAbstract)
                     continue;
 
                 //Check the 'implemented interfaces' 
