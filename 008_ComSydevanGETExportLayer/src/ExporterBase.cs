@@ -253,6 +253,7 @@ namespace Com.Sydevan.GET.ExportLayer
             // Clears any earlier error so GetLastError reflects only this run.
             ex = null;
             BackgroundWorker worker = new BackgroundWorker();
+            worker.WorkerReportsProgress = true;
             worker.DoWork += new DoWorkEventHandler(worker_DoWork);
             worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
