@@ -251,7 +251,7 @@ namespace Com.Sydevan.Utilities
         public void WriteXml(XmlWriter writer)
         {
             writer.WriteStartElement("ClientID");
-            writer.WriteString(chunk);
+            writer.WriteString(Chunk);
             writer.WriteEndElement();
         }
 
