@@ -9,7 +9,7 @@ namespace Com.Sydevan.Utilities.DataStructures
     public class PropertyComparer<T> : IComparer<T>
     {
         #region fields
-        private readonly IComparer comparer;
+        private IComparer comparer;
         private PropertyDescriptor propertyDescriptor;
         private int reverse;
         #endregion //fields
@@ -37,6 +37,10 @@ namespace Com.Sydevan.Utilities.DataStructures
         private void SetPropertyDescriptor(PropertyDescriptor descriptor)
         {
             this.propertyDescriptor = descriptor;
+            Type comparerForPropertyType = typeof(Comparer<>)
+                          .MakeGenericType(descriptor.PropertyType);
+            this.comparer = (IComparer)comparerForPropertyType.InvokeMember("Default",
+                                  BindingFlags.Static | BindingFlags.GetProperty | BindingFlags.Public, null, null, null);
         }
 
         private void SetListSortDirection(ListSortDirection direction)
