@@ -176,11 +176,11 @@ namespace PRIRONOR
 
         public new void Close()
         {
-            // Close may come from another thread, e.g. the AutoCloseCurtain finalizer. Invoke
-            // blocks until the UI thread has run it.
+            // Close may come from another thread, e.g. the AutoCloseCurtain finalizer. BeginInvoke
+            // queues it for the UI thread without waiting.
             if (InvokeRequired)
             {
-                Invoke(new NoParamDelegate(Close));
+                BeginInvoke(new NoParamDelegate(Close));
                 return;
             }
 
@@ -211,8 +211,8 @@ namespace PRIRONOR
             // are followed. Moving the control inside its form is not.
             control.TopLevelControl.LocationChanged += bindedControl_LocationChanged;
             control.TopLevelControl.HandleDestroyed += bindedControl_HandleDestroyed;
-            // The owner is set only once. An owned form stays above its owner.
-            if (Owner == null)
+            // The owner follows the bound control's form. An owned form stays above its owner.
+            if (Owner != (control.TopLevelControl as Form))
             {
                 Owner = control.TopLevelControl as Form;
 
