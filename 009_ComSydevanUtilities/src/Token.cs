@@ -59,7 +59,7 @@ namespace Com.Sydevan.Utilities
 		/// <summary> The age of the token, or the time elapsed after it was constructed. </summary>
 		public int Age
 		{
-			get { return (DateTime.Now - birth).Minutes; }
+			get { return (int)(DateTime.Now - birth).TotalMinutes; }
 		}
 
 		/// <summary> The size of the token in bytes. </summary>
@@ -206,10 +206,17 @@ namespace Com.Sydevan.Utilities
 			}
 
 			reader.ReadAttributeValue();
+			bool wrapped = reader.GetAttribute("birth") == null;
+			if (wrapped)
+			{
+				reader.ReadStartElement();
+				reader.MoveToContent();
+			}
 			this.birth = StringToDateTime(reader.GetAttribute("birth").ToString());
 			reader.ReadStartElement("Token");
 			token = ParseTokenString(reader.ReadString());
 			reader.ReadEndElement();
+			if (wrapped) reader.ReadEndElement();
 		}
 
 		public void WriteXml(XmlWriter writer)
