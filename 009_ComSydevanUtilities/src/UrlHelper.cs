@@ -30,6 +30,7 @@ namespace Com.Sydevan.Utilities
 
 				rtnex = null;
 				int statusCode = (int)response.StatusCode;
+				response.Close();
 
 				if (statusCode >= 100 && statusCode < 400) //Good requests
 				{
@@ -40,6 +41,7 @@ namespace Com.Sydevan.Utilities
 			}
 			catch (WebException e)
 			{
+				if (e.Response != null) e.Response.Close();
 				if (e.Status == WebExceptionStatus.ProtocolError)
 				{
 					return UrlAvailability.NotAvailable;
@@ -100,6 +102,7 @@ namespace Com.Sydevan.Utilities
 
 					return null;
 				}
+				response.Close();
 				return null;
 			}
 			catch (Exception)
