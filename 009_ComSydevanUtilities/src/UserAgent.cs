@@ -239,18 +239,18 @@ namespace Com.Sydevan.Utilities
                             rtn.Append(@"XP x86");
                             break;
                         case 2:
-                            if (v.MajorRevision == 2600)
+                            if (v.Build == 2600)
                             {
                                 rtn.Append(@"XP");
-                                if (v.MinorRevision == 1105 || v.MinorRevision == 1106)
+                                if (v.Revision == 1105 || v.Revision == 1106)
                                 {
                                     rtn.Append(@" SP1");
                                 }
-                                if (v.MinorRevision == 2180)
+                                if (v.Revision == 2180)
                                 {
                                     rtn.Append(@" SP2");
                                 }
-                                if (v.MinorRevision > 2180)
+                                if (v.Revision > 2180)
                                 {
                                     rtn.Append(@" SP3");
                                 }
@@ -264,10 +264,10 @@ namespace Com.Sydevan.Utilities
                                 //5.2.3790.0 - Server 2003
                                 //5.2.3790.1180  -  Server 2003 SP1/SP2
                             }
-                            else if (v.MajorRevision == 3790)
+                            else if (v.Build == 3790)
                             {
                                 rtn.Append(@"Server 2003");
-                                if (v.MinorRevision == 1180)
+                                if (v.Revision == 1180)
                                 {
                                     rtn.Append(@" SP1");
                                 }
@@ -282,12 +282,12 @@ namespace Com.Sydevan.Utilities
                     switch (v.Minor)
                     {
                         case 0:
-                            if (v.MajorRevision >= 6000)
+                            if (v.Build >= 6000)
                             {
                                 //Different Version
                                 //6.0.6000  ' Vista
                                 //6.0.6001 ' Server 2008
-                                switch (v.MajorRevision)
+                                switch (v.Build)
                                 {
                                     case 6000:
                                         rtn.Append(@"Vista");
@@ -407,9 +407,9 @@ namespace Com.Sydevan.Utilities
             string uaseg = substr[1].Substring(1, substr[1].Length - 2);
             string[] uafields = uaseg.Split(';');
 
-            if (uafields[1].Contains("MSIE"))
+            if (uafields[0].Contains("MSIE"))
             {
-                os = uafields[0].Substring(uafields[1].LastIndexOf(',') + 1);
+                os = uafields[0].Substring(uafields[0].LastIndexOf(',') + 1);
             }
             else
             {
