@@ -49,8 +49,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         private RectangleF GetSubSetBounds(IEnumerable<GoNodeF> nodes)
         {
             // With no nodes the extremes stay at MaxValue/MinValue and the width becomes
-            // MinValue-MaxValue, which is not a usable rectangle; callers that fit to it get
-            // meaningless scales.
+            // MinValue-MaxValue, which is not a usable rectangle; the window fitting skips such
+            // bounds.
             float minX = float.MaxValue;
             float minY = float.MaxValue;
             float maxX = float.MinValue;
@@ -247,6 +247,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         public AffinityViewControl()
         {
+            InitializeComponent();
             goView1.ObjectContextClicked += new GoObjectEventHandler(goView1_ObjectContextClicked);
             goView1.ObjectSingleClicked += new GoObjectEventHandler(goView1_ObjectSingleClicked);
         }
@@ -442,6 +443,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         private void FitInWindow(RectangleF bounds)
         {
+            if (bounds.Width < 0 || bounds.Height < 0)
+            {
+                return;
+            }
             // A zero-width or zero-height bounds gives an infinite factor, which the Min calls
             // below then limit.
             float scalefactorWidth = this.goView1.Width / bounds.Width;
