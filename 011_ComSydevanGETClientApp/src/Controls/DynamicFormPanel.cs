@@ -292,10 +292,33 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             //
             // we disable / enable all corresponding components
             //
-            for (int fieldRowIndex = GetRow(_rb) + 1 ;GetControlFromPosition(0,fieldRowIndex) is Label && GetControlFromPosition(0, fieldRowIndex).Tag == _rb.Tag; fieldRowIndex++) {
-                GetControlFromPosition(0, fieldRowIndex).Enabled = enabled;
-                GetControlFromPosition(1, fieldRowIndex).Enabled = enabled;
-                GetControlFromPosition(2, fieldRowIndex).Enabled = enabled;
+            foreach (Control groupCtrl in Controls)
+            {
+                if (groupCtrl is Label && groupCtrl.Tag == _rb.Tag)
+                {
+                    int fieldColumn = GetColumn(groupCtrl);
+                    int fieldRowIndex = GetRow(groupCtrl);
+                    groupCtrl.Enabled = enabled;
+                    for (int k = 1; k <= 2; k++)
+                    {
+                        Control rowCtrl = GetControlFromPosition(fieldColumn + k, fieldRowIndex);
+                        if (rowCtrl != null)
+                        {
+                            rowCtrl.Enabled = enabled;
+                        }
+                    }
+                }
+                else if (groupCtrl is OpIdSelector && groupCtrl.Tag is List<UIFormFilterElement> merged)
+                {
+                    foreach (UIFormFilterElement groupElmt in myGroup.Values)
+                    {
+                        if (merged.Contains(groupElmt))
+                        {
+                            groupCtrl.Enabled = enabled;
+                            break;
+                        }
+                    }
+                }
             }
             this.ResumeLayout();
 
@@ -319,11 +342,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             int row;
             bool shallView;
             UIFormFilterElement tmp;
-            // Only the value prompts sit in column 2; the label and operator in columns 0 and 1 of
-            // the same row follow the prompt's visibility.
+            // Only the value prompts sit in column 2, or 5 in the right half of a split table; the
+            // label and operator in the two columns before it on the same row follow the prompt's
+            // visibility.
             foreach (Control ctrl in Controls)
             {
-                if (GetColumn(ctrl) == 2)
+                int column = GetColumn(ctrl);
+                if (column == 2 || column == 5)
                 {
                     row = GetRow(ctrl);
                     tmp = (UIFormFilterElement)ctrl.Tag;
@@ -331,8 +356,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     // marked advanced are hidden.
                     shallView = (IsAdvanced ? true : tmp.IsAdvanced ? false : true);
                     ctrl.Visible = shallView;
-                    GetControlFromPosition(0, row).Visible = shallView;
-                    GetControlFromPosition(1, row).Visible = shallView;
+                    GetControlFromPosition(column - 2, row).Visible = shallView;
+                    GetControlFromPosition(column - 1, row).Visible = shallView;
                 }
             }
 
@@ -399,6 +424,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 _nrows += (_filter.Count > 1 ? 1 : 0) + _tmp.Count;
             }
             RowCount = _nrows;
+            // Tables under 14 rows are never split.
+            if (_nrows < 14) _noRowsToTwoColumns = 0;
 
             RadioButton _rb;
             int _i = 0;
@@ -500,8 +527,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                                 tmpOpIdSelector.SelectionChanged += OnOpIdSelector_SelectionChanged;
                                 _ctrl = tmpOpIdSelector;
                                 _ctrl.Name = "OpIdSelector";
-                                // An OpIdSelector row is not a Label, so group selection never
-                                // reaches it; it is enabled only when there is a single group.
+                                // It starts enabled only when there is a single group; otherwise
+                                // it follows the selection of a group holding one of its elements.
                                 _ctrl.Enabled = skipGroupLabels;
                                 _ctrl.Margin = new Padding(3, 0, 0, 0);
                                 _ctrl.Anchor = AnchorStyles.Top | AnchorStyles.Left;
@@ -590,8 +617,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                                 TraceLog.Append(Severity.Error, e);
                                 TraceLog.Append(Severity.Warning, "Control skipped: {0}", new object[] { elmt });
                                 // When the value prompt cannot be created the element is not added
-                                // to the fields and the row counter does not advance; its label
+                                // to the fields; the row counter still advances because its label
                                 // and operator are already in the table.
+                                _i++;
                                 continue; 
                             }
                         
@@ -730,13 +758,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             //
             // we split the table if necessary
             //
+            _originPostitionList.Add(new TableLayoutPanelCellPosition(column, row));
             if (_noRowsToTwoColumns > 0 && row >= _noRowsToTwoColumns)
             {
                 row -= _noRowsToTwoColumns;
                 column += 3;
             }
 
-            _originPostitionList.Add(new TableLayoutPanelCellPosition(column, row));
             Controls.Add(c, column, row);
         }
 
