@@ -234,6 +234,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     MessagingError error;
 
                     UserFilter f = Messaging.CreateUpdateFilter(userFilter, out error);
+                    if (error.Status != ResponseStatus.Norm || f == null)
+                    {
+                        return;
+                    }
 
                     Messaging.UserFilters.Add(f);
 
