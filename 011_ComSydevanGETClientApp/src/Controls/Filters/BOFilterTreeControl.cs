@@ -509,7 +509,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
                 }
                 else
                 {
-                    object ob = (stripCbEnum.SelectedItem as IComboBoxElement).Value;
+                    IComboBoxElement selectedValue = stripCbEnum.SelectedItem as IComboBoxElement;
+                    if (selectedValue == null)
+                    {
+                        GETMessageBox.Show(_T("m_ATF_ValueOutOfRange"));
+                        return null;
+                    }
+                    object ob = selectedValue.Value;
                     if (ob is BOEnumDefData)
                         lValues.Add((ob as BOEnumDefData).Value);
                     else
@@ -524,7 +530,20 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
             {
                 // Numeric and other non-string types are converted from the text to the property's
                 // CLR type before the range check.
-                lValues.Add(Convert.ChangeType(stripTxtValue.Text, bProperty.TypeDef.BaseCsType));
+                try
+                {
+                    lValues.Add(Convert.ChangeType(stripTxtValue.Text, bProperty.TypeDef.BaseCsType));
+                }
+                catch (FormatException)
+                {
+                    GETMessageBox.Show(_T("m_ATF_ValueOutOfRange"));
+                    return null;
+                }
+                catch (OverflowException)
+                {
+                    GETMessageBox.Show(_T("m_ATF_ValueOutOfRange"));
+                    return null;
+                }
             }
 
             object[] actValues = lValues.ToArray();
@@ -726,8 +745,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
         }
 
         /// <summary>
-        /// Only TreeNode data can be moved, and only onto a group node other than itself. The
-        /// hovered group is selected to show where the node will land.
+        /// Only TreeNode data can be moved, and only onto a group node other than itself, and not
+        /// onto a NOT group that already has its operand. The hovered group is selected to show
+        /// where the node will land.
         /// </summary>
         private void treeFilter_DragOver(object sender, DragEventArgs e)
         {
@@ -747,7 +767,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
                 if (hoverNode != null)
                 {
                     // non può metterlo tra le foglie
-                    if (hoverNode.Tag is BOAtomicFilterNode)
+                    if (hoverNode.Tag is BOAtomicFilterNode
+                        || (hoverNode.Tag is BOBooleanFilterNode
+                            && (hoverNode.Tag as BOBooleanFilterNode).Operator == CombinationOperatorEnum.Not
+                            && hoverNode.Nodes.Count > 0))
                     {
                         e.Effect = DragDropEffects.None;
                         return;
