@@ -227,7 +227,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             ppc.OnlyTheseProperties = onlythese;
             ppc.Dock = DockStyle.Fill;
             ppc.PropertiesVisibility = VisibilityEnum.Visible;
-            ppc.ExclusionRegEx = "[A-Za-z0-9_]+_XML\b";
+            ppc.ExclusionRegEx = @"[A-Za-z0-9_]+_XML\b";
             ppc.evtPropertySelected += new EventHandler(OnPickerPropertyChanged);
             tablePanel.Controls.Add(ppc, 0, rownum);
             return ppc;
@@ -410,8 +410,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     switch (op)
                     {
                         default:
-                            // A number defaults to 0 unless both MinVal and MaxVal are set, in
-                            // which case it starts at Minimum.
+                            // A number defaults to 0, moved into the allowed range when needed,
+                            // unless both MinVal and MaxVal are set, in which case it starts at Minimum.
                             c = new NumericUpDown();
                             (c as NumericUpDown).MaximumSize = new Size(120, 0);
                             (c as NumericUpDown).TextAlign = HorizontalAlignment.Right;
@@ -450,11 +450,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                             }
                             else if (property.TypeDef.MinVal == null)
                             {
-                                (c as NumericUpDown).Value = Convert.ToDecimal(0);
+                                (c as NumericUpDown).Value = Math.Min(0M, (c as NumericUpDown).Maximum);
                             }
                             else  if (property.TypeDef.MaxVal == null)
                             {
-                                (c as NumericUpDown).Value = Convert.ToDecimal(0);
+                                (c as NumericUpDown).Value = Math.Max(0M, (c as NumericUpDown).Minimum);
                             }
                             else
                             {
@@ -538,7 +538,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     {
                         BOAtomicFilterNode lowerAtom = new BOAtomicFilterNode(ppc.SelectedProperty, opb, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.LowerNullValue));
                         BOAtomicFilterNode upperAtom = new BOAtomicFilterNode(ppc.SelectedProperty, ope, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.UpperNullValue));
-                        node = new BOBooleanFilterNode(lowerAtom, upperAtom, CombinationOperatorEnum.AND);
+                        node = new BOBooleanFilterNode(lowerAtom, upperAtom, op == AtomicOperatorEnum.InBetween ? CombinationOperatorEnum.AND : CombinationOperatorEnum.OR);
                     }
                     else if (c.LowerNullValue != null)
                     {
@@ -753,7 +753,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
         /// <summary>
         /// An ArgumentException while reading the file becomes a UserInterfaceException. The rows
-        /// are rebuilt only if the template's type differs from the current definition.
+        /// are always rebuilt before the template rows are filled in.
         /// </summary>
         public void LoadTemplate(string filename)
         {
@@ -764,6 +764,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             catch (ArgumentException exc) {
                 throw new UserInterfaceException(1, "Cannot load template", exc);
             }
+            if (this.Definition == template.TypeDef) Reset();
             this.Definition = template.TypeDef;
             int r = 0;
             List<TemplateRow> items = new List<TemplateRow>(template.Rows);
