@@ -130,7 +130,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
           if (e.GoObject.TopLevelObject is GoEdgeF) {
               GoEdgeF edgeF = (GoEdgeF)e.GoObject.TopLevelObject;
               ContextMenuStrip ctxMenu = UIMenuParser.GetContextMenu(edgeF.oBORelation, false);
-              ctxMenu.Show(this.goView1.PointToScreen(e.ViewPoint));
+              if (ctxMenu != null) {
+                  ctxMenu.Show(this.goView1.PointToScreen(e.ViewPoint));
+              }
+              else {
+                  GETMessageBox.Show(UIDictionary.Instance._T("m_NoContextMenuAvailable"),
+                     MessageBoxButtons.OK, MessageBoxIcon.Information);
+              }
           }
       }
 
