@@ -178,7 +178,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
                 // The menu is shown before the node-selected event is raised, so listeners run
                 // while the menu is open.
-                ctxMenu.Show(this.View, e.ViewPoint);
+                if (ctxMenu != null)
+                    ctxMenu.Show(this.View, e.ViewPoint);
 
                 this.RaiseEvtNodeSelected(nodeh);
             }
@@ -267,8 +268,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // The zoom is only changed for more than one selected node. For a single node the view
             // just scrolls to it at the current scale.
             if (selectionCount > 1) {
-                float fromPage = (maxX - minX) / this.View.Width;
-                float tomPage = (maxY - minY) / this.View.Height;
+                float fromPage = this.View.Width / (maxX - minX);
+                float tomPage = this.View.Height / (maxY - minY);
                 // With a zero-sized view and a zero span the ratio is 0/0 = NaN, so the other
                 // axis' ratio is used in its place.
                 if (float.IsNaN(fromPage))
