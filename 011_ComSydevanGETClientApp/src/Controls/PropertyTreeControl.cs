@@ -490,6 +490,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 				node.Tag = prop;
 				node.ToolTipText = disp;
 				treeCategories.Nodes.Add(node);
+				_leaves.Add(node);
 			}
 		}
 
