@@ -249,12 +249,12 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         {
             get
             {
-                if (boTable.ContentCount <= 0)
+                BOList bos = new BOList(boTable.Selection);
+                if (bos.Count <= 0)
                     return null;
 
-                // Reads the first row of the table content, not of the selection. It returns null
-                // when the table holds no rows.
-                return (BORelation)new BOList(boTable.Content)[0];
+                // Reads the first selected row. It returns null when no row is selected.
+                return bos[0] as BORelation;
             }
         }
 
@@ -458,6 +458,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // updating the counts.
             if (Relations == null)
             {
+                btnShowParent.Enabled = false;
+                btnShowChild.Enabled = false;
                 Clear();
                 return;
             }
@@ -469,9 +471,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             if (SourceCount > 0) {
                 // The caption is built from a resource key made of the role name, with "_p" added
                 // for plurals. For example, SrcRole "X" with 3 distinct sources looks up
-                // "m_role_X_p" and shows "3 " followed by that text. When a count is above zero,
-                // RelationDef must already be set.
-                btnShowParent.Text = String.Format("{0} {1}", SourceCount, _T(String.Format("m_role_{0}{1}", RelationDef.SrcRole, ((SourceCount > 1) ? "_p" : ""))));
+                // "m_role_X_p" and shows "3 " followed by that text. Without a RelationDef the
+                // default caption is shown.
+                btnShowParent.Text = RelationDef == null ? _T("m_ShowParentInfo") : String.Format("{0} {1}", SourceCount, _T(String.Format("m_role_{0}{1}", RelationDef.SrcRole, ((SourceCount > 1) ? "_p" : ""))));
                 btnShowParent.Enabled = true;
             } else {
                 btnShowParent.Text = _T("m_ShowParentInfo");
@@ -479,7 +481,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             }
 
             if (DestCount > 0) {
-                btnShowChild.Text = String.Format("{0} {1}", DestCount, _T(String.Format("m_role_{0}{1}", RelationDef.DestRole, ((DestCount > 1) ? "_p" : ""))));
+                btnShowChild.Text = RelationDef == null ? _T("m_ShowChildInfo") : String.Format("{0} {1}", DestCount, _T(String.Format("m_role_{0}{1}", RelationDef.DestRole, ((DestCount > 1) ? "_p" : ""))));
                 btnShowChild.Enabled = true;
             } else {
                 btnShowChild.Text = _T("m_ShowChildInfo");
