@@ -224,6 +224,17 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                         break;
                 }
             }
+
+            if (bof.SortCount < 3)
+            {
+                ppSortProperty3.SelectedProperty = null;
+                SortDirection3 = SortDirection.None;
+            }
+            if (bof.SortCount < 2)
+            {
+                ppSortProperty2.SelectedProperty = null;
+                SortDirection2 = SortDirection.None;
+            }
         }
 
         /// <summary>
@@ -331,8 +342,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
 
             // Slots 2 and 3 are filled only from the cached fields, which keep their values across
-            // calls; a slot filled earlier is restored even when the current filter sets no
-            // default for it.
+            // ClearForm calls (InitializeFilterPanel resets slot 2); a slot filled earlier is
+            // restored even when the current filter sets no default for it.
             if (_sortProperty1 != null)
             {
                 // All three pickers receive the same collection instance that _sortProperties
@@ -484,6 +495,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // non-null sortProperty ever passed, since _defaultSortProperty is set only once and
             // survives later calls.
             _sortProperty1 = sortProperty == null ? _defaultSortProperty : sortProperty;
+            _sortProperty2 = null;
 
             // Tri 1
             lblSortField1.Text = string.Format(_T("m_lblSortField"), 1);
