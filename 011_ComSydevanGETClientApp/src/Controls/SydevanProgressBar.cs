@@ -170,12 +170,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			set
 			{
 				// Must stay strictly below Maximum so the range never becomes zero or negative;
-				// Value is not re-clamped here.
+				// Value is raised to it when below.
 				if(value >= _maxVal)
 				{
 					throw new ArgumentException("Minimum value is over maximum!");
 				}
 				_minVal = value;
+				if(_curPos < _minVal) _curPos = _minVal;
 				Invalidate();
 			}
 		}
@@ -187,13 +188,14 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			get{ return _maxVal; }
 			set
 			{
-				// Must stay strictly above Minimum; Value is not re-clamped here.
+				// Must stay strictly above Minimum; Value is lowered to it when above.
 				if(value <= _minVal)
 				{
 					throw new ArgumentException("Maximum value is under minimum!");
 				}
 				
 				_maxVal = value;
+				if(_curPos > _maxVal) _curPos = _maxVal;
 				Invalidate();
 			}
 		}
