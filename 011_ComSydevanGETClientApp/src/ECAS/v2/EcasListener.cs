@@ -444,6 +444,7 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
                 {
                     DesktopTicketFailed(this, new EventArgs());
                 }
+                return;
             }
             catch (WebException ex)
             {
@@ -453,6 +454,7 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
                 {
                     DesktopTicketFailed(this, new EventArgs());
                 }
+                return;
             }
             
             if (resp != null)
@@ -463,9 +465,9 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
                     TraceLog.Append(Severity.Debug, "Desktop ticket query operation returned an empty response");
                     LastError = new NullReferenceException("Desktop ticket query operation returned an empty response");
 
-                    if (TicketValidationFailed != null)
+                    if (DesktopTicketFailed != null)
                     {
-                        TicketValidationFailed(this, new EventArgs());
+                        DesktopTicketFailed(this, new EventArgs());
                     }
                     return;
                 }
@@ -520,9 +522,9 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
                     TraceLog.Append(Severity.Verbose, content);
                     LastError = new NullReferenceException("Desktop ticket query operation returned an unknown information");
 
-                    if (TicketValidationFailed != null)
+                    if (DesktopTicketFailed != null)
                     {
-                        TicketValidationFailed(this, new EventArgs());
+                        DesktopTicketFailed(this, new EventArgs());
                     }
                     return;
                 }
@@ -532,9 +534,9 @@ namespace Com.Sydevan.GET.ClientApp.ECAS.v2
                 LastError = new EcasException("Desktop ticket service returned an empty response");
                 TraceLog.Append(Severity.Debug, LastError);
 
-                if (TicketValidationFailed != null)
+                if (DesktopTicketFailed != null)
                 {
-                    TicketValidationFailed(this, new EventArgs());
+                    DesktopTicketFailed(this, new EventArgs());
                 }
             }
         }
