@@ -345,8 +345,6 @@ namespace Com.Sydevan.GET.ClientApp {
 		#region Destruction, Casting and conversion
 
 		~EntityPool() {
-			if (_entities != null)
-				_entities.Clear();
 			_entities = null;
 		}
 
