@@ -284,7 +284,15 @@ namespace Com.Sydevan.GET.ClientApp.Export
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             e.Result = e.Argument;
-            ExportAsCSV(e.Argument as Stream, sender as BackgroundWorker);
+            try
+            {
+                ExportAsCSV(e.Argument as Stream, sender as BackgroundWorker);
+            }
+            catch
+            {
+                (e.Argument as Stream).Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -302,8 +310,9 @@ namespace Com.Sydevan.GET.ClientApp.Export
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             lasterror = e.Error;
-            Stream writtenStream = e.Result as Stream;
-            writtenStream.Close();
+            Stream writtenStream = e.Error == null ? e.Result as Stream : null;
+            if (writtenStream != null)
+                writtenStream.Close();
             if (ExportDone != null)
                 ExportDone(this, new EventArgs());
         }
@@ -351,6 +360,8 @@ namespace Com.Sydevan.GET.ClientApp.Export
             List<String> cols = new List<String>();
 
             //determine type and whether it is of type lin or entity
+            if (items.Count == 0)
+                return;
             BODef type = items[0].Type;
             bool islinktype = false;
             if (items[0] is BORelation)

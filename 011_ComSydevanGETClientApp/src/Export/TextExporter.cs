@@ -645,9 +645,18 @@ namespace Com.Sydevan.GET.ClientApp.Export
 
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            // The stream is passed on as the result so the completion handler can close it.
+            // The stream is passed on as the result so the completion handler can close it; a
+            // failed export closes it here.
             e.Result = e.Argument;
-            Export(e.Argument as Stream, sender as BackgroundWorker);
+            try
+            {
+                Export(e.Argument as Stream, sender as BackgroundWorker);
+            }
+            catch
+            {
+                (e.Argument as Stream).Close();
+                throw;
+            }
         }
 
         private void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -663,8 +672,8 @@ namespace Com.Sydevan.GET.ClientApp.Export
             // The error is stored before ExportDone fires so handlers can read it through
             // GetLastError.
             lasterror = e.Error;
-            // On error e.Result throws, so it is only read when the work succeeded; the stream is
-            // left open after a failure.
+            // On error e.Result throws, so it is only read when the work succeeded; after a
+            // failure the work has closed the stream.
             Stream s = (e.Error == null) ? e.Result as Stream : null;
             if (s != null)
             {

@@ -194,9 +194,17 @@ namespace Com.Sydevan.GET.ClientApp.Export
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             // The stream is passed through as the result for the completion handler; an exception
-            // thrown by ExportAsXml is captured by the worker into e.Error.
+            // thrown by ExportAsXml closes the stream and is captured by the worker into e.Error.
             e.Result = e.Argument;
-            ExportAsXml(e.Argument as Stream, sender as BackgroundWorker);
+            try
+            {
+                ExportAsXml(e.Argument as Stream, sender as BackgroundWorker);
+            }
+            catch
+            {
+                (e.Argument as Stream).Close();
+                throw;
+            }
         }
 
         void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
