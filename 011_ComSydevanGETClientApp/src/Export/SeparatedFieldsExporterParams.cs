@@ -213,6 +213,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
         public void SetDefaultValues()
         {
             separator = ';';
+            sepmode = SeparatorsEnum.Semicolon;
             lfmode = LFModeEnum.CrLf;
             includeheaders = true;
             usesyslocale = true;

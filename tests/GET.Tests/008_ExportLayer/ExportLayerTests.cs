@@ -26,7 +26,7 @@ namespace GET.Tests.ExportLayer
             try
             {
                 data.SelectedExporter.Export(path);
-                Assert.Equal(new[] { "m_BOID,m_property_Name", "2,\"Zeta\"" }, File.ReadAllLines(path));
+                Assert.Equal(new[] { "m_BOID;m_property_Name", "2;\"Zeta\"" }, File.ReadAllLines(path));
             }
             finally { File.Delete(path); }
         }
