@@ -223,10 +223,8 @@ namespace Com.Sydevan.GET.ClientApp.Export
 
             //first, compute max-length columns
             Int32 cols, lines;
-            // Assumes a non-empty list; the column count comes from the first item's property
-            // count, while cells are filled from the main property list, so the two must have the
-            // same length or the array index fails.
-            cols = items[0].Properties.Count; //number of columns
+            // The column count comes from the main property list, which also fills the cells.
+            cols = main.Count(); //number of columns
             lines = items.Count + 1; //+header
             // Columns first, rows second; row 0 holds the translated header names and row n+1
             // holds the item at position n.
@@ -337,7 +335,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
                 // sits in its own box.
                 writer.WriteLine(plus);
                 sb.Remove(0, sb.Length);
-                if (bw != null)
+                if (bw != null && total > 0)
                 {
                     bw.ReportProgress((100 * currstep) / total);
                 }

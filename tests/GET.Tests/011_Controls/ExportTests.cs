@@ -58,6 +58,21 @@ namespace GET.Tests.ClientControls
         }
 
         [Fact]
+        public void TextExporterTableHasTheChosenColumnsOnly()
+        {
+            var exporter = Make("TextExporter");
+            exporter.ExportType = ExportTypeEnum.GenericTable;
+            exporter.SetItems(TwoCompanies(), new[] { TestDictionary.Company.Properties["Name"] }, null, null);
+            var ms = new MemoryStream();
+            exporter.Export(ms);
+
+            string[] lines = Encoding.UTF8.GetString(ms.ToArray()).TrimStart('\uFEFF').Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            // one column, the property chosen, whatever the items carry
+            string rule = "+-----------------+";
+            Assert.Equal(new[] { rule, "| m_property_Name |", rule, "| Acme            |", rule, "| Zéta            |", rule }, lines);
+        }
+
+        [Fact]
         public void XmlExporterOutputReadsBackAsTwoEntitiesWithTheirProperties()
         {
             var exporter = Make("XmlExporter");
