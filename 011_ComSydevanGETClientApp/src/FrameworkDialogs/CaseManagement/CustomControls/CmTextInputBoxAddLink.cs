@@ -210,13 +210,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
 
 		private void txtInput_TextChanged(object sender, EventArgs e)
 		{
-            btnOk.Enabled = IsInputDescriptionFilled;
+            btnOk.Enabled = IsInputDescriptionFilled && (!txtRichInput.Visible || IsInputRichTextCorrectlyFilled);
             RefreshCharLeftDescription(false, txtDescription.Name);
 		}
 
 		private void txtInput_Validated(object sender, EventArgs e)
 		{
-			btnOk.Enabled = IsInputDescriptionFilled;
+			btnOk.Enabled = IsInputDescriptionFilled && (!txtRichInput.Visible || IsInputRichTextCorrectlyFilled);
             // The filled flag is passed as the reset flag, so a valid description shows the full
             // MaxLength here.
             RefreshCharLeftDescription(IsInputDescriptionFilled, txtDescription.Name);
@@ -240,14 +240,14 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
 
         private void txtRichInput_TextChanged(object sender, EventArgs e)
         {
-            btnOk.Enabled = IsInputRichTextCorrectlyFilled;
+            btnOk.Enabled = IsInputRichTextCorrectlyFilled && IsInputDescriptionFilled;
             RefreshCharLeftDescription(false, txtRichInput.Name);
 
-            // OK follows link validity here, whatever the state of the description.
+            // OK follows link validity here, together with the description check.
             if (IsInputRichTextCorrectlyFilled)
             {
                 txtRichInputErrorProvider.SetError(txtRichInput, string.Empty);
-                btnOk.Enabled = true;
+                btnOk.Enabled = IsInputDescriptionFilled;
             }
             else
             {
@@ -257,8 +257,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
 
         private void txtRichInput_Validated(object sender, EventArgs e)
         {
-            // When focus leaves the link box, OK follows the description check only.
-            btnOk.Enabled = IsInputDescriptionFilled;
+            // When focus leaves the link box, OK follows both the description and the link checks.
+            btnOk.Enabled = IsInputDescriptionFilled && IsInputRichTextCorrectlyFilled;
             RefreshCharLeftDescription(false, txtRichInput.Name);
         }
 
