@@ -49,12 +49,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcControlle
         {
             // A missing operation id shows a contact warning but the server request is still made
             // with that id.
-            if (string.IsNullOrEmpty(_cmCaseAssignView.OpProgId))
+            string opProgId = string.IsNullOrEmpty(OpProgId) ? _cmCaseAssignView.OpProgId : OpProgId;
+            if (string.IsNullOrEmpty(opProgId))
             {
                 _cmCaseAssignView.SetWarningMessage("m_defErrContact", string.Empty);
             }
             // A null reply becomes an empty table so the view always receives a non-null table.
-            _cmCaseAssignView.UserForAssignTable = Messaging.GetUsersForAssign(_cmCaseAssignView.OpProgId) ?? new DataTable("UsersForAssign");
+            _cmCaseAssignView.UserForAssignTable = Messaging.GetUsersForAssign(opProgId) ?? new DataTable("UsersForAssign");
             _cmCaseAssignView.LoadUsers();
         }
 
