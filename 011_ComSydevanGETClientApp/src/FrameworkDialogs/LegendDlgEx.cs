@@ -131,6 +131,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
                 ILegendTabPage legPage = page as ILegendTabPage;
 
                 // Assign the graph window and the KPI
+                page.Name = name;
                 page.Text = _T(string.Format("m_property_{0}", 
                     args.PropertyDefinition.Name));
 
@@ -194,8 +195,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         /// </param>
         public void RemoveTabPage(string name)
         {
-            // Looks pages up by their Name key, which AddTabPage never sets, so this only finds
-            // pages that were named elsewhere.
+            // Looks pages up by their Name key, which AddTabPage sets from its name argument.
             if(tabLegends.TabPages.ContainsKey(name))
             {    
                 TabPage page = tabLegends.TabPages[name];
@@ -495,8 +495,9 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             wnd.KPIRemoved -= OnKPIRemovedFromGraphWindow;
             wnd.FormClosed -= OnGraphWindowClosed;
 
-            // Only KPISelected is unhooked here, while AddTabPage also hooked KPIPageSelected.
+            // Both legend events hooked by AddTabPage are unhooked here.
             this.KPISelected -= wnd.OnLegendKPISelected;
+            this.KPIPageSelected -= wnd.OnLegendKPIPageSelected;
             // Runs before the window leaves allWnds, so KPIPageRemoved fires for each of its pages
             // and NoTabPageShown fires if the legend becomes empty.
             this.RemoveAllTabPages(wnd);
