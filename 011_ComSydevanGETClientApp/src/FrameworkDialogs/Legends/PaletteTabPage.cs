@@ -147,6 +147,14 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 
 			// Create controls
 
+			this.lastPicker = null;
+			for(int j = this.flowLegend.Controls.Count - 1; j >= 0; j--)
+			{
+				Control old = this.flowLegend.Controls[j];
+				this.flowLegend.Controls.RemoveAt(j);
+				old.Dispose();
+			}
+
 			// Add the Null control
 			ColorPicker ctrl;
 			if(this.TryCreateColorControls(out ctrl))
@@ -157,7 +165,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 				flowLegend.Controls.Add(ctrl);
 			}
 
-			// Rows are added without clearing flowLegend, so each redraw appends to the rows
+			// The previous rows were removed above, so each redraw replaces the rows
 			// already shown.
 			foreach(Color c in dictColorValues.Keys)
 			{
