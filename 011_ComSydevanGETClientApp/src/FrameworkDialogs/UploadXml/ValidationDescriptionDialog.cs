@@ -264,6 +264,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
             if (ret.Status != ResponseStatus.Success)
             {
                 args.Result = ret; // A messaging Error is returned to refrain Msgs Layer from use Label because, it is running under a Backgrnd worker.
+                errorCount++;
                 return;
             }
 
@@ -279,6 +280,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
             else
             {
                 worker.ReportProgress(-1, string.Format(_T("m_FileNotFound"), _xmlFileFullPahtName));
+                errorCount++;
                 return;
             }
 
@@ -298,32 +300,38 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
             // This is required because the file is open with eclusive rights by the OS while the xreader is trying to read it opening again
             FileStream fs = new FileStream(_xmlFileFullPahtName, FileMode.Open, FileAccess.Read, FileShare.Read);
 
-            XmlReader r = XmlReader.Create(fs, settings);
-
-            int progressedPercentage = 0;
-            int currPercentage = 0;
-
-            while (r.Read())
+            try
             {
-                // Reports at most one update per whole percent. An empty file has a length of 0
-                // and would divide by zero here.
-                currPercentage = (int)(100 * fs.Position / fs.Length);
-                if (currPercentage > progressedPercentage)
+                XmlReader r = XmlReader.Create(fs, settings);
+
+                int progressedPercentage = 0;
+                int currPercentage = 0;
+
+                while (r.Read())
                 {
-                    progressedPercentage = currPercentage;
-                    worker.ReportProgress(currPercentage, string.Format(@"{0} / {1}", Util.ToByteUnit(fs.Position), Util.ToByteUnit(fs.Length)));
+                    // Reports at most one update per whole percent. An empty file has a length of 0
+                    // and would divide by zero here.
+                    currPercentage = (int)(100 * fs.Position / fs.Length);
+                    if (currPercentage > progressedPercentage)
+                    {
+                        progressedPercentage = currPercentage;
+                        worker.ReportProgress(currPercentage, string.Format(@"{0} / {1}", Util.ToByteUnit(fs.Position), Util.ToByteUnit(fs.Length)));
+                    }
+                    // Cancellation is checked only between nodes, so a single long read delays it.
+                    if (worker.CancellationPending)
+                    {
+                        args.Cancel = true;
+                        break;
+                    }
                 }
-                // Cancellation is checked only between nodes, so a single long read delays it.
-                if (worker.CancellationPending)
-                {
-                    args.Cancel = true;
-                    break;
-                }
+
+                // No error
+                args.Result = null;
             }
-            
-            // No error
-            args.Result = null;
-            fs.Close();
+            finally
+            {
+                fs.Close();
+            }
         }
 
         void settings_ValidationEventHandler(object sender, System.Xml.Schema.ValidationEventArgs e)
