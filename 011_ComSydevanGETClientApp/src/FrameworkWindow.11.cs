@@ -355,9 +355,9 @@ namespace Com.Sydevan.GET.ClientApp
             {
                 ToolStripMenuItem option = ExpertSearchMenuOption;
 
-                // GetCurrentParent gives the dropdown that currently holds the item, which may be
-                // a different object than an earlier menuEntitiesRoot.DropDown.
-                option.GetCurrentParent().Items.Remove(option);
+                // The item was found in the current menuEntitiesRoot.DropDown, so it is removed
+                // from there.
+                menuEntitiesRoot.DropDown.Items.Remove(option);
                 option.Dispose();
                 option = null;
             }
