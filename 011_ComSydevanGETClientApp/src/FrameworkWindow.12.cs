@@ -79,7 +79,13 @@ namespace Com.Sydevan.GET.ClientApp
                 // ends the process.
                 try
                 {
-                    wnd.Close();
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        if (!wnd.IsDisposed)
+                        {
+                            wnd.Close();
+                        }
+                    }));
                 }
                 catch (Exception)
                 {
