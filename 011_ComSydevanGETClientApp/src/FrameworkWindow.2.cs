@@ -187,31 +187,31 @@ namespace Com.Sydevan.GET.ClientApp
                     // returns.
                     if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(DashboardWindow2)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as DashboardWindow2);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as DashboardWindow2);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(WelcomeWindow)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as WelcomeWindow);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as WelcomeWindow);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(Com.Sydevan.GET.ClientApp.Windows.Specific.WelcomeWindowEC)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as Com.Sydevan.GET.ClientApp.Windows.Specific.WelcomeWindowEC);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as Com.Sydevan.GET.ClientApp.Windows.Specific.WelcomeWindowEC);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(EntityBusinessCardWindow2)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as EntityBusinessCardWindow2);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as EntityBusinessCardWindow2);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(EntitySearchWindow)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as EntitySearchWindow);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as EntitySearchWindow);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(BasketWindow)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as BasketWindow);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as BasketWindow);
                     }
                     else if (targetPanel != null && targetPanel.ActiveContent != null && targetPanel.ActiveContent.GetType().Equals(typeof(GenericGraphWindow)))
                     {
-                        ShowCreateCaseWindow(true, (list as List<BO>)[0] as BOEntity, targetPanel.ActiveContent as GenericGraphWindow);
+                        ShowCreateCaseWindow(true, boEntity, targetPanel.ActiveContent as GenericGraphWindow);
                     }
 
                     // Create never reaches the homepage window below.
