@@ -248,6 +248,11 @@ namespace Com.Sydevan.GET.ClientApp
                     {
                         // StartType "1" opens the result window in project mode.
                         case "Project":
+                            if (!entity.Properties.ContainsKey("OPID"))
+                            {
+                                GETMessageBox.Show(_T("m_Warning"), _T("m_NoRiskEvolutionForThisEntity"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
                             new Windows.History.RiskCalculationResult.RiskCalculationResultWindow()
                             {
                                 OPID = entity.Properties["OPID"].ToString(),
