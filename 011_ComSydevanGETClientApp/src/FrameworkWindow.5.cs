@@ -660,9 +660,9 @@ namespace Com.Sydevan.GET.ClientApp
                         {
                             foreach (BORelation iter in neighbours)
                             {
-                                // In union mode a relation is swapped when its source is one of
-                                // the entry entities.
-                                if (entryPoints.Entities.Contains(iter.SourceEntity))
+                                // In union mode a relation is swapped when its source is not one
+                                // of the entry entities.
+                                if (!entryPoints.Entities.Contains(iter.SourceEntity))
                                 {
                                     iter.Swap();
                                 }
