@@ -62,7 +62,9 @@ namespace Com.Sydevan.GET.ClientApp
                 if ((this._opIdList != null) && this._opIdList.Any())
                 {
                     cmUserInfo = Messaging.GetCmUserInfo(opIdList: _opIdList);
-                    filteredOpIds = cmUserInfo.OpidRoleDict.Where(x => x.Value > -1).Select(y => y.Key).ToList();
+                    filteredOpIds = ((cmUserInfo != null) && (cmUserInfo.OpidRoleDict != null))
+                        ? cmUserInfo.OpidRoleDict.Where(x => x.Value > -1).Select(y => y.Key).ToList()
+                        : new List<string>();
                 }
 
 
