@@ -401,7 +401,7 @@ namespace Com.Sydevan.GET.ClientApp
             this.menuEntitiesNavigator.Name = "menuEntitiesNavigator";
             this.menuEntitiesNavigator.Size = new System.Drawing.Size(135, 22);
             this.menuEntitiesNavigator.Text = "m_Navigator";
-            this.menuEntitiesNavigator.DoubleClick += new System.EventHandler(this.NavigatorMenuClicked);
+            this.menuEntitiesNavigator.Click += new System.EventHandler(this.NavigatorMenuClicked);
             // 
             // menuRelationsRoot
             // 

@@ -194,6 +194,18 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
+        public void EntitiesNavigatorOpensTheNavigatorOnAClick()
+        {
+            StartTests.SignedIn("alice", (fw, file) =>
+            {
+                StartTests.OnScreen(fw);
+                Field<ToolStripItem>(fw, "menuEntitiesNavigator").PerformClick();
+
+                Assert.Single(fw.frameworkDockPanel.Contents.OfType<KPINavigatorWindow>());
+            });
+        }
+
+        [Fact]
         public void WindowsNotificationsShowsWhatTheServerCarriedAtSignIn()
         {
             StartTests.SignedIn("alice", (fw, file) =>
