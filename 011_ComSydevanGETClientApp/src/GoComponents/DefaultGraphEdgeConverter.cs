@@ -22,8 +22,8 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 		private Pen edgePen = new Pen(SystemColors.WindowText);
 
 		/// <summary>
-		/// The system default font is shared process-wide, yet Dispose disposes whatever font is
-		/// held here.
+		/// The system default font is shared process-wide, so Dispose only drops the reference to
+		/// whatever font is held here.
 		/// </summary>
 		private Font textFont = SystemFonts.DefaultFont;
 
@@ -156,7 +156,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 			if (this.edgePen != null)
 				this.edgePen.Dispose();
 			if(this.textFont != null)
-				this.textFont.Dispose();
+				this.textFont = null;
 
 		}
 
