@@ -53,11 +53,11 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoColors
         /// <param name="nullColor">Color of non-colored elements.</param>
         public GradientColorManager(BODef def, float[] points, Color[] colors, Color nullColor)
         {
-            // def and nullColor are stored before the argument checks. nullImage stays null until
+            // def and nullColor are stored before the argument checks. nullImage is created when
             // NullColor is set.
             this.def = def;
             iconCache = new Dictionary<object, Image>();
-            this.nullColor = nullColor;
+            this.NullColor = nullColor;
 
             if( points == null || colors == null )
             {
