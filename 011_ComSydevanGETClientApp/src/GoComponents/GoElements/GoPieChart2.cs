@@ -100,8 +100,8 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
 
             float sum = MathEx.Sum(skvalues);
             // Values are scaled to degrees. For {1, 3}, k = 90 and the running sums are {0, 90,
-            // 360}. A total of zero gives an infinite or NaN factor.
-            float k = 360 / sum;
+            // 360}. A total of zero gives a factor of 0, so every slice is empty.
+            float k = sum != 0 ? 360 / sum : 0;
             MathEx.Mult(skvalues, k);
             MathEx.AggSum(skvalues);
             for (int i = 1; i < skvalues.Length; i++)
