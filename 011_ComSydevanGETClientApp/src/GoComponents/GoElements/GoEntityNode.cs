@@ -539,9 +539,8 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
             // Entities that cannot be displayed never match a search.
             if (!Entity.IsDisplayable)
                 return false;
-            // The name is always lower-cased, so a case-sensitive search only matches text with no
-            // capital letters.
-            string eName = Entity.DisplayName.ToLower().Trim();
+            // The name is trimmed before the match.
+            string eName = Entity.DisplayName.Trim();
             return eName.IndexOf(text, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) != -1;
         }
 

@@ -609,21 +609,20 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
             {
                 return false;
             }
-            // Both names are lower-cased and trimmed before the match, so upper-case letters in
-            // the search text can only match when ignoreCase is set.
-            string name = Relation.SourceEntity.DisplayName.ToLower().Trim();
+            // Both names are trimmed before the match.
+            string name = Relation.SourceEntity.DisplayName.Trim();
             // The edge matches on either end entity's name, for the main relation or any
             // sub-relation.
             bool result = name.IndexOf(text, ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture) != -1;
-            name = Relation.DestEntity.DisplayName.ToLower().Trim();
+            name = Relation.DestEntity.DisplayName.Trim();
             result |= name.IndexOf(text, ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture) != -1;
             if (this.NetworkEdge.HasSubData)
             {
                 foreach (BORelation item in this.NetworkEdge.SubData)
                 {
-                    name = item.SourceEntity.DisplayName.ToLower().Trim();
+                    name = item.SourceEntity.DisplayName.Trim();
                     result |= name.IndexOf(text, ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture) != -1;
-                    name = item.DestEntity.DisplayName.ToLower().Trim();
+                    name = item.DestEntity.DisplayName.Trim();
                     result |= name.IndexOf(text, ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture) != -1;
                 }
             }
