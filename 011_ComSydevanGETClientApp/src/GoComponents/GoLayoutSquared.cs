@@ -18,6 +18,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         protected override void AssignLayers()
         {
             int SQUARE_SIDE = 10;
+            count = 0;
 
             foreach (GoLayoutLayeredDigraphNode node in Network.Nodes)
             {
