@@ -149,11 +149,15 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 
         public void ConvertAsync(Com.Sydevan.GET.BusinessLayer.GraphStructure.INetwork inputNetwork)
         {
+            if (IsRunning)
+                throw new InvalidOperationException("Cannot start a conversion during a run");
             this.inputNetwork = inputNetwork;
             ConvertAsync();
         }
         public void ConvertAsync()
         {
+            if (IsRunning)
+                throw new InvalidOperationException("Cannot start a conversion during a run");
             // A new document is made for every run, so a document returned earlier is not changed
             // by later runs.
             outputDocument = CreateDocument();
@@ -212,6 +216,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
             List<GoLink> collapsedLinks = new List<GoLink>();
             foreach (INetNode node in inputNetwork.InsideNodes)
             {
+                if ((sender as BackgroundWorker).CancellationPending) { e.Cancel = true; return; }
                 IGoNode nnn = NodeConverter.Convert(node);
                 Document.DefaultLayer.Add(nnn as GoObject);
                 toConvert.Add(node.ID,nnn);
@@ -232,6 +237,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
             // Create Gojs Links
             foreach (INetEdge edge in inputNetwork.InsideEdges)
             {
+                if ((sender as BackgroundWorker).CancellationPending) { e.Cancel = true; return; }
                 // Unweighted edges are those with a NaN weight; SkipUnweighted leaves them out
                 // entirely, while HideUnweighted below still adds them but hides them.
                 if(!HasOption(GraphConverterOptions.SkipUnweighted) || !float.IsNaN(edge.Weight))
@@ -357,6 +363,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
             }
 
 
+            if ((sender as BackgroundWorker).CancellationPending) { e.Cancel = true; return; }
             if(Layout != null)
             {
                 float total_ratio;
@@ -790,10 +797,11 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         }
         void Layout_Progress(object sender, GoLayoutProgressEventArgs e)
         {
-            // This runs on the layout's thread, not through the worker, so subscribers may be
-            // called off the UI thread.
-            if (ProgressChanged != null)
-                this.ProgressChanged(this, new ProgressChangedEventArgs((int)(e.Progress * 100), (string.IsNullOrEmpty(e.Message) ? TranslationDictionary.TranslateKey("m_PerformingLayout") : e.Message)));
+            // This runs on the layout's thread, so the report is passed through the worker to
+            // reach subscribers on the UI thread.
+            BackgroundWorker worker = thread;
+            if (worker != null)
+                worker.ReportProgress((int)(e.Progress * 100), (string.IsNullOrEmpty(e.Message) ? TranslationDictionary.TranslateKey("m_PerformingLayout") : e.Message));
         }
         private bool HasOption(GraphConverterOptions option)
         {
