@@ -81,7 +81,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
             table.Attributes["cellpadding"].Value = format.CellPadding.ToString();
 
             // The title row holds one td spanning all columns, e.g. 5 grid columns give
-            // colspan="5". The row's cell gets no text here.
+            // colspan="5". The row's cell holds the title text.
             if (title != null)
             {
                 XmlElement tr, th;
