@@ -57,7 +57,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
         public HtmlRenderer(XmlElement elmt) : this()
         {
             doc = new XmlDocument();
-            doc.AppendChild(elmt);
+            doc.AppendChild(doc.ImportNode(elmt, true));
         }
 
         public HtmlRenderer(string filename) : this()
@@ -205,11 +205,13 @@ namespace Com.Sydevan.GET.ClientApp.Html
 						if ("!DisplayName".Equals(propName))
 						{
 							replacers.Add(new HtmlNodeReplacer(currentNode, CreateSpan(null, entity.DisplayName, maxLength)));
+							continue;
 						}
 
 						if ("!ID".Equals(propName))
 						{
 							replacers.Add(new HtmlNodeReplacer(currentNode, CreateSpan("numeric", entity.ID.ToString(), maxLength)));
+							continue;
 						}
                     }
 
@@ -349,6 +351,17 @@ namespace Com.Sydevan.GET.ClientApp.Html
                 propCount++;
             }
 
+            if (currentRow.Count > 0)
+            {
+                var lastRow = RenderRowNode();
+                foreach (var cellnode in currentRow)
+                {
+                    lastRow.AppendChild(cellnode);
+                }
+                rows.Add(lastRow);
+                currentRow.Clear();
+            }
+
             if (parentname == null)
                 parentname = _T("m_kpicat_" + category.Name);
 
@@ -423,6 +436,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
                 {
                     propName = currentNode.Attributes["property"].Value;
                     value = currentNode.Attributes["value"].Value;
+                    mode = SectionDisplayMode.Visible;
                     if (currentNode.Attributes["mode"] != null)
                     {
                         mode = (SectionDisplayMode)Enum.Parse(typeof(SectionDisplayMode), currentNode.Attributes["mode"].Value);
