@@ -572,7 +572,7 @@ namespace Com.Sydevan.GET.ClientApp
 
                         // regular numeric
                         else
-                            def = (max - min) / 2;
+                            def = min / 2 + max / 2;
                     }
                     else // concrete value
                         def = (decimal)Convert.ChangeType(fel.FirstDefaultValue, typeof(decimal));
@@ -680,9 +680,9 @@ namespace Com.Sydevan.GET.ClientApp
                     throw new UserInterfaceException(Properties.Resources._uex_COMBO_NOVAL);
 
                 // use default typedef depending on the user parameters list
-                string typename = fel.PropertyDef.TypeDef.Name;
-                // Always starts from the property's type name, so an enumeration is used whenever
-                // that name is not null; the "values" branch runs only if the type name is null.
+                string typename = fel.ParametersList["values"] != null ? null : fel.PropertyDef.TypeDef.Name;
+                // Starts from the property's type name unless a "values" parameter is given, in
+                // which case the "values" branch runs when no typedef parameter names an enumeration.
                 if (fel.ParametersList.ContainsKey("typedef")) // string-based enumerations or integer-based
                     typename = fel.ParametersList["typedef"];
                 else if (fel.ParametersList.ContainsKey("def")) // type-ref based - provided for backwards compatibility - future sunset
