@@ -243,7 +243,7 @@ namespace Com.Sydevan.GET.ClientApp
 
             //Getting Target BODefinition
             string targetDef = FilterNode.Attributes["target"].Value;
-            if (_isRelationFilter)
+            if (_isRelationFilter || (FilterNode.Attributes["parentfilter"] != null && FilterNode.Attributes["childfilter"] != null))
             {
                 // Relation filters resolve the target among relation definitions, the others among
                 // entity definitions; a missing target attribute throws before this point.
@@ -258,19 +258,20 @@ namespace Com.Sydevan.GET.ClientApp
             if (FilterNode.Attributes["parentfilter"] != null && FilterNode.Attributes["childfilter"] != null)
             {
                 // Having both parentfilter and parentfilter set marks the filter as a relation
-                // even without type="Relation", but only after the target has been resolved as an
-                // entity.
+                // even without type="Relation", and the target is resolved as a relation.
                 _isRelationFilter = true;
+                _childEntityFilterName = FilterNode.Attributes["childfilter"].Value;
+                _parentEntityFilterName = FilterNode.Attributes["parentfilter"].Value;
             }
 
             //Goes through all the ComponentItem and generates
             //Returns a new groupe item with the corresponding formfilterelement
             //autmatically selects the first group
             UIFormFilterGroup selectedGroup = null;
-            // Non-element child nodes such as comments still reach GetFilterGroup, which returns
-            // an empty group for them, and it gets added.
+            // Non-element child nodes such as comments are skipped.
             foreach (XmlNode element in FilterNode.ChildNodes)
             {
+                if (element.NodeType != XmlNodeType.Element) { continue; }
                 UIFormFilterGroup tmpFormFilterGroup = GetFilterGroup(element);
                 if (tmpFormFilterGroup != null)
                 {
@@ -647,14 +648,14 @@ namespace Com.Sydevan.GET.ClientApp
                     if (fl.Values != null && fl.Values.Count > 0)
                     {
 
-                        // Range operators read Values[0] and Values[1], so the list needs at least
-                        // two entries or indexing throws.
+                        // Range operators read Values[0] and, when present, Values[1] as the lower
+                        // and upper bounds.
                         if (fl.Operator == AtomicOperatorEnum.InRange || fl.Operator == AtomicOperatorEnum.OutOfRange)
                         {
                             BOPropertyDef propDef = fl.PropertyDef;
                             // change to generic atomic
 
-                            if (fl.Values[0] != null && fl.Values[1] != null)
+                            if (fl.Values[0] != null && fl.Values.Count > 1 && fl.Values[1] != null)
                             {
                                 //GT or LT
                                 AtomicOperatorEnum op = (fl.Operator == AtomicOperatorEnum.InRange ? AtomicOperatorEnum.GT : AtomicOperatorEnum.LT);
@@ -665,7 +666,7 @@ namespace Com.Sydevan.GET.ClientApp
                                 BOAtomicFilterNode right = new BOAtomicFilterNode(propDef, op, fl.Values[1]);
 
                                 // And first or NOT or
-                                BOBooleanFilterNode group = new BOBooleanFilterNode(left, right, CombinationOperatorEnum.And);
+                                BOBooleanFilterNode group = new BOBooleanFilterNode(left, right, (fl.Operator == AtomicOperatorEnum.InRange ? CombinationOperatorEnum.And : CombinationOperatorEnum.Or));
 
                                 filter.Add(group);
                             }
@@ -675,7 +676,7 @@ namespace Com.Sydevan.GET.ClientApp
                                 BOAtomicFilterNode left = new BOAtomicFilterNode(propDef, op, fl.Values[0]);
                                 filter.Add(left);
                             }
-                            else if (fl.Values[1] != null)
+                            else if (fl.Values.Count > 1 && fl.Values[1] != null)
                             {
                                 AtomicOperatorEnum op = (fl.Operator == AtomicOperatorEnum.InRange ? AtomicOperatorEnum.LE : AtomicOperatorEnum.GE);
                                 BOAtomicFilterNode right = new BOAtomicFilterNode(propDef, op, fl.Values[1]);
