@@ -301,6 +301,10 @@ namespace Com.Sydevan.GET.ClientApp
               string mask = string.Format(tmpMask, value);
               _values.Add(string.Format("{0}*", mask));
             }
+            else
+            {
+              _values.Add(string.Format("{0}", value));
+            }
           }
           else
           {
