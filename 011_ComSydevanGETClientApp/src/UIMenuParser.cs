@@ -145,7 +145,7 @@ namespace Com.Sydevan.GET.ClientApp
 			{
 				xpath = string.Format("/FlowDefinition/DefaultActions/DoubleClick[@target='{0}']", def.Name);
 			}
-			XmlElement elmt = (XmlElement)doc.SelectSingleNode(xpath);
+			XmlElement elmt = (XmlElement)doc.SelectSingleNode(xpath, mgr);
 			// Without a configured action, entities open a dynamic business card and relations
 			// open their details.
 			if (elmt == null)
@@ -337,7 +337,7 @@ namespace Com.Sydevan.GET.ClientApp
 								if (cond.StartsWith("$"))
 								{
 									// Don't hang on, it's a generic mechanism, not only for filtering
-									itemMenuEntry.Enabled = EnableOnSpecificCondition(cond, list[0]);
+									itemMenuEntry.Enabled &= EnableOnSpecificCondition(cond, list[0]);
 								}
 								else
 								{
