@@ -214,11 +214,12 @@ namespace Com.Sydevan.GET.ClientApp
         public static IList<T> RemoveForm<T>() where T : GETWindow
         {
             List<T> found = new List<T>();
-            foreach (Form form in _forms)
+            foreach (Form form in _forms.ToArray())
             {
                 if (form.GetType() == typeof(T))
                 {
-                    found.Remove((T)form);
+                    found.Add((T)form);
+                    Remove(form);
                 }
             }
             return found;
@@ -287,11 +288,17 @@ namespace Com.Sydevan.GET.ClientApp
                     }
                     catch (Exception)
                     {
-                        if (form is GETWindow)
+                        try
                         {
-                            (form as GETWindow).InvokeHide();
+                            if (form is GETWindow)
+                            {
+                                (form as GETWindow).InvokeHide();
+                            }
+                            form.BeginInvoke(new MethodInvoker(form.Hide));
                         }
-                        form.Hide();
+                        catch (Exception)
+                        {
+                        }
                     }
                 }
             }
