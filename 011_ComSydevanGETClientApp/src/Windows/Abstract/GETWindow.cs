@@ -897,11 +897,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
 		}
 
         /// <summary>
-        /// The base method is not called here, so the TextChanged event is never raised for this
+        /// The base method is called here, so the TextChanged event is raised for this
         /// window.
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
+            base.OnTextChanged(e);
             // When on, the balloon title follows the window text, which overrides any title set
             // earlier with SetHelpTipTitle.
             if (autoToolTipTitle)
