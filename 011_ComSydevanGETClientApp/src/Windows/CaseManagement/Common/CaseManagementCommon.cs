@@ -272,8 +272,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
 
                 bo = _bo as BOEntity;
 
-                // Set after the load so that the lookup below reads CCT_OPID.
-                hasXx_Opid = true;
+                // Set after the load, from whether CCT_OPID is now present, so the lookup below can read it.
+                hasXx_Opid = bo != null && bo.Properties != null && bo.Properties.ContainsKey("CCT_OPID")
+                            && bo.Properties["CCT_OPID"] != null;
             }
             else if (bo.Type.Name == "Project" && bo.Properties != null && bo.Properties.Any()
                 && !bo.Properties.ContainsKey("OPID")) //if Project load OPID
@@ -294,7 +295,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
 
                 bo = _bo as BOEntity;
 
-                hasOpid = true;
+                hasOpid = bo != null && bo.Properties != null && bo.Properties.ContainsKey("OPID")
+                            && bo.Properties["OPID"] != null;
             }
 
             // With neither identifier there is no key to look up a case user with.
