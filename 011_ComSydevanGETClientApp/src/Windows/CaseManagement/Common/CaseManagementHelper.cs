@@ -70,6 +70,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 // role therefore does not count as no-access here, even though the filter above
                 // drops it.
                 noAccessOpIds = opIdList.Where(x => !cmUserInfo.OpidRoleDict.Keys.ToList().Contains(x)).Distinct().ToList();
+                opIdList = existingOpIds;
 
 
             }
