@@ -354,15 +354,15 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Controls
          if (e.RowElement.RowInfo.Cells != null && e.RowElement.RowInfo.Cells.Count > 0)
          {
             var cell = e.RowElement.RowInfo.Cells[0];
-            var str = cell.Value.ToString();
-            var idx = colorSeriesIndex[cell.Value.ToString()];
+            var str = cell.Value != null ? cell.Value.ToString() : null;
+            var idx = str != null && colorSeriesIndex.ContainsKey(str) ? colorSeriesIndex[str] : -1;
             if (cell.Value != null && colorSeriesIndex.Keys.Contains(cell.Value.ToString()))
             {
                // DrawFill and a solid gradient are both needed for BackColor to be painted over
                // the theme fill.
                e.RowElement.DrawFill = true;
                e.RowElement.GradientStyle = GradientStyles.Solid;
-               var color = DefaultColors[colorSeriesIndex[str]];
+               var color = DefaultColors[colorSeriesIndex[str] % DefaultColors.Count];
                e.RowElement.BackColor = color;
             }
          }
