@@ -46,17 +46,17 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Graphs
             // row per entity. With no qualifying row the slice value is 0.
             var assigned = dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_assigned"] != null).ToList().Count > 0 ?
                         dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_assigned"] != null)
-                        .Select(x => Convert.ToDouble(x["m_assigned"].ToString())).First() : 0;
+                        .Select(x => string.IsNullOrEmpty(x["m_assigned"].ToString()) ? 0 : Convert.ToDouble(x["m_assigned"].ToString())).First() : 0;
 
             // Same rule as the assigned slice, read from the m_open_reopen column.
             var reopend = dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_open_reopen"] != null).ToList().Count > 0 ?
                         dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_open_reopen"] != null)
-                        .Select(x => Convert.ToDouble(x["m_open_reopen"].ToString())).First() : 0;
+                        .Select(x => string.IsNullOrEmpty(x["m_open_reopen"].ToString()) ? 0 : Convert.ToDouble(x["m_open_reopen"].ToString())).First() : 0;
 
             // Same rule as the assigned slice, read from the m_closing column.
             var closing = dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_closing"] != null).ToList().Count > 0 ?
                         dataTable.Rows.Cast<DataRow>().ToList().Where(dr => dr["m_entityType"] != null && dr["m_closing"] != null)
-                        .Select(x => Convert.ToDouble(x["m_closing"].ToString())).First() : 0;
+                        .Select(x => string.IsNullOrEmpty(x["m_closing"].ToString()) ? 0 : Convert.ToDouble(x["m_closing"].ToString())).First() : 0;
 
 
             // With no entity type in the data, the chart's control name decides. Any name
