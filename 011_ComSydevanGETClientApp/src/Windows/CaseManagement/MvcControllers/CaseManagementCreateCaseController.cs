@@ -99,7 +99,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
                 {
                     _cmView.SetWarningMessage("m_defErrContact", (error.Exception != null) ? error.Exception.Message : error.Message);
                 }
-                else if (_bo.Properties.ContainsKey("CCT_OPID"))
+                else if (_bo.Properties.ContainsKey("CCT_OPID") && _bo.Properties["CCT_OPID"] != null)
                 {
                     _xx_opid = _bo.Properties["CCT_OPID"].ToString();
                     hasXx_Opid = true;
