@@ -425,9 +425,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
                 _cmHomeView.CasesTable = new DataTable();
                 return;
             }
-            // An existing view filter wins as a whole; the default ordering, op id list and
-            // six-state status list apply only when the view has no filter yet.
-            CaseMgmtFilter _cmFilter = _cmHomeView.CmFilter ?? new CaseMgmtFilter
+            // An existing view filter is used with the authorized op id list, and with the
+            // six-state status list when it has none; the default ordering applies only when the
+            // view has no filter yet.
+            var defaultFilter = new CaseMgmtFilter
               {
                   ApplyDefaultFilter = true,
                   OrderByTypeDict = orderingField,
@@ -441,6 +442,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
                            (int)(CaseManagementConstants.CaseStateId.UnassignedCaseTransferred)
                        }
               };
+            CaseMgmtFilter _cmFilter = _cmHomeView.CmFilter ?? defaultFilter;
+            _cmFilter.OpIdList = defaultFilter.OpIdList;
+            if (_cmFilter.StatusList == null || !_cmFilter.StatusList.Any())
+                _cmFilter.StatusList = defaultFilter.StatusList;
             // The out parameter named pageNumber receives the total row count, which is why it is
             // assigned to TotalRows below.
             int? pageNumber = 0; int? totalPages = 0;
