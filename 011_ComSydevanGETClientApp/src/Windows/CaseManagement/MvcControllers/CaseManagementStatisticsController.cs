@@ -64,8 +64,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
         {
             Dictionary<string, double> resultStats = new Dictionary<string, double>();
             // Keeps only rows whose m_total parses to more than zero. int.Parse throws on a
-            // non-numeric or DBNull total, and the null checks here do not filter DBNull.
-            var dataRows = dtSearch.Rows.Cast<DataRow>().ToList().Where(x => x["m_user"] != null && x["m_total"] != null && int.Parse(x["m_total"].ToString()) > 0 && x[entityType] != null).ToList();
+            // non-numeric total; rows with an empty total or entity value are skipped.
+            var dataRows = dtSearch.Rows.Cast<DataRow>().ToList().Where(x => x["m_user"] != null && x["m_total"] != null && x["m_total"] != DBNull.Value && x[entityType] != null && x[entityType] != DBNull.Value && int.Parse(x["m_total"].ToString()) > 0).ToList();
             if (dataRows.Any())
             {
                 var resultStatsList =
