@@ -133,17 +133,18 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 _caseManagementController.CaseDescription = this.textDescription.Text;
 
                 // DialogResult becomes OK only when Save returns without throwing. After a failure
-                // the dialog still closes, but with no OK result.
+                // the dialog stays open, with no OK result.
                 _caseManagementController.Save();
                 this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 ManageExceptionDialogStatic(FindForm(), ex);
+                return;
             }
 
-            // This runs on both the success and the failure path, so the window never stays open
-            // for the user to correct input after an error.
+            // This runs only on the success path, so the window stays open for the user to
+            // correct input after an error.
             this.Close();
         }
         #endregion Events
