@@ -217,6 +217,23 @@ namespace GET.Tests.CaseManagement
             });
         }
 
+        [Fact]
+        public void PreviousOnTheFirstPageOfCasesStaysOnIt()
+        {
+            server.SignIn();
+            InFrame(panel =>
+            {
+                CaseManagementHomepageView view = Open(panel);
+                Assert.Equal(1, view.PageNumber);
+                Assert.True(view.TotalPages > 0);
+
+                // the cases grid's Previous button, on page 1
+                Reflect.Call(view, "PreviousButton_Click", null, EventArgs.Empty);
+
+                Assert.Equal(1, view.PageNumber);
+            });
+        }
+
         /// <summary>Runs a test in a frame's dock panel, the workers reporting back through the UI thread's context.</summary>
         static void InFrame(Action<DockPanel> test)
         {

@@ -371,7 +371,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             var pageNumber = PageNumber != null ? (int)PageNumber : 0;
             var controller = _caseManagementCtrl;
 
-            if (PageNumber != null && PageNumber > 0 && totalPages > 0 && pageNumber <= totalPages)
+            if (PageNumber != null && PageNumber > 1 && totalPages > 0 && pageNumber <= totalPages)
             {
                 PageNumber = pageNumber - 1;
 
