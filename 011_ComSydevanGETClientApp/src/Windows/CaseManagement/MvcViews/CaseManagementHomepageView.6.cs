@@ -60,11 +60,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
                         // This reselects the filter the detail window was opened with. If its name
                         // is no longer in the list, it falls back to the first entry.
-                        radDropDownListFilter.SelectedIndex = radDropDownListFilter.Items.IndexOf(casedetailWnd.CMFilter.FilterName) > -1 ? radDropDownListFilter.Items.IndexOf(casedetailWnd.CMFilter.FilterName) : 0;
-                        SetFilterValues(casedetailWnd.CMFilter);
-                        // This is cleared so that a later reload does not restore the same filter
-                        // again.
-                        casedetailWnd.CMFilter = null;
+                        if (casedetailWnd != null && casedetailWnd.CMFilter != null)
+                        {
+                            radDropDownListFilter.SelectedIndex = radDropDownListFilter.Items.IndexOf(casedetailWnd.CMFilter.FilterName) > -1 ? radDropDownListFilter.Items.IndexOf(casedetailWnd.CMFilter.FilterName) : 0;
+                            SetFilterValues(casedetailWnd.CMFilter);
+                            // This is cleared so that a later reload does not restore the same filter
+                            // again.
+                            casedetailWnd.CMFilter = null;
+                        }
                         // The active filter becomes the object stored on the selected list item,
                         // not the one passed in.
                         CmFilter = (CaseMgmtFilter)radDropDownListFilter.SelectedItem.Value;
@@ -293,6 +296,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 if (CmFilter == null)
                 {
                     SetFilterValues(_defaultOutstandingCasesFilter);
+                    CmFilter = _defaultOutstandingCasesFilter;
                 }
 
                 // The order dictionary is emptied, so a new sort replaces the previous one instead
@@ -650,8 +654,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         private void radDateTimePickerFrom_Validated(object sender, EventArgs e)
         {
             var isValid = ValidateFromToDates();
-            btnSaveItem.Enabled = !isValid;
-            btnEraseItem.Enabled = !isValid;
+            btnSaveItem.Enabled = isValid;
+            btnEraseItem.Enabled = isValid;
         }
     }
 }
