@@ -101,6 +101,22 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
+        public void AValidDateRangeLetsTheFilterBeSavedOrErased()
+        {
+            using (CaseManagementHomepageView view = new CaseManagementHomepageView())
+            {
+                RadDateTimePicker from = (RadDateTimePicker)view.Controls.Find("radDateTimePickerFrom", true).Single(), to = (RadDateTimePicker)view.Controls.Find("radDateTimePickerTo", true).Single();
+                from.Value = DateTime.Today.AddDays(-7);
+                to.Value = DateTime.Today;
+                // the user leaves the To picker
+                Reflect.Call(view, "radDateTimePickerTo_Validated", null, EventArgs.Empty);
+
+                Assert.True(view.Controls.Find("btnSaveItem", true).Single().Enabled);
+                Assert.True(view.Controls.Find("btnEraseItem", true).Single().Enabled);
+            }
+        }
+
+        [Fact]
         public void PickingASavedFilterBackRestoresItsStatuses()
         {
             using (CaseManagementHomepageView view = new CaseManagementHomepageView())

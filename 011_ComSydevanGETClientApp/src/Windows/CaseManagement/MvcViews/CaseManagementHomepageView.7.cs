@@ -34,8 +34,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         private void radDateTimePickerTo_Validated(object sender, EventArgs e)
         {
             bool isFromToValidated = this.ValidateFromToDates();
-            btnSaveItem.Enabled = !isFromToValidated;
-            btnEraseItem.Enabled = !isFromToValidated;
+            btnSaveItem.Enabled = isFromToValidated;
+            btnEraseItem.Enabled = isFromToValidated;
         }
 
         private void radDropDownListActions_SelectedIndexChanging(object sender, PositionChangingCancelEventArgs e)
