@@ -368,8 +368,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         _rgCasesPagingElement.NumberOfPagesLabel.Invalidate();
 
 
-        // CellPaint and CellFormatting are attached on each fill without first being detached, so
-        // every refresh adds another subscription.
+        // CellPaint and CellFormatting are detached before being attached on each fill, so only
+        // one subscription is kept.
+        rgCases.CellPaint -= rgCases_CellPaint;
+        rgCases.CellFormatting -= rgCases_CellFormatting;
         rgCases.CellPaint += rgCases_CellPaint;
         rgCases.CellFormatting += rgCases_CellFormatting;
 
@@ -450,10 +452,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
     public void FillUnassignedCasesGrid()
     {
       rgUnassignedEntries.AutoGenerateColumns = false;
-      // An empty unassigned table only sets the no-data text. The previous data source and pie
-      // chart are left unchanged.
+      // An empty unassigned table clears the data source and pie chart and sets the no-data text.
       if (UnassignedCasesTable == null || UnassignedCasesTable.Rows.Count == 0)
       {
+        rgUnassignedEntries.DataSource = new DataTable();
+        unassignedCasesChartView.Series.Clear();
         rgUnassignedEntries.TableElement.Text = _T("m_NoUnassigned");
       }
       else
@@ -498,8 +501,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
           CaseManagementGraph.DrawUnassignedCasesPieChartSeries(unassignedCasesChartView, decryptTable ?? new DataTable());
         }
 
-        // The unassigned grid shares the search grid's cell-paint handler. It is attached again on
-        // every fill.
+        // The unassigned grid shares the search grid's cell-paint handler. It is detached and
+        // attached again on every fill.
+        rgUnassignedEntries.CellPaint -= rgCases_CellPaint;
         rgUnassignedEntries.CellPaint += rgCases_CellPaint;
       }
     }
