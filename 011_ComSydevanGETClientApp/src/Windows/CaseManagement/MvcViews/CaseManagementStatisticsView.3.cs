@@ -260,6 +260,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             // This needs a selected row bound to a DataRowView, and the case id must parse as an
             // int.
+            if (this.rgTopTenOldest.SelectedRows.FirstOrDefault() == null) return;
             int caseID = GetCaseIDRowSelected(this.rgTopTenOldest, "m_caseid");
             ShowCaseDetailWindow(true, caseID);
 
