@@ -337,7 +337,6 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 			this.rgRiskEvolution.Columns.Add("m_elegibility", this._T("m_elegibility"), "m_elegibility");
 			this.rgRiskEvolution.Columns.Add("m_performance", this._T("m_performance"), "m_performance");
 			this.rgRiskEvolution.Columns.Add("m_concentration", this._T("m_concentration"), "m_concentration");
-			this.rgRiskEvolution.Columns.Add("m_elegibility", this._T("m_elegibility"), "m_elegibility");
 			this.rgRiskEvolution.Columns.Add("m_other", this._T("m_other"), "m_other");
 			this.rgRiskEvolution.Columns.Add("m_reputationAndFraud", this._T("m_reputationAndFraud"), "m_reputationAndFraud");
 			this.rgRiskEvolution.DataSource = new DataTable("RiskEvolution");
