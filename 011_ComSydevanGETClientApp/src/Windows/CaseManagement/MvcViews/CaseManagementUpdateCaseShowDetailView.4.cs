@@ -73,7 +73,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             #region intializing visibility of controls and obtaining case details
             MessagingError msgError;
             var caseDetails = Messaging.GetCaseInformation(CaseId, out msgError);
-            CmUserInfo userProfile = Messaging.GetCmUserInfo(null, new List<string> { caseDetails.OpProgId });
+            CmUserInfo userProfile = caseDetails != null ? Messaging.GetCmUserInfo(null, new List<string> { caseDetails.OpProgId }) : null;
             // The user counts as being in a group only if at least one role value for the case's
             // program is above zero.
             var userExistsInGroup = userProfile != null && userProfile.OpidRoleDict != null && userProfile.OpidRoleDict.Any() && userProfile.OpidRoleDict.Values.Count(x => x > 0) > 0;
