@@ -46,6 +46,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 e.ContextMenu = radContextMenuHistory.DropDown;
 
                 GridViewRowInfo gridViewRow = rgHistory.SelectedRows.FirstOrDefault();
+                if (gridViewRow == null)
+                {
+                    return;
+                }
                 bool existsNoteDetails = !(string.IsNullOrEmpty(gridViewRow.Cells[_T("m_details")].Value.ToString()) && string.IsNullOrEmpty(gridViewRow.Cells[rgHistory.Columns[_T("m_details")].Index].Value.ToString()));
 
                 string caseAction = gridViewRow.Cells[rgHistory.Columns["m_action_id"].Index].Value.ToString().ToLower();
@@ -135,7 +139,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                     {
                         if (loggedUser.OpidRoleDict.Values.First().Equals(0) == false)
                         {
-                            radContextMenuHistory.Items.Add(radMenuItemHistoryEdit);
+                            if (!radContextMenuHistory.Items.Contains(radMenuItemHistoryEdit))
+                            {
+                                radContextMenuHistory.Items.Add(radMenuItemHistoryEdit);
+                            }
                         }
                         else if (radContextMenuHistory.Items.Contains(radMenuItemHistoryEdit))
                         {
@@ -153,6 +160,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 }
                 catch (Exception)
                 {
+                    if (radContextMenuHistory.Items.Contains(radMenuItemHistoryEdit))
+                    {
+                        radContextMenuHistory.Items.Remove(radMenuItemHistoryEdit);
+                    }
                     e.ContextMenu.Enabled = true;
                 }
             }
