@@ -76,11 +76,11 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
-        public void ValidatorPassesOnlyEmptySearchInput()
+        public void ValidatorPassesEmptySearchInputAndAnEnteredFilterName()
         {
             ICaseManagementValidator validator = new CaseManagementValidator();
             Assert.True(validator.IsCaseIdSearchValidInput(""));
-            Assert.False(validator.IsFilterNameValidInput("my filter"));
+            Assert.True(validator.IsFilterNameValidInput("my filter"));
         }
 
         [Fact]

@@ -31,11 +31,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators
         #region Methods
 
         /// <summary>
-        /// Returns true only for null or empty input. Any non-empty text is reported as invalid.
+        /// Returns true for any input, including null or empty input.
         /// </summary>
         public bool IsCaseIdSearchValidInput(string input)
         {
-            bool result = false;
+            bool result = true;
             if (string.IsNullOrEmpty(input))
             {
                 return true;
@@ -45,11 +45,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators
         }
 
         /// <summary>
-        /// Same rule as the id search: only null or empty input passes.
+        /// Same rule as the id search: any input passes.
         /// </summary>
         public bool IsCaseNameSearchValidInput(string input)
         {
-            bool result = false;
+            bool result = true;
             if (string.IsNullOrEmpty(input))
             {
                 return true;
@@ -59,14 +59,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators
         }
 
         /// <summary>
-        /// Same rule: only null or empty input passes, so any entered filter name fails.
+        /// Null or empty input fails; any entered filter name passes.
         /// </summary>
         public bool IsFilterNameValidInput(string input)
         {
-            bool result = false;
+            bool result = true;
             if (string.IsNullOrEmpty(input))
             {
-                return true;
+                return false;
             }
 
             return result;
