@@ -57,10 +57,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows
          // empty.
          if (Parameters["bvdid"] != null)
          {
-            // Builds a local file path under the startup folder, with the alert as a fragment:
-            // bvdid 7 and alert 3 give "Alert_7.html#3".
-            string url = Path.Combine(Application.StartupPath, string.Format("Alert_{0}.html#{1}", Parameters["bvdid"], Parameters["alert"]));
-            Uri resultUri = new Uri(url);
+            // Builds a local file path under the startup folder, then adds the alert as a URI
+            // fragment: bvdid 7 and alert 3 give "Alert_7.html#3".
+            string url = Path.Combine(Application.StartupPath, string.Format("Alert_{0}.html", Parameters["bvdid"]));
+            Uri resultUri = new Uri(new Uri(url).AbsoluteUri + "#" + Parameters["alert"]);
 
             pnlBrowser.Url = resultUri;
          }
@@ -161,7 +161,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows
       /// </summary>
       private GETWindow FindExistingWindow(string task)
       {
-         // Reads Entity.ID, so an entity must be assigned before any "get" link is followed.
+         // Windows are named after the entity ID, so without an entity no docked window can match.
+         if (Entity == null)
+            return null;
          string lookingFor = string.Format("{0}_{1}", task, Entity.ID);
 
          IDockContent lookedFor = null;
