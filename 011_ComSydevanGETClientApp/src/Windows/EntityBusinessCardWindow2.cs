@@ -129,7 +129,18 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             // and sets mustClose, and the Shown handler reports the error and closes the window.
             if (forceEntityLoad)
             {
-                List<BOPropertyDef> allProps = FetchAllReportProperties(preEntity.Type, xmlConfig);
+                List<BOPropertyDef> allProps;
+                try
+                {
+                    allProps = FetchAllReportProperties(preEntity.Type, xmlConfig);
+                }
+                catch (Exception ex)
+                {
+                    loadException = ex;
+                    mustClose = true;
+                    Entity = null;
+                    return;
+                }
                 if (allProps == null)
                 {
                     allProps = new List<BOPropertyDef>(preEntity.Type.Properties.Values);
@@ -322,7 +333,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                     lnkCreateCase.Visible = true;
                     TypeDescriptor.AddAttributes(lnkCreateCase.GetType(),
            new CmAuthorizationAttribute(new string[] { "CREATE" }, "Enabled", false));
-                    CmControlSecurity.SetSecurityBaseOnAttribute(lnkCaseDetails, Entity.CaseID, null, new List<int>());
+                    CmControlSecurity.SetSecurityBaseOnAttribute(lnkCreateCase, Entity.CaseID, null, new List<int>());
                 }
             }
             else
@@ -363,7 +374,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
             xDoc.Load(xmlConfig);
-            if (!xDoc.SelectSingleNode("/DetailScreen/ExtraGroups").HasChildNodes)
+            if (xDoc.SelectSingleNode("/DetailScreen/ExtraGroups") == null || !xDoc.SelectSingleNode("/DetailScreen/ExtraGroups").HasChildNodes)
             {
                 return;
             }
@@ -463,10 +474,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                         }
                     }
                 }
-                // The expanded height is a 30 px header plus 25 px per full row, using integer
-                // division. With 5 items, 5 / 2 = 2, so the height is 30 + 50 = 80, and the fifth
-                // item's row is not counted.
-                extraGp.ExpandedHeight = 30 + count / 2 * 25;
+                // The expanded height is a 30 px header plus 25 px per row, a half-filled row
+                // included. With 5 items, (5 + 1) / 2 = 3, so the height is 30 + 75 = 105.
+                extraGp.ExpandedHeight = 30 + (count + 1) / 2 * 25;
                 extraGp.Collapsed = collapsed;
                 flowAll.Controls.Add(extraGp);
                 // The flow panel holds the title, case, signaletics, neighbors and alerts panels
@@ -709,6 +719,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                                     {
                                         value = CreateValueErrorLabel(_T("m_RestrictedProperty"));
                                     }
+                                }
+                                else
+                                {
+                                    label = null;
+                                    value = null;
                                 }
                             }
                             else if (subTreereader.Name == "placeholder")

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
+using Com.Sydevan.GET.ClientApp.Controls;
 using Com.Sydevan.GET.ClientApp.Windows;
 using GET.Tests.GETServer;
 using WeifenLuo.WinFormsUI.Docking;
@@ -25,7 +26,7 @@ namespace GET.Tests.Windows
 
         /// <summary>A card as the BusinessCard task shows it, in a tab smaller than the card's design: a company's with a
         /// one-field layout, or (shipped) the type's layout as it ships, e.g. Quay wall works (16), a contract with a case and alerts.</summary>
-        static EntityBusinessCardWindow2 ShowCard(Form frame, string type = null, int id = 1, bool shipped = false)
+        static EntityBusinessCardWindow2 ShowCard(Form frame, string type = null, int id = 1, bool shipped = false, string groups = "")
         {
             type = type ?? MessagingSettings.DefaultCompanyEntityName;
             string layout = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", type));
@@ -33,7 +34,7 @@ namespace GET.Tests.Windows
             if (shipped && !File.Exists(layout))
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", Path.GetFileName(layout)), layout, true);
             else if (!shipped)
-                File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups/><Alerts/><Neighbors/></DetailScreen>");
+                File.WriteAllText(layout, "<DetailScreen><Signaletics><property name=\"NAME\"/></Signaletics><Radar/><ExtraGroups>" + groups + "</ExtraGroups><Alerts/><Neighbors/></DetailScreen>");
             DockPanel panel = new DockPanel();
             frame.Size = new System.Drawing.Size(700, 500);
             SignedIn.OnScreen(panel, frame);
@@ -56,6 +57,21 @@ namespace GET.Tests.Windows
                 foreach (string name in new[] { "pnlTitle", "pnlSignaletics" })
                     Assert.Equal(800, card.Controls.Find(name, true)[0].Width);
                 Assert.Equal(BODictionary.GetEntityDef(MessagingSettings.DefaultCompanyEntityName), card.Entity.Type);
+            }
+        }
+
+        [Fact]
+        public void AnExtraGroupOfThreeFieldsIsTallEnoughForItsSecondRow()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            using (Form frame = new Form())
+            {
+                EntityBusinessCardWindow2 card = ShowCard(frame, groups: "<Group label=\"Facts\"><property name=\"COUNTRY\"/><property name=\"EMPLOYEES\"/><property name=\"FOUNDED\"/></Group>");
+
+                // its title and two rows of two fields, the second half filled
+                ReportTableControl group = SignedIn.All(card).OfType<ReportTableControl>().Single();
+                Assert.Equal(30 + 2 * 25, group.Height);
             }
         }
 
