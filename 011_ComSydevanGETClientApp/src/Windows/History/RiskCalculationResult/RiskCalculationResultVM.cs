@@ -55,8 +55,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
             _dtProjectDateList = new DataTable();
             _dtProjectDateList.Clear();
             DataSet ds = Messaging.FetchProjectDateList(OPID, ProjectID, string.Empty, string.Empty);
-            // Unlike GetProjectList, there is no null or empty check here, so a null DataSet or
-            // one with no tables throws instead of leaving an empty list.
+            if (ds == null)
+            {
+                TraceLog.Append(Severity.ERROR, "Returned data set is null");
+                return;
+            }
+            // Unlike GetProjectList, there is no empty check here, so a DataSet with no tables
+            // throws instead of leaving an empty list.
             _dtProjectDateList = ds.Tables[0];
             // The added Date column holds the display form of each row's VersionID, filled in by
             // the loop below.
@@ -95,7 +100,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
             _dtContractDateList = new DataTable();
             _dtContractDateList.Clear();
             DataSet ds = Messaging.FetchContractDateList(OPID, ProjectID, ContractID, string.Empty);
-            // Unlike GetContractList, there is no null check here, so a null DataSet throws.
+            // As in GetContractList, a null DataSet leaves an empty list and is logged.
+            if (ds == null)
+            {
+                TraceLog.Append(Severity.ERROR, "Returned data set is null");
+                return;
+            }
             _dtContractDateList = ds.Tables[0];
             _dtContractDateList.Columns.Add("Date");
             string dt = string.Empty;
