@@ -194,7 +194,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
             }
             // Selecting the first item raises SelectedValueChanged, which loads the project list
             // for that program.
-            if (vals.Length > 0) dd.SelectedIndex = 0;
+            if (vals != null && vals.Length > 0) dd.SelectedIndex = 0;
         }
 
         private void raddlOperatingProgram_SelectedValueChanged(object sender, EventArgs e)
@@ -313,7 +313,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
                 {
                     StrContractID = contractID.Split('_')[0];
                 }
-                ID = int.Parse(contractID);
+                ID = int.Parse(contractID.Contains("_") ? StrContractID : contractID);
                 _VM.GetContracttHistory(str_OP_ID, projectID, contractID, version);
                 xmlConfig = System.IO.Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", "Contract"));
             }
@@ -1153,7 +1153,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskCalculationResult
             this.radddlProjectID.VisualListItemFormatting += new Telerik.WinControls.UI.VisualListItemFormattingEventHandler(this.radDropDown_VisualListItemFormatting);
             // btnApply
             this.btnApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnApply.DisplayStyle = Telerik.WinControls.DisplayStyle.Image;
+            this.btnApply.DisplayStyle = Telerik.WinControls.DisplayStyle.Text;
             this.btnApply.Enabled = false;
             this.btnApply.Location = new System.Drawing.Point(777, 40);
             this.btnApply.Name = "btnApply";
