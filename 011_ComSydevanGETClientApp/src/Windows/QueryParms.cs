@@ -36,7 +36,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 						{
 						string key = parameter.Substring(0, split);
 						string value = parameter.Substring(split + 1);
-						values.Add(key, value);
+						values[key] = value;
 
 						}
 					}
