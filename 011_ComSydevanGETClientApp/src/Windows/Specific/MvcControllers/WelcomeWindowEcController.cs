@@ -394,8 +394,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers
             if (_view.GlobalFilter.OpId == null || _view.GlobalFilter.OpId.OpIdList == null
                || !_view.GlobalFilter.OpId.OpIdList.Any())
             {
-                // If OpId is null this line throws before the catch below is reached. OpId is
-                // normally already created by SearchCases.
+                // If OpId is null it is created here, as SearchCases does.
+                _view.GlobalFilter.OpId = _view.GlobalFilter.OpId ?? new WelcomeGlobalFilter.OpIdFilter();
                 _view.GlobalFilter.OpId.OpIdList = FilteredOpIds.ToArray();
             }
             else
