@@ -454,7 +454,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                 if (flagForMS) {
                     // selected memberState exists 
                     string[] managementAuthorities = _ecSelectorList
-                                                             .Where(x => x.MemberState != null && selectedMS != null && x.MemberState.Value.Equals(int.Parse(selectedMS.Value.ToString())))
+                                                             .Where(x => x.MemberState != null && x.ManagingAuthority != null && selectedMS != null && x.MemberState.Value.Equals(int.Parse(selectedMS.Value.ToString())))
                                                              .Select(x => x.ManagingAuthority.Value.ToString())
                                                              .Distinct()
                                                              .ToArray();
@@ -945,7 +945,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
             if (cbPty1.SelectedItem != null && cbPty1.SelectedItem.DataBoundItem != null && ((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value != null) {
                 // Collect MA OpDistinct that fit with central selection
                 string[] managingAuthorities = _ecSelectorList
-                                                     .Where(x => x.MemberState != null && x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
+                                                     .Where(x => x.MemberState != null && x.ManagingAuthority != null && x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
                                                      .Select(x => x.ManagingAuthority.Value.ToString()).Distinct()
                                                      .ToArray();
 
@@ -964,8 +964,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
             }
             else {
                 //Reset Ma Combo and OP combo
-                PopulateComboItems(cbPty3, _ecSelectorList.Select(x => x.OperationalProgramId.ToString()).Distinct().ToArray(), true);
-                PopulateComboItems(cbPty2, _ecSelectorList.Select(x => x.ManagingAuthority.Value.ToString()).Distinct().ToArray(), true);
+                PopulateComboItems(cbPty3, _ecSelectorList.Where(x => !string.IsNullOrEmpty(x.OperationalProgramId)).Select(x => x.OperationalProgramId.ToString()).Distinct().ToArray(), true);
+                PopulateComboItems(cbPty2, _ecSelectorList.Where(x => x.ManagingAuthority != null).Select(x => x.ManagingAuthority.Value.ToString()).Distinct().ToArray(), true);
 
                 cbPty3.SelectedIndex = cbPty2.SelectedIndex = 0;
             }
@@ -988,7 +988,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
 
             if (cbPty2.SelectedItem != null && cbPty2.SelectedItem.DataBoundItem != null && ((OpEcItem)cbPty2.SelectedItem.DataBoundItem).Value != null) {
                 managingArray = _ecSelectorList
-                                    .Where(x => x.MemberState != null && x.ManagingAuthority != null && x.ManagingAuthority.Value.ToString().Equals(((OpEcItem)cbPty2.SelectedItem.DataBoundItem).Value.ToString()))
+                                    .Where(x => x.MemberState != null && x.ManagingAuthority != null && !string.IsNullOrEmpty(x.OperationalProgramId) && x.ManagingAuthority.Value.ToString().Equals(((OpEcItem)cbPty2.SelectedItem.DataBoundItem).Value.ToString()))
                                     .Select(x => x.OperationalProgramId.ToString()).Distinct()
                                     .ToArray();
 
@@ -999,7 +999,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                 //Repopulate that for Third Combo (OpId)
                 if (cbPty1.SelectedItem != null && cbPty1.SelectedItem.Value != null) {
                     managingArray = _ecSelectorList
-                                        .Where(x => x.MemberState != null && x.MemberState != null && x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
+                                        .Where(x => x.MemberState != null && !string.IsNullOrEmpty(x.OperationalProgramId) && x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
                                         .Select(x => x.OperationalProgramId.ToString()).Distinct()
                                         .ToArray();
 
