@@ -101,8 +101,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// </summary>
         private void OnEntitiesChanged(System.Object sender, System.EventArgs e)
         {
-            // Going back to the sources tab after a change; the other tabs keep their previously
-            // loaded contents.
+            // Going back to the sources tab after a change; the other tabs are emptied so they
+            // load the new list when selected again.
+            boSourceTable.Clear();
+            boTableEnv.Clear();
+            lvSummary.Items.Clear();
+            summary = new Summary(entities);
+            SummaryWindow_Load(this, EventArgs.Empty);
             tabControl.SelectTab(tabSources);
         }
 		/// <summary>
@@ -162,7 +167,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			if (e.TabPage == tabSources)
 			{
 				// Fills the source table lazily when the Load handler left it empty.
-				if(boSourceTable.ContentCount == 0)
+				if(boSourceTable.ContentCount == 0 && entities != null && entities.Count > 0)
 				{
 					#region Add type definition to table
 
