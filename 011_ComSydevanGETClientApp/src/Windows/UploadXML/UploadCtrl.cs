@@ -115,6 +115,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         public static bool CheckXsd(string xmlPath, int xsdId, out XmlMetaInfo metainfo, UploadCtrlTransfer controller = null, DataUpload du = null)
         {
             metainfo = new XmlMetaInfo();
+            lastValidationError = null;
 
             if (System.IO.File.Exists(xmlPath))
             {
