@@ -123,6 +123,29 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
+        public void CancellingTheSelectedUploadsLeavesTheOnesAlreadyProcessed()
+        {
+            server.SignIn();
+            using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
+            {
+                status.Show();
+                DataUpload sent = new DataUpload { ID = -1, FileName = "big.xml", OpID = "OP1", Status = UploadStatus.Sending };
+                DataUpload done = new DataUpload { ID = -1, FileName = "small.xml", OpID = "OP1", Status = UploadStatus.Processed };
+                status.UploadCtrlTransfer.Data = new List<DataUpload> { sent, done };
+                typeof(UploadTransferXMLWindow).GetMethod("UpdateContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { false, null });
+                DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
+                // the user selects both and cancels
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Selected = true;
+                Button cancel = (Button)Field(status, "btnCancel");
+                Assert.True(cancel.Enabled);
+                cancel.PerformClick();
+                Assert.Equal(UploadStatus.Cancelled, sent.Status);
+                Assert.Equal(UploadStatus.Processed, done.Status);
+            }
+        }
+
+        [Fact]
         public void AnExAnteChecksFileDetailsShowItsFileInTheExAnteUploadStatus()
         {
             Start.StartTests.SignedIn("alice", (fw, file) =>

@@ -549,7 +549,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         /// <returns></returns>
         public bool CancelUpload(DataUpload du)
         {
-            if (du.Status != UploadStatus.InProgress || du.Status != UploadStatus.Success && du.Status != UploadStatus.Cancelled)
+            if (du.Status == UploadStatus.InProgress || du.Status != UploadStatus.Success && du.Status != UploadStatus.Cancelled)
             {
                 du.Status = UploadStatus.Cancelled;
                 return true;
