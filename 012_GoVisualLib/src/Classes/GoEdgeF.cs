@@ -161,7 +161,7 @@ namespace GoVisualLib.Classes
                     if (next.m.type == BoType.Event)
                         edge.Highlight(true);
                     else
-                        edge.HighlightType(next, BoType.Event); //next node isn't Event. we continue.
+                        edge.HighlightType(end, BoType.Event); //next node isn't Event. we continue.
                 }
             }
         }
