@@ -186,6 +186,8 @@ namespace GoVisualLib.Classes
                 switch (m.type)
                 {
                     case BoType.logique:
+                        break;
+
                     case BoType.physique:
                         if (this.isPC)
                         {
