@@ -122,7 +122,7 @@ namespace GoVisualLib.Classes
                         int remain = listVEntity.Count - 4;
                         float ratio = (float)(rect.Width) / (rect.Width + rect.Height);
                         int quotWidth = (int)((remain)*ratio/2);
-                        int quotHeight = (remain/2) - quotWidth;
+                        int quotHeight = ((remain + 1)/2) - quotWidth;
                         // rect.Width and the divisor are both int, so this division truncates
                         // before the result becomes a float. 400 / 3 gives 133, not 133.33.
                         float separateWidth = rect.Width / (quotWidth + 1);
