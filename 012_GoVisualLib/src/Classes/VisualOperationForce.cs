@@ -76,7 +76,15 @@ namespace GoVisualLib.Classes
                 if (o is GoNodeF)
                 { _vertexRef.Add(((GoNodeF)o).m.GetHashCode(), (GoNodeF)o); }
             }
-            // Every edge of g2 is added again, including edges whose nodes were kept.
+            // Old links are removed, then every edge of g2 is added again.
+            _toDelete.Clear();
+            foreach (GoObject o in goV.Document)
+            {
+                if (o is GoEdgeF)
+                { _toDelete.Add(o); }
+            }
+            foreach (GoObject o in _toDelete)
+            { goV.Document.Remove(o); }
             foreach (var el in g2.Edges)
             {
                 var fromNode = _vertexRef[el.FromVertex.Data.GetHashCode()];

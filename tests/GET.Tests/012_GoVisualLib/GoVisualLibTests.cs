@@ -87,5 +87,17 @@ namespace GET.Tests.GoVisualLib
             Assert.Equal(new[] { 0, 9 }, view.Document.OfType<GoNodeF>().Select(n => n.m.Id).OrderBy(i => i));
             Assert.Single(view.Document.OfType<GoEdgeF>());
         }
+
+        [Fact]
+        public void ViewGraphForce_RenderLayoutDiff_DrawsAKeptLinkOnce()
+        {
+            var view = new ViewGraphForce { graph = Star(0, 1, 2) };
+            view.RenderLayout(false);
+
+            view.graph = Star(0, 1, 9);
+            view.RenderLayoutDiff();
+
+            Assert.Equal(2, view.Document.OfType<GoEdgeF>().Count());
+        }
     }
 }
