@@ -228,41 +228,35 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 			// Read outer elements
 			reader.ReadStartElement("RelList");
 			
-			// Read attributes
-			reader.MoveToContent();
-			// The size attribute sets how many relation elements are read.
-			int sz = Int32.Parse(reader.GetAttribute("size"));
-
 			// Read Table 
-			bool isEmpty = reader.IsEmptyElement;
-			reader.ReadStartElement("Table");
-			XmlSerializer relSer = new XmlSerializer(typeof(BORelation));
-			for (int i = 0; i < sz; i++)
-			{
-				// A relation without properties is an empty element, which its ReadXml does not step past.
-				bool relIsEmpty = reader.IsEmptyElement;
-				BORelation rel = (BORelation)relSer.Deserialize(reader);
-				if (relIsEmpty) reader.Read();
-				Add(rel);
-			}
-			if (!isEmpty) reader.ReadEndElement();
-
-			// Read attributes
-			reader.MoveToContent();
-			sz = Int32.Parse(reader.GetAttribute("size"));
+			AddRange(ReadSized<BORelation>(reader, "Table"));
 
 			// Read entities 
-			isEmpty = reader.IsEmptyElement;
-			reader.ReadStartElement("Entities");
-			XmlSerializer entSer = new XmlSerializer(typeof(BOEntity));
+			ReadSized<BOEntity>(reader, "Entities");
+			reader.ReadEndElement(); // RelList
+		}
+
+		/// <summary>
+		/// Reads the elements of a Table or Entities element, whose size attribute sets how many are read.
+		/// </summary>
+		private static List<T> ReadSized<T>(XmlReader reader, string name)
+		{
+			// Read attributes
+			reader.MoveToContent();
+			int sz = Int32.Parse(reader.GetAttribute("size"));
+			bool isEmpty = reader.IsEmptyElement;
+			reader.ReadStartElement(name);
+			XmlSerializer ser = new XmlSerializer(typeof(T));
+			List<T> items = new List<T>();
 			for (int i = 0; i < sz; i++)
 			{
-				bool entIsEmpty = reader.IsEmptyElement;
-				entSer.Deserialize(reader);
-				if (entIsEmpty) reader.Read();
+				// An element without properties is empty, and its ReadXml does not step past it.
+				bool itemIsEmpty = reader.IsEmptyElement;
+				items.Add((T)ser.Deserialize(reader));
+				if (itemIsEmpty) reader.Read();
 			}
-			if (!isEmpty) reader.ReadEndElement(); // Entities
-			reader.ReadEndElement(); // RelList
+			if (!isEmpty) reader.ReadEndElement();
+			return items;
 		}
 
 		public void WriteXml(System.Xml.XmlWriter writer)
