@@ -328,7 +328,8 @@ namespace Com.Sydevan.GET.ClientApp.Html
             rows.Add(catrow);
             List<XmlNode> currentRow = new List<XmlNode>();
             // Two properties share one table row, giving four cells: label, value, label, value.
-            // The row is written once propCount reaches an even number. rowCount alternates the
+            // The row is written once propCount reaches an even number, or at the last property,
+            // so an odd last property gets a half-filled row. rowCount alternates the
             // classes property0/property1 and value0/value1 to stripe the rows.
             int propCount = 1;
             int rowCount = 0;
@@ -337,7 +338,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
                 currentRow.Add(RenderCellNode(string.Format("property{0}", rowCount % 2), 1, 1, _T("m_property_" + propDef.Name)));
                 currentRow.Add(RenderCellNode(string.Format("value{0}", rowCount % 2), 1, 1, RenderProperty(propDef, entity[propDef.Name], 0)));
 
-                if (propCount % 2 == 0)
+                if (propCount % 2 == 0 || propCount == category.Properties.Count)
                 {
                     var row = RenderRowNode();
                     foreach (var cellnode in currentRow)
@@ -349,17 +350,6 @@ namespace Com.Sydevan.GET.ClientApp.Html
                     rowCount++;
                 }
                 propCount++;
-            }
-
-            if (currentRow.Count > 0)
-            {
-                var lastRow = RenderRowNode();
-                foreach (var cellnode in currentRow)
-                {
-                    lastRow.AppendChild(cellnode);
-                }
-                rows.Add(lastRow);
-                currentRow.Clear();
             }
 
             if (parentname == null)
