@@ -106,7 +106,7 @@ namespace Com.Sydevan.GET.BusinessLayer.Communication.Specific
                     // attribute it is read as an entity.
                     String projectClassName = reader.GetAttribute("type") ?? typeof(BOEntity).FullName;
                     Type projectClassType = typeof(BO);
-                    Type elementType = (projectClassName == null) ? null : projectClassType.Assembly.GetType(projectClassName);
+                    Type elementType = projectClassType.Assembly.GetType(projectClassName);
                     if (elementType == null || elementType.IsAbstract || !projectClassType.IsAssignableFrom(elementType))
                         throw new XmlException(String.Format("Unexpected project type '{0}'", projectClassName));
                     

@@ -356,13 +356,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Controls
             var cell = e.RowElement.RowInfo.Cells[0];
             var str = cell.Value != null ? cell.Value.ToString() : null;
             var idx = str != null && colorSeriesIndex.ContainsKey(str) ? colorSeriesIndex[str] : -1;
-            if (cell.Value != null && colorSeriesIndex.Keys.Contains(cell.Value.ToString()))
+            if (idx >= 0)
             {
                // DrawFill and a solid gradient are both needed for BackColor to be painted over
                // the theme fill.
                e.RowElement.DrawFill = true;
                e.RowElement.GradientStyle = GradientStyles.Solid;
-               var color = DefaultColors[colorSeriesIndex[str] % DefaultColors.Count];
+               var color = DefaultColors[idx % DefaultColors.Count];
                e.RowElement.BackColor = color;
             }
          }
