@@ -345,10 +345,8 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
             {
                 // Equality compares the ids of the neighbour sets, so only identical sets match.
                 var other = obj as CustomSortedList<T>;
-                if (other == null || other.Count != Count)
-                    return false;
-                return this.All(e => other.Any(o => o.Id == e.Id))
-                    && other.All(o => this.Any(e => e.Id == o.Id));
+                return other != null && other.Count == Count
+                    && new HashSet<int>(this.Select(e => e.Id)).SetEquals(other.Select(o => o.Id));
             }
 
             public override int GetHashCode()

@@ -264,7 +264,7 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm.SpringLayout
                cm = new Vector3D(0, 0, 0);
                for (int k = 0; k < cms.Count; k++)
                {
-                   cm = cm + new Vector3D(cms[k].X * masses[k], cms[k].Y * masses[k], cms[k].Z * masses[k]);
+                   cm = cm + cms[k] * masses[k];
                }
                cm = cm / mass;
 
