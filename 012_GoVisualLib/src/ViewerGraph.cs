@@ -255,11 +255,11 @@ namespace GoVisualLib
         [Description("Shows or hides the top global view part of the graph")]
         public bool ShowGlobalView
         {
-            get { return this.splitGraph.Panel1Collapsed; }
+            get { return !this.splitGraph.Panel1Collapsed; }
             set {
-                if (this.splitGraph.Panel1Collapsed == value)
+                if (this.splitGraph.Panel1Collapsed == !value)
                     return;
-                this.splitGraph.Panel1Collapsed = value;
+                this.splitGraph.Panel1Collapsed = !value;
             }
         }
 
