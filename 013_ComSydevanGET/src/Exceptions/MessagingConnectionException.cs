@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Com.Sydevan.GET.Exceptions
 {
@@ -12,5 +13,6 @@ namespace Com.Sydevan.GET.Exceptions
         /// message.
         /// </summary>
         public MessagingConnectionException(Exception inner) : base("Internal exception", inner) { }
+        protected MessagingConnectionException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Com.Sydevan.GET.Exceptions
 {
@@ -12,6 +13,9 @@ namespace Com.Sydevan.GET.Exceptions
 
         public MessagingException(String msg, Exception innerException)
             : base(msg, innerException) { }
+
+        protected MessagingException(SerializationInfo info, StreamingContext context)
+            : base(info, context) { }
 
         /// <summary>
         /// The enum name becomes the message text.

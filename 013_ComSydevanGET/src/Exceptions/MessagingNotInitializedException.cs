@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Com.Sydevan.GET.Exceptions
 {
@@ -9,6 +10,7 @@ namespace Com.Sydevan.GET.Exceptions
         /// Carries a fixed message; no inner exception.
         /// </summary>
         public MessagingNotInitializedException() : base("Messaging not initialized") { }
+        protected MessagingNotInitializedException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
     }
 }

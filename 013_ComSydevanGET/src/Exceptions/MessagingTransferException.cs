@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Com.Sydevan.GET.Exceptions
 {
@@ -11,6 +12,7 @@ namespace Com.Sydevan.GET.Exceptions
         /// Reuses the SOAP fault's message as its own; innerException must not be null.
         /// </summary>
         public MessagingTransferException(System.Web.Services.Protocols.SoapException innerException) : base(innerException.Message, innerException) { }
+        protected MessagingTransferException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
 }
