@@ -3367,7 +3367,8 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 object[] results = this.Invoke("GetXsdMapElements", new object[] {
-               cidstr});
+               cidstr,
+               xsd_type});
                 if (results.Length == 1)
                 {
                     dataResponse = (DataResponse<ArrayContainer<XsdMapElement>>)results[0];

@@ -227,5 +227,13 @@ namespace GET.Tests.Windows
             }
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void InTheExAnteUploadAnOpIdPicksTheExAnteSchema()
+        {
+            server.SignIn();
+            Com.Sydevan.GET.MessagingLayer.MessagingError error;
+            Assert.Equal(new[] { 2 }, Com.Sydevan.GET.MessagingLayer.Messaging.GetXsdMap(out error, 1).Select(m => m.XsdId).Distinct());
+        }
     }
 }
