@@ -65,8 +65,11 @@ namespace Com.Sydevan.GET.MessagingLayer
 					var value = row[col];
 					// Numeric properties are left unset when the cell is null or converts to an
 					// empty string, since Convert.ChangeType cannot turn "" into a number;
-					// non-numeric properties are always assigned.
-					if (!propertie.TypeDef.IsNumeric || (value != null && !string.IsNullOrEmpty(value.ToString())))
+					// other properties are left unset only when the cell is a database null,
+					// which converts to no type but string.
+					if (propertie.TypeDef.IsNumeric
+						? value != null && !string.IsNullOrEmpty(value.ToString())
+						: !(value is DBNull) || propertie.TypeDef.BaseCsType == typeof(string))
 						i22[col.ColumnName] = Convert.ChangeType(value, propertie.TypeDef.BaseCsType);
 				}
 			}
