@@ -180,7 +180,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         [SoapDocumentMethod("http://GET.sydevan.com/GetRelationsEx", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
         public DataResponse<ArrayContainer<BORelation>> GetRelationsEx(string cidstring, string relationType, int[] srcEntityIds, int[] destEntityIDs, bool sourceAsDest, string[] properties, bool noLimit)
         {
-            object[] parameters = new object[] { Messaging.UserID.Chunk, relationType, srcEntityIds, destEntityIDs, sourceAsDest, properties, noLimit };
+            object[] parameters = new object[] { cidstring, relationType, srcEntityIds, destEntityIDs, sourceAsDest, properties, noLimit };
             try
             {
                 object[] results = this.Invoke("GetRelationsEx", parameters);
