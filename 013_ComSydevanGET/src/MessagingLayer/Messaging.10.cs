@@ -42,6 +42,8 @@ namespace Com.Sydevan.GET.MessagingLayer
 			) )
 				columnsDeterminingGroup.Add( group.Type.Properties[MessagingSettings.DefaultGroupUOIDPropertyName] );
 			LoadBO( group, columnsDeterminingGroup, out error );
+			if ( error.Status != ResponseStatus.Success )
+				return null;
 			BOEntityDef companyDef = BODictionary.GetEntityDef( MessagingSettings.DefaultCompanyEntityName );
 			BORelationDef membershipRelationDef = BODictionary.GetRelationDef( MessagingSettings.DefaultMembershipRelationName );
 			BORelationDef legalLinkDef = BODictionary.GetRelationDef( MessagingSettings.DefaultLegalLinkRelationName );
@@ -50,8 +52,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 			if ( columnsDeterminingCompanies.Count == 0 )
 				columnsDeterminingCompanies = null;
 			BORelationList membershipLinks = GetNeighbours( membershipRelationDef, group, BORole.Source, null, columnsDeterminingCompanies, true, out error );
-			// The error from LoadBO is not checked on its own; it is overwritten here, so a failed
-			// group load only shows up through the missing UOID at the end.
+			// The error from LoadBO is checked above, before it is overwritten here.
 			if ( error.Status != ResponseStatus.Success )
 				return null;
 			// Callers pass in empty lists; anything already in them stays and is counted toward
@@ -87,9 +88,9 @@ namespace Com.Sydevan.GET.MessagingLayer
 					links.Clear();
 					error = new MessagingError( ResponseStatus.Success, null, "Singleton graph", 0 );
 					// Empty result from the both-sides query is treated as success with no links;
-					// the first company is returned, so this assumes the membership query found at
-					// least one company.
-					return companies[0];
+					// the first company is returned, or null when the membership query found no
+					// company.
+					return companies.Count > 0 ? companies[0] : null;
 				}
 				if ( error.Status != ResponseStatus.Success )
 					return null;
