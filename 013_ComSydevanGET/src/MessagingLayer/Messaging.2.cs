@@ -39,6 +39,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             // Any status other than Success ends the call with null, so callers must tell null
@@ -78,9 +79,9 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
-            // This assignment replaces whatever the catch block stored, so err always describes
-            // the response as last read.
+            // When the proxy call returns, err describes the response as read.
             err = new MessagingError(resp.Status, resp.Exception, resp.Message,  resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
@@ -119,6 +120,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -227,6 +229,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -263,6 +266,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -307,6 +311,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -346,6 +351,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -380,6 +386,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return retList;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -518,6 +525,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -556,6 +564,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -591,6 +600,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -626,6 +636,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -660,6 +671,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return false;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -698,6 +710,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -741,6 +754,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -777,6 +791,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
@@ -808,6 +823,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                return null;
             }
             MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)

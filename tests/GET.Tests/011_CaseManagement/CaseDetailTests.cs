@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Com.BelroNex;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Communication;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomControls;
@@ -183,6 +184,26 @@ namespace GET.Tests.CaseManagement
                     Assert.Equal("W", view.CmCaseDetail.LatestBlackWhiteListedCase.Mode);
                 }
             });
+        }
+
+        [Fact]
+        public void WithTheServerUnreachableTheCaseIsReportedAsNotFetchedInsteadOfThrowing()
+        {
+            server.SignIn();
+            AuthServiceProxy proxy = (AuthServiceProxy)typeof(Messaging).GetField("_authProxy", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            string url = proxy.Url;
+            proxy.Url = "http://127.0.0.1:1/AuthService.asmx"; // nothing listens there
+            try
+            {
+                MessagingError err;
+                Assert.Null(Messaging.GetCaseInformation(1, out err));
+                Assert.Equal(ResponseStatus.FailApplication, err.Status);
+                Assert.False(Messaging.IsUserAssignedToCase(1));
+            }
+            finally
+            {
+                proxy.Url = url;
+            }
         }
     }
 }
