@@ -438,7 +438,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // Only the data proxy is tested, so this reads true from the moment the data proxy
                 // is assigned, before discovery and version checks finish, and reads false again
-                // only after a failed version check clears it.
+                // only after a failed discovery or version check clears it.
                 return _dataProxy != null;
             }
         }
@@ -610,12 +610,13 @@ namespace Com.Sydevan.GET.MessagingLayer
                     try
                     {
                         // Discovery objects are built after all three proxies exist; any discovery
-                        // failure is wrapped as DiscoveryError and leaves the proxies in place, so
-                        // IsInitialized already reads true.
+                        // failure is wrapped as DiscoveryError and clears the proxies, so
+                        // IsInitialized reads false and the next call retries.
                         disc = new WSDL.Discovery(ClientSettings.DataWebServiceURL, webproxy, GetUserAgent());
                     }
                     catch (Exception e)
                     {
+                        _authProxy = null; _confProxy = null; _dataProxy = null;
                         throw new MessagingException(MessagingExceptionStatusEnum.DiscoveryError, e);
                     }
                     try
@@ -624,6 +625,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                     }
                     catch (Exception e)
                     {
+                        _authProxy = null; _confProxy = null; _dataProxy = null;
                         throw new MessagingException(MessagingExceptionStatusEnum.DiscoveryError, e);
                     }
                     try
@@ -632,6 +634,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                     }
                     catch (Exception e)
                     {
+                        _authProxy = null; _confProxy = null; _dataProxy = null;
                         throw new MessagingException(MessagingExceptionStatusEnum.DiscoveryError, e);
                     }
 
