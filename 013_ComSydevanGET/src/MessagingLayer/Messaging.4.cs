@@ -581,10 +581,10 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                 foreach (BO o in objs)
                 {
-                    // Only objects with a real ID (not -1) are tracked; any still left here after
-                    // the loop below got no row back from the server and are then dropped from the
-                    // list.
-                    if (o.ID != -1 && !idToCreatedBO.ContainsKey(o.ID))
+                    // Only objects with a real ID (not -1) that were sent to the server are tracked;
+                    // any still left here after the loop below got no row back from the server and
+                    // are then dropped from the list.
+                    if (o.ID != -1 && idToBO.ContainsKey(o.ID) && ReferenceEquals(idToBO[o.ID], o) && !idToCreatedBO.ContainsKey(o.ID))
                     {
                         idToCreatedBO.Add(o.ID, o);
                     }

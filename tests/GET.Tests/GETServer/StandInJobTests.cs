@@ -56,5 +56,19 @@ namespace GET.Tests.GETServer
             Assert.Equal(new[] { 115 }, two.LegalLinks.Select(l => l.ID));
             Assert.Equal(new[] { 3 }, two.LeftCompanies.Select(c => c.ID));
         }
+
+        [Fact]
+        public void LoadingAListKeepsTheObjectsThatNeededNoLoading()
+        {
+            server.SignIn();
+            BOEntityDef company = BODictionary.GetEntityDef("Company");
+            BOPropertyDef[] name = { company.Properties["NAME"] };
+            BOEntity loaded = new BOEntity(company, 3);
+            MessagingError err;
+            Messaging.LoadBO(loaded, name, out err);
+            BOList list = new BOList { new BOEntity(company, 1), loaded };
+            Assert.Equal(ResponseStatus.Ok, Messaging.LoadBOs(list, name).Status);
+            Assert.Equal(new[] { 1, 3 }, list.Select(b => b.ID));
+        }
     }
 }
