@@ -86,6 +86,12 @@ namespace Com.Sydevan.GET.MessagingLayer
                         DataResponse<ArrayContainer<BORelation>> response =
                             _dataProxy.GetRelationsEx(UserID.Chunk, relType.Name, sourceIds, destIds, useSourceAsDest,
                                                           propList.ToArray(), noLimit);
+                        if (!(response.Status == ResponseStatus.NoError ||
+                              response.Status == ResponseStatus.OutOfBounds))
+                        {
+                            error = new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
+                            return new BORelationList();
+                        }
                         if (response.HasContent)
                         {
                             result = new BORelationList(response.Content.Array);
