@@ -193,9 +193,11 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return null;
             }
 
-            // err from LoadBOs is overwritten by the relation response before the check, so a
-            // LoadBOs status other than Ok does not stop this method; only a thrown exception
-            // does.
+            // A LoadBOs status other than Ok or Warning stops this method, unless there was nothing
+            // to load (LoadBOs reports an empty list as an error); otherwise err is reset to the
+            // relation response before the check.
+            if (srcs.Count > 0 && err.Status != ResponseStatus.Ok && err.Status != ResponseStatus.Warning)
+                return null;
             err = new MessagingError(r.Status, r.Exception, r.Message, r.ExtraValue);
             // Here only Ok passes; a Warning from the relation query, accepted above, now makes
             // the method return null.
@@ -211,6 +213,9 @@ namespace Com.Sydevan.GET.MessagingLayer
                 err = new MessagingError(ResponseStatus.Fail, e, e.Message);
                 return null;
             }
+
+            if (dests.Count > 0 && err.Status != ResponseStatus.Ok && err.Status != ResponseStatus.Warning)
+                return null;
 
             err = new MessagingError(r.Status, r.Exception, r.Message, r.ExtraValue);
             if (err.Status != ResponseStatus.Ok)
@@ -706,6 +711,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             clientid = null;
             userinfo = null;
             userfilters = null;
+            _caseManagementRoleRights = null;
         }
     }
 }
