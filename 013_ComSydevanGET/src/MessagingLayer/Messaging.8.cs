@@ -214,8 +214,8 @@ namespace Com.Sydevan.GET.MessagingLayer {
                 return null;
             }
             err = new MessagingError(ResponseStatus.Success, ResponseIsolationStatus.Success);
-            // On success the content is read with no HasContent check.
-            return r.Content.Array;
+            // On success without content, null is returned.
+            return r.HasContent ? r.Content.Array : null;
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace Com.Sydevan.GET.MessagingLayer {
                 }
                 // Success without content is folded into NoData, so the generic error branch below
                 // only sees real failure statuses.
-                if (res.Status == ResponseStatus.NoData || !res.HasContent) {
+                if (res.Status == ResponseStatus.NoData || (res.Status == ResponseStatus.Success && !res.HasContent)) {
                     err = new MessagingError(ResponseStatus.NoData);
                     return null;
                 }
@@ -320,7 +320,7 @@ namespace Com.Sydevan.GET.MessagingLayer {
                     err = new MessagingError(ResponseStatus.Success, extraValue: res.Content.Length);
                     return res.Content.Array;
                 }
-                if (res.Status == ResponseStatus.NoData || !res.HasContent) {
+                if (res.Status == ResponseStatus.NoData || (res.Status == ResponseStatus.Success && !res.HasContent)) {
                     err = new MessagingError(ResponseStatus.NoData);
                     return null;
                 }
@@ -349,7 +349,7 @@ namespace Com.Sydevan.GET.MessagingLayer {
                     err = new MessagingError(ResponseStatus.Success, extraValue: res.Content.Length);
                     return res.Content.Array;
                 }
-                if (res.Status == ResponseStatus.NoData || !res.HasContent) {
+                if (res.Status == ResponseStatus.NoData || (res.Status == ResponseStatus.Success && !res.HasContent)) {
                     err = new MessagingError(ResponseStatus.NoData);
                     return null;
                 }
@@ -380,7 +380,7 @@ namespace Com.Sydevan.GET.MessagingLayer {
                     // dropped, though their count is still in extraValue.
                     return res.Content.Array[0];
                 }
-                if (res.Status == ResponseStatus.NoData || !res.HasContent) {
+                if (res.Status == ResponseStatus.NoData || (res.Status == ResponseStatus.Success && !res.HasContent)) {
                     err = new MessagingError(ResponseStatus.NoData);
                     return null;
                 }
@@ -409,7 +409,7 @@ namespace Com.Sydevan.GET.MessagingLayer {
                     // Only the first entry of the returned array is kept.
                     return res.Content.Array[0];
                 }
-                if (res.Status == ResponseStatus.NoData || !res.HasContent) {
+                if (res.Status == ResponseStatus.NoData || (res.Status == ResponseStatus.Success && !res.HasContent)) {
                     err = new MessagingError(ResponseStatus.NoData);
                     return null;
                 }
