@@ -192,7 +192,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 else if (res.Status == ResponseStatus.AuthenticationError || !res.HasContent)
                 {
                     err = new MessagingError(ResponseStatus.AuthenticationError, null);
-                    return true;
+                    return false;
                 }
                 else
                 {
@@ -234,7 +234,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 // The service returns an int; 1 means success and zero or below is treated as an
-                // authentication error, with true still returned. Any other value falls through to
+                // authentication error, with false returned. Any other value falls through to
                 // the code after the try.
                 int res = _authProxy.UpdateUserSettings(ClientChunk, keyname, value);
                 if (res == 1)
@@ -245,7 +245,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 else if (res <= 0)
                 {
                     err = new MessagingError(ResponseStatus.AuthenticationError, null);
-                    return true;
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -256,7 +256,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 
             // Reached only for results greater than 1.
             err = new MessagingError(ResponseStatus.AuthenticationError, null);
-            return retVal;
+            return false;
         }
 
 
@@ -821,8 +821,10 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return false;
             }
 
-            // Content is read without checking status or HasContent, so a failed or empty response
-            // throws here instead of returning false.
+            // Content is read only for an Ok response with content; otherwise false is returned
+            // with err describing the response.
+            if (res.Status != ResponseStatus.Ok || !res.HasContent)
+                return false;
             return res.Content.Value;
         }
     }
