@@ -78,7 +78,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 response = _authProxy.CreateAndGetCase(ClientChunk, bo.TypeName, bo.ID, bo, title, description, opProgId);
                 // Only the first element of the returned array is used as the created case. Any
                 // further elements are ignored.
-                cmcase = response.Content.Array[0];
+                cmcase = (response.Status == ResponseStatus.Success) ? response.Content.Array[0] : null;
 
                 if (cmcase != null && cmcase.TargetBoEntity != null)
                 {
@@ -111,6 +111,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             // The MessagingError is built after every call, successful or not, using the status
@@ -153,6 +154,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -245,8 +247,8 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                         if (row["m_targettype"] != null)
                         {
-                            row["m_targettype"] = (row["m_targettype"] != null && !string.IsNullOrEmpty(cmCase.TargetBOName))
-                                                      ? cmCase.TargetBOName
+                            row["m_targettype"] = (row["m_targettype"] != null && !string.IsNullOrEmpty(cmCase.TargetBoEntity.TypeName))
+                                                      ? cmCase.TargetBoEntity.TypeName
                                                       : string.Empty;
                         }
                     }
@@ -285,6 +287,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -316,6 +319,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -353,6 +357,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -382,6 +387,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -409,6 +415,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -708,6 +715,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
@@ -736,6 +744,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             catch (MessagingException ex)
             {
                 new MessagingError(ResponseStatus.Failure, ex);
+                return null;
             }
 
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
