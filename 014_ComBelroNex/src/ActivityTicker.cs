@@ -215,12 +215,15 @@ namespace Com.BelroNex
 				// Multiplying before dividing keeps precision: with 16 steps, bullet 2 at step 3
 				// gives 5*360/16 = 112 degrees. The modulo wraps once i+step reaches Steps.
 				int angle = (i + this.step) * 360 / this.nbSteps % 360;
-				e.Graphics.FillEllipse(
-					new SolidBrush(this.colors[i]), 
-					cp.X + Trigonometric.XCoord(radius, angle) - this.bulletSize/2, 
-					cp.Y + Trigonometric.YCoord(radius, angle) - this.bulletSize / 2, 
-					this.bulletSize,
-					this.bulletSize);
+				using (SolidBrush brush = new SolidBrush(this.colors[i]))
+				{
+					e.Graphics.FillEllipse(
+						brush, 
+						cp.X + Trigonometric.XCoord(radius, angle) - this.bulletSize/2, 
+						cp.Y + Trigonometric.YCoord(radius, angle) - this.bulletSize / 2, 
+						this.bulletSize,
+						this.bulletSize);
+				}
 			}
 		}
 		
