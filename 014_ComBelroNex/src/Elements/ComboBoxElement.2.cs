@@ -12,8 +12,7 @@ namespace Com.BelroNex.Elements
         private T value;
         private string label;
         /// <summary>
-        /// Left at 0 by the one-argument constructor, unlike the other constructors which use -1
-        /// for no image.
+        /// Set to -1 by the constructors when there is no image.
         /// </summary>
         private int imgIdx;
 
@@ -24,6 +23,7 @@ namespace Com.BelroNex.Elements
         public ComboBoxElement(T value)
         {
             this.value = value;
+            this.imgIdx = -1;
 
             // The boxing cast lets a null check compile for an unconstrained T; value types are
             // never null here.
@@ -116,9 +116,8 @@ namespace Com.BelroNex.Elements
                 if (typeof(T).IsGenericType)
                 {
                     T def = default(T);
-                    // A reference generic type with a null default makes this call throw because
-                    // def is null.
-                    return def.Equals(this.value);
+                    // The static comparison also handles a reference generic type whose default is null.
+                    return object.Equals(def, this.value);
                 }
 
                 return this.value == null;
