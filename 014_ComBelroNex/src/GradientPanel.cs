@@ -48,6 +48,7 @@ namespace Com.BelroNex
         public GradientPanel()
         {
             ColorChanged += new EventHandler(GradientPanel_ColorChanged);
+            this.ResizeRedraw = true;
         }
 
         private void GradientPanel_ColorChanged(object sender, EventArgs e)
@@ -75,17 +76,17 @@ namespace Com.BelroNex
             b.Positions[2] = 1;
             b.Colors[2] = to;
 
-            // The brush is built on the clip rectangle, not the client area, so a partial repaint
-            // stretches the full three-color gradient across only the invalidated part. Angle 0
+            // The brush is built on the client area, not the clip rectangle, so a partial repaint
+            // continues the same three-color gradient across the whole panel. Angle 0
             // runs it left to right.
-            LinearGradientBrush bg = new LinearGradientBrush(e.ClipRectangle, from, to, 0f);
+            LinearGradientBrush bg = new LinearGradientBrush(this.ClientRectangle, from, to, 0f);
             // InterpolationColors overrides the two colors given to the constructor, putting mid
             // exactly halfway.
             bg.InterpolationColors = b;
             // One pixel is trimmed so the right and bottom edges of the black border fall inside
             // the area.
-            Rectangle r = new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width - 1,
-                e.ClipRectangle.Height - 1);
+            Rectangle r = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y, this.ClientRectangle.Width - 1,
+                this.ClientRectangle.Height - 1);
             e.Graphics.FillRectangle(bg, r);
             e.Graphics.DrawRectangle(new Pen(Color.Black), r);
         }

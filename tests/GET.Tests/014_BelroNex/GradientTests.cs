@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 using Com.BelroNex;
 using Com.BelroNex.Helpers;
 using Xunit;
@@ -29,6 +30,23 @@ namespace GET.Tests.BelroNex
             Assert.Equal(Color.White.ToArgb(), gradient.GetColor(0.5).ToArgb());
             Assert.Throws<ArgumentOutOfRangeException>(() => gradient.GetColor(1.01));
             Assert.Throws<ArgumentException>(() => new ColorGradient("Red;White;Blue;"));
+        }
+
+        [Fact]
+        public void GradientPanelRepaintsAStripAsPartOfTheWholeGradient()
+        {
+            using (GradientPanel panel = new GradientPanel { Size = new Size(100, 20) })
+            using (Bitmap whole = new Bitmap(100, 20))
+            using (Bitmap strip = new Bitmap(100, 20))
+            {
+                using (Graphics g = Graphics.FromImage(whole))
+                    Reflect.Call(panel, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 100, 20)));
+                // Another window dragged over the right half invalidates only that strip.
+                using (Graphics g = Graphics.FromImage(strip))
+                    Reflect.Call(panel, "OnPaint", new PaintEventArgs(g, new Rectangle(50, 0, 50, 20)));
+                Assert.Equal(whole.GetPixel(60, 10).ToArgb(), strip.GetPixel(60, 10).ToArgb());
+                Assert.Equal(whole.GetPixel(50, 10).ToArgb(), strip.GetPixel(50, 10).ToArgb());
+            }
         }
     }
 }
