@@ -114,7 +114,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return null;
             }
 
-            // The MessagingError is built after every call, successful or not, using the status
+            // The MessagingError is built after every call that returns, successful or not, using the status
             // the service returned. A failed call makes the method return null instead of a case.
             new MessagingError(response.Status, response.Exception, response.Message, response.ExtraValue);
             if (response.Status != ResponseStatus.Success) return null;
