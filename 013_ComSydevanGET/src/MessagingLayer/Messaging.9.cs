@@ -233,19 +233,13 @@ namespace Com.Sydevan.GET.MessagingLayer
 
             try
             {
-                // The service returns an int; 1 means success and zero or below is treated as an
-                // authentication error, with false returned. Any other value falls through to
-                // the code after the try.
+                // The service returns an int; 1 means success. Any other value falls through to the
+                // code after the try and is treated as an authentication error, with false returned.
                 int res = _authProxy.UpdateUserSettings(ClientChunk, keyname, value);
                 if (res == 1)
                 {
                     err = new MessagingError(ResponseStatus.Ok);
                     return retVal;
-                }
-                else if (res <= 0)
-                {
-                    err = new MessagingError(ResponseStatus.AuthenticationError, null);
-                    return false;
                 }
             }
             catch (Exception ex)
@@ -254,7 +248,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return false;
             }
 
-            // Reached only for results greater than 1.
+            // Reached for any result other than 1.
             err = new MessagingError(ResponseStatus.AuthenticationError, null);
             return false;
         }
