@@ -122,7 +122,7 @@ namespace GET.Tests.Frame
         {
             SignedIn.LoadWindowSettings();
             MethodInfo message = typeof(GETWindow).GetMethod("GetStatusMessage", BindingFlags.Static | BindingFlags.NonPublic);
-            // the graphs' refusal (Messaging.10) and the session the server has ended (the frame's task handler)
+            // the graphs' refusal (Messaging.Graphs) and the session the server has ended (the frame's task handler)
             Assert.Equal(TranslationDictionary.TranslateKey("m_AccessForbidden"), message.Invoke(null, new object[] { new MessagingError(ResponseStatus.PermissionDeniedError), 0, null }));
             object[] lost = { new MessagingError(ResponseStatus.Failed), 0, null };
             Assert.Equal(TranslationDictionary.TranslateKey("m_SessionExpired"), message.Invoke(null, lost));
