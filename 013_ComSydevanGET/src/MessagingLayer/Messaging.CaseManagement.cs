@@ -38,10 +38,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             // Any status other than Success ends the call with null, so callers must tell null
             // apart from an empty list.
             if (resp.Status != ResponseStatus.Success)
@@ -119,10 +119,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -162,7 +162,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 TraceLog.Append(Severity.Error, "Exception in IsCaseCreatedForBo(). Exception details: {0}", ex);
                 // A messaging failure gives the same false as "no case exists", so a false result
                 // does not prove that no case exists.
@@ -195,7 +195,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 TraceLog.Append(Severity.Error, "Exception in CheckExistsCaseId(). Exception details: {0}", ex);
                 // A messaging failure is reported as "does not exist".
                 return false;
@@ -228,10 +228,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -265,10 +265,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -310,10 +310,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // Any failure status returns false, the same value as a save the service refused.
@@ -350,10 +350,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return false;
@@ -385,10 +385,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return retList;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // A failure status gives an empty list rather than null, so callers can enumerate
@@ -437,7 +437,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
             }
             return retList;
         }
@@ -470,7 +470,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
             }
             return retList;
         }
@@ -497,7 +497,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
             }
             return retList;
         }
@@ -524,10 +524,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // A failure status returns null. According to the summary, null also means the
@@ -563,10 +563,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // Any failure status returns false, the same value as a creation the service
@@ -599,10 +599,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // A failure status returns false, the same value as an update the service
@@ -635,10 +635,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // A failure status is reported as "not assigned".
@@ -670,10 +670,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return false;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 // A failure status is reported as "not a supervisor".
@@ -709,10 +709,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -753,10 +753,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -790,10 +790,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;
@@ -822,10 +822,10 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (MessagingException ex)
             {
-                MessagingError err = new MessagingError(ResponseStatus.FailApplication, ex);
+                new MessagingError(ResponseStatus.FailApplication, ex);
                 return null;
             }
-            MessagingError error = new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
+            new MessagingError(resp.Status, resp.Exception, resp.Message, resp.ExtraValue);
             if (resp.Status != ResponseStatus.Success)
             {
                 return null;

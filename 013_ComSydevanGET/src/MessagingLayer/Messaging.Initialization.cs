@@ -249,7 +249,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 return null;
             }
 
-            MessagingError err = new MessagingError(result.Status, result.Exception, result.Message, result.ExtraValue);
+            new MessagingError(result.Status, result.Exception, result.Message, result.ExtraValue);
 
             // Any status other than Ok yields null with zero totals; the status details are not
             // passed back to the caller.
@@ -314,7 +314,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             catch (System.Exception e)
             {
-                var tt = new MessagingError(ResponseStatus.Unknown, e);
+                new MessagingError(ResponseStatus.Unknown, e);
             }
 
             return response;
