@@ -536,8 +536,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "CheckAndGetUserAssignedToCase() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            UserInfo retVal = resp.Content;
-            return retVal;
+            return resp.Content;
 
         }
 
@@ -554,8 +553,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
             }
             DataResponse<BooleanContent> resp = null;
-            // The initial true is always overwritten or bypassed before the method returns.
-            bool retVal = true;
 
             try
             {
@@ -575,8 +572,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "CmCreateCaseStateChangeReason() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            retVal = resp.Content.Value;
-            return retVal;
+            return resp.Content.Value;
         }
 
         /// <summary>
@@ -591,7 +587,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
             }
             DataResponse<BooleanContent> resp = null;
-            bool retVal = true;
 
             try
             {
@@ -611,8 +606,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "CmUpdateCaseStateChangeReason() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            retVal = resp.Content.Value;
-            return retVal;
+            return resp.Content.Value;
         }
 
         /// <summary>
@@ -627,7 +621,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
             }
             DataResponse<BooleanContent> resp = null;
-            bool retVal = true;
 
             try
             {
@@ -646,8 +639,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "IsUserAssignedToCase() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            retVal = resp.Content.Value;
-            return retVal;
+            return resp.Content.Value;
         }
 
         /// <summary>
@@ -662,7 +654,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
             }
             DataResponse<BooleanContent> resp = null;
-            bool retVal = true;
 
             try
             {
@@ -682,8 +673,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             // The log label uses the proxy method's name, not this method's name.
             TraceLog.Append(Severity.Debug, "IsUserSupervisor() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            retVal = resp.Content.Value;
-            return retVal;
+            return resp.Content.Value;
         }
 
         /// <summary>
@@ -699,7 +689,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
             }
             DataResponse<CmUserInfo> resp = null;
-            CmUserInfo retVal = null;
 
             try
             {
@@ -719,8 +708,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "GetUserDetails() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            retVal = resp.Content;
-            return retVal;
+            return resp.Content;
         }        
 
         /// <summary>
@@ -768,8 +756,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             // above, a row count of -1 marks a call whose totals were never filled in.
             totalPages = resp.TotalPages;
             totalRows = resp.TotalRows;
-            DataTable retVal = resp.Content;
-            return retVal;
+            return resp.Content;
         }
 
         /// <summary>
@@ -800,8 +787,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "GetUsersWithMostOutStandingCasesStats() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            DataTable retVal = resp.Content;
-            return retVal;
+            return resp.Content;
         }
 
         /// <summary>
@@ -832,8 +818,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
             TraceLog.Append(Severity.Debug, "TotalsFromUsersWithMostOutstEntityBasedStats() took {0:##0.000}s.",
                             resp.Duration.TotalSeconds);
-            DataTable retVal = resp.Content;
-            return retVal;
+            return resp.Content;
         }
 
         /// <summary>

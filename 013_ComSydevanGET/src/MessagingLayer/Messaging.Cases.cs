@@ -222,11 +222,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             if (!UserConnected)
                 throw new AuthenticationException();
 
-            bool retval = false;
-
-            retval = _authProxy.ConsumeExports(ClientChunk, exports);
-
-            return retval;
+            return _authProxy.ConsumeExports(ClientChunk, exports);
         }
 
         public static bool AllowClientUpdates
@@ -546,8 +542,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                 AdminLayer.TraceLog.Append(Severity.DEBUG, "GetCaseChanges() took {0:##0.000}s.", response.Duration.TotalSeconds);
 
-                DataTable result = response.Content;
-                return result;
+                return response.Content;
             } catch (MessagingException messex) {
                 AdminLayer.TraceLog.Append(Severity.ERROR, messex);
                 throw;
@@ -572,8 +567,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 
                 AdminLayer.TraceLog.Append(Severity.DEBUG, "GetCaseChanges() took {0:##0.000}s.", response.Duration.TotalSeconds);
 
-                DataTable result = response.Content;
-                return result;
+                return response.Content;
             } catch (MessagingException messex) {
                 AdminLayer.TraceLog.Append(Severity.ERROR, messex);
                 throw;
@@ -643,9 +637,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // The entity is sent both as type name plus ID and as the object itself. The
                 // status travels as its int value.
-                int retVal = _authProxy.CreateCase(ClientChunk, bo.TypeName, bo.ID, bo, title, description, supervisorID, (int) mainStatus);
-
-                return retVal;
+                return _authProxy.CreateCase(ClientChunk, bo.TypeName, bo.ID, bo, title, description, supervisorID, (int) mainStatus);
             }
             catch (Exception ex)
             {
@@ -661,9 +653,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw new AuthenticationException();
 
             try {
-                int retVal = _authProxy.CreateCaseComment(ClientChunk, caseID, title, comment, reference);
-
-                return retVal;
+                return _authProxy.CreateCaseComment(ClientChunk, caseID, title, comment, reference);
             } catch (Exception ex) {
                 AdminLayer.TraceLog.Append(Severity.ERROR, ex);
                 // As with CreateCase, -1 signals failure to the caller.
@@ -679,9 +669,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {               
                 // New cases created this way always start in WORKING status.
-                int retVal = _authProxy.CreateAssignCase(ClientChunk, bo.TypeName, bo.ID, bo, title, description, follower.ID, supervisorID, CaseStatus.WORKING);
-
-                return retVal;
+                return _authProxy.CreateAssignCase(ClientChunk, bo.TypeName, bo.ID, bo, title, description, follower.ID, supervisorID, CaseStatus.WORKING);
             }
             catch (Exception ex)
             {
@@ -700,9 +688,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 // The proxy expects an int ID. An ID outside the int range throws
                 // OverflowException here, which is caught below and reported as false.
                 int followerId = Convert.ToInt32(follower.ID);
-                bool retVal = _authProxy.AssignCase(ClientChunk, followerId, caseId);
-
-                return retVal;
+                return _authProxy.AssignCase(ClientChunk, followerId, caseId);
             }
             catch (Exception ex)
             {
@@ -746,9 +732,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // Failures are logged and reported as false. Callers cannot tell a proxy error
                 // from a refused update.
-                bool retVal = _authProxy.UpdateCaseStatus(ClientChunk, caseId, status, substatus, caseComment);
-
-                return retVal;
+                return _authProxy.UpdateCaseStatus(ClientChunk, caseId, status, substatus, caseComment);
             }
             catch (Exception ex)
             {

@@ -388,9 +388,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 // Parameters are sent as name:value pairs separated by backticks. For example,
                 // targetType "Company", targetId "42" and isWeekly true call
                 // dbo.sp_Hist_GetCompanyRiskEvolution with "CompanyId:42`isWeekly:Y".
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchRiskEvolution_" + targetType, string.Format("dbo.sp_Hist_Get{0}RiskEvolution", targetType), string.Format("{2}Id:{0}`isWeekly:{1}", targetId, isWeekly ? "Y" : "N", targetType));
-
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchRiskEvolution_" + targetType, string.Format("dbo.sp_Hist_Get{0}RiskEvolution", targetType), string.Format("{2}Id:{0}`isWeekly:{1}", targetId, isWeekly ? "Y" : "N", targetType));
             }
             catch (Exception ex)
             {
@@ -404,8 +402,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // The procedure's parameter names are passed as written here and must match what
                 // it expects.
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOperationHistory", "dbo.sp_Hist_GetOP_History", string.Format("memberState:{0}`manageingAth:{1}`operationProgram:{2}`startDay:{3}`endDay:{4}`allowedOPIDs:{5}", memberState, managingAuth, operatingProgram, startDay, endDay, allowedOPIDs));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOperationHistory", "dbo.sp_Hist_GetOP_History", string.Format("memberState:{0}`manageingAth:{1}`operationProgram:{2}`startDay:{3}`endDay:{4}`allowedOPIDs:{5}", memberState, managingAuth, operatingProgram, startDay, endDay, allowedOPIDs));
             }
             catch (Exception ex)
             {
@@ -419,8 +416,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // The parameter names here start with '@'. For example, OPID "7", versionFrom 1
                 // and versionTo 3 give "@OPID:7`@versionFrom:1`@versionTo:3".
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOPProjectNumber", "dbo.sp_Hist_Get_Project_TopN", string.Format("@OPID:{0}`@versionFrom:{1}`@versionTo:{2}", OPID, versionFrom.ToString(), versionTo.ToString()));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOPProjectNumber", "dbo.sp_Hist_Get_Project_TopN", string.Format("@OPID:{0}`@versionFrom:{1}`@versionTo:{2}", OPID, versionFrom.ToString(), versionTo.ToString()));
             }
             catch (Exception ex)
             {
@@ -433,8 +429,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 // The FLG value is passed through unchanged from strType.
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOPProjectList", "dbo.sp_Hist_Get_Project_TopN_Lst", string.Format("@OPID:{0}`FLG:{1}`@versionFrom:{2}`@versionTo:{3}", OPID, strType, versionFrom.ToString(), versionTo.ToString()));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchOPProjectList", "dbo.sp_Hist_Get_Project_TopN_Lst", string.Format("@OPID:{0}`FLG:{1}`@versionFrom:{2}`@versionTo:{3}", OPID, strType, versionFrom.ToString(), versionTo.ToString()));
             }
             catch (Exception ex)
             {
@@ -448,8 +443,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             {
                 // The query name includes targetType, while the procedure name stays fixed and
                 // gets the type as a parameter.
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchRiskEvolutionTargetInfo_" + targetType, "dbo.sp_Hist_GetRiskEvolutionTargetInfo", string.Format("TargetType:{0}`TargetId:{1}", targetType, targetId));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchRiskEvolutionTargetInfo_" + targetType, "dbo.sp_Hist_GetRiskEvolutionTargetInfo", string.Format("TargetType:{0}`TargetId:{1}", targetType, targetId));
             }
             catch (Exception ex)
             {
@@ -462,8 +456,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectList", "dbo.sp_Hist_Get_ProjectNameLst", string.Format("OPID:{0}", OPID));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectList", "dbo.sp_Hist_Get_ProjectNameLst", string.Format("OPID:{0}", OPID));
             }
             catch (Exception ex)
             {
@@ -475,8 +468,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractList", "dbo.sp_Hist_Get_ContractNameLst", string.Format("OPID:{0}`ProjectID:{1}", OPID, projectID));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractList", "dbo.sp_Hist_Get_ContractNameLst", string.Format("OPID:{0}`ProjectID:{1}", OPID, projectID));
             }
             catch (Exception ex)
             {
@@ -488,8 +480,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectHistory", "dbo.sp_Hist_Get_ProjectHistory", string.Format("OPID:{0}`ProjectID:{1}`ProjectDate:{2}", OPID, projectID, projectDate));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectHistory", "dbo.sp_Hist_Get_ProjectHistory", string.Format("OPID:{0}`ProjectID:{1}`ProjectDate:{2}", OPID, projectID, projectDate));
             }
             catch (Exception ex)
             {
@@ -501,8 +492,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractHistory", "dbo.sp_Hist_Get_ContractHistory", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractHistory", "dbo.sp_Hist_Get_ContractHistory", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
             }
             catch (Exception ex)
             {
@@ -514,8 +504,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectDateList", "dbo.sp_Hist_Get_ProjectDateLst", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchProjectDateList", "dbo.sp_Hist_Get_ProjectDateLst", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
             }
             catch (Exception ex)
             {
@@ -527,8 +516,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                DataSet ds = _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractDateList", "dbo.sp_Hist_Get_ContractDateLst", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
-                return ds;
+                return _dataProxy.FetchDataSetGeneric(UserID.Chunk, "FetchContractDateList", "dbo.sp_Hist_Get_ContractDateLst", string.Format("OPID:{0}`ProjectID:{1}`ContractID:{2}`ProjectDate:{3}", OPID, projectID, contractID, projectDate));
             }
             catch (Exception ex)
             {

@@ -166,8 +166,6 @@ namespace Com.Sydevan.GET.MessagingLayer
         /// <returns></returns>
         public static bool SaveUserSettings(SettingsData sd, out MessagingError err)
         {
-            bool retVal = true;
-
             err = null;
 
             if (!authdisc.FunctionOrTypeExists("SaveUserSettings"))
@@ -187,7 +185,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 if (res.Status == ResponseStatus.Ok && res.HasContent)
                 {
                     err = new MessagingError(res.Status);
-                    return retVal;
+                    return true;
                 }
                 else if (res.Status == ResponseStatus.AuthenticationError || !res.HasContent)
                 {
@@ -217,8 +215,6 @@ namespace Com.Sydevan.GET.MessagingLayer
         /// <returns></returns>
         public static bool UpdateUserSettings(out MessagingError err, string keyname, string value)
         {
-            bool retVal = true;
-
             err = null;
 
             if (!authdisc.FunctionOrTypeExists("UpdateUserSettings"))
@@ -239,7 +235,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 if (res == 1)
                 {
                     err = new MessagingError(ResponseStatus.Ok);
-                    return retVal;
+                    return true;
                 }
             }
             catch (Exception ex)

@@ -298,9 +298,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             totalPages = response.TotalPages;
             totalRows = response.TotalRows;
 
-            DataTable returnTable = response.Content;
-
-            return returnTable;
+            return response.Content;
         }
 
         /// <summary>Gets the  case comment(s) information by case ID. </summary>
