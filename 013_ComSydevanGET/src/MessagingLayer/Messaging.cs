@@ -567,13 +567,11 @@ namespace Com.Sydevan.GET.MessagingLayer
 
             try
             {
-                // The result reports whether the link was created, even though the variable name
-                // says updated.
-                Boolean linkUpdated = _authProxy.CreateCaseLink(ClientChunk, (int)caseId, linkTitle, link);
+                Boolean linkCreated = _authProxy.CreateCaseLink(ClientChunk, (int)caseId, linkTitle, link);
 
                 TraceLog.Append(Severity.Info, "CreateCaseLink() took {0:##0.000}s.", (DateTimeOffset.UtcNow - start).TotalSeconds);
 
-                return linkUpdated;
+                return linkCreated;
             }
             catch (MessagingException ex)
             {
