@@ -735,9 +735,8 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 // Both paging arguments are read with .Value, so null for either throws
-                // InvalidOperationException before the request is sent. The cast also requires
-                // that the proxy actually returns the paged response type.
-                resp = (DataResponsePaged<DataTable>)_authProxy.GetOldestOutstandingCases(ClientChunk, pageNumber.Value, rowsPerPage.Value, cmFilter);
+                // InvalidOperationException before the request is sent.
+                resp = _authProxy.GetOldestOutstandingCases(ClientChunk, pageNumber.Value, rowsPerPage.Value, cmFilter);
             }
             catch (MessagingException ex)
             {

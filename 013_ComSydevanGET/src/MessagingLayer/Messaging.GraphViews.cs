@@ -141,7 +141,6 @@ namespace Com.Sydevan.GET.MessagingLayer
         public static MessagingError LoadSurroundings(BOList origins, string relationships, string parms, out BONetwork<BOEntity> network, bool v2 = false)
         {
             EnsureInitialized();
-            TimeSpan loadTime = new TimeSpan(0);
             network = null;
             DataResponse<BONetwork<BOEntity>> nResp;
 
@@ -184,7 +183,6 @@ namespace Com.Sydevan.GET.MessagingLayer
         public static MessagingError LoadPath(BO origin, string path, bool includeNeighbors, string parmString, out BONetwork<BOEntity> network)
         {
             EnsureInitialized();
-            TimeSpan loadTime = new TimeSpan(0);
             network = null;
             DataResponse<BONetwork<BOEntity>> nResp;
             try
@@ -225,7 +223,6 @@ namespace Com.Sydevan.GET.MessagingLayer
                 network = null;
                 return new MessagingError(ResponseStatus.NotAuthorized);
             }
-            TimeSpan loadTime = new TimeSpan(0);
             int[] ids = null;
             network = null;
             string pdefSortName = null;

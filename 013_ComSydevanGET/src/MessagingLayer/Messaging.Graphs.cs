@@ -100,7 +100,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 			{
 				if( _logCalls )
 					TraceLog.Append( Severity.Debug, "\tOLD CODE CALL" );
-				BORelationList allManagementInvolvedLinks = GetNeighbours( legalLinkDef, companies, BORole.None, null, null, true, (BOFilter)null, out error );
+				BORelationList allManagementInvolvedLinks = GetNeighbours( legalLinkDef, companies, BORole.None, null, null, true, null, out error );
 				if ( error.Status != ResponseStatus.Success )
 					return null;
 				// Neighbours of all companies on any side are fetched, so only links whose

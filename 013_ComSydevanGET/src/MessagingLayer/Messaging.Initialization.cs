@@ -288,14 +288,14 @@ namespace Com.Sydevan.GET.MessagingLayer
                     // also leaves cmRole null while the map is still returned.
                     roleId = map.RoleIdForTag(opIdTag);
 
-                    if (int.Parse(roleId.ToString()) > -1)
+                    if (roleId > -1)
                     {
                         cmRole = roleId;
                     }
                 }
             }
 
-            return map != null ? map : null;
+            return map;
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             Assembly asmb = Assembly.GetAssembly(typeof(Messaging));
             string vers = "unknown";
             // When the assembly cannot be found the version part reads "unknown".
-            if (asmb != (Assembly)null)
+            if (asmb != null)
                 vers = asmb.GetName().Version.ToString();
             _userAgent += String.Format("MessagigVersion={0}", vers); 
             #endregion

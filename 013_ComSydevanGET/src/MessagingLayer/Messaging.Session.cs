@@ -461,7 +461,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             // The command string is passed through UserID._stod before sending. A descriptor with
             // a profile after success replaces the current one, so a command can change the
             // signed-in identity.
-            ud = (UserDescriptor)_authProxy.ExecuteCommand(ClientChunk, UserID._stod(cmd));
+            ud = _authProxy.ExecuteCommand(ClientChunk, UserID._stod(cmd));
             
             if (ud.Succeeded && ud.HasProfile)
                 Messaging.Descriptor = ud;
