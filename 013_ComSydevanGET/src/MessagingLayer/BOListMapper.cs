@@ -56,7 +56,7 @@ namespace Com.Sydevan.GET.MessagingLayer
 				}
 			}
 
-			BOEntity i22 = new BOEntity(prjDef, id);
+			BOEntity entity = new BOEntity(prjDef, id);
 			foreach (DataColumn col in row.Table.Columns)
 			{
 				if (prjDef.Properties.ContainsKey(col.ColumnName))
@@ -70,10 +70,10 @@ namespace Com.Sydevan.GET.MessagingLayer
 					if (propertie.TypeDef.IsNumeric
 						? value != null && !string.IsNullOrEmpty(value.ToString())
 						: !(value is DBNull) || propertie.TypeDef.BaseCsType == typeof(string))
-						i22[col.ColumnName] = Convert.ChangeType(value, propertie.TypeDef.BaseCsType);
+						entity[col.ColumnName] = Convert.ChangeType(value, propertie.TypeDef.BaseCsType);
 				}
 			}
-			return i22;
+			return entity;
 		}
     }
 }

@@ -23,13 +23,13 @@ namespace Com.Sydevan.GET.MessagingLayer
         public static IList<T> ToList<T>(this DataTable table) where T : new()
         {
             IEnumerable<PropertyInfo> properties = GetFilteredProperties<T>();
-            IList<T> filteredProperties = new List<T>();
+            IList<T> items = new List<T>();
             foreach (DataRow row in table.Rows)
             {
-                filteredProperties.Add(CreateItemFromRow<T>(row, properties));
+                items.Add(CreateItemFromRow<T>(row, properties));
             }
 
-            return filteredProperties;
+            return items;
         }
 
         /// <summary>
