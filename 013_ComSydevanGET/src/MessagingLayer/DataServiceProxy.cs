@@ -207,8 +207,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw;
             }
             // results is non-null here, because any failure in Invoke has already left the method.
-            DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>> response = results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
-            return response;
+            return results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/GetBOsMatchingExWithPaging", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -224,8 +223,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 throw;
             }
             // results is non-null here, because any failure in Invoke has already left the method.
-            DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>> response = results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
-            return response;
+            return results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/GetMatchingExWithFilteredPaging", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -252,8 +250,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             }
 
             // results is non-null here, because the try block either filled it or threw.
-            DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>> response = results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
-            return response;
+            return results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/GetRelationsMatchingEx", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -295,8 +292,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             try
             {
-                object[] results = base.Invoke(methodName, parameters);
-                return results;
+                return base.Invoke(methodName, parameters);
             }
             catch (InvalidOperationException ex)
             {
@@ -344,8 +340,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             // There is no catch here. Invoke's MessagingException types reach the caller directly.
             object[] results = this.Invoke("FetchHistoricalData", new object[] { cidstr, bodef, pdef, opids, since, increases, decreases });
-            DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>> response = results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
-            return response;
+            return results[0] as DataResponse<ArrayContainer<Com.Sydevan.GET.BusinessLayer.BusinessObjects.BO>>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/FetchHistoricalDataStats", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -353,8 +348,7 @@ namespace Com.Sydevan.GET.MessagingLayer
         {
             // There is no catch here. Invoke's MessagingException types reach the caller directly.
             object[] results = this.Invoke("FetchHistoricalDataStats", new object[] { cidstr, bodef, pdef, opids, since, increases, decreases });
-            DataResponse<EvolutionStatisticalData> response = results[0] as DataResponse<EvolutionStatisticalData>;
-            return response;
+            return results[0] as DataResponse<EvolutionStatisticalData>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/FetchDataSetGeneric", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -445,8 +439,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 object[] results = this.Invoke("GetSurroundings", new object[] { cidstring, bodef, ids, relationships, parms });
-                var data = results[0] as DataResponse<BONetwork<BOEntity>>;
-                return data;
+                return results[0] as DataResponse<BONetwork<BOEntity>>;
             }
             catch (MessagingException ex)
             {
@@ -462,8 +455,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 object[] results = this.Invoke("GetSurroundings_V2", new object[] { cidstring, bodef, ids, relationships, parms });
-                var data = results[0] as DataResponse<BONetwork<BOEntity>>;
-                return data;
+                return results[0] as DataResponse<BONetwork<BOEntity>>;
             }
             catch (MessagingException ex)
             {
@@ -479,8 +471,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 object[] results = this.Invoke("GetPathGraph", new object[] { cidstring, bodef, id, pathExpr, parmString });
-                var data = results[0] as DataResponse<BONetwork<BOEntity>>;
-                return data;
+                return results[0] as DataResponse<BONetwork<BOEntity>>;
             }
             catch (MessagingException ex)
             {
@@ -496,8 +487,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             try
             {
                 object[] results = this.Invoke("V2_GetGroupGraph", new object[] { cidstring, groupId });
-                var data = results[0] as DataResponse<BONetwork<BOEntity>>;
-                return data;
+                return results[0] as DataResponse<BONetwork<BOEntity>>;
             }
             catch (MessagingException ex)
             {
@@ -513,8 +503,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             // There is no logging here. Failures surface only as the MessagingException types
             // raised by Invoke.
             object[] results = this.Invoke("GetLocalView", new object[] { cidstring, centerID, depth, maxNodes, filter, pdefSort });
-            DataResponse<Int32ArrayContainer> response = results[0] as DataResponse<Int32ArrayContainer>;
-            return response;
+            return results[0] as DataResponse<Int32ArrayContainer>;
         }
 
         [SoapDocumentMethod("http://GET.sydevan.com/SetCaseRevisedMin", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped, RequestNamespace="http://GET.sydevan.com/", ResponseNamespace="http://GET.sydevan.com/")]
@@ -569,8 +558,7 @@ namespace Com.Sydevan.GET.MessagingLayer
             object[] parameters = new object[] { cidstring, originEntityId };
             // base.Invoke is used here, so failures are not turned into MessagingException types.
             object[] results = base.Invoke("FindArticle", parameters);
-            DataResponse<ArticleWrapper> response = results[0] as DataResponse<ArticleWrapper>;
-            return response;
+            return results[0] as DataResponse<ArticleWrapper>;
         }
     }
 }
