@@ -206,8 +206,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				string topic = ServerURL + _settings.GetValueOrDefault<string>("OnlineHelp.MetaIndex", "?topic=index");
-				return topic;
+				return ServerURL + _settings.GetValueOrDefault<string>("OnlineHelp.MetaIndex", "?topic=index");
 			}
 
 		}
@@ -216,8 +215,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				string topic = ServerURL + _settings.GetValueOrDefault<string>("OnlineHelp.MetaSearch", "?topic=search");
-				return topic;
+				return ServerURL + _settings.GetValueOrDefault<string>("OnlineHelp.MetaSearch", "?topic=search");
 			}
 		}
 
@@ -302,7 +300,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		/// </summary>
 		static private String RegisteredExportPlugins
 		{
-			get { return _settings.GetValueOrDefault<String>(PLUGIN_EXPORTDLL_REGISTER, (String)null); }
+			get { return _settings.GetValueOrDefault<String>(PLUGIN_EXPORTDLL_REGISTER, null); }
 			set
 			{
 				// Setting the value saves the file immediately. The proxy setters below only
@@ -374,7 +372,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				String hostname = _settings.GetValueOrDefault<String>("Connection.ProxyName", (String)null);
+				String hostname = _settings.GetValueOrDefault<String>("Connection.ProxyName", null);
 				// With no proxy host configured, this returns an empty string instead of a URL
 				// with only a port.
 				if (String.IsNullOrEmpty(hostname)) return String.Empty;
@@ -388,7 +386,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<String>("Connection.ProxyName", (String)null);
+				return _settings.GetValueOrDefault<String>("Connection.ProxyName", null);
 			}
 		}
 
@@ -421,7 +419,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<String>(PROXY_USER, (String)null);
+				return _settings.GetValueOrDefault<String>(PROXY_USER, null);
 			}
 			set
 			{
@@ -433,7 +431,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<String>(PROXY_PASS, (String)null);
+				return _settings.GetValueOrDefault<String>(PROXY_PASS, null);
 			}
 			set
 			{
@@ -444,7 +442,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<String>(PROXY_DOM, (String)null);
+				return _settings.GetValueOrDefault<String>(PROXY_DOM, null);
 			}
 			set
 			{
@@ -1867,7 +1865,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 					foreach (BODef df in BODictionary.BOTypes)
 					{
 						string settingsname = String.Format("MetaData.{0}Default", df.Name);
-						string settingsvalue = _settings.GetValueOrDefault<String>(settingsname, (String)null);
+						string settingsvalue = _settings.GetValueOrDefault<String>(settingsname, null);
 						// A type is added only when "MetaData.<TypeName>Default" is set and names
 						// an existing property of that type. Other types are left out rather than
 						// mapped to null.
@@ -1910,7 +1908,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				String strexcluded = _settings.GetValueOrDefault<String>("Features.ExcludedTypesForSummary", (String)null);
+				String strexcluded = _settings.GetValueOrDefault<String>("Features.ExcludedTypesForSummary", null);
 				// Unlike the array properties above, this always yields a sequence, which is empty
 				// when the setting is not set.
 				if (String.IsNullOrEmpty(strexcluded)) yield break;
