@@ -955,10 +955,10 @@ namespace Com.Sydevan.GET.ClientApp.Config
             {
                 if (ConfigFilesLocation == LocationModeEnum.Local)
                 {
-                    string templateFile = Environment.ExpandEnvironmentVariables(_settings.GetValueOrDefault<string>("Files.Flows", "UI.Flows.xml"));
-                    if (Path.IsPathRooted(templateFile)) return templateFile;
+                    string flowFile = Environment.ExpandEnvironmentVariables(_settings.GetValueOrDefault<string>("Files.Flows", "UI.Flows.xml"));
+                    if (Path.IsPathRooted(flowFile)) return flowFile;
 
-                    return Path.Combine(ConfigurationPath, templateFile);
+                    return Path.Combine(ConfigurationPath, flowFile);
                 }
                 else
                 {
