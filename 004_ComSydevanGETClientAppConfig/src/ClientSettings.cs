@@ -377,7 +377,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 				// with only a port.
 				if (String.IsNullOrEmpty(hostname)) return String.Empty;
 
-				int port = _settings.GetValueOrDefault<int>("Connection.ProxyPort", 8080);
+				int port = _settings.GetValueOrDefault<int>("Connection.ProxyPort", ClientSettingsConstants.CNX_PROXYPORT_DFLT);
 				return String.Format("http://{0}:{1}", hostname, port);
 			}
 		}
@@ -394,7 +394,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("Connection.ProxyPort", 8080);
+				return _settings.GetValueOrDefault<int>("Connection.ProxyPort", ClientSettingsConstants.CNX_PROXYPORT_DFLT);
 			}
 		}
 
@@ -461,7 +461,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxCompanyNodes", 20);
+				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxCompanyNodes", ClientSettingsConstants.AGR_MAXCOMPNODES_DFLT);
 			}
 		}
 
@@ -469,7 +469,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxPeopleNodes", 100);
+				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxPeopleNodes", ClientSettingsConstants.AGR_MAXPPLNODES_DFLT);
 			}
 		}
 
@@ -477,7 +477,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				int jumps = _settings.GetValueOrDefault<int>("AffinityGraph.MaxLegalJumps", 0);
+				int jumps = _settings.GetValueOrDefault<int>("AffinityGraph.MaxLegalJumps", ClientSettingsConstants.AGR_MAXLEGALJUMPS_DFLT);
 				// Settings.InRange keeps the value within 0..1 for legal jumps.
 				return Settings.InRange(jumps, 0, 1);
 			}
@@ -487,7 +487,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				int jumps = _settings.GetValueOrDefault<int>("AffinityGraph.MaxPeopleJumps", 2);
+				int jumps = _settings.GetValueOrDefault<int>("AffinityGraph.MaxPeopleJumps", ClientSettingsConstants.AGR_MAXPPLJUMPS_DFLT);
 				// People jumps are kept within 1..2, so a configured 0 or 5 is not used as is.
 				return Settings.InRange(jumps, 1, 2);
 			}
@@ -497,7 +497,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxHistoryNodes", 10);
+				return _settings.GetValueOrDefault<int>("AffinityGraph.MaxHistoryNodes", ClientSettingsConstants.AGR_MAXHISTORY_DFLT);
 			}
 		}
 
@@ -517,7 +517,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxGroupJumps", 2);
+				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxGroupJumps", ClientSettingsConstants.GGR_MAXGRJUMPS_DFLT);
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<Double>("GroupGroupGraph.MinPRRatio", 0);
+				return _settings.GetValueOrDefault<Double>("GroupGroupGraph.MinPRRatio", ClientSettingsConstants.GGR_MINPRRATIO_DFLT);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxNofNode", 150);
+				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxNofNode", ClientSettingsConstants.GGR_MAXNOFNODE_DFLT);
 			}
 		}
 
@@ -541,7 +541,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxHistoryNodes", 10);
+				return _settings.GetValueOrDefault<int>("GroupGroupGraph.MaxHistoryNodes", ClientSettingsConstants.GGR_MAXHISTORY_DFLT);
 			}
 		}
 
@@ -553,7 +553,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("HierarchyGraph.NumberOfPasses", 1);
+				return _settings.GetValueOrDefault<int>("HierarchyGraph.NumberOfPasses", ClientSettingsConstants.HGR_NPASSES_DFLT);
 			}
 		}
 
@@ -564,7 +564,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("HierarchyGraph.NodesThreshold", 50);
+				return _settings.GetValueOrDefault<int>("HierarchyGraph.NodesThreshold", ClientSettingsConstants.HGR_NODESTHRES_DFLT);
 			}
 		}
 
@@ -1301,7 +1301,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<int>("Connection.ConnectionTimeout", 60);
+				return _settings.GetValueOrDefault<int>("Connection.ConnectionTimeout", ClientSettingsConstants.CNX_TIMEOUT_DFLT);
 			}
 		}
 
@@ -1567,7 +1567,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault<double>("WelcomeScreen.StatsCountAlertThresholdNorm", 0.9);
+				return _settings.GetValueOrDefault<double>("WelcomeScreen.StatsCountAlertThresholdNorm", ClientSettingsConstants.WW_COUNTTHRESHOLD_DFLT);
 			}
 		}
 		#endregion
@@ -1597,7 +1597,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 			get
 			{
 				// The value is clamped to 5..100, so 3 becomes 5 and 500 becomes 100.
-				Int32 nTabs = _settings.GetValueOrDefault<int>("General.MaxOpenedTabs", 20);
+				Int32 nTabs = _settings.GetValueOrDefault<int>("General.MaxOpenedTabs", ClientSettingsConstants.GEN_MAXOPENEDTABS_DFLT);
 				if (nTabs < 5) nTabs = 5;
 				if (nTabs > 100) nTabs = 100;
 				return nTabs;
@@ -1892,7 +1892,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault("Dashboards.MaxPageSize", 200);
+				return _settings.GetValueOrDefault("Dashboards.MaxPageSize", ClientSettingsConstants.DASH_MAXPAGESZ_DFLT);
 			}
 		}
 
@@ -1900,7 +1900,7 @@ namespace Com.Sydevan.GET.ClientApp.Config
 		{
 			get
 			{
-				return _settings.GetValueOrDefault("Dashboards.MinPageSize", 10);
+				return _settings.GetValueOrDefault("Dashboards.MinPageSize", ClientSettingsConstants.DASH_MINPAGESZ_DFLT);
 			}
 		}
 
