@@ -48,7 +48,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 				if (role == BORole.Source || role == BORole.Any)
 				{
 					// Skips ends with ID -1 unless excludeDummy is false.
-					if (!excludeDummy || rel.SourceID != -1)
+					if (!excludeDummy || rel.SourceID != BO.DummyID)
 					{
 						BOEntity s = rel.SourceEntity;
 						if (hash.ContainsKey(s.ID))
@@ -62,7 +62,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects
 				}
 				if (role == BORole.Dest || role == BORole.Any)
 				{
-					if (!excludeDummy || rel.DestID != -1)
+					if (!excludeDummy || rel.DestID != BO.DummyID)
 					{
 						BOEntity d = rel.DestEntity;
 						if (hash.ContainsKey(d.ID))
