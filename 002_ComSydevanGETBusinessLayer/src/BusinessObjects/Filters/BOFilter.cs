@@ -44,7 +44,7 @@ namespace Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters
         /// A list of sort criteria
         /// </summary>
         private List<BOFilterSortCriterion> sorts;
-        private int topRecords = -1;
+        private int topRecords = NOTOPRECORDS;
 
         private string[] caseStatus;
         
