@@ -261,7 +261,7 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                                 double saveWitdh = textBoxACol03.Width.Value;
                                 if (tableEntries.Length != 1)
                                 {
-                                    textBoxACol03.Width = new Unit((double)14.51 / tableEntries.Length, UnitType.Cm);
+                                    textBoxACol03.Width = new Unit(14.51 / tableEntries.Length, UnitType.Cm);
                                 }
                                 if (tableEntries.Length == 1)
                                 {
@@ -311,7 +311,7 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                                     double localSaveWitdh = textBoxAVal03.Width.Value;
                                     if (tableEntries.Length != 1)
                                     {
-                                        textBoxAVal03.Width = new Unit((double)14.51 / tableEntries.Length, UnitType.Cm);
+                                        textBoxAVal03.Width = new Unit(14.51 / tableEntries.Length, UnitType.Cm);
                                     }
                                     if (tableEntries.Length == 1)
                                     {
