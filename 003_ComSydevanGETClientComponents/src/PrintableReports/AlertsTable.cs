@@ -33,9 +33,7 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
             double size3;
             double reminderVal;
             double cValue;
-            SizeU p3 = targetPanel.Report.PageSettings.PaperSize;
-            Unit au3 = p3.Height;
-            size3 = au3.Value;
+            size3 = targetPanel.Report.PageSettings.PaperSize.Height.Value;
             // Paper height less top and bottom margins, in the paper size's own unit. Later steps
             // treat this value as centimetres.
             size3 -= targetPanel.Report.PageSettings.Margins.Top.Value;
