@@ -30,34 +30,34 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
         /// </summary>
         public void BreakPagePanelReport(ref double posy, Panel targetPanel)
         {
-            double size3;
+            double usableHeight;
             double reminderVal;
             double cValue;
-            size3 = targetPanel.Report.PageSettings.PaperSize.Height.Value;
+            usableHeight = targetPanel.Report.PageSettings.PaperSize.Height.Value;
             // Paper height less top and bottom margins, in the paper size's own unit. Later steps
             // treat this value as centimetres.
-            size3 -= targetPanel.Report.PageSettings.Margins.Top.Value;
-            size3 -= targetPanel.Report.PageSettings.Margins.Bottom.Value;
+            usableHeight -= targetPanel.Report.PageSettings.Margins.Top.Value;
+            usableHeight -= targetPanel.Report.PageSettings.Margins.Bottom.Value;
             // Converts the margin-trimmed height to centimetres by multiplying by 2.54. This only
             // holds if the paper size and margins are in inches.
-            size3 *= 2.54f;
+            usableHeight *= 2.54f;
             // Assumes the report has a page header and a page footer. If either is missing,
             // FindItem gives nothing and the Height access throws.
             PageHeaderSection pageHeader = (PageHeaderSection)targetPanel.Report.Items.FindItem(typeof(Telerik.Reporting.PageHeaderSection));
-            size3 -= pageHeader.Height.Value;
+            usableHeight -= pageHeader.Height.Value;
             PageFooterSection pageFooter = (PageFooterSection)targetPanel.Report.Items.FindItem(typeof(Telerik.Reporting.PageFooterSection));
-            size3 -= pageFooter.Height.Value;
+            usableHeight -= pageFooter.Height.Value;
 
             // Worked example: with a usable height of 24 and posy 58, the remainder is 10 and the
             // page index is 2. Since 10 is not above 16, posy stays; with posy 66 the remainder is
             // 18, so posy becomes 72.
-            reminderVal = posy % size3;
-            cValue = Math.Floor(posy / size3);
+            reminderVal = posy % usableHeight;
+            cValue = Math.Floor(posy / usableHeight);
             // The threshold is two thirds of the usable height. A remainder of exactly two thirds
             // does not trigger the break.
-            if (reminderVal > (size3 * 2.0 / 3.0))
+            if (reminderVal > (usableHeight * 2.0 / 3.0))
             {
-                 posy = size3 * (1 + cValue);
+                 posy = usableHeight * (1 + cValue);
             }
         }
 
