@@ -399,7 +399,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 f != null ? f.ToString() : "null", properties.Count);
 
             EnsureInitialized();
-            if (f.TopRecords != -1)
+            if (f.TopRecords != BOFilter.NOTOPRECORDS)
             {
                 TraceLog.Append(Severity.Verbose, "values : top {0} by {1} {2}", f.TopRecords, f.SortProperty, f.SortDirection);
             }
@@ -476,7 +476,7 @@ namespace Com.Sydevan.GET.MessagingLayer
                 f != null ? f.ToString() : "null", properties.Count);
 
             EnsureInitialized();
-            if (f.TopRecords != -1)
+            if (f.TopRecords != BOFilter.NOTOPRECORDS)
             {
                 TraceLog.Append(Severity.Warning,
                     "Warning! inside filter values concerning SORT/TOP options will be overriden by function parameters");
