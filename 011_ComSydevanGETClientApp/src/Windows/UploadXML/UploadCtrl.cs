@@ -443,7 +443,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             string fullFilenamesource = Path.Combine(du.FileUploadPath, du.FileName);
             byte[] mem = null;
 
-            // ORG-4512, Check for file existences
+            // Check for file existences
             if (File.Exists(fullFilenamesource))
             {
                 mem = UploadCtrl.CompressFileToMemory(fullFilenamesource);
