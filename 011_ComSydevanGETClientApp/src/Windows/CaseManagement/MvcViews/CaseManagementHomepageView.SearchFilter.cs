@@ -42,7 +42,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews {
             // Re-checks the default statuses by matching each value against the enum parsed from
             // every item's Value; a value with no matching item is skipped, and the break stops
             // after the first match.
-            foreach (int status in new List<int> { 3, 4, 5, 2, 1, 0 }) {
+            foreach (int status in new List<int> { (int)CaseMgmtStateFilter.OPEN, (int)CaseMgmtStateFilter.REOPEN, (int)CaseMgmtStateFilter.CLOSING, (int)CaseMgmtStateFilter.ASSIGNED, (int)CaseMgmtStateFilter.UNASSIGNED, (int)CaseMgmtStateFilter.CREATED }) {
                 for (int j = 0; j < checkedListBoxStatus.Items.Count; j++) {
                     if (status.Equals((int)Enum.Parse(typeof(CaseMgmtStateFilter),
                         ((System.Web.UI.WebControls.ListItem)checkedListBoxStatus.Items[j]).Value))) {
