@@ -123,23 +123,23 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
 
         private void PopulateXSDColumn()
         {
-            List<UploadXsd> foovar = this.uploadSelectCtrl.GetUploadXsd();
+            List<UploadXsd> xsdList = this.uploadSelectCtrl.GetUploadXsd();
 
             // Ex-ante mode lists only XsdType 1 schemas, and the normal mode lists only type 0.
             if (exanteMode == true)
             {
-                foovar = foovar.Where(x => x.XsdType == 1).ToList();
+                xsdList = xsdList.Where(x => x.XsdType == 1).ToList();
             }
             else
             {
-                foovar = foovar.Where(x => x.XsdType == 0).ToList();
+                xsdList = xsdList.Where(x => x.XsdType == 0).ToList();
             }
 
             byte[] emptyvar = new byte[0];
 
             // A placeholder schema with ID 0 is put first so new rows, which start with XsdId 0,
             // show a "no schema" entry instead of an unmatched value.
-            foovar.Insert(0, new UploadXsd(_T("m_NoSchemaSelected"), @"", 0, emptyvar));
+            xsdList.Insert(0, new UploadXsd(_T("m_NoSchemaSelected"), @"", 0, emptyvar));
 
             // This runs on every window activation as well as at construction, and the
             // NullReferenceException raised during that path is ignored.
@@ -148,7 +148,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 this.XSD.DataPropertyName = "XsdId";
                 this.XSD.DisplayMember = "FileName";
                 this.XSD.ValueMember = "ID";
-                this.XSD.DataSource = foovar;
+                this.XSD.DataSource = xsdList;
             }
             catch (NullReferenceException)
             {
