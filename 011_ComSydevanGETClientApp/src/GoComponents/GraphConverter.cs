@@ -217,9 +217,9 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
             foreach (INetNode node in inputNetwork.InsideNodes)
             {
                 if ((sender as BackgroundWorker).CancellationPending) { e.Cancel = true; return; }
-                IGoNode nnn = NodeConverter.Convert(node);
-                Document.DefaultLayer.Add(nnn as GoObject);
-                toConvert.Add(node.ID,nnn);
+                IGoNode goNode = NodeConverter.Convert(node);
+                Document.DefaultLayer.Add(goNode as GoObject);
+                toConvert.Add(node.ID,goNode);
                 ++current;
                 // Division by total throws when the network has no nodes and no edges, but then
                 // this loop body never runs.
