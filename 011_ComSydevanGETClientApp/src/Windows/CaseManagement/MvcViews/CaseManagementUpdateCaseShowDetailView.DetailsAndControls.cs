@@ -270,25 +270,25 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 			if (this.rgHistory.RowCount > 0 && this.rgHistory.ColumnCount > 0)
 			{
 				this.rgHistory.TableElement.BeginUpdate();
-				for (int iii = 0; iii < this.rgHistory.RowCount; iii++)
+				for (int rowIndex = 0; rowIndex < this.rgHistory.RowCount; rowIndex++)
 				{
-					for (int jjj = 0; jjj < this.rgHistory.ColumnCount; jjj++)
+					for (int columnIndex = 0; columnIndex < this.rgHistory.ColumnCount; columnIndex++)
 					{
 						// Every cell of the row is compared with the translated AddLink action
 						// text. A match turns that row's details cell into a link.
-						if (this.rgHistory.Rows[iii].Cells[jjj].Value.ToString().Equals(this._T(CmCommon.GetEnumDescription(CmStatusChangeActionEnum.AddLink))))
+						if (this.rgHistory.Rows[rowIndex].Cells[columnIndex].Value.ToString().Equals(this._T(CmCommon.GetEnumDescription(CmStatusChangeActionEnum.AddLink))))
 						{
 							// The stored detail is URL-escaped text of the form
 							// "link|description". For example, "page|Spec" becomes a Tag of
 							// ["page","Spec"] and shows "page" underlined in blue. Any other
 							// number of '|' parts is left as plain text.
-							string request = Uri.UnescapeDataString(this.rgHistory.Rows[iii].Cells[this._T("m_details")].Value.ToString());
+							string request = Uri.UnescapeDataString(this.rgHistory.Rows[rowIndex].Cells[this._T("m_details")].Value.ToString());
 							if (request.Contains("|"))
 							{
 								string[] detailsArray = request.Split('|');
 								if (detailsArray.Length == 2)
 								{
-									GridViewCellInfo cell = this.rgHistory.Rows[iii].Cells[this._T("m_details")];
+									GridViewCellInfo cell = this.rgHistory.Rows[rowIndex].Cells[this._T("m_details")];
 									cell.BeginEdit();
 									cell.Tag = detailsArray;
 									cell.Value = detailsArray[0];
