@@ -922,9 +922,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                     try
                                     {
                                         UploadCtrl.GetMd5Hash(m5, Data);
-                                        byte[] wrm = m5.Hash;
+                                        byte[] hash = m5.Hash;
 
-                                        UploadStatusInfo[] uploadinfo = Messaging.EndDataUpload(out err, trackId, wrm);
+                                        UploadStatusInfo[] uploadinfo = Messaging.EndDataUpload(out err, trackId, hash);
                                         if (uploadinfo != null)
                                         {
                                             du.Status = uploadinfo[0].Status;
