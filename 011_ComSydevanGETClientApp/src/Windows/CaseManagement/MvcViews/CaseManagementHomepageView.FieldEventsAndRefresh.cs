@@ -97,8 +97,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         private bool ValidateFromToDates()
         {
             bool isValid = true;
-            RadDateTimePicker actualDateFromPicker = radDateTimePickerFrom as RadDateTimePicker;           
-            RadDateTimePicker actualDateToPicker = radDateTimePickerTo as RadDateTimePicker;
+            RadDateTimePicker actualDateFromPicker = radDateTimePickerFrom;           
+            RadDateTimePicker actualDateToPicker = radDateTimePickerTo;
            
             if (actualDateFromPicker != null) 
             {
@@ -404,7 +404,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                         // error dialog exits the whole application.
                         if (b.Error != null)
                         {
-                            if (ErrorDialog.ShowException((Form)this, b.Error, Severity.Error) == DialogResult.Abort)
+                            if (ErrorDialog.ShowException(this, b.Error, Severity.Error) == DialogResult.Abort)
                             {
                                 Application.Exit();
                             }
