@@ -551,7 +551,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             // view afterwards.
             casedetailWnd.CMFilter = CmFilter;
             casedetailWnd.CaseId = caseID;
-            CaseManagementUpdateCaseDetailsController wnd = new CaseManagementUpdateCaseDetailsController(casedetailWnd, this);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd, this);
 
             if (show && casedetailWnd != null)
             {
