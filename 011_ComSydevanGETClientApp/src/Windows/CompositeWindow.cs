@@ -123,11 +123,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                return;
             }
 
-            BrowserWindow.BrowserTaskEventArgs wnd = new BrowserWindow.BrowserTaskEventArgs(e.Url.AbsolutePath, e.Url.Query);
+            BrowserWindow.BrowserTaskEventArgs taskArgs = new BrowserWindow.BrowserTaskEventArgs(e.Url.AbsolutePath, e.Url.Query);
 
             // Windows in the dock area are named "<task>_<entity ID>", so a second click on the
             // same link brings the open window forward instead of opening a duplicate.
-            GETWindow existingWindow = FindExistingWindow(wnd.Parameters["task"]);
+            GETWindow existingWindow = FindExistingWindow(taskArgs.Parameters["task"]);
 
             if (existingWindow != null)
             {
@@ -138,7 +138,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             // The event is raised only when no matching window is already docked.
             if (BrowserTaskRaised != null)
             {
-               BrowserTaskRaised(this, wnd);
+               BrowserTaskRaised(this, taskArgs);
             }
          }
       }
