@@ -361,7 +361,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
         private void reportContainer_LoadReport(object sender, GenericReportArgs args)
         {
-            CmCaseReportStatusEntity xdoc = new CmCaseReportStatusEntity()
+            CmCaseReportStatusEntity reportData = new CmCaseReportStatusEntity()
             {
                 Case = CmCaseDetail,
                 RiskEvolution = CaseEntityRiskEvolutionTable,
@@ -374,7 +374,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             };
 
             // The report receives the language code in upper case.
-            CasePrintableReport rpt = new CasePrintableReport(xdoc, args.ConfigPath, UserSettings.LanguageCode.ToUpper(), args.HWND);
+            CasePrintableReport rpt = new CasePrintableReport(reportData, args.ConfigPath, UserSettings.LanguageCode.ToUpper(), args.HWND);
             args.Report = rpt;
         }
     }
