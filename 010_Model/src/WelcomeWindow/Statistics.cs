@@ -17,9 +17,7 @@ namespace Model.WelcomeWindow
 		public void Clear()
 		{
 			this.Loaded_Projects__Total_Rows = this.Opened_Projects__Total_Rows = this.Closed_Projects__Total_Rows = this.Cancelled_Projects__Total_Rows = 0;
-			// A short local lets the page chain assign without casting the int literal.
-			short pageCnt = 0;
-			this.Loaded_Projects__Total_Pages = this.Opened_Projects__Total_Pages = this.Closed_Projects__Total_Pages = this.Cancelled_Projects__Total_Pages = pageCnt;
+			this.Loaded_Projects__Total_Pages = this.Opened_Projects__Total_Pages = this.Closed_Projects__Total_Pages = this.Cancelled_Projects__Total_Pages = 0;
 		}
 	}
 }
