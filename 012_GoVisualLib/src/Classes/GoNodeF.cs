@@ -151,18 +151,18 @@ namespace GoVisualLib.Classes
             switch (m.type)
             {
                 case BoType.logique:
-                    icon.Image = (Image)(IsMultiple ? Icons.picto_companies_soft : Icons.picto_company_soft);
+                    icon.Image = IsMultiple ? Icons.picto_companies_soft : Icons.picto_company_soft;
                     break;
 
                 case BoType.physique:
                     if (isPC)
-                        icon.Image = (Image)Icons.picto_company32;
+                        icon.Image = Icons.picto_company32;
                     else
-                        icon.Image = (Image)(IsMultiple ? Icons.picto_individuals32 : Icons.picto_individual32);
+                        icon.Image = IsMultiple ? Icons.picto_individuals32 : Icons.picto_individual32;
                     break;
 
                 case BoType.groupe:
-                    icon.Image = (Image)Icons.picto_group;
+                    icon.Image = Icons.picto_group;
                     break;
             }
 
@@ -196,17 +196,17 @@ namespace GoVisualLib.Classes
 
                         if (this.isEntryPoint)
                         {
-                            (Icon as GoImage).Image = (Image)(IsMultiple ? Icons.picto_individuals32_HL : Icons.picto_individua32_HL);
+                            (Icon as GoImage).Image = IsMultiple ? Icons.picto_individuals32_HL : Icons.picto_individua32_HL;
                         }
                         else
                         {
-                            (Icon as GoImage).Image = (Image)(IsMultiple ? Icons.picto_individuals32 : Icons.picto_individual32);
+                            (Icon as GoImage).Image = IsMultiple ? Icons.picto_individuals32 : Icons.picto_individual32;
                         }
 
                         break;
 
                     case BoType.groupe:
-                        (Icon as GoImage).Image = (Image)(isEntryPoint ? Icons.picto_group_HL : Icons.picto_group);
+                        (Icon as GoImage).Image = isEntryPoint ? Icons.picto_group_HL : Icons.picto_group;
                         Label.Font = template.NodeSubTextFont;
                         Label.TextColor = template.NodeSubTextColor;
                         break;

@@ -201,7 +201,7 @@ namespace GoVisualLib.Classes
             {
                 AVertex aver = (AVertex)vert;
                 // place les noeuds du graphe aleatoirement dans la zone de tracé:
-                PointF p = new PointF((float)rand.Next(50, 1030), (float)rand.Next(50, 530));
+                PointF p = new PointF(rand.Next(50, 1030), rand.Next(50, 530));
                 GoNodeH node = new GoNodeH(aver, this.template);
 
                 nodeLayer.Add(node);
@@ -282,7 +282,7 @@ namespace GoVisualLib.Classes
             foreach (Vertex<VEntity> vert in g.Vertices)
             {
                 // place les noeuds du graphe aleatoirement dans la zone de tracé:
-                PointF p = new PointF((float)rand.Next(50, 1030), (float)rand.Next(50, 530));
+                PointF p = new PointF(rand.Next(50, 1030), rand.Next(50, 530));
                 GoNodeHoris node = new GoNodeHoris(vert);
 
                 goV.Document.Add(node);
