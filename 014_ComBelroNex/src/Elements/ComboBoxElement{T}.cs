@@ -25,9 +25,7 @@ namespace Com.BelroNex.Elements
             this.value = value;
             this.imgIdx = -1;
 
-            // The boxing cast lets a null check compile for an unconstrained T; value types are
-            // never null here.
-            if (((object)this.value) == null)
+            if (this.value == null)
             {
                 // A null value is labelled with this fixed text rather than an empty string, so
                 // Key and the displayed text still have content.

@@ -57,14 +57,14 @@ namespace Com.BelroNex.Helpers
 
             // One element takes the first stop, and zero elements give an empty palette, since
             // the loop never runs; a negative count throws when the list is created.
-            float delta = elements > 1 ? 1.0f / (float)(elements - 1) : 0;
+            float delta = elements > 1 ? 1.0f / (elements - 1) : 0;
 
             colors = new List<Color>(elements);
             for (int i = 0; i < elements; i++)
             {
                 // Positions run from 0 to 1, so the first and last colours are the first and last
                 // stops; with 5 elements the positions are 0, 0.25, 0.5, 0.75 and 1.
-                float pos = delta * (float)i;
+                float pos = delta * i;
                 float nearPos = 0;
 
                 // search for the point whose index is the nearest one to the pos index
@@ -117,10 +117,10 @@ namespace Com.BelroNex.Helpers
 
         private int InterpolateValue(byte p1, byte p2, float pt)
         {
-            float amount = (float)p2 - (float)p1;
+            float amount = p2 - p1;
             // Moves from p2 toward p1 by the fraction pt; the cast truncates toward zero, so 127.5
             // becomes 127.
-            float result = (float)p2 - amount * (pt);
+            float result = p2 - amount * (pt);
 
             return (int)result;
         }
