@@ -312,7 +312,7 @@ namespace GETServer
         [WebMethod] public DataResponsePaged<DataTable> GetWelcomeWindowCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage); }
         /// <summary>The user's outstanding cases: open and assigned to the user (as the statistics count them).</summary>
         [WebMethod] public DataResponsePaged<DataTable> GetOutstandingCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => AssignedTo(c, u.Id) && CaseBook.IsOpen(c)), pageNumber, rowsPerPage, false, "CaseChangeDate"); }
-        [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == 1), pageNumber, rowsPerPage); }
+        [WebMethod] public DataResponsePaged<DataTable> GetUnassignedCasesList(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(c => CaseBook.StateOf(c) == (int)CmStatusEnum.unassigned), pageNumber, rowsPerPage); }
         [WebMethod] public DataResponsePaged<DataTable> GetOldestOutstandingCases(string clientId, int? pageNumber, int? rowsPerPage, CaseMgmtFilter cmFilter) { return PagedRun(clientId, u => CaseBook.Select(cmFilter).Where(CaseBook.IsOpen).OrderBy(c => c.CreatedDate), pageNumber, rowsPerPage, true); }
 
         /// <summary>The users of the case's operating programme (all users without one), in the columns the assign dialog reads.</summary>
@@ -396,8 +396,8 @@ namespace GETServer
             {
                 DataTable t = CaseBook.Columns("Totals", "m_entityType", "m_total:int", "m_assigned:int", "m_open_reopen:int", "m_closing:int", "m_closedTotal:int");
                 foreach (var g in CaseBook.Select(cmFilter).GroupBy(c => c.CaseBoTypeName))
-                    t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == 2), g.Count(c => CaseBook.StateOf(c) == 3 || CaseBook.StateOf(c) == 4),
-                        g.Count(c => CaseBook.StateOf(c) == 5), g.Count(c => CaseBook.StateOf(c) == 6));
+                    t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.assigned), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.open || CaseBook.StateOf(c) == (int)CmStatusEnum.reopen),
+                        g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.closing), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.closed));
                 return Ok(t);
             });
         }
@@ -410,7 +410,7 @@ namespace GETServer
             Func<DateTime, DateTime> period = d => i.StartsWith("y") ? new DateTime(d.Year, 1, 1) : i.StartsWith("m") ? new DateTime(d.Year, d.Month, 1)
                 : i.StartsWith("w") ? d.Date.AddDays(-(int)d.DayOfWeek) : d.Date;
             foreach (var g in CaseBook.Select(f).GroupBy(c => period(c.CreatedDate.Value.DateTime)).OrderBy(g => g.Key))
-                t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == 6), g.Count(c => CaseBook.StateOf(c) == 4), g.Count(c => CaseBook.StateOf(c) == 7));
+                t.Rows.Add(g.Key, g.Count(), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.closed), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.reopen), g.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.cancelled));
             return t;
         }
 

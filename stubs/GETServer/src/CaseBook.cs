@@ -56,7 +56,7 @@ namespace GETServer
             {
                 StateActionId = Moves[row, 0], CurrentState = State(Moves[row, 1]), TargetState = State(Moves[row, 3]),
                 Action = new CmAction { ActionId = Moves[row, 2], Name = Actions[Moves[row, 2]], Description = "m_" + Actions[Moves[row, 2]].ToLowerInvariant() },
-                RoleType = new CmRoleType { RoleTypeId = 3, Name = "SUPERVISOR" },
+                RoleType = new CmRoleType { RoleTypeId = (int)CmRoleTypeEnum.SUPERVISOR, Name = "SUPERVISOR" },
             };
         }
 
@@ -67,12 +67,12 @@ namespace GETServer
 
         public static List<CmStateAction> From(int state)
         {
-            return AllMoves.Where(m => m.CurrentState.StateId == state && m.Action.ActionId != 9).ToList();
+            return AllMoves.Where(m => m.CurrentState.StateId == state && m.Action.ActionId != (int)CmActionEnum.act_create).ToList();
         }
 
         public static int StateOf(CmCase c)
         {
-            return c.LatestCaseChange.StateAction != null ? c.LatestCaseChange.StateAction.TargetState.StateId ?? 1 : 1;
+            return c.LatestCaseChange.StateAction != null ? c.LatestCaseChange.StateAction.TargetState.StateId ?? (int)CmStatusEnum.unassigned : (int)CmStatusEnum.unassigned;
         }
 
         public static CmCase Get(int? id)
@@ -88,7 +88,7 @@ namespace GETServer
                 OpProgId = opid ?? "", CreatedDate = when, ModifiedDate = when, CreatedBy = creator.Info, ModifiedBy = creator.Info,
                 TargetBoEntity = Store.Entity(boid),
             };
-            c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = 3, User = creator.Info };
+            c.LatestCaseMapping = new CmCaseMapping { CaseId = c.CaseId, CaseMappingDate = when, RoleTypeId = (int)CmRoleTypeEnum.SUPERVISOR, User = creator.Info };
             SetInfo(c, creator, title, description, when);
             Initial(c, c.TargetBoEntity);
             // the entity carries its case (cid), as the client's "Display case" reads it
@@ -143,7 +143,7 @@ namespace GETServer
 
         public static bool IsOpen(CmCase c)
         {
-            return StateOf(c) < 6;
+            return StateOf(c) < (int)CmStatusEnum.closed;
         }
 
         /// <summary>The state's status as the case lists show it.</summary>
@@ -200,14 +200,14 @@ namespace GETServer
                 .Concat(c.CaseCommentList.Select(m => new { a = named(m.CommentTitle, CmStatusChangeActionEnum.CommentAdded), d = m.CommentDate }))
                 .Concat(c.CaseLinkList.Select(l => new { a = named(l.LinkTitle, CmStatusChangeActionEnum.LinkAdded), d = l.LinkDate }))
                 // a case closed to the white or black list was put on it the day it was closed
-                .Concat(changes.Where(h => h.StateAction.TargetState.StateId == 6).Select(h => new { a = listed, d = h.CaseChangeDate }))
+                .Concat(changes.Where(h => h.StateAction.TargetState.StateId == (int)CmStatusEnum.closed).Select(h => new { a = listed, d = h.CaseChangeDate }))
                 .Any(e => within(e.d) && actions.Contains(e.a));
         }
 
         /// <summary>The status of the list a closed case was closed to: 7 (white), 8 (black), or none (-1).</summary>
         public static int ClosedTo(CmCase c)
         {
-            string list = StateOf(c) == 6 && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
+            string list = StateOf(c) == (int)CmStatusEnum.closed && c.LatestBlackWhiteListedCase != null ? c.LatestBlackWhiteListedCase.Mode : null;
             return list == "W" ? 7 : list == "B" ? 8 : -1;
         }
 

@@ -8,6 +8,7 @@ using System.Data;
 using System.Linq;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Enumerations;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
 
 namespace GETServer
@@ -149,7 +150,7 @@ namespace GETServer
                         foreach (string type in new[] { "Project", "Contract" })
                         {
                             CmCase[] cases = Store.Cases.Where(c => c.CaseBoTypeName == type && ops.Contains(c.OpProgId)).ToArray();
-                            t.Rows.Add(type, cases.Length, cases.Count(CaseBook.IsOpen), cases.Count(c => CaseBook.StateOf(c) == 6));
+                            t.Rows.Add(type, cases.Length, cases.Count(CaseBook.IsOpen), cases.Count(c => CaseBook.StateOf(c) == (int)CmStatusEnum.closed));
                         }
                         break;
                     case "sp_GetNewsBroadcastByMS":
