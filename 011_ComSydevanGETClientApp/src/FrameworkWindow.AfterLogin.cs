@@ -89,7 +89,7 @@ namespace Com.Sydevan.GET.ClientApp
 
             if (messagingError.Status == ResponseStatus.Success)
             {
-                // GET-355 Force user interface language
+                // Force user interface language
 
                 string forcedLang = ApplicationArguments.GetArgument("ForceLanguage");
                 if (!string.IsNullOrEmpty(forcedLang) && (forcedLang.Length == 2))
@@ -235,7 +235,7 @@ namespace Com.Sydevan.GET.ClientApp
                     HttpWebResponse response = wEx.Response as HttpWebResponse;
                     if (response == null)
                     {
-                        // CTAB-21520 def 70522: improve standard error management when web exception
+                        // improve standard error management when web exception
                         if (Program.ProcessKnownExceptions(wEx) == false)
                         {
                             ManageExceptionDialog(wEx);
@@ -253,7 +253,7 @@ namespace Com.Sydevan.GET.ClientApp
                                 }
                             default:
                                 {
-                                    // CTAB-21520 def 70522: improve standard error management when web exception
+                                    // improve standard error management when web exception
                                     if (Program.ProcessKnownExceptions(wEx) == false)
                                     {
                                         ManageExceptionDialog(wEx);
@@ -398,7 +398,7 @@ namespace Com.Sydevan.GET.ClientApp
                 menuExAnte_ValidateOnly.Text = _T("m_ValidateXmlFile");
                 menuExAnte_ValidateOnly.ToolTipText = _T("");
 
-                // GET 13.003 / CR10 - User right access to upload BCT XML file
+                // User right access to upload BCT XML file
                 menuExAnte_UploadXml.Enabled = menuExAnte_FileTransfer.Enabled = menuExAnte_ValidateOnly.Enabled = accessRight;
                 menuExAnteRoot.DropDownItems.AddRange(
                     new ToolStripItem[] {
@@ -526,7 +526,7 @@ namespace Com.Sydevan.GET.ClientApp
                     TraceLog.Append(Severity.Minor, "Loading dashboard from file {0}", Config.ClientSettings.DashboardsFile);
                     doc.Load(Config.ClientSettings.DashboardsFile);
 
-                    // GET 13.003 - CR34 - delete dashboard layout settings from the user settings
+                    // delete dashboard layout settings from the user settings
                     // remove the tsmi in the user settings menus (storing column id)
                     if (menuSettingsDashboardColumns != null
                         && !string.IsNullOrEmpty(menuSettingsDashboardColumns.Name)

@@ -42,7 +42,7 @@ namespace Com.Sydevan.GET.ClientApp
       /// </summary>
       private void InitializeIconFactory()
       {
-         // #642: file is now configurable
+         // file is now configurable
          string xmlflowDefinitionFilePath = ClientSettings.FlowDefinitionFileName;
          ResourceManager rm = new ResourceManager(typeof(Com.Sydevan.GET.ClientApp.GeneralResources)); // change this if you want to pickup a specific ResourceSet
          XmlDocument xmlDoc = new XmlDocument();
@@ -170,7 +170,7 @@ namespace Com.Sydevan.GET.ClientApp
             _legenddlg.UseWinLister = false;
             _legenddlg.HideOnClose = true;
             _legenddlg.CloseOnEmpty = true;
-            // 259: make sure it won't display in the middle, as it was made on the legacy dev screen
+            // make sure it won't display in the middle, as it was made on the legacy dev screen
             this.SuspendLayout();
             _legenddlg.Show(frameworkDockPanel, DockState.DockRight);
             _legenddlg.Hide();
@@ -613,7 +613,7 @@ namespace Com.Sydevan.GET.ClientApp
             UserSettings.LanguageCode = languageSettingOverwrite;
          }
 
-         // // FIX 717: allow multiple callbakcs for settings sub-classes - reassign event anyway to 
+         // allow multiple callbakcs for settings sub-classes - reassign event anyway to 
          //make sure that this windows is really the prior one to be bound
          UserSettings.ValueChanged += WinLister.OnSettingsChanged;
 

@@ -622,7 +622,7 @@ namespace Com.Sydevan.GET.ClientApp
                         break;
                 }
 
-                        // COSUP - 6332 check version
+                        // check version
                 if (Messaging.IsInitialized)
                 {
                     worker.ReportProgress(80, _T("m_CheckingValidity"));

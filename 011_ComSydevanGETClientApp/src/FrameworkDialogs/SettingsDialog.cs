@@ -141,7 +141,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
 
         /// <summary>
         /// Whether the dashboards come from the user's setting Files.Dashboards rather than from the dashboards file
-        /// (the frame then keeps the Dashboard columns menu item, CR34).
+        /// (the frame then keeps the Dashboard columns menu item).
         /// </summary>
         private static bool DashboardsFromSettings
         {
