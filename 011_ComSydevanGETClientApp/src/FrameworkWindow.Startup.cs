@@ -264,8 +264,7 @@ namespace Com.Sydevan.GET.ClientApp
             {
                 if (!_seWindow.IsHidden)
                 {
-                    BOEntity boEntity = e.List.First;
-                    _seWindow.Entity = boEntity;
+                    _seWindow.Entity = e.List.First;
                 }
 
                 if (expDetails != null)
@@ -570,8 +569,7 @@ namespace Com.Sydevan.GET.ClientApp
             {
                 return null;
             }
-            Assembly simulatorAssembly = Assembly.LoadFrom(assemblyPath);
-            return simulatorAssembly;
+            return Assembly.LoadFrom(assemblyPath);
         }
 
         #region bwInit
