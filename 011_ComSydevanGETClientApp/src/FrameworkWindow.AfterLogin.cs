@@ -465,7 +465,7 @@ namespace Com.Sydevan.GET.ClientApp
                 {
                     if (Messaging.Descriptor.Profile.PasswordInGracePeriod)
                     {
-                        DialogResult rc = (DialogResult)FrameworkDialogs.GETMessageBox.Show(
+                        DialogResult rc = FrameworkDialogs.GETMessageBox.Show(
                             _T("m_PwdExpiration"),
                             _T("m_PasswordLastValidDay"),
                             MessageBoxButtons.OK,
@@ -481,7 +481,7 @@ namespace Com.Sydevan.GET.ClientApp
                         DialogResult rc;
                         if (criticalDelay)
                         {
-                            rc = (DialogResult)FrameworkDialogs.GETMessageBox.Show(
+                            rc = FrameworkDialogs.GETMessageBox.Show(
                                 _T("m_PwdExpiration"),
                                 string.Format(_T("m_PasswordExpiresIn2"), Messaging.Descriptor.Profile.ChangeDelay),
                                 MessageBoxButtons.OK,
@@ -489,7 +489,7 @@ namespace Com.Sydevan.GET.ClientApp
                         }
                         else
                         {
-                            rc = (DialogResult)FrameworkDialogs.GETMessageBox.Show(
+                            rc = FrameworkDialogs.GETMessageBox.Show(
                                 _T("m_PwdExpiration"),
                                 string.Format(_T("m_PasswordExpiresIn"), Messaging.Descriptor.Profile.ChangeDelay),
                                 MessageBoxButtons.YesNo,

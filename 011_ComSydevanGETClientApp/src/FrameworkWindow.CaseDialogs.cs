@@ -213,7 +213,7 @@ namespace Com.Sydevan.GET.ClientApp
         private void ShowCaseDetailWindow(Boolean show, BOEntity entity, DashboardWindow2 dashboardWnd)
         {
             casedetailWnd = new CaseManagementUpdateCaseShowDetailView();
-            new CaseManagementUpdateCaseDetailsController((ICmUpdateCaseDetailsView)casedetailWnd);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd);
 
             if (show && entity != null)
             {
@@ -235,7 +235,7 @@ namespace Com.Sydevan.GET.ClientApp
         private void ShowCaseDetailWindow(Boolean show, BOEntity entity, EntitySearchWindow Wnd)
         {
             casedetailWnd = new CaseManagementUpdateCaseShowDetailView();
-            new CaseManagementUpdateCaseDetailsController((ICmUpdateCaseDetailsView)casedetailWnd);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd);
 
             if (show && entity != null)
             {
@@ -256,7 +256,7 @@ namespace Com.Sydevan.GET.ClientApp
         private void ShowCaseDetailWindow(Boolean show, BOEntity entity, WelcomeWindow Wnd)
         {
             casedetailWnd = new CaseManagementUpdateCaseShowDetailView();
-            new CaseManagementUpdateCaseDetailsController((ICmUpdateCaseDetailsView)casedetailWnd);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd);
 
             if (show && entity != null)
             {
@@ -275,7 +275,7 @@ namespace Com.Sydevan.GET.ClientApp
         private void ShowCaseDetailWindow(Boolean show, BOEntity entity, EntityBusinessCardWindow2 Wnd)
         {
             casedetailWnd = new CaseManagementUpdateCaseShowDetailView();
-            new CaseManagementUpdateCaseDetailsController((ICmUpdateCaseDetailsView)casedetailWnd);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd);
 
             if (show && entity != null)
             {
@@ -289,7 +289,7 @@ namespace Com.Sydevan.GET.ClientApp
         private void ShowCaseDetailWindow(Boolean show, BOEntity entity, WelcomeWindowEC Wnd)
         {
             casedetailWnd = new CaseManagementUpdateCaseShowDetailView();
-            new CaseManagementUpdateCaseDetailsController((ICmUpdateCaseDetailsView)casedetailWnd);
+            new CaseManagementUpdateCaseDetailsController(casedetailWnd);
 
             if (show && entity != null)
             {

@@ -144,7 +144,7 @@ namespace Com.Sydevan.GET.ClientApp
                 #region Check read permissions
                 // A non-empty list takes its rights from the first entity. An empty or null list
                 // falls back to the user's general case rights.
-                BOEntity boEntity = list != null && list.Count() > 0 ? (list as List<BO>)[0] as BOEntity : null;
+                BOEntity boEntity = list != null && list.Count() > 0 ? list[0] as BOEntity : null;
                 CmUserInfo cmUserInfo = null;
                 bool success = true;
                 if (boEntity != null)
@@ -234,11 +234,11 @@ namespace Com.Sydevan.GET.ClientApp
                     {
                         caseid = Int32.Parse(parameters["id"]);
                     }
-                    else if ((list as List<BO>).Count > 0)
+                    else if (list.Count > 0)
                     {
                         // The case is taken from the first list entry. This id may be null, which
                         // is handled just below.
-                        caseid = ((List<BO>)list)[0].CaseID;
+                        caseid = list[0].CaseID;
                     }
                     else
                     {
@@ -261,7 +261,7 @@ namespace Com.Sydevan.GET.ClientApp
                     // caller had in it is discarded.
                     if (list == null)
                         list = new BOList();
-                    (list as List<BO>).Clear();
+                    list.Clear();
 
 
                     // A known case with a target entity opens the modal detail dialog matching the
@@ -302,7 +302,7 @@ namespace Com.Sydevan.GET.ClientApp
                     // entity, if any. A null case only shows the not-found message.
                     if (curCase != null)
                     {
-                        (list as List<BO>).Add(curCase.TargetBoEntity);
+                        list.Add(curCase.TargetBoEntity);
                     }
                     else
                     {
@@ -332,7 +332,7 @@ namespace Com.Sydevan.GET.ClientApp
             CaseManagementUpdateCaseDetailsController caseDetailsController = new CaseManagementUpdateCaseDetailsController(casedetailWnd);
             if (p && bOEntity != null)
             {
-                casedetailWnd.Entity = bOEntity as BOEntity;
+                casedetailWnd.Entity = bOEntity;
                 casedetailWnd.CaseId = bOEntity.CaseID;
                 casedetailWnd.ShowDialog();
                 if (genericGraphWindow != null)
@@ -350,7 +350,7 @@ namespace Com.Sydevan.GET.ClientApp
             CaseManagementCreateCaseController createController = new CaseManagementCreateCaseController(createcaseWnd);
             if (p)
             {
-                createcaseWnd.Entity = bOEntity as BOEntity;
+                createcaseWnd.Entity = bOEntity;
                 createcaseWnd.ShowDialog();
                 genericGraphWindow.Refresh();
             }
@@ -362,7 +362,7 @@ namespace Com.Sydevan.GET.ClientApp
             CaseManagementUpdateCaseDetailsController caseDetailsController = new CaseManagementUpdateCaseDetailsController(casedetailWnd);
             if (show && bOEntity != null)
             {
-                casedetailWnd.Entity = bOEntity as BOEntity;
+                casedetailWnd.Entity = bOEntity;
                 casedetailWnd.CaseId = bOEntity.CaseID;
                 casedetailWnd.ShowDialog();
                 if (basketWindow != null)
@@ -376,7 +376,7 @@ namespace Com.Sydevan.GET.ClientApp
             CaseManagementCreateCaseController createCaseController = new CaseManagementCreateCaseController(createcaseWnd);
             if (show)
             {
-                createcaseWnd.Entity = bOEntity as BOEntity;
+                createcaseWnd.Entity = bOEntity;
                 createcaseWnd.ShowDialog();
                 basketWindow.Refresh();
             }
@@ -404,7 +404,7 @@ namespace Com.Sydevan.GET.ClientApp
             if (wind.Count > 0)
             {
                 // the window is already instantiated
-                wnd = wind[0] as CaseManagementHomepageView;
+                wnd = wind[0];
                 // The filter is cleared first, so a reused window never keeps the previous call's
                 // filter.
                 wnd.CmFilter = null;
@@ -413,7 +413,7 @@ namespace Com.Sydevan.GET.ClientApp
                 if (cmFilter != null)
                 {
                     wnd.CmFilter = cmFilter;
-                    wnd.Entity = (list as List<BO>).Count > 0 ? (list as List<BO>)[0] as BOEntity : null;
+                    wnd.Entity = list.Count > 0 ? list[0] as BOEntity : null;
                     // The filtered path calls Show() without the panel and uses ReloadExternal.
                     // The unfiltered path below docks into targetPanel and uses Reload.
                     wnd.Show();
@@ -425,7 +425,7 @@ namespace Com.Sydevan.GET.ClientApp
                 {
                     wnd.CmFilter = null;
                     wnd.ApplyTemporalFilter = false;
-                    wnd.Entity = (list as List<BO>).Count > 0 ? (list as List<BO>)[0] as BOEntity : null;
+                    wnd.Entity = list.Count > 0 ? list[0] as BOEntity : null;
                     wnd.Show(targetPanel);
                     wnd.Reload();
 
@@ -442,7 +442,7 @@ namespace Com.Sydevan.GET.ClientApp
                 {
                     wnd.CmFilter = cmFilter;
                 }
-                wnd.Entity = (list as List<BO>).Count > 0 ? (list as List<BO>)[0] as BOEntity : null;
+                wnd.Entity = list.Count > 0 ? list[0] as BOEntity : null;
                 CaseManagementHomePageController ctrl = new CaseManagementHomePageController(wnd);
                 wnd.ApplyTemporalFilter = cmFilter != null ? true : false;
                 wnd.Show(targetPanel);
@@ -467,8 +467,8 @@ namespace Com.Sydevan.GET.ClientApp
             {
                 // An existing view only gets the new entity and is brought forward. No reload is
                 // triggered here.
-                CaseManagementStatisticsView statsWnd = wind[0] as CaseManagementStatisticsView;
-                statsWnd.Entity = (list as List<BO>).Count > 0 ? (list as List<BO>)[0] as BOEntity : null;
+                CaseManagementStatisticsView statsWnd = wind[0];
+                statsWnd.Entity = list.Count > 0 ? list[0] as BOEntity : null;
                 statsWnd.Show();
                 return;
             }
@@ -476,7 +476,7 @@ namespace Com.Sydevan.GET.ClientApp
             // The controller is created before Show so the new view is wired up when first
             // displayed.
             CaseManagementStatisticsView statsWndNew = new CaseManagementStatisticsView();
-            statsWndNew.Entity = (list as List<BO>).Count > 0 ? (list as List<BO>)[0] as BOEntity : null;
+            statsWndNew.Entity = list.Count > 0 ? list[0] as BOEntity : null;
             CaseManagementStatisticsController stats = new CaseManagementStatisticsController(statsWndNew);
             statsWndNew.Show(targetPanel);
         }

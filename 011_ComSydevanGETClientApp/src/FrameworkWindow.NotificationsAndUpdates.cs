@@ -503,7 +503,7 @@ namespace Com.Sydevan.GET.ClientApp
 					ver += string.Format(" patch {0}", remote.PatchNumber);
 				}
 				string msg = string.Format(_T("m_UpdateAvailable"), ver);
-				DialogResult dlg = (DialogResult)GETMessageBox.Show(
+				DialogResult dlg = GETMessageBox.Show(
 					_T("m_AutoUpdate"),
 					msg,
 					MessageBoxButtons.YesNo,

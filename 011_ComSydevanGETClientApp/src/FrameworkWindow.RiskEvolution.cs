@@ -217,7 +217,7 @@ namespace Com.Sydevan.GET.ClientApp
                     // Without OPID, the contract-related properties are loaded onto the entity.
                     // tmp refers to the same object as entity, so the loaded values land on entity
                     // itself.
-                    if (!((BO)entity).Properties.ContainsKey("OPID"))
+                    if (!entity.Properties.ContainsKey("OPID"))
                     {
                         BOEntity tmp = new BOEntity();
                         tmp = entity;

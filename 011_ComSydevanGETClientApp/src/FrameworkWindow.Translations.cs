@@ -163,7 +163,7 @@ namespace Com.Sydevan.GET.ClientApp
                 }
             }
             // Runs on both passes and always points the translator at UIDictionary.
-            TranslationHelper.Translator = (ITranslator)UIDictionary.Instance;
+            TranslationHelper.Translator = UIDictionary.Instance;
             // If there is no BusinessLayer DictionaryClass, use the UIDictionary
             GoComponents.GoElements.GoAggregated.Translator = GoComponents.GoElements.GoAggregated.Translator ?? UIDictionary.Instance;
             // ?? keeps any translator set earlier, so a business-layer translator assigned first

@@ -302,7 +302,7 @@ namespace Com.Sydevan.GET.ClientApp
 			#region Authentication
 			else if (ex is AuthenticationException)
 			{
-				DialogResult dr = (DialogResult)GETMessageBox.Show(
+				DialogResult dr = GETMessageBox.Show(
 					TranslationDictionary.TranslateKey("m_KnownExceptionTitle"),
 					TranslationDictionary.TranslateKey("m_AuthenticationException"),
 					MessageBoxButtons.YesNo,
@@ -323,7 +323,7 @@ namespace Com.Sydevan.GET.ClientApp
 			#region UnauthorizedAccess
 			else if (ex is UnauthorizedAccessException)
 			{
-				DialogResult dr = (DialogResult)GETMessageBox.Show(
+				DialogResult dr = GETMessageBox.Show(
 					TranslationDictionary.TranslateKey("m_KnownExceptionTitle"),
 					string.Format(TranslationDictionary.TranslateKey("m_UnauthorizedAccessException"), ex.Message),
 					MessageBoxButtons.OK,
@@ -344,7 +344,7 @@ namespace Com.Sydevan.GET.ClientApp
 			else if (ex is IOException)
 			{
 				IOException ioe = ex as IOException;
-				DialogResult dr = (DialogResult)GETMessageBox.Show(
+				DialogResult dr = GETMessageBox.Show(
 					TranslationDictionary.TranslateKey("m_FileAccessErrorTitle"),
 					string.Format(TranslationDictionary.TranslateKey("m_FileAccessException"), ioe.Message),
 					MessageBoxButtons.OK,
