@@ -211,7 +211,7 @@ namespace Com.Sydevan.GET.ClientApp
 
             if (FilterNode == null)
             {
-                throw new UserInterfaceException(1, string.Format("Filter definition does not exist: {0}", Name));
+                throw new UserInterfaceException(UserInterfaceException.typeComponent, string.Format("Filter definition does not exist: {0}", Name));
             }
             //Getting use_top
             if (FilterNode.Attributes["usetop"] != null)

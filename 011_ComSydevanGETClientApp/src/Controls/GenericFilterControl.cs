@@ -762,7 +762,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 template = new DynamicFormTemplate(filename);
             }
             catch (ArgumentException exc) {
-                throw new UserInterfaceException(1, "Cannot load template", exc);
+                throw new UserInterfaceException(UserInterfaceException.typeComponent, "Cannot load template", exc);
             }
             if (this.Definition == template.TypeDef) Reset();
             this.Definition = template.TypeDef;
