@@ -1,5 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -119,7 +118,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             }
             catch (ArgumentException)
             {
-               GETMessageBox.Show("Failed to parse URL\n" + e.Url.ToString(), (string)null, false);
+               GETMessageBox.Show("Failed to parse URL\n" + e.Url.ToString(), null, false);
                return;
             }
 
@@ -151,7 +150,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
          // The title includes the entity's display name only when an entity is assigned. A window
          // built from a URL alone gets the generic title.
          if (Entity != null)
-            base.TabText = this.Text = this.ToolTipText = string.Format((string)_T("m_CompositeWindowFor"), Entity.DisplayName);
+            base.TabText = this.Text = this.ToolTipText = string.Format(_T("m_CompositeWindowFor"), Entity.DisplayName);
          else
             base.TabText = this.Text = this.ToolTipText = _T("m_CompositeWindow");
       }
@@ -168,7 +167,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 
          IDockContent lookedFor = null;
 
-         foreach (IDockContent doc in ((ReadOnlyCollection<IDockContent>)pnlDockPlace.Contents))
+         foreach (IDockContent doc in pnlDockPlace.Contents)
          {
             if (doc is GETWindow && lookingFor == (doc as GETWindow).Name)
             {
