@@ -84,7 +84,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             {
                 if (legendDlg != null)
                 {
-                    ((legendDlg as GETWindow) as Form).Close();
+                    (legendDlg as GETWindow).Close();
                     (legendDlg as GETWindow).Dispose();
                 }
                 GradientLegendDialog dlg = new GradientLegendDialog();
@@ -100,7 +100,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             }
             else
             {
-                ((legendDlg as GETWindow) as Form).Visible = true;
+                (legendDlg as GETWindow).Visible = true;
             }
 
             // Without ReverseGradient the end colour is passed first and the start colour last, so
@@ -125,7 +125,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             {
                 if (legendDlg != null)
                 {
-                    ((legendDlg as GETWindow) as Form).Close();
+                    (legendDlg as GETWindow).Close();
                     (legendDlg as GETWindow).Dispose();
                 }
                 LegendDialog dlg = new LegendDialog();
@@ -142,7 +142,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             }
             else
             {
-                ((legendDlg as GETWindow) as Form).Visible = true;
+                (legendDlg as GETWindow).Visible = true;
             }
 
             (legendDlg as LegendDialog).LoadLegend(kpi, distinctValues, palette);
@@ -154,7 +154,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             {
                 if (legendDlg != null)
                 {
-                    ((legendDlg as GETWindow) as Form).Close();
+                    (legendDlg as GETWindow).Close();
                     (legendDlg as GETWindow).Dispose();
                 }
                 LegendDialog dlg = new LegendDialog();
@@ -172,7 +172,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
             }
             else
             {
-                ((legendDlg as GETWindow) as Form).Visible = true;
+                (legendDlg as GETWindow).Visible = true;
             }
 
             (legendDlg as LegendDialog).LoadLegend(kpi, distinctValues, palette);
@@ -245,7 +245,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
         {
             if (legendDlg != null)
             {
-                ((legendDlg as GETWindow) as Form).Close();
+                (legendDlg as GETWindow).Close();
                 // The field is cleared so the next ShowLegend call builds a new dialog rather than
                 // reusing the closed one.
                 legendDlg = null;
@@ -281,7 +281,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
         {
             if (legendDlg != null)
             {
-                (legendDlg as GETWindow as Form).Close();
+                (legendDlg as GETWindow).Close();
             }
         }
 
@@ -314,7 +314,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
         {
             if (legendDlg != null)
             {
-                ((legendDlg as GETWindow) as Form).Close();
+                (legendDlg as GETWindow).Close();
                 (legendDlg as GETWindow).Dispose();
             }
             base.OnClosing(e);
