@@ -1188,13 +1188,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
             string propName = GetPropName(item.Property.Name);
 
             if (propName == (cbPty1.Tag as BOPropertyDef).Name) {
-                SelectComboItem(cbPty1, ((object[])item.Values)[0].ToString());
+                SelectComboItem(cbPty1, item.Values[0].ToString());
             }
             else if (propName == (cbPty2.Tag as BOPropertyDef).Name) {
-                SelectComboItem(cbPty2, ((object[])item.Values)[0].ToString());
+                SelectComboItem(cbPty2, item.Values[0].ToString());
             }
             else if (propName == (cbPty3.Tag as BOPropertyDef).Name) {
-                SelectComboItem(cbPty3, ((object[])item.Values)[0].ToString());
+                SelectComboItem(cbPty3, item.Values[0].ToString());
             }
         }
 

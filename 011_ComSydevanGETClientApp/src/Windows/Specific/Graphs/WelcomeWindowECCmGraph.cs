@@ -259,7 +259,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.Graphs
             // Only positive counts go into the step calculation. A negative count is plotted but
             // left out of it.
             if (countCancelledProject > 0)
-                maxList.Add((int)countCancelledProject);
+                maxList.Add(countCancelledProject);
             BarSeries closed = new BarSeries
             {
                 Name = TranslationDictionary.TranslateKey("m_project"),
@@ -274,7 +274,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.Graphs
 
                 chartView.Series.Add(closed);
             if (countClosedProject > 0)
-                maxList.Add((int)countClosedProject);
+                maxList.Add(countClosedProject);
 
 
             // Despite its name, this series holds the opened-project count.
@@ -292,7 +292,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.Graphs
 
             chartView.Series.Add(other);
             if (countOpenedProject > 0)
-                maxList.Add((int)countOpenedProject);
+                maxList.Add(countOpenedProject);
 
 
             // The bounds come only from the non-zero counts and default to 0 when all three are
