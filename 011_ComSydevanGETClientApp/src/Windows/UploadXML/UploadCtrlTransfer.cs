@@ -897,7 +897,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                             Array.Copy(Data, startIndex, b, 0, remainingdata);
                                             try
                                             {
-                                                UploadStatusInfo[] uploadinfo = Messaging.UploadDataChunk(out err, b, (long)remainingdata, trackId);
+                                                UploadStatusInfo[] uploadinfo = Messaging.UploadDataChunk(out err, b, remainingdata, trackId);
                                                 if (uploadinfo != null)
                                                     if (uploadinfo[0].Result)
                                                     {

@@ -361,7 +361,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 // The message asks whether to discard the error; answering Yes only removes the
                 // row and item locally, with no server call.
                 DialogResultEx result = GETMessageBox.Show(details, MessageBoxButtons.YesNo, MessageBoxIcon.Error);
-                if ((DialogResult)result == DialogResult.Yes)
+                if (result == DialogResult.Yes)
                 {
                     DataGridViewRow r = this.FindRow(du);
                     lock (this.dgViewTransfer.DataSource)
@@ -400,7 +400,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 return;
             }
 
-            if ((DialogResult)GETMessageBox.Show(this._T("m_DeleteUpload"), string.Format(this._T("m_DeleteUploadConfirmationMessage"), du.FileName), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (GETMessageBox.Show(this._T("m_DeleteUpload"), string.Format(this._T("m_DeleteUploadConfirmationMessage"), du.FileName), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 this.DeleteFile(du);
                 // Buttons are only rebuilt here once the transfer has finished; while it runs, the
