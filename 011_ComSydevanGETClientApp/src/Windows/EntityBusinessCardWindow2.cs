@@ -1570,9 +1570,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 			using (Graphics gfx = lblCompleteName.CreateGraphics())
 			{
 				SizeF size = gfx.MeasureString(s, lblCompleteName.Font, lblCompleteName.Width - (lblCompleteName.Padding.Left + lblCompleteName.Padding.Right));
-				int sizeF = (int)size.Height + lblCompleteName.Padding.Top + lblCompleteName.Padding.Bottom;
+				int textHeight = (int)size.Height + lblCompleteName.Padding.Top + lblCompleteName.Padding.Bottom;
                 
-				pnlTitle.Height += sizeF;
+				pnlTitle.Height += textHeight;
 				lblCompleteName.Text = s;
 			}
 

@@ -580,7 +580,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 		public XmlElement GetHtmlRepresentation(HtmlPrintDocument document)
 		{
 			// The list holds the filter description div and the results div, in that order.
-			List<XmlElement> tmp = new List<XmlElement>(4);
+			List<XmlElement> divs = new List<XmlElement>(4);
 			HtmlConverter b = new HtmlConverter(document);
 
 			HtmlParagraphFormat f = new HtmlParagraphFormat();
@@ -611,13 +611,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows
 				return null;
 			}
 
-			tmp.Add(
+			divs.Add(
 				b.GetBORelationFilterDiv(realFilter, f)
 			);
 
-			tmp.Add(tcRelations.GetHtmlRepresentation(document));
+			divs.Add(tcRelations.GetHtmlRepresentation(document));
 
-			return document.AggregateDivs(null, tmp);
+			return document.AggregateDivs(null, divs);
 		}
 
 		public System.Windows.Forms.HtmlDocument GetHtmlDocument()
