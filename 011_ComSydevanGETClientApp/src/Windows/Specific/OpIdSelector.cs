@@ -413,7 +413,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                 flagForMA = managementAuthorityIndex != null;
                 flagForOPId = opIndex != null;
 
-                string[] managingArray = null;
+                string[] opIds = null;
 
                 // None of the three values matched, so MA and OP are reset to every known value
                 // and all combos go to index 0 ("Any").
@@ -425,7 +425,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                             .Distinct()
                             .ToArray();
 
-                    managingArray = _ecSelectorList
+                    opIds = _ecSelectorList
                                         .Where(x => !string.IsNullOrEmpty(x.OperationalProgramId))
                                         .Select(x => x.OperationalProgramId)
                                         .Distinct()
@@ -433,7 +433,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
 
                     // repopulate ma. mema
                     PopulateComboItems(cbPty2, managingAuthorities, true);
-                    PopulateComboItems(cbPty3, managingArray, true);
+                    PopulateComboItems(cbPty3, opIds, true);
 
                     cbPty1.SelectedIndex = 0;
                     cbPty2.SelectedIndex = 0;
@@ -459,7 +459,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                                                              .Distinct()
                                                              .ToArray();
 
-                    managingArray = _ecSelectorList
+                    opIds = _ecSelectorList
                                         .Where(x => x.MemberState != null && selectedMS != null && x.MemberState.Value.ToString().Equals(selectedMS.Value.ToString()))
                                         .Select(x => x.OperationalProgramId)
                                         .Distinct()
@@ -473,7 +473,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
 
                     managementAuthorityIndex = cbPty2.Items == null || !cbPty2.Items.Any() || selectedMA == null || selectedMA.Value == null || cbPty2.Items.IndexOf(selectedMA.Text) <= -1 ? (int?)null : cbPty2.Items.IndexOf(selectedMA.Text);
 
-                    PopulateComboItems(cbPty3, managingArray, true);
+                    PopulateComboItems(cbPty3, opIds, true);
 
                     opIndex = cbPty3.Items == null || !cbPty3.Items.Any() || selectedOP == null || selectedOP.Value == null || cbPty3.Items.IndexOf(selectedOP.Value.ToString()) <= -1 ?
                               (int?)null : cbPty3.Items.IndexOf(selectedOP.Value.ToString());
@@ -949,14 +949,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                                                      .Select(x => x.ManagingAuthority.Value.ToString()).Distinct()
                                                      .ToArray();
 
-                string[] managingArray = _ecSelectorList
+                string[] opIds = _ecSelectorList
                                              .Where(x => x.MemberState != null && cbPty1.SelectedItem != null && !string.IsNullOrEmpty(x.OperationalProgramId) &&
                                                          x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
                                              .Select(x => x.OperationalProgramId.ToString()).Distinct()
                                              .ToArray();
 
                 PopulateComboItems(cbPty2, managingAuthorities, true);
-                PopulateComboItems(cbPty3, managingArray, true);
+                PopulateComboItems(cbPty3, opIds, true);
 
                 //Select First Item Default On Ma Combo and OP combo
                 cbPty2.SelectedIndex = 0;
@@ -984,35 +984,35 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
         private void cbPty2_SelectedIndexChanged(object sender, PositionChangedEventArgs e) {
             SuspendComboBoxEvents();
 
-            string[] managingArray = null;
+            string[] opIds = null;
 
             if (cbPty2.SelectedItem != null && cbPty2.SelectedItem.DataBoundItem != null && ((OpEcItem)cbPty2.SelectedItem.DataBoundItem).Value != null) {
-                managingArray = _ecSelectorList
+                opIds = _ecSelectorList
                                     .Where(x => x.MemberState != null && x.ManagingAuthority != null && !string.IsNullOrEmpty(x.OperationalProgramId) && x.ManagingAuthority.Value.ToString().Equals(((OpEcItem)cbPty2.SelectedItem.DataBoundItem).Value.ToString()))
                                     .Select(x => x.OperationalProgramId.ToString()).Distinct()
                                     .ToArray();
 
-                PopulateComboItems(cbPty3, managingArray, true);
+                PopulateComboItems(cbPty3, opIds, true);
                 cbPty3.SelectedIndex = 0;
             }
             else {
                 //Repopulate that for Third Combo (OpId)
                 if (cbPty1.SelectedItem != null && cbPty1.SelectedItem.Value != null) {
-                    managingArray = _ecSelectorList
+                    opIds = _ecSelectorList
                                         .Where(x => x.MemberState != null && !string.IsNullOrEmpty(x.OperationalProgramId) && x.MemberState.Value.ToString().Equals(((OpEcItem)cbPty1.SelectedItem.DataBoundItem).Value.ToString()))
                                         .Select(x => x.OperationalProgramId.ToString()).Distinct()
                                         .ToArray();
 
-                    PopulateComboItems(cbPty3, managingArray, true);
+                    PopulateComboItems(cbPty3, opIds, true);
                 }
                 else {
                     // Collect OpDistinct that fit with central selection
-                    managingArray = _ecSelectorList
+                    opIds = _ecSelectorList
                                         .Where(x => !string.IsNullOrEmpty(x.OperationalProgramId))
                                         .Select(x => x.OperationalProgramId).Distinct()
                                         .ToArray();
 
-                    PopulateComboItems(cbPty3, managingArray, true);
+                    PopulateComboItems(cbPty3, opIds, true);
                 }
 
                 cbPty3.SelectedIndex = 0;
