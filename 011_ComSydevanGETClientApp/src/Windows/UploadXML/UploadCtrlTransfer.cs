@@ -797,14 +797,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                 if (initUpload)
                                 {
                                     du.Status = UploadStatus.Compress;
-                                    // This local array hides the Data property for the rest of
-                                    // this block.
-                                    byte[] Data = UploadCtrl.CompressFileToMemory(path, du, this);
+                                    byte[] compressedData = UploadCtrl.CompressFileToMemory(path, du, this);
 
                                     if (du.Status == UploadStatus.Cancelled) continue;
 
                                     ///start transfering the file
-                                    if (Data.Length > 0)
+                                    if (compressedData.Length > 0)
                                     {
                                         //zip success , now  transfer file in 32k packet in NOK .
                                         du.Status = UploadStatus.Transfer;
@@ -813,7 +811,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                         // Only full blocks are counted here. For example, 100000
                                         // bytes gives 3 blocks of 32768 (98304 bytes), and the
                                         // 1696-byte remainder is sent after the loop.
-                                        int numberOfBlocks = Data.Length / 32768;
+                                        int numberOfBlocks = compressedData.Length / 32768;
                                         // One buffer is reused for every chunk. A full block
                                         // always fills all 32768 bytes.
                                         byte[] b = new byte[32768];
@@ -826,7 +824,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                         //loop between all the chunks				
                                         for (int block = 0; block < numberOfBlocks && du.Status != UploadStatus.Cancelled; block++)
                                         {
-                                            Array.Copy(Data, startIndex, b, 0, 32768);
+                                            Array.Copy(compressedData, startIndex, b, 0, 32768);
                                             startIndex += 32768;
 
                                             //allow the worker thread to continue
@@ -887,14 +885,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                         if (du.Status == UploadStatus.Cancelled) continue;
 
                                         //send the rest 
-                                        int remainingdata = Data.Length % 32768;
+                                        int remainingdata = compressedData.Length % 32768;
                                         if (remainingdata > 0)
                                         {
                                             // The remainder overwrites the start of the buffer.
                                             // Bytes left over from the previous block stay behind
                                             // it, but only remainingdata bytes are declared to the
                                             // server.
-                                            Array.Copy(Data, startIndex, b, 0, remainingdata);
+                                            Array.Copy(compressedData, startIndex, b, 0, remainingdata);
                                             try
                                             {
                                                 UploadStatusInfo[] uploadinfo = Messaging.UploadDataChunk(out err, b, remainingdata, trackId);
@@ -921,7 +919,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                                     MD5 m5 = MD5.Create();
                                     try
                                     {
-                                        UploadCtrl.GetMd5Hash(m5, Data);
+                                        UploadCtrl.GetMd5Hash(m5, compressedData);
                                         byte[] hash = m5.Hash;
 
                                         UploadStatusInfo[] uploadinfo = Messaging.EndDataUpload(out err, trackId, hash);
