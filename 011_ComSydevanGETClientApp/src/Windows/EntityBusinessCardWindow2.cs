@@ -1207,8 +1207,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             // relation.
             BORole source = role == BORole.Dest ? BORole.Source : BORole.Dest;
 
-            BOColumn sourceCol = new BOColumn(source, BOColumnMarker.Label);
-            columns.Add(sourceCol);
+            columns.Add(new BOColumn(source, BOColumnMarker.Label));
             foreach (XmlElement propNode in relationElmt.SelectNodes("property"))
             {
                 BOColumn col = CreateDescriptorFromElement(relDef as BORelationDef, propNode);
@@ -1282,8 +1281,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
             }
             BOPropertyDef pdef = type.Properties[propName];
             // Columns built here default to read-only unless the layout gives an access value.
-            BOColumn desc = new BOColumn(role, pdef, acceptedAccess, SortDirection.None, 2, true, false, false, eColumnType);
-            return desc;
+            return new BOColumn(role, pdef, acceptedAccess, SortDirection.None, 2, true, false, false, eColumnType);
         }
 
         private void rgvAlerts_ToolTipTextNeeded(object sender, Telerik.WinControls.ToolTipTextNeededEventArgs e)
