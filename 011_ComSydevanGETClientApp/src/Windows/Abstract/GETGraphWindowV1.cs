@@ -236,9 +236,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Abstract
                 return null;
             }
 
-            Bitmap bmp = legendDlg.GetLegendBitmap();
-
-            return bmp;
+            return legendDlg.GetLegendBitmap();
         }
 
         protected void ResetLegend()
