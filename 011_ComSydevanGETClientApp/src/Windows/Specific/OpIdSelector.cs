@@ -603,10 +603,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
             }
 
             if (cbPty2.SelectedItem == null || cbPty2.SelectedItem.Value == null) {
-                int[] managingAuths =
-                    cbPty2.Items.Where(x => x != null && x.Value != null && Convert.ToInt32(x.Value.ToString()) > -1).Select(x => Convert.ToInt32(x.Value.ToString())).ToArray();
-
-                return managingAuths;
+                return cbPty2.Items.Where(x => x != null && x.Value != null && Convert.ToInt32(x.Value.ToString()) > -1).Select(x => Convert.ToInt32(x.Value.ToString())).ToArray();
             }
 
             return new[] { int.Parse(cbPty2.SelectedItem.Value.ToString()) };
@@ -618,10 +615,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
             }
 
             if (cbPty1.SelectedItem == null || cbPty1.SelectedItem.Value == null) {
-                int[] memberStates =
-                    cbPty1.Items.Where(x => x != null && x.Value != null && Convert.ToInt32(x.Value.ToString()) > -1).Select(x => Convert.ToInt32(x.Value.ToString())).ToArray();
-
-                return memberStates;
+                return cbPty1.Items.Where(x => x != null && x.Value != null && Convert.ToInt32(x.Value.ToString()) > -1).Select(x => Convert.ToInt32(x.Value.ToString())).ToArray();
             }
 
             return new[] { int.Parse(cbPty1.SelectedItem.Value.ToString()) };
@@ -860,8 +854,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific {
                         if (prop.TypeDef.Name.Contains("CountryISO")) {
                             string flagKey = prop.TypeDef.Enumeration.KeyForValue(Convert.ToInt32(val));
                             if (BOTableControlEx.ImageLibraries["flags"].Images.ContainsKey(flagKey)) {
-                                Image flagImage = BOTableControlEx.ImageLibraries["flags"].Images[flagKey];
-                                itm.Image = flagImage;
+                                itm.Image = BOTableControlEx.ImageLibraries["flags"].Images[flagKey];
                             }
                         }
                     }

@@ -47,10 +47,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers
                 // before the op ids are derived from the view's CmFilter.
                 var view = _welcomeWindowEcCmView;
                 Messaging.GetCmUserInfo();
-                var filteredOpIds =
-                    CaseManagementHelper.GetFilteredOpIds(view.CmFilter);
-
-                return filteredOpIds;
+                return CaseManagementHelper.GetFilteredOpIds(view.CmFilter);
             }
         }
 
@@ -469,9 +466,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.Specific.MvcControllers
                     filterString = userFilter.ContentString;
                 }
 
-                var gf = WelcomeGlobalFilter.Load(filterString);
-
-                view.GlobalFilter = gf;
+                view.GlobalFilter = WelcomeGlobalFilter.Load(filterString);
                 return true;
             }
             catch (Exception ex)
