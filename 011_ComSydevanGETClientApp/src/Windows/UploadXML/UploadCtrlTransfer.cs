@@ -731,8 +731,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                             du.Filecreationdate = fi.CreationTime;
 
 
-                            long filesize = fi.Length;
-                            du.FileSize = filesize;
+                            du.FileSize = fi.Length;
 
                             //-----------------------------------------------
                             //Contact the server to prepare to upload the file

@@ -277,10 +277,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 }
                 
                 //Uploader
-                string uploaderLocalName = WindowsIdentity.GetCurrent().Name;
-                newDataUpload.UploaderLocalName = uploaderLocalName;
-                string uploaderComputerName = Environment.MachineName;
-                newDataUpload.UploaderComputerName = uploaderComputerName;
+                newDataUpload.UploaderLocalName = WindowsIdentity.GetCurrent().Name;
+                newDataUpload.UploaderComputerName = Environment.MachineName;
 
                 listDataUpload.Add(newDataUpload);
 
@@ -328,9 +326,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             this.openFileDialogXml.FilterIndex = 1;
             this.openFileDialogXml.Multiselect = true;
 
-            DialogResult res = this.openFileDialogXml.ShowDialog();
-
-            if (res == DialogResult.OK)
+            if (this.openFileDialogXml.ShowDialog() == DialogResult.OK)
             {
                 foreach (string filename in this.openFileDialogXml.FileNames)
                 {
@@ -401,8 +397,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 DataGridViewSelectedRowCollection selectedRows = this.dgViewUpload.SelectedRows;
                 if (selectedRows.Count > 0)
                 {
-                    string descriptionContent = selectedRows[0].Cells["FileDescription"].Value.ToString();
-                    Clipboard.SetText(descriptionContent);
+                    Clipboard.SetText(selectedRows[0].Cells["FileDescription"].Value.ToString());
                 }
                 e.SuppressKeyPress = true;
             }
@@ -552,8 +547,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                         du.XsdId = 0;
                     else if (this.xsdmap.Exists(m => m.OpId == opid))
                     {
-                        XsdMapElement xsdme = this.xsdmap.Find(m => m.OpId == opid);
-                        du.XsdId = xsdme.XsdId;
+                        du.XsdId = this.xsdmap.Find(m => m.OpId == opid).XsdId;
                     }
                     else
                         du.XsdId = 0;
@@ -663,8 +657,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         private void btnGetZIP_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog fbdialog = new FolderBrowserDialog();
-            DialogResult fbresult = fbdialog.ShowDialog();
-            if (fbresult == DialogResult.OK)
+            if (fbdialog.ShowDialog() == DialogResult.OK)
             {
                 string dir = fbdialog.SelectedPath;
                 foreach (DataGridViewRow selectedrow in dgViewUpload.SelectedRows)

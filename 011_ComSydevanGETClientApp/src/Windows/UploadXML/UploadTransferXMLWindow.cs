@@ -643,14 +643,12 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
                 List<DataUpload> uploads = new List<DataUpload>((IEnumerable<DataUpload>)this.dgViewTransfer.DataSource);
 
                 //Get all uploaded file with specific status
-                 bool flag = uploads.Exists(du =>
+                 return uploads.Exists(du =>
                                 du.Status == UploadStatus.Processing ||
                                 du.Status == UploadStatus.Validating ||
                                 du.Status == UploadStatus.Sending||
                                 du.Status==UploadStatus.Queued
                                 );
-
-                  return flag;
             }
         }
 
