@@ -140,7 +140,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
         /// </summary>
         public short ExportFormat
         {
-            get { return 32755; }
+            get { return (short)ExportFormatEnum.CSVFile; }
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
         /// </summary>
         public short ExportFormat
         {
-            get { return 32753; }
+            get { return (short)ExportFormatEnum.TextFile; }
         }
 
         /// <summary>

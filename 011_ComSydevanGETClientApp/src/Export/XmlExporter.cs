@@ -82,7 +82,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
 
         public short ExportFormat
         {
-            get { return 32756; }
+            get { return (short)ExportFormatEnum.XMLFile; }
         }
 
         #endregion
