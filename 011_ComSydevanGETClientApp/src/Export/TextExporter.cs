@@ -249,23 +249,23 @@ namespace Com.Sydevan.GET.ClientApp.Export
                 col = 0;
                 foreach (var v in main)
                 {
-                    String tmp;
+                    String cellText;
                     if (!bo.HasPropertyValue(v.Name))
                     {
                         // "?" marks a property the object does not carry at all, while "-" marks
                         // one that is present but null.
-                        tmp = "?";
+                        cellText = "?";
                     }
                     else 
                     {
                         if (bo.Properties[v.Name] == null)
-                            tmp = "-";
+                            cellText = "-";
                         else if (v.TypeDef.IsEnum)
                         {
                             if (parms.EnableTranslations)
-                                tmp = _T(v.TypeDef.FormatValue(bo.Properties[v.Name], parms.NumberFormat));
+                                cellText = _T(v.TypeDef.FormatValue(bo.Properties[v.Name], parms.NumberFormat));
                             else
-                                tmp = v.TypeDef.Enumeration.KeyForValue((Int32)bo.Properties[v.Name]);
+                                cellText = v.TypeDef.Enumeration.KeyForValue((Int32)bo.Properties[v.Name]);
                         }
                         else
                         {
@@ -273,16 +273,16 @@ namespace Com.Sydevan.GET.ClientApp.Export
                             // formats the value with the configured number format; otherwise the
                             // raw ToString result is used.
                             if (bo.Properties.PropertyDefs != null)
-                                tmp = _T(bo.Properties.PropertyDefs[v.Name].TypeDef.FormatValue(bo.Properties[v.Name], parms.NumberFormat).ToString());
+                                cellText = _T(bo.Properties.PropertyDefs[v.Name].TypeDef.FormatValue(bo.Properties[v.Name], parms.NumberFormat).ToString());
                             else
-                                tmp = bo.Properties[v.Name].ToString();
+                                cellText = bo.Properties[v.Name].ToString();
                         }
                     }
-                    if (tmp.Length > maxLen[col])
+                    if (cellText.Length > maxLen[col])
                     {
-                        maxLen[col] = tmp.Length;
+                        maxLen[col] = cellText.Length;
                     }
-                    vals[col, currstep+1] = tmp;
+                    vals[col, currstep+1] = cellText;
                     col++;
                 }
                 if (bw != null)
