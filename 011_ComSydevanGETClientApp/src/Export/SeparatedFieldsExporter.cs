@@ -535,8 +535,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
         /// </summary>
         private void WriteRow(string[] cols, string separator, TextWriter wr)
         {
-            string txt = string.Join(separator, cols);
-            wr.Write(txt);
+            wr.Write(string.Join(separator, cols));
             switch (parms.LineFeedMode)
             {
                 case SeparatedFieldsExporterParams.LFModeEnum.Lf:

@@ -140,8 +140,7 @@ namespace Com.Sydevan.GET.ClientApp.Export
             // and include the leading dot for a matching path to be kept as is.
             if (Path.GetExtension(path).ToLower() != FileExtension)
                 path = Path.ChangeExtension(path, FileExtension);
-            Stream s = new FileStream(path, FileMode.Create, FileAccess.Write);
-            Export(s);
+            Export(new FileStream(path, FileMode.Create, FileAccess.Write));
         }
 
         public void Export(Stream stream)
