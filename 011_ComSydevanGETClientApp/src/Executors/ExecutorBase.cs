@@ -245,9 +245,8 @@ namespace Com.Sydevan.GET.ClientApp.Executors
 
         private void OnGraphNavigating(object sender, BOEventArgs e)
         {
-            BOList itemList = new BOList(e.Content);
             // Navigating restarts the load with a list built from the event content as the roots.
-            this.Items = itemList;
+            this.Items = new BOList(e.Content);
         }
 
         private void OnGraphWindowClosed(object sender, FormClosedEventArgs e)
