@@ -125,7 +125,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             }
 
             // Adds the created pages to the legend
-            if (page != null && (page as ILegendTabPage) is ILegendTabPage)
+            if (page != null && page is ILegendTabPage)
             {
                 // Convert to common base interface
                 ILegendTabPage legPage = page as ILegendTabPage;

@@ -60,7 +60,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Legends
 			gradientBar.BarWidth = 16;
 			gradientBar.Dock = DockStyle.Fill;
 			gradientBar.Name = "GradientBar";
-			this.Controls.Add((Control)gradientBar);
+			this.Controls.Add(gradientBar);
 		}
 
 		/// <summary>
