@@ -71,8 +71,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Arachne
 			using (Bitmap bitmap = (Bitmap)pbBrandingPicture.Image.GetThumbnailImage(1, 1, null, IntPtr.Zero))
 			{
 				Color pixel = bitmap.GetPixel(0, 0);
-				int num = (pixel.R + pixel.G + pixel.B) / 3;
-				if (num < 128)
+				int brightness = (pixel.R + pixel.G + pixel.B) / 3;
+				if (brightness < 128)
 				{
 					lblCopyright.ForeColor = Color.White;
 				}
@@ -87,9 +87,9 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Arachne
 			lvDetails.FullRowSelect = true;
 			// Reserve 12 px and split the rest 4:2 between the two columns. With the designer
 			// width of 244: (244 - 12) / 6 = 38, giving columns of 152 and 76.
-			int num2 = (lvDetails.Width - 12) / 6;
-			lvDetails.Columns.Add("m_Component", num2 * 4);
-			lvDetails.Columns.Add("m_Version", num2 * 2);
+			int columnUnit = (lvDetails.Width - 12) / 6;
+			lvDetails.Columns.Add("m_Component", columnUnit * 4);
+			lvDetails.Columns.Add("m_Version", columnUnit * 2);
 			lvDetails.Columns[1].TextAlign = HorizontalAlignment.Right;
 			base.Translate();
 		}

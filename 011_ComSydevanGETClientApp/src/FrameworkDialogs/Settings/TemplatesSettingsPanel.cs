@@ -34,18 +34,18 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
                 string langCode, file, entityName;
                 ListViewItem lvi;
 
-                foreach (XmlNode node1 in xml.DocumentElement.GetElementsByTagName("Language"))
+                foreach (XmlNode languageNode in xml.DocumentElement.GetElementsByTagName("Language"))
                 {
-                    langCode = node1.Attributes["code"].Value;
-                    foreach (XmlNode node2 in node1.ChildNodes)
+                    langCode = languageNode.Attributes["code"].Value;
+                    foreach (XmlNode templateNode in languageNode.ChildNodes)
                     {
                         // Whitespace and comment nodes between template elements are skipped; any
                         // element child must carry an "object" attribute or the lookup throws.
-                        if (node2.NodeType != XmlNodeType.Element)
+                        if (templateNode.NodeType != XmlNodeType.Element)
                             continue;
 
-                        entityName = node2.Attributes["object"].Value;
-                        file = node2.InnerText;
+                        entityName = templateNode.Attributes["object"].Value;
+                        file = templateNode.InnerText;
 
                         lvi = new ListViewItem();
                         lvi.Text = langCode;

@@ -268,14 +268,14 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
                 return;
             }
 
-            string xsdContent = string.Empty;
+            string xmlFileName = string.Empty;
 
             if (!string.IsNullOrEmpty(_xmlFileFullPahtName) && File.Exists(_xmlFileFullPahtName))
             {
                 fileInfo = new FileInfo(_xmlFileFullPahtName);
-                xsdContent = fileInfo.Name;
+                xmlFileName = fileInfo.Name;
 
-                worker.ReportProgress(-1, string.Format(_T("m_startValMsg"), xsdContent, _xsdFileName));
+                worker.ReportProgress(-1, string.Format(_T("m_startValMsg"), xmlFileName, _xsdFileName));
             }
             else
             {

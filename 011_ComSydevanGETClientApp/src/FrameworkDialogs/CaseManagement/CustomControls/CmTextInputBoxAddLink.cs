@@ -149,8 +149,8 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
         private void OnContentTextChanged(object sender, EventArgs e)
         {
             // Adjust the size of the control and the size of the form based on the text
-            string tmpstr = lblDescription.Text;
-            if (!string.IsNullOrEmpty(tmpstr))
+            string descriptionText = lblDescription.Text;
+            if (!string.IsNullOrEmpty(descriptionText))
             {
                 lblDescription.Visible = true;
                 int lblHeight = lblDescription.Height;
@@ -158,7 +158,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
 
                 using (Graphics gr = CreateGraphics())
                 {
-                    var rc = gr.MeasureString(tmpstr, lblDescription.Font, lblWidth);
+                    var rc = gr.MeasureString(descriptionText, lblDescription.Font, lblWidth);
                     // The form grows or shrinks by the difference between the measured text height
                     // and the label's current height. For example, a 13 px label with text
                     // measuring 39 px makes the form 26 px taller.
