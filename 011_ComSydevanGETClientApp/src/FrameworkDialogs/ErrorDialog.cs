@@ -104,8 +104,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         /// </summary>
         public static DialogResult ShowException(IWin32Window owner, Exception e, Severity severity = Severity.Error)
         {
-            string message = String.Format("{0}: {1}", e.GetType().Name, e.Message);
-            return Show(owner, message, e.ToString(), severity, ApplicationClosingModeEnum.Allow);
+            return Show(owner, String.Format("{0}: {1}", e.GetType().Name, e.Message), e.ToString(), severity, ApplicationClosingModeEnum.Allow);
         }
     }
 }

@@ -623,8 +623,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
         public void ActivateTabPage(ILegendTabPage page)
         {
             // A page not in the control gives -1, which clears the selection.
-            int index = tabLegends.TabPages.IndexOf(page as TabPage);
-            this.tabLegends.SelectedIndex = index;
+            this.tabLegends.SelectedIndex = tabLegends.TabPages.IndexOf(page as TabPage);
         }
 
         /// <summary>

@@ -69,10 +69,9 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
 		private void AutoScale()
 		{
 			System.Drawing.Graphics g = this.CreateGraphics();
-			string message = this.lblContent.Text;
 			// Text wraps at 400 px; the extra 32 + 8 px width and 32 px height leave room for the
 			// close icon and margins.
-			System.Drawing.SizeF size = g.MeasureString(message, lblContent.Font, 400);
+			System.Drawing.SizeF size = g.MeasureString(this.lblContent.Text, lblContent.Font, 400);
 			this.Size = new System.Drawing.Size(32 + 8 + (int)size.Width, 32 + (int)size.Height);
 		}
 		protected override void Dispose(bool disposing)

@@ -67,8 +67,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
             // notification stay on screen.
             if (lvEvents.SelectedItems.Count > 0)
             {
-                ListViewItem item = lvEvents.SelectedItems[0];
-                Notification notification = item.Tag as Notification;
+                Notification notification = lvEvents.SelectedItems[0].Tag as Notification;
 
                 ulNotificationTitle.Text = _T(notification.Title);
                 ulNotificationTitle.ForeColor = FrameworkWindow.NotificationColor(notification.NotificationType);

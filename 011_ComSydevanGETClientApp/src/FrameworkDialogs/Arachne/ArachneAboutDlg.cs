@@ -103,8 +103,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Arachne
 		{
 			lvDetails.Items.Clear();
 			string[] files = Directory.GetFiles(ClientSettings.ApplicationPath, "*.dll");
-			string[] array = files;
-			foreach (string fileName in array)
+			foreach (string fileName in files)
 			{
 				FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(fileName);
 				ListViewItem listViewItem = new ListViewItem(Path.GetFileName(fileName));
@@ -122,14 +121,12 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Arachne
 
 		private void picSydevanLogo_Click(object sender, EventArgs e)
 		{
-			string uri = GeneralResources._sydevan_url;
-			Process.Start(new ProcessStartInfo(uri));
+			Process.Start(new ProcessStartInfo(GeneralResources._sydevan_url));
 		}
 
 		private void picSynovexLogo_Click(object sender, EventArgs e)
 		{
-			string uri = GeneralResources._synovex_url;
-			Process.Start(new ProcessStartInfo(uri));
+			Process.Start(new ProcessStartInfo(GeneralResources._synovex_url));
 		}
 
 		private void pbBrandingLogo_Click(object sender, EventArgs e)

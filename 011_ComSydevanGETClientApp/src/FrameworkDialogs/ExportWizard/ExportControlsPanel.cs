@@ -282,8 +282,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.ExportWizard
         void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             progressFetch.Value = e.ProgressPercentage;
-            string status = e.UserState as string;
-            txtStatus.Text = status;
+            txtStatus.Text = e.UserState as string;
             progressFetch.Refresh();
         }
 

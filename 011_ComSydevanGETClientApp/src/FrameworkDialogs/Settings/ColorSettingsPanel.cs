@@ -101,8 +101,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
         void pickerQuickFind_ColorChanged(object sender, EventArgs e)
         {
             // Always saves exactly two colors, in the nodes, aggregates order.
-            Color[] findColors = new Color[2] { pickerQuickFind0.SelectedColor, pickerQuickfind1.SelectedColor };
-            UserSettings.QuickFindColors = findColors;
+            UserSettings.QuickFindColors = new Color[2] { pickerQuickFind0.SelectedColor, pickerQuickfind1.SelectedColor };
             HasChanged();
         }
 

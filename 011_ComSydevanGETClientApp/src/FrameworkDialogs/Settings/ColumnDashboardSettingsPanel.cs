@@ -191,8 +191,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             // The list text puts "< " in front of columns placed before the fixed columns and "> "
             // in front of those placed after them.
             string text = ( tag.First ? "< " : "> " ) + GETUserControl._T( string.Format( "m_property_{0}", tag.PropertyDef.Name ) );
-            ComboBoxElement elmt = new ComboBoxElement( text, tag );
-            return elmt;
+            return new ComboBoxElement( text, tag );
         } 
 
         private void TransferPropertyToActive( object sender, EventArgs e )
@@ -316,8 +315,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
             // that dashboard's clone with BeginUpdate and EndUpdate around it.
             ComboBoxElement element = (ComboBoxElement) cbTargetDashboard.Items[cbTargetDashboard.SelectedIndex];
             DashboardDescriptor descriptor = (DashboardDescriptor) element.Value;
-            BODef def = descriptor.EntityFocus;
-            treeProperties.Definition = def;
+            treeProperties.Definition = descriptor.EntityFocus;
 
             listActiveProperties.BeginUpdate();
             listActiveProperties.Items.Clear();
@@ -342,8 +340,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
                 }
 
                 ComboBoxElement element = (ComboBoxElement) cbTargetDashboard.Items[cbTargetDashboard.SelectedIndex];
-                DashboardDescriptor descriptor = (DashboardDescriptor) element.Value;
-                return descriptor;
+                return (DashboardDescriptor) element.Value;
             }
         }
 

@@ -307,8 +307,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.Settings
 			// NotificationsMode, so both casts hold for any selected item.
 			ComboBoxElement comboBoxElement =
 				(ComboBoxElement)cbNotificationsMode.Items[cbNotificationsMode.SelectedIndex];
-			var mode = (UserSettings.NotificationsMode)(comboBoxElement.Value);
-			UserSettings.ShowNotificationsMode = mode;
+			UserSettings.ShowNotificationsMode = (UserSettings.NotificationsMode)(comboBoxElement.Value);
 			HasChanged();
 		}
 

@@ -158,8 +158,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.UploadXml
 
         private void AddValidationMessage(Exception e)
         {
-            string sentText = string.Format(_T("m_genXmlException"), e.ToString());
-            UpdateLog(sentText);
+            UpdateLog(string.Format(_T("m_genXmlException"), e.ToString()));
             errorCount++;
         }
 

@@ -239,9 +239,7 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews
             {
                 // The translated label is a format string; the second argument fills its
                 // placeholder.
-                var message =
-                    string.Format(TranslationDictionary.TranslateKey(warningLabel), formattedWarningMessage);
-                result = GETMessageBox.Show(message, null, false).Result;
+                result = GETMessageBox.Show(string.Format(TranslationDictionary.TranslateKey(warningLabel), formattedWarningMessage), null, false).Result;
 
 
             }
@@ -285,13 +283,11 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.MvcViews
             }
             var row = rg.SelectedRows[0];
             btnAssign.Enabled = row == null ? false : true;
-            int userId;
             var dataBoundItem = row.DataBoundItem as DataRowView;
             var dataRow = dataBoundItem.Row;
             // Parsing goes through ToString, so a DBNull or non-numeric cell throws
             // FormatException.
-            userId = int.Parse(dataRow[columnName].ToString());
-            return userId;
+            return int.Parse(dataRow[columnName].ToString());
 
 
         }
