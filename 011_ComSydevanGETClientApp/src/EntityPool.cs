@@ -250,12 +250,12 @@ namespace Com.Sydevan.GET.ClientApp {
 				foreach (BOEntity ent in _entities) {
 					//Write type if needed
 					if (singleTyped || (!singleTyped && curTypeName == null)) {
-						curTypeName = ((BO)ent).TypeName;
+						curTypeName = ent.TypeName;
 						writer.Write(curTypeName);
 					}
 					//Write ID
-					writer.Write(((BO)ent).ID);
-					checkSum = checkSum ^ ((BO)ent).ID;
+					writer.Write(ent.ID);
+					checkSum = checkSum ^ ent.ID;
 				}
 				writer.Write(checkSum);
 				writer.Flush();

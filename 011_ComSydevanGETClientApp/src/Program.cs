@@ -182,7 +182,7 @@ namespace Com.Sydevan.GET.ClientApp
 			//appears when remoting
 			else if (ex is WebException)
 			{
-				ProcessWebException((object)ex as WebException);
+				ProcessWebException(ex as WebException);
 				return true;
 			}
 			#endregion

@@ -797,7 +797,7 @@ namespace Com.Sydevan.GET.ClientApp
                 // A type length takes precedence over the "maxlen" parameter.
                 if (fel.PropertyDef.TypeDef.Length > 0)
                 {
-                    ctrl.MaxLength = (int)fel.PropertyDef.TypeDef.Length;
+                    ctrl.MaxLength = fel.PropertyDef.TypeDef.Length;
                 }
                 else if (fel.ParametersList.ContainsKey("maxlen"))
                 {
