@@ -122,7 +122,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 				gl.Pen = this.edgePen;
 				// Width steps with the rounded weight: weight 0.5 gives round(0.75)=1, so 1.3;
 				// weight 1.0 gives round(1.5)=2, so 2.3.
-				gl.PenWidth = 0.3f + (float)System.Math.Round((double)(edge.Weight * 1.5f));
+				gl.PenWidth = 0.3f + (float)System.Math.Round(edge.Weight * 1.5f);
 			}
 
 			GoText lbl = new GoText();

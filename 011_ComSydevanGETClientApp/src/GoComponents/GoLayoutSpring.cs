@@ -14,12 +14,12 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         /// </summary>
         protected TNode RealNode(Northwoods.Go.Layout.GoLayoutForceDirectedNode node)
         {
-            if (!((GoLayoutForceDirectedNode)node).GoObject.GetType().Equals(typeof(TNode)))
+            if (!node.GoObject.GetType().Equals(typeof(TNode)))
             {
                 return default(TNode);
             }
 
-            return (TNode)Convert.ChangeType(((GoLayoutForceDirectedNode)node).GoObject, typeof(TNode));
+            return (TNode)Convert.ChangeType(node.GoObject, typeof(TNode));
         }
 
         /// <summary>
@@ -27,12 +27,12 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         /// </summary>
         protected TEdge RealEdge(Northwoods.Go.Layout.GoLayoutForceDirectedLink link)
         {
-            if (!((GoLayoutForceDirectedLink)link).GoObject.GetType().Equals(typeof(TEdge)))
+            if (!link.GoObject.GetType().Equals(typeof(TEdge)))
             {
                 return default(TEdge);
             }
 
-            return (TEdge)Convert.ChangeType(((GoLayoutForceDirectedLink)link).GoObject, typeof(TEdge));
+            return (TEdge)Convert.ChangeType(link.GoObject, typeof(TEdge));
         }
     }
 }

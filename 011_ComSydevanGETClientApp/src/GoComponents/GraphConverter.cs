@@ -550,7 +550,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 
             foreach (IGoNode neighbor in node.Destinations)
             {
-                IGoNode n = neighbor as IGoNode;
+                IGoNode n = neighbor;
                 if ( n.GoObject is GoSubGraph)
                 {
                     goNeighbors.Remove(neighbor.GoObject);
@@ -645,7 +645,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
                 {
                     if (goToAgg is GoEntityNode)
                     {
-                        BOEntityDef eDef = (goToAgg as GoEntityNode).EntityDef as BOEntityDef;
+                        BOEntityDef eDef = (goToAgg as GoEntityNode).EntityDef;
                         if (!cummulative.ContainsKey(eDef))
                             cummulative.Add(eDef, new GoCollection());
                         cummulative[eDef].Add(goToAgg);
@@ -683,7 +683,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
                         {
                             if (node is GoEntityNode)
                             {
-                                dragLink.FromPort = ((node as GoEntityNode).Port) as IGoPort;
+                                dragLink.FromPort = (node as GoEntityNode).Port;
                             }
                             else
                             {
@@ -691,20 +691,20 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
                                 // end of the link unset.
                                 dragLink.FromPort = FirstPort(node.Ports);
                             }
-                            dragLink.ToPort = g.Port as IGoPort;
+                            dragLink.ToPort = g.Port;
 
                         }
                         else
                         {
                             if (node is GoEntityNode)
                             {
-                                dragLink.ToPort = (node as GoEntityNode).Port as IGoPort;
+                                dragLink.ToPort = (node as GoEntityNode).Port;
                             }
                             else
                             {
                                 dragLink.ToPort = FirstPort(node.Ports);
                             }
-                            dragLink.FromPort = g.Port as IGoPort;
+                            dragLink.FromPort = g.Port;
                         }
                         g.CollapsedLink = dragLink;
 

@@ -182,7 +182,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoColors
                 }
                 else
                 {
-                    return (Color)this.colors[key];
+                    return this.colors[key];
                 }
             }
         }
@@ -195,7 +195,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoColors
             }
             else
             {
-                return (Image)this.icons[key];
+                return this.icons[key];
             }
         }
 

@@ -108,7 +108,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
                 // Nodes of other entity types are skipped, so only nodes of the requested
                 // definition contribute to the chart.
                 if (node.EntityDef != def) continue;
-                IEditableKPI node2 = node as IEditableKPI;
+                IEditableKPI node2 = node;
                 if (node2 != null)
                 {
                     object value = node2.GetKPIValue(pdef);

@@ -446,13 +446,13 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
         /// </summary>
         public object GetKPIValue(BOPropertyDef pdef)
         {
-            if (!((BO)Relation).ContainsValue(pdef))
+            if (!Relation.ContainsValue(pdef))
             {
                 return DBNull.Value;
             }
             else
             {
-                return ((BO)Relation)[pdef.Name];
+                return Relation[pdef.Name];
             }
         }
         public object[] GetKPIValues(BOPropertyDef pdef)
@@ -461,7 +461,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
             result.Add(GetKPIValue(pdef));
             foreach (BORelation rel in NetworkEdge.SubData)
             {
-                if (!((BO)rel).ContainsValue(pdef))
+                if (!rel.ContainsValue(pdef))
                 {
                     result.Add(DBNull.Value);
                 }
@@ -469,7 +469,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
                 {
                     // Sub-relations are indexed by the property definition, while the main
                     // relation in GetKPIValue is indexed by its name.
-                    result.Add(((BO)rel)[pdef]);
+                    result.Add(rel[pdef]);
                 }
             }
             return result.ToArray();
@@ -493,7 +493,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
             {
                 throw new ArgumentException("Property is not normalizable", "pdef");
             }
-            object value = ((BO)Relation)[pdef];
+            object value = Relation[pdef];
             if (mgr == null)
             {
                 if (pdef.TypeDef.IsNormalizable && value != null)
@@ -553,7 +553,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
             if (!NetworkEdge.HasSubData)
             {
                 Color color;
-                var value = ((BO)Relation)[pdef];
+                var value = Relation[pdef];
                 if (value == null)
                 {
                     color = mgr.NullColor;
@@ -572,14 +572,14 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
                 List<Color> colors = new List<Color>();
                 // The main relation's colour is added even when its value is null, whereas
                 // sub-relations without a value are skipped.
-                colors.Add(mgr[((BO)Relation)[pdef]]);
+                colors.Add(mgr[Relation[pdef]]);
                 foreach (BORelation rel in NetworkEdge.SubData)
                 {
-                    if (((BO)rel).HasPropertyValue(pdef))
+                    if (rel.HasPropertyValue(pdef))
                     {
-                        if (((BO)rel)[pdef] != null)
+                        if (rel[pdef] != null)
                         {
-                            colors.Add(mgr[((BO)rel)[pdef]]);
+                            colors.Add(mgr[rel[pdef]]);
                         }
                     }
                 }
