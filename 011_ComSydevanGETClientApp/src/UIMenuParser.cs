@@ -807,8 +807,7 @@ namespace Com.Sydevan.GET.ClientApp
 		/// <returns></returns>
 		private static XmlNode GetCustomMenuNode()
 		{
-			XmlNode parent = HasNameSpace ? doc.SelectSingleNode("/mp:FlowDefinition/mp:Menus/mp:CustomMenu", mgr) : doc.SelectSingleNode("/FlowDefinition/Menus/CustomMenu", mgr);
-			return parent;
+			return HasNameSpace ? doc.SelectSingleNode("/mp:FlowDefinition/mp:Menus/mp:CustomMenu", mgr) : doc.SelectSingleNode("/FlowDefinition/Menus/CustomMenu", mgr);
 		}
 
 		/// <summary>
