@@ -571,8 +571,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
 
         public XmlNode RenderRowNode()
         {
-            XmlNode tnode = doc.CreateElement("tr");
-            return tnode;
+            return doc.CreateElement("tr");
         }
 
         public XmlNode RenderCellNode(string cssclass, int colspan, int rowspan, string text)
@@ -880,9 +879,7 @@ namespace Com.Sydevan.GET.ClientApp.Html
 
 			string data = CustomControlDraw.MakeHTMLEmbeddableImageData(img, System.Drawing.Imaging.ImageFormat.Png);
 
-			var cell = CreateEmbeddedImage(data, img.Size, System.Drawing.Imaging.ImageFormat.Png, string.Format("{0}", value));
-            
-            return cell;
+			return CreateEmbeddedImage(data, img.Size, System.Drawing.Imaging.ImageFormat.Png, string.Format("{0}", value));
 		}
 
         public XmlNode RenderFloat(double p)
