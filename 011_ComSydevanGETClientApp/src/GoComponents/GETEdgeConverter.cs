@@ -15,8 +15,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
 	{
 		public GoRelationEdge Convert(BOEdge<BORelation> edge)
 		{
-			GoRelationEdge gre = new GoRelationEdge(edge);
-			return gre;
+			return new GoRelationEdge(edge);
 		}
 
 		#region IGraphEdgeConverter Implementation

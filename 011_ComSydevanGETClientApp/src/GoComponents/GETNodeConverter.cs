@@ -15,8 +15,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         #region IGraphNodeConverter Implementation
         public GoEntityNode Convert(BONode<BOEntity> node)
         {
-            GoEntityNode gen = new GoEntityNode(node);
-            return gen;
+            return new GoEntityNode(node);
         }
         /// <summary>
         /// Untyped entry point used through the interface; checks the runtime type before using the

@@ -21,15 +21,13 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         protected override float GravitationalMass(GoLayoutForceDirectedNode node)
         {
             // Mass equals the number of source links, so a node with none has zero mass.
-            float result = node.SourceLinksCount;
-            return result;
+            return node.SourceLinksCount;
         }
 
         protected override float ElectricalCharge(GoLayoutForceDirectedNode node)
         {
             // Charge grows with link count: 2 links and 1 destination link give (2+1)*50 = 150.
-            float result = ( node.LinksCount+  node.DestinationLinksCount )*50;
-            return result;
+            return ( node.LinksCount+  node.DestinationLinksCount )*50;
         }
 
         /// <summary>
@@ -37,14 +35,12 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents
         /// </summary>
         protected override float SpringLength(GoLayoutForceDirectedLink link)
         {
-            float result = base.SpringLength(link);
-            return result;
+            return base.SpringLength(link);
         }
 
         protected override float SpringStiffness(GoLayoutForceDirectedLink link)
         {
-            float result = base.SpringStiffness(link);
-            return result;
+            return base.SpringStiffness(link);
         }
 
         public new bool CanRaiseEvents

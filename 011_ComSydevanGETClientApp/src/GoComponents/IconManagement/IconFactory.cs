@@ -57,8 +57,7 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.IconManagement
 
         public Image GetFilledIcon(Color fillColor)
         {
-            var retVal = ShadedIconsProvider.ColorizeIcon(this.baseImage, fillColor, this.fillPoint);
-            return retVal;
+            return ShadedIconsProvider.ColorizeIcon(this.baseImage, fillColor, this.fillPoint);
         }
 
     }
