@@ -162,16 +162,16 @@ namespace Com.Sydevan.GET.ClientApp {
 				// The first entity's type becomes the reference. Every later entity is compared
 				// against it by reference equality on BOEntityDef.
 				BOEntityDef e = null;
-				bool notSame = true;
+				bool allSame = true;
 				foreach (BOEntity ent in _entities) {
 					if (e == null)
 						e = ent.Type;
 					else if (ent.Type != e) {
-						notSame = false;
+						allSame = false;
 						break;
 					}
 				}
-				return notSame;
+				return allSame;
 			}
 		}
 
@@ -238,8 +238,8 @@ namespace Com.Sydevan.GET.ClientApp {
 				BinaryWriter writer = new BinaryWriter(stream);
 				// The flag written is the negation of SingleTyped, so true means each record
 				// carries its own type name. LoadFromStream reads it with the same meaning.
-				bool singleTyped = !SingleTyped;
-				writer.Write(singleTyped);//Indicate whether or not it is single-typed
+				bool typePerRecord = !SingleTyped;
+				writer.Write(typePerRecord);//Indicate whether or not it is single-typed
 				writer.Write(_entities.Count);//save amount of entities.
 
 				// The checksum starts at 0x0AAAAAAA and is XORed with every ID. For IDs 1 and 2 it
@@ -249,7 +249,7 @@ namespace Com.Sydevan.GET.ClientApp {
 				string curTypeName = null;
 				foreach (BOEntity ent in _entities) {
 					//Write type if needed
-					if (singleTyped || (!singleTyped && curTypeName == null)) {
+					if (typePerRecord || (!typePerRecord && curTypeName == null)) {
 						curTypeName = ent.TypeName;
 						writer.Write(curTypeName);
 					}
@@ -310,7 +310,7 @@ namespace Com.Sydevan.GET.ClientApp {
 			_entities.Clear();
 			try {
 				BinaryReader reader = new BinaryReader(stream);
-				bool singleTyped = reader.ReadBoolean();
+				bool typePerRecord = reader.ReadBoolean();
 				int amount = reader.ReadInt32();
 				// The stored count is used as the initial capacity. A damaged or truncated stream
 				// makes the loop fail and end in the catch.
@@ -320,10 +320,10 @@ namespace Com.Sydevan.GET.ClientApp {
 				string type = null;
 				// This mirrors the writer: when the flag is false, a single type name precedes all
 				// IDs and is applied to every loaded entity.
-				if (!singleTyped)
+				if (!typePerRecord)
 					type = reader.ReadString();
 				for (int i = 0; i < amount; i++) {
-					if (singleTyped)
+					if (typePerRecord)
 						type = reader.ReadString();
 					id = reader.ReadInt32();
 					checkSum = checkSum ^ id;
