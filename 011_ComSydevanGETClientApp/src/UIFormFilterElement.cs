@@ -135,11 +135,11 @@ namespace Com.Sydevan.GET.ClientApp
 
         // Rebuilds a "name=value,name=value" string and drops the leading comma. The pairs come
         // out in dictionary order, not in input order, and names come back lower-cased.
-        string xx = String.Empty;
+        string pairs = String.Empty;
         foreach (string s in _params.Keys)
-          xx += "," + s + "=" + _params[s];
+          pairs += "," + s + "=" + _params[s];
 
-        return xx.Substring(1);
+        return pairs.Substring(1);
       }
     }
 
