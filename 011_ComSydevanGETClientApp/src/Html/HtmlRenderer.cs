@@ -1022,12 +1022,12 @@ namespace Com.Sydevan.GET.ClientApp.Html
 
             if (double.IsNaN(value))
             {
-                XmlNode table = CreateSpan("imageborder2", null);
+                XmlNode borderSpan = CreateSpan("imageborder2", null);
                 XmlNode jauge = CreateImage("images/jaugeclear.png", "(not set)", width, height);
                 jauge.Attributes.Append(jauge.OwnerDocument.CreateAttribute("class"));
                 jauge.Attributes["class"].Value = "jauge";
-                table.AppendChild(jauge);
-                return table;
+                borderSpan.AppendChild(jauge);
+                return borderSpan;
             }
 
 
@@ -1095,23 +1095,23 @@ namespace Com.Sydevan.GET.ClientApp.Html
 
         public XmlNode CreateAnchor(string cls, string url, string content)
         {
-            XmlNode span = doc.CreateElement("a");
-            span.Attributes.Append(doc.CreateAttribute("href"));
-            span.Attributes.Append(doc.CreateAttribute("class"));
+            XmlNode anchorNode = doc.CreateElement("a");
+            anchorNode.Attributes.Append(doc.CreateAttribute("href"));
+            anchorNode.Attributes.Append(doc.CreateAttribute("class"));
             
-            span.Attributes["class"].Value = cls;
-            span.Attributes["href"].Value = url;
-            span.InnerText = content==null?url:content;
+            anchorNode.Attributes["class"].Value = cls;
+            anchorNode.Attributes["href"].Value = url;
+            anchorNode.InnerText = content==null?url:content;
             
-            return span;
+            return anchorNode;
         }
 
         public XmlNode CreateAnchor(string anchor)
         {
-            XmlNode span = doc.CreateElement("a");
-            span.Attributes.Append(doc.CreateAttribute("name"));
-            span.Attributes["name"].Value = anchor;
-            return span;
+            XmlNode anchorNode = doc.CreateElement("a");
+            anchorNode.Attributes.Append(doc.CreateAttribute("name"));
+            anchorNode.Attributes["name"].Value = anchor;
+            return anchorNode;
         }
 
 		public XmlNode CreateLink(string rel, string type, string href)
