@@ -229,13 +229,13 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoColors
                 // 500 elements limit on the cache  
                 if (this.iconCache.Count > _ICONCACHE_LIMIT)
                 {
-                    object max = null;
+                    object firstKey = null;
                     foreach (object o in this.iconCache.Keys)
                     {
-                        max = o;
+                        firstKey = o;
                         break;
                     }
-                    this.iconCache.Remove(max);
+                    this.iconCache.Remove(firstKey);
                 }
                 return i;
             }

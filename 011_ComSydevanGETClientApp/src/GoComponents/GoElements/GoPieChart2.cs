@@ -71,13 +71,13 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
 
         private void ClearSubElements()
         {
-            List<string> _l = new List<string>();
+            List<string> pieNames = new List<string>();
             // The names are collected first, because removing entries from ChildNames while
             // looping over it would break the loop.
             foreach (string name in ChildNames.Values)
                 if (name.StartsWith("piePart"))
-                    _l.Add(name);
-            foreach (string name in _l)
+                    pieNames.Add(name);
+            foreach (string name in pieNames)
             {
                 Remove((GoObject)ChildNames[name]);
                 ChildNames.Remove(name);
