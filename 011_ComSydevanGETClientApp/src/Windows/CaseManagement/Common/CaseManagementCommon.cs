@@ -183,7 +183,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 case "Project": // if Project
                     if (cmCase.TargetBoEntity.Type.Properties.HasProperty("MS"))
                     {
-                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyDefList)["MS"];
+                        prop = cmCase.TargetBoEntity.Type.Properties["MS"];
                         // The formatted property text, using the program's number format, is
                         // itself used as the translation key.
                         _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
@@ -193,7 +193,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 case "Contract":// if Contract
                     if (cmCase.TargetBoEntity.Type.Properties.HasProperty("CCT_MemberStates"))
                     {
-                        prop = (cmCase.TargetBoEntity.Type.Properties as BusinessLayer.Dictionary.BOPropertyDefList)["CCT_MemberStates"];
+                        prop = cmCase.TargetBoEntity.Type.Properties["CCT_MemberStates"];
                         _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
                     }
                     break;

@@ -154,7 +154,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             {
                 //Check if a month or year are selected and the date differente between "From" and "To" 
                 //is grather than or equal to 1 day
-                int diferenceDays = (int)(DateTime.Parse(radDateTimePickerTo.Value.ToShortDateString()) - DateTime.Parse(radDateTimePickerFrom.Value.ToShortDateString())).Days;
+                int diferenceDays = (DateTime.Parse(radDateTimePickerTo.Value.ToShortDateString()) - DateTime.Parse(radDateTimePickerFrom.Value.ToShortDateString())).Days;
 
                 // Equal From and To dates give 0 and are rejected.
                 if (diferenceDays <= 0)

@@ -153,19 +153,19 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 					this.txtDescription.Text = this.CmCaseDetail.LatestCaseInfo.CaseInfoDescription.DecodeFromBase64String();
 				}
 
-				if (this.CmCaseDetail.TargetBoEntity != null && this.CmCaseDetail.TargetBoEntity.ID > 0 && ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties != null && ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties.Any())
+				if (this.CmCaseDetail.TargetBoEntity != null && this.CmCaseDetail.TargetBoEntity.ID > 0 && this.CmCaseDetail.TargetBoEntity.AsEntity.Properties != null && this.CmCaseDetail.TargetBoEntity.AsEntity.Properties.Any())
 				{
 					// The type name is compared lower-cased, while the amount choice above
 					// compares TargetBOType with exact case.
-					if (this.CmCaseDetail.CaseBoTypeName.ToLower().Equals("project") && ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties.ContainsKey("ProjectID"))
+					if (this.CmCaseDetail.CaseBoTypeName.ToLower().Equals("project") && this.CmCaseDetail.TargetBoEntity.AsEntity.Properties.ContainsKey("ProjectID"))
 					{
-						this.txtTargetId.Text = ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties["ProjectID"].ToString();
+						this.txtTargetId.Text = this.CmCaseDetail.TargetBoEntity.AsEntity.Properties["ProjectID"].ToString();
 					}
 					else
 					{
-						if (this.CmCaseDetail.CaseBoTypeName.ToLower().Equals("contract") && ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties.ContainsKey("ContractID"))
+						if (this.CmCaseDetail.CaseBoTypeName.ToLower().Equals("contract") && this.CmCaseDetail.TargetBoEntity.AsEntity.Properties.ContainsKey("ContractID"))
 						{
-							this.txtTargetId.Text = ((BusinessLayer.BusinessObjects.BO)this.CmCaseDetail.TargetBoEntity.AsEntity).Properties["ContractID"].ToString();
+							this.txtTargetId.Text = this.CmCaseDetail.TargetBoEntity.AsEntity.Properties["ContractID"].ToString();
 						}
 					}
 				}

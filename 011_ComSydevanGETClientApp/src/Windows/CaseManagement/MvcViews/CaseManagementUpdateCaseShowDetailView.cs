@@ -419,7 +419,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 // example "open" to "assigned".
                 StateActionChangeReason = new CmStateChangeReason()
                 {
-                    CaseId = (long?)CmCaseDetail.CaseId,
+                    CaseId = CmCaseDetail.CaseId,
                     CmCaseStateReasonChangeDate = DateTimeOffset.UtcNow,
                     CmCaseStateChangeDetailList = new List<CmStateChangeDetail>() 
                     { 
@@ -476,7 +476,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
                 StateActionChangeReason = new CmStateChangeReason()
                 {
-                    CaseId = (long?)CmCaseDetail.CaseId,
+                    CaseId = CmCaseDetail.CaseId,
                     CmCaseStateReasonChangeDate = DateTimeOffset.UtcNow,
                     CmCaseStateChangeDetailList = new List<CmStateChangeDetail>() 
                     { 
