@@ -73,7 +73,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 				}
 
 				// Open Object
-				BOEntity entity = new BOEntity(BODictionary.GetEntityDef("Project"), Convert.ToInt32((this.rgvProjectList.SelectedRows[0].Cells[0] as Telerik.WinControls.UI.GridViewCellInfo).Value));
+				BOEntity entity = new BOEntity(BODictionary.GetEntityDef("Project"), Convert.ToInt32(this.rgvProjectList.SelectedRows[0].Cells[0].Value));
 				BOList boList = new BOList();
 				boList.Add(entity);
 				TaskSelectedEventArgs args = new TaskSelectedEventArgs(FrameworkWindow.Tasks.BusinessCard, boList);
@@ -90,7 +90,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
 				}
 
 				// Put text into Clipboard
-				Clipboard.SetText(Convert.ToString((this.rgvProjectList.SelectedRows[0].Cells[2] as Telerik.WinControls.UI.GridViewCellInfo).Value));
+				Clipboard.SetText(Convert.ToString(this.rgvProjectList.SelectedRows[0].Cells[2].Value));
 			}
 			
 			private void rgvProjectList_ContextMenuOpening(object sender, Telerik.WinControls.UI.ContextMenuOpeningEventArgs e)

@@ -13,13 +13,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution
             // A quarter of the width is cut from each side, so width 100 at X 0 puts the top edge
             // from 25 to 75 and the side points at mid-height; float division keeps odd widths
             // exact.
-            float cut = ((float) bounds.Width) / 4F;
-            points[0] = new PointF(bounds.X + cut, (float) bounds.Y);
-            points[1] = new PointF((bounds.X + bounds.Width) - cut, (float) bounds.Y);
-            points[2] = new PointF((float) (bounds.X + bounds.Width), bounds.Y + (((float) bounds.Height) / 2F));
-            points[3] = new PointF((bounds.X + bounds.Width) - cut, (float) (bounds.Y + bounds.Height));
-            points[4] = new PointF(bounds.X + cut, (float) (bounds.Y + bounds.Height));
-            points[5] = new PointF((float) bounds.X, bounds.Y + (((float) bounds.Height) / 2F));
+            float cut = bounds.Width / 4F;
+            points[0] = new PointF(bounds.X + cut, bounds.Y);
+            points[1] = new PointF((bounds.X + bounds.Width) - cut, bounds.Y);
+            points[2] = new PointF(bounds.X + bounds.Width, bounds.Y + (bounds.Height / 2F));
+            points[3] = new PointF((bounds.X + bounds.Width) - cut, bounds.Y + bounds.Height);
+            points[4] = new PointF(bounds.X + cut, bounds.Y + bounds.Height);
+            points[5] = new PointF(bounds.X, bounds.Y + (bounds.Height / 2F));
             // Points run clockwise from the top-left corner.
             path.AddPolygon(points);
             return path;

@@ -17,9 +17,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution
             GraphicsPath result = new GraphicsPath();
 
             PointF[] points = new PointF[3];
-            points[0] = new PointF((float)bounds.X, (float)(bounds.Y + bounds.Height));
-            points[1] = new PointF((float)(bounds.X+bounds.Width/2), (float)bounds.Y);
-            points[2] = new PointF((float)(bounds.X + bounds.Width), (float)(bounds.Y + bounds.Height));
+            points[0] = new PointF(bounds.X, bounds.Y + bounds.Height);
+            points[1] = new PointF(bounds.X+bounds.Width/2, bounds.Y);
+            points[2] = new PointF(bounds.X + bounds.Width, bounds.Y + bounds.Height);
 
             result.AddPolygon(points);
 

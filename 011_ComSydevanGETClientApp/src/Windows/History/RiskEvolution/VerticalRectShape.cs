@@ -18,10 +18,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.RiskEvolution
 
             PointF[] points = new PointF[4];
             float delta = bounds.Width / 5.0f;
-            points[0] = new PointF((float)(bounds.X + delta), (float)bounds.Y);
-            points[1] = new PointF((float)(bounds.X + bounds.Width - delta), (float)bounds.Y);
-            points[2] = new PointF((float)(bounds.X + bounds.Width - delta), (float)(bounds.Y + bounds.Height));
-            points[3] = new PointF((float)(bounds.X+ delta), (float)(bounds.Y + bounds.Height));
+            points[0] = new PointF((float)(bounds.X + delta), bounds.Y);
+            points[1] = new PointF((float)(bounds.X + bounds.Width - delta), bounds.Y);
+            points[2] = new PointF((float)(bounds.X + bounds.Width - delta), bounds.Y + bounds.Height);
+            points[3] = new PointF((float)(bounds.X+ delta), bounds.Y + bounds.Height);
 
             result.AddPolygon(points);
 
