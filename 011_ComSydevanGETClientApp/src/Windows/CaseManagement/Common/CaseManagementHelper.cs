@@ -31,9 +31,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                                         boPropertyDefs.ToList().FirstOrDefault(),out error);
 
             // Null and empty values are dropped, so callers only compare real identifiers.
-            List<string> returnlist = (opis == null || !opis.ToList().Any()) ? new List<string>() :
+            return (opis == null || !opis.ToList().Any()) ? new List<string>() :
                                             opis.ToList().Where(x => { return x != null && !string.IsNullOrEmpty(x); }).ToList();
-            return returnlist;
         }
 
       

@@ -344,10 +344,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
         /// </summary>
         private void LoadAssignedToUsers()
         {
-            var dt = Messaging.GetUsersAssignedToCases();
-
              // A null reply from the service becomes an empty list.
-             _cmHomeView.AssigneesUserList =  dt ?? new List<CmUserInfo>();
+             _cmHomeView.AssigneesUserList =  Messaging.GetUsersAssignedToCases() ?? new List<CmUserInfo>();
           
         }
 
@@ -493,9 +491,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
             // below carries whatever op id list the new filter already holds.
             CaseManagementHelper.GetFilteredOpIds(_cmFilter, null);
 
-            DataTable _outstandingCasesDt = Messaging.GetOutstandingCasesList(new Nullable<int>(currentPage), new Nullable<int>(rowsPerPage), _cmFilter, out totalRows, out totalPages);
-
-            _cmHomeView.OutstandingCasesTable = _outstandingCasesDt ?? new DataTable();
+            _cmHomeView.OutstandingCasesTable = Messaging.GetOutstandingCasesList(new Nullable<int>(currentPage), new Nullable<int>(rowsPerPage), _cmFilter, out totalRows, out totalPages) ?? new DataTable();
         }
         /// <summary>
         /// Loads the state actions filter.
@@ -538,10 +534,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
                 _cmHomeView.UnassignedCasesTable = new DataTable();
                 return;
             }
-            DataTable _unassignedCasesDt;
-            _unassignedCasesDt = Messaging.GetUnassignedCasesList(new Nullable<int>(currentPage), new Nullable<int>(rowsPerPage), _cmFilter, out totalRows, out totalPages);
-            
-            _cmHomeView.UnassignedCasesTable = _unassignedCasesDt ?? new DataTable();
+            _cmHomeView.UnassignedCasesTable = Messaging.GetUnassignedCasesList(new Nullable<int>(currentPage), new Nullable<int>(rowsPerPage), _cmFilter, out totalRows, out totalPages) ?? new DataTable();
         }
 
         /// <summary>

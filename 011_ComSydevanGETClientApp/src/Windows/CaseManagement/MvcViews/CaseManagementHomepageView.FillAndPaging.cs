@@ -186,18 +186,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         /// </summary>
         private void InitializeActions()
         {
-            var actions = ActionList ?? new List<CaseMgmtActionType>();
-
-            radDropDownListActions.DataSource = actions;
+            radDropDownListActions.DataSource = ActionList ?? new List<CaseMgmtActionType>();
             radDropDownListActions.DisplayMember = "description";
             radDropDownListActions.ValueMember = "id";
         }
 
         private void InitializeAssignedTo()
         {
-            var users = new DataTable();
-
-            radDropDownListAssignedTo.DataSource = users;
+            radDropDownListAssignedTo.DataSource = new DataTable();
             radDropDownListAssignedTo.DisplayMember = "description";
             radDropDownListAssignedTo.ValueMember = "id";
         }
@@ -295,9 +291,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             var dataRow = (ourstandingRow.DataBoundItem as System.Data.DataRowView).Row;
 
-            var caseid = Int32.Parse(dataRow[columnname].ToString());
-
-            return caseid;
+            return Int32.Parse(dataRow[columnname].ToString());
         }
 
         private string GetCaseTypeRowSelected(RadGridView rg)
@@ -306,9 +300,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
             var dataRow = (ourstandingRow.DataBoundItem as System.Data.DataRowView).Row;
 
-            var caseid = dataRow["Type"].ToString();
-
-            return caseid;
+            return dataRow["Type"].ToString();
         }
 
         #region Pagination Methods

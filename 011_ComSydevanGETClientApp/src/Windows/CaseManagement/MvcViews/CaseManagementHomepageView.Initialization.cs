@@ -468,8 +468,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         /// </summary>
         private void InitializeStatus()
         {
-            List<CaseMgmtStateFilter> entityListSource = new List<CaseMgmtStateFilter>();
-            this.checkedListBoxStatus.DataSource = entityListSource;
+            this.checkedListBoxStatus.DataSource = new List<CaseMgmtStateFilter>();
             this.checkedListBoxStatus.DisplayMember = "description";
             this.checkedListBoxStatus.ValueMember = "id";
 

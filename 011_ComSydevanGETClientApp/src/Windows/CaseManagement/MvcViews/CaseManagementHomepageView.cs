@@ -214,10 +214,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         // A page number is valid only when the paging text box holds an integer within
         // 1..TotalPages. It is false whenever TotalPages is null, so an empty result set never has
         // a valid page.
-        bool result = !String.IsNullOrEmpty(_rgCasesPagingElement.PageNumberTextBox.Text) &&
+        return !String.IsNullOrEmpty(_rgCasesPagingElement.PageNumberTextBox.Text) &&
                       Int32.TryParse(_rgCasesPagingElement.PageNumberTextBox.Text, out enteredValue) &&
-                      TotalPages != null && enteredValue > 0 && enteredValue <= (int)TotalPages; ;
-        return result;
+                      TotalPages != null && enteredValue > 0 && enteredValue <= (int)TotalPages;
       }
     }
 
@@ -537,8 +536,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
     /// </summary>
     public void LoadView()
     {
-      var controller = _caseManagementCtrl;
-      controller.Load();
+      _caseManagementCtrl.Load();
       this.Translate();
     }
 
@@ -547,8 +545,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
     /// </summary>
     public void ReloadView()
     {
-      var controller = _caseManagementCtrl;
-      controller.Reload();
+      _caseManagementCtrl.Reload();
       this.Translate();
     }
 

@@ -328,9 +328,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             GridViewRowInfo selectedRow = rg.SelectedRows[0];
             DataRowView drv = selectedRow.DataBoundItem as DataRowView;
             DataRow row = drv.Row;
-            int caseId = int.Parse(row[columnname].ToString());
-
-            return caseId;
+            return int.Parse(row[columnname].ToString());
         } // GetCaseIDRowSelected
 
         private IntervalTimeTypeEnum GetIntervalType()
@@ -432,16 +430,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             DataTable retVal = new DataTable();
 
             //FIRST COLUMN WILL CONTAIN THE (N) STATUS LIST            
-            DataColumn caseStatus = new DataColumn(_T("m_casestatus"), typeof(string));
             // Column 0 holds the translated status label; every later column is named by a period
             // key.
-            retVal.Columns.Add(caseStatus);
+            retVal.Columns.Add(new DataColumn(_T("m_casestatus"), typeof(string)));
 
             //WILL CONTAIN THE (N) DATE COLUMNS (DATE1, DATE2)
             foreach (var orderedItem in tempTable)
             {
-                DataColumn dc = new DataColumn(orderedItem.Key, typeof(Int32));
-                retVal.Columns.Add(dc);
+                retVal.Columns.Add(new DataColumn(orderedItem.Key, typeof(Int32)));
             }
 
             //CREATE THE DATA ROWS N = COUNT DATE COLUMNS (DATE1, DATE2), 4 (NEW, REOPENED, CLOSED, CANCELLED)

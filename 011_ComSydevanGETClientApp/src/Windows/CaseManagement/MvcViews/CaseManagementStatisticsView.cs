@@ -173,10 +173,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             // unconverted OldestOutStandingCasesTable is still what the row and column checks
             // below test.
             var fieldsToDecrypt = new List<string> { "m_casetitle", "m_targetname" };
-            var table = CmCommon.DecryptBase64Elements(OldestOutStandingCasesTable, fieldsToDecrypt);
             // If the conversion yields null, an empty table is bound, so the grid never keeps a
             // stale source.
-            rgTopTenOldest.DataSource = (table ?? new DataTable());
+            rgTopTenOldest.DataSource = (CmCommon.DecryptBase64Elements(OldestOutStandingCasesTable, fieldsToDecrypt) ?? new DataTable());
             var fieldsToShow = new List<string> { "m_caseid", "m_casetitle", "m_entitytype", "m_targetname", "m_casestatus",
                                         "m_overallscore", "m_assignedTo", "m_amount", "m_modifieddate", "m_creationdate",
                                         "m_createdby", "m_OperatingProgram" };

@@ -297,18 +297,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
           
             DictionaryXmlHelper helper = new DictionaryXmlHelper(root);
             helper.Add(CmStatusChangeDetailsEnum.HyperLinkDetails.ToString(), sXmlDoc);
-            string result = GenerateAndGetXmlStringFromHelper(helper);
-
-            return result;
+            return GenerateAndGetXmlStringFromHelper(helper);
         }
         private string GenerateCommentXmlDetails(string root, string commentDescription)
         {
             DictionaryXmlHelper helper = new DictionaryXmlHelper(root);
             // Comment text is Base64-encoded. It is decoded before being shown in the history.
             helper.Add(CmStatusChangeDetailsEnum.CommentConclusonDetails.ToString(), commentDescription.EncodeToBase64String());
-            string comment = GenerateAndGetXmlStringFromHelper(helper);
-
-            return comment;
+            return GenerateAndGetXmlStringFromHelper(helper);
         }
 
         private string GenerateAndGetXmlStringFromHelper(DictionaryXmlHelper helper)
@@ -374,8 +370,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             };
 
             // The report receives the language code in upper case.
-            CasePrintableReport rpt = new CasePrintableReport(reportData, args.ConfigPath, UserSettings.LanguageCode.ToUpper(), args.HWND);
-            args.Report = rpt;
+            args.Report = new CasePrintableReport(reportData, args.ConfigPath, UserSettings.LanguageCode.ToUpper(), args.HWND);
         }
     }
 }
