@@ -301,28 +301,28 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Graphs
             // same axes. Each series is cast to BarSeries, so only bar series may be present here.
             foreach (var item in chartView.Series)
             {
-                CategoricalAxis firstOrDefault = (CategoricalAxis)((BarSeries)item).Axes.Where(y => y.GetType().Equals(typeof(CategoricalAxis))).First();
-                if (firstOrDefault != null)
+                CategoricalAxis categoricalAxis = (CategoricalAxis)((BarSeries)item).Axes.Where(y => y.GetType().Equals(typeof(CategoricalAxis))).First();
+                if (categoricalAxis != null)
                 {
                     // OnTicksPadded leaves space at both ends so the outer bars are not clipped. A
                     // GapLength of .85 keeps the bars narrow.
-                    firstOrDefault.PlotMode = AxisPlotMode.OnTicksPadded;
-                    firstOrDefault.LabelFitMode = AxisLabelFitMode.None;
-                    firstOrDefault.GapLength = .85;
-                    font = new Font(firstOrDefault.Font.Name, 6);
-                    firstOrDefault.Font = font;
-                    firstOrDefault.BorderDashStyle = DashStyle.Solid;
+                    categoricalAxis.PlotMode = AxisPlotMode.OnTicksPadded;
+                    categoricalAxis.LabelFitMode = AxisLabelFitMode.None;
+                    categoricalAxis.GapLength = .85;
+                    font = new Font(categoricalAxis.Font.Name, 6);
+                    categoricalAxis.Font = font;
+                    categoricalAxis.BorderDashStyle = DashStyle.Solid;
                 }
-                LinearAxis firstOrDefaultLinearAxis = (LinearAxis)((BarSeries)item).Axes.Where(y => y.GetType().Equals(typeof(LinearAxis))).First();
-                if (firstOrDefaultLinearAxis != null)
+                LinearAxis linearAxis = (LinearAxis)((BarSeries)item).Axes.Where(y => y.GetType().Equals(typeof(LinearAxis))).First();
+                if (linearAxis != null)
                 {
-                    font = new Font(firstOrDefaultLinearAxis.Font.Name, 7);
-                    firstOrDefaultLinearAxis.Font = font;
+                    font = new Font(linearAxis.Font.Name, 7);
+                    linearAxis.Font = font;
                     // The tick count is only a request; the computed MajorStep below sets the
                     // spacing used.
-                    firstOrDefaultLinearAxis.DesiredTickCount = 5;
-                    firstOrDefaultLinearAxis.BorderDashStyle = DashStyle.Solid;
-                    firstOrDefaultLinearAxis.MajorStep = CalculateMinimumMajorStepValue ?? 0;
+                    linearAxis.DesiredTickCount = 5;
+                    linearAxis.BorderDashStyle = DashStyle.Solid;
+                    linearAxis.MajorStep = CalculateMinimumMajorStepValue ?? 0;
                 }
             }
 

@@ -356,7 +356,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
         {
             //Only the opids which the user is authorized to view
             var _authorizedOpids = _filteredOpIds;
-            var dt = new List<CmUserInfo>();
+            var users = new List<CmUserInfo>();
             // This branch sets an empty list early, but the assignment at the end of the method
             // always runs and sets the final value.
             if (_authorizedOpids == null || !_authorizedOpids.Any())
@@ -367,10 +367,10 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
 
             if (_authorizedOpids != null && _authorizedOpids.Count > 0)
             {
-                dt = Messaging.GetCaseCreatorUsers(_authorizedOpids);
+                users = Messaging.GetCaseCreatorUsers(_authorizedOpids);
             }
             // A null reply from the service becomes an empty list, so the view never holds null.
-            _cmHomeView.CreatorsUserList = dt ?? new List<CmUserInfo>();
+            _cmHomeView.CreatorsUserList = users ?? new List<CmUserInfo>();
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
 
             //Only the opids which the user is authorized to view
             var _authorizedOpids = _filteredOpIds;
-            var dt = new List<CmUserInfo>();
+            var users = new List<CmUserInfo>();
 
             // As with the creators list, the assignment at the end of the method sets the final
             // value.
@@ -392,9 +392,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
 
             if (_authorizedOpids != null && _authorizedOpids.Count > 0)
             {
-                dt = Messaging.GetUpdatedByUsers(_authorizedOpids);
+                users = Messaging.GetUpdatedByUsers(_authorizedOpids);
             }
-            _cmHomeView.UpdatedByUserList = dt ?? new List<CmUserInfo>();
+            _cmHomeView.UpdatedByUserList = users ?? new List<CmUserInfo>();
         }
         /// <summary>
         /// Loads the filter list.
@@ -444,16 +444,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
             _cmFilter.OpIdList = defaultFilter.OpIdList;
             if (_cmFilter.StatusList == null || !_cmFilter.StatusList.Any())
                 _cmFilter.StatusList = defaultFilter.StatusList;
-            // The out parameter named pageNumber receives the total row count, which is why it is
-            // assigned to TotalRows below.
-            int? pageNumber = 0; int? totalPages = 0;
+            int? totalRows = 0; int? totalPages = 0;
             // The first load always shows page 1 with 10 rows, whatever paging the view held
             // before.
             int? currentPage = 1;
             int? rowsPerPage = 10;
 
-            _cmHomeView.CasesTable = Messaging.GetCasesList(_cmFilter, out pageNumber, out totalPages, currentPage, rowsPerPage) ?? new DataTable();
-            _cmHomeView.TotalRows = pageNumber;
+            _cmHomeView.CasesTable = Messaging.GetCasesList(_cmFilter, out totalRows, out totalPages, currentPage, rowsPerPage) ?? new DataTable();
+            _cmHomeView.TotalRows = totalRows;
             _cmHomeView.TotalPages = totalPages;
             _cmHomeView.PageNumber = currentPage;
             _cmHomeView.RowsPerPage = rowsPerPage;

@@ -202,8 +202,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             }
             else
             {
-                int tempInt = textDescription.MaxLength - textDescription.TextLength;
-                this.labelRemainCharacters.Text = _T("m_RemainingCharacteres") + ": " + tempInt;
+                int remainingCharacters = textDescription.MaxLength - textDescription.TextLength;
+                this.labelRemainCharacters.Text = _T("m_RemainingCharacteres") + ": " + remainingCharacters;
             }
         }
         

@@ -94,9 +94,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 return true;
             }
 
-            var isValidText = Regex.IsMatch(control.Text, regularExpression);
+            var isInvalidText = Regex.IsMatch(control.Text, regularExpression);
 
-            if (isValidText)
+            if (isInvalidText)
             {
                 errProvider.SetError(control, errMessageText);
                 return false;
@@ -113,9 +113,9 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
         /// </summary>
         private bool IsValidTextFromCaseName(ErrorProvider errProvider, Control control, String errMessageText, String regularExpression)
         {
-            var isValidText = Regex.IsMatch(control.Text, regularExpression);
+            var isInvalidText = Regex.IsMatch(control.Text, regularExpression);
 
-            if (isValidText)
+            if (isInvalidText)
             {
                 errProvider.SetError(control, errMessageText);
                 return false;

@@ -255,14 +255,14 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             if (rgCases.Rows.Count > 0)
             {
                 e.ContextMenu.Items.Clear();
-                var copy = new RadMenuSeparatorItem();
+                var separator = new RadMenuSeparatorItem();
 
                 RadMenuItem menuContextCasesCopy = new RadMenuItem();
                 // The "&" makes the first letter a keyboard mnemonic.
                 menuContextCasesCopy.Text = "&" + _T("m_copyCaseNumber");
                 menuContextCasesCopy.Click += customMenuItemCasesCopy_Click;
                 e.ContextMenu.Items.Add(menuContextCasesCopy);
-                e.ContextMenu.Items.Add(copy);
+                e.ContextMenu.Items.Add(separator);
 
                 RadMenuItem menuContextCaseDisplay = new RadMenuItem();
                 menuContextCaseDisplay.Text = "&" + _T("m_DisplayCase");
@@ -345,13 +345,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             if (rgMyOutstandingCases.Rows.Count > 0)
             {
                 e.ContextMenu.Items.Clear();
-                var copy = new RadMenuSeparatorItem();
+                var separator = new RadMenuSeparatorItem();
 
                 RadMenuItem menuContextCasesCopy = new RadMenuItem();
                 menuContextCasesCopy.Text = "&" + _T("m_copyCaseNumber");
                 menuContextCasesCopy.Click += customMenuItemMyOutstandingCasesCopy_Click;
                 e.ContextMenu.Items.Add(menuContextCasesCopy);
-                e.ContextMenu.Items.Add(copy);
+                e.ContextMenu.Items.Add(separator);
 
                 RadMenuItem menuContextCaseDisplay = new RadMenuItem();
                 menuContextCaseDisplay.Text = _T("m_DisplayCase");
@@ -369,13 +369,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             if (rgUnassignedEntries.Rows.Count > 0)
             {
                 e.ContextMenu.Items.Clear();
-                var copy = new RadMenuSeparatorItem();
+                var separator = new RadMenuSeparatorItem();
 
                 RadMenuItem menuContextCasesCopy = new RadMenuItem();
                 menuContextCasesCopy.Text = "&" + _T("m_copyCaseNumber");
                 menuContextCasesCopy.Click += customCopyUnassignedCasesMenuItem_Click;
                 e.ContextMenu.Items.Add(menuContextCasesCopy);
-                e.ContextMenu.Items.Add(copy);
+                e.ContextMenu.Items.Add(separator);
 
                 RadMenuItem menuContextCaseDisplay = new RadMenuItem();
                 menuContextCaseDisplay.Text = _T("m_DisplayCase");
