@@ -49,8 +49,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.History.DataDeliveryStatistics
                 // Each code is wrapped in single quotes and joined by commas, so codes A1 and B2
                 // become 'A1','B2', the list that limits the history to known operation codes. A
                 // quote inside a code is doubled.
-                string strTemp = String.Join(",", opcodeList.Select(opid => "'" + (opid ?? string.Empty).Replace("'", "''") + "'"));
-                DataSet ds = Messaging.FetchOperationHistory(strMS, strMA, strOPID, strStartDay, strEndDay, strTemp);
+                string allowedOPIDs = String.Join(",", opcodeList.Select(opid => "'" + (opid ?? string.Empty).Replace("'", "''") + "'"));
+                DataSet ds = Messaging.FetchOperationHistory(strMS, strMA, strOPID, strStartDay, strEndDay, allowedOPIDs);
                 // The table was cleared above, so after the merge it holds only the rows from this
                 // search.
                 _dtSourceTable.Merge(ds.Tables[0]);
