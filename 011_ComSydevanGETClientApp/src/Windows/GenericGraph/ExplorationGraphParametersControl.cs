@@ -59,11 +59,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.GenericGraph
 
                     string[] _ExcludedRelations = ClientSettings.NGExcludedRelationsFromToolbox;
 
-                    List<string> _ery = new List<string>();
+                    List<string> _excludedRelationNames = new List<string>();
                     // The settings value may be null, which is treated as an empty exclusion list.
                     if (_ExcludedRelations != null)
                     {
-                        _ery.AddRange(_ExcludedRelations);
+                        _excludedRelationNames.AddRange(_ExcludedRelations);
                     }
 
                     foreach (BORelationDef _RelationDef in BODictionary.RelationTypes)
@@ -71,7 +71,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.GenericGraph
                         // A relation is skipped if its name is in the excluded settings list or if
                         // either end is the dummy entity kind, so placeholder relations never
                         // appear in the list.
-                        if (!_ery.Contains(_RelationDef.Name)
+                        if (!_excludedRelationNames.Contains(_RelationDef.Name)
                             && _RelationDef.SrcType.Name != MessagingSettings.DummyEntityName
                             && _RelationDef.DestType.Name != MessagingSettings.DummyEntityName)
                         {
