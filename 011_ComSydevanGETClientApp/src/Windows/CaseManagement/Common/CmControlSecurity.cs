@@ -166,7 +166,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
 
             // When the supervisor and assignment checks fail, the role id alone decides: 3 maps to
             // CeSuprv, 1 to Admin.
-            if (userRoleId.HasValue && userRoleId.Value.Equals(3))
+            if (userRoleId.HasValue && userRoleId.Value.Equals((int)CmRoleTypeEnum.SUPERVISOR))
             {
                 if (thisUserWorkCase)
                 {
@@ -175,7 +175,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
                 }
             }
 
-            if (userRoleId.HasValue && userRoleId.Value.Equals(1))
+            if (userRoleId.HasValue && userRoleId.Value.Equals((int)CmRoleTypeEnum.GUEST))
             {
                 if (thisUserWorkCase)
                 {
