@@ -279,9 +279,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             if (e.GoObject.TopLevelObject is GoNodeF)
             {
                 GoNodeF n = (GoNodeF)(e.GoObject.TopLevelObject);
-                // Assumes Entities is a List<BOEntity> underneath; any other type makes this cast
-                // throw.
-                ContextMenuStrip m = UIMenuParser.GetContextMenu(new BOList(((List<BOEntity>)(n.Entities)).ToArray()), false);
+                ContextMenuStrip m = UIMenuParser.GetContextMenu(new BOList(n.Entities.ToArray()), false);
                 if (m != null)
                 {
                     m.Show(goView1.PointToScreen(e.ViewPoint));
@@ -418,7 +416,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             GoNodeF n = null;
             foreach (GoNodeF gon in EntityNodes)
             {
-                foreach (BOEntity e in ((List<BOEntity>)gon.Entities))
+                foreach (BOEntity e in gon.Entities)
                 {
                     if (e.Equals(entity))
                     {

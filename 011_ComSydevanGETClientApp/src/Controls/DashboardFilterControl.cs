@@ -1388,7 +1388,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
                                         indexTypesOnly = false;
 
-                                        var bf = opControl.FilterNode as BOCondition;
+                                        var bf = opControl.FilterNode;
                                         if (bf != null)
                                         {
                                             list.Add(bf);
@@ -1909,7 +1909,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                                             }
                                         }
 
-                                        msc.Preselect((IList<object>)opt);
+                                        msc.Preselect(opt);
 
                                         break;
                                 }

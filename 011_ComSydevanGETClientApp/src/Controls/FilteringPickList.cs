@@ -207,8 +207,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 // item's displayed text and is case-sensitive.
                 foreach (RadListDataItem item in ddPresets.Items)
                 {
-                    RadListDataItem info = item as RadListDataItem;
-                    if (info != null && info.Text == name)
+                    if (item != null && item.Text == name)
                     {
                         GETMessageBox.Show(_T("m_WarningFilterNameExist"), MessageBoxButtons.OK, MessageBoxIcon.Warning,
                                            null, false);

@@ -696,7 +696,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     break;
             }
 
-            float x = ((float)InsideRectangle.Width - sz.Width) / 2;
+            float x = (InsideRectangle.Width - sz.Width) / 2;
 
             return new PointF(x, y);
         }

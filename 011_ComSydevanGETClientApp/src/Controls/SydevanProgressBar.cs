@@ -139,10 +139,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 					// gives 0.5, halfway from start to mid.
 					pcnt *= 2;
 
-					r = _colorFrom.R + (int)(pcnt*((int)_colorMid.R - _colorFrom.R));
-					g = _colorFrom.G + (int)(pcnt*((int)_colorMid.G - _colorFrom.G));
-					b = _colorFrom.B + (int)(pcnt*((int)_colorMid.B - _colorFrom.B));
-					a = _colorFrom.A + (int)(pcnt*((int)_colorMid.A - _colorFrom.A));
+					r = _colorFrom.R + (int)(pcnt*(_colorMid.R - _colorFrom.R));
+					g = _colorFrom.G + (int)(pcnt*(_colorMid.G - _colorFrom.G));
+					b = _colorFrom.B + (int)(pcnt*(_colorMid.B - _colorFrom.B));
+					a = _colorFrom.A + (int)(pcnt*(_colorMid.A - _colorFrom.A));
 				}
 				else
 				{
@@ -150,10 +150,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 					// 0.5.
 					pcnt = (pcnt -0.5f)*2;
 
-					r = _colorMid.R + (int)(pcnt*((int)_colorTo.R - _colorMid.R));
-					g = _colorMid.G + (int)(pcnt*((int)_colorTo.G - _colorMid.G));
-					b = _colorMid.B + (int)(pcnt*((int)_colorTo.B - _colorMid.B));
-					a = _colorMid.A + (int)(pcnt*((int)_colorTo.A - _colorMid.A));
+					r = _colorMid.R + (int)(pcnt*(_colorTo.R - _colorMid.R));
+					g = _colorMid.G + (int)(pcnt*(_colorTo.G - _colorMid.G));
+					b = _colorMid.B + (int)(pcnt*(_colorTo.B - _colorMid.B));
+					a = _colorMid.A + (int)(pcnt*(_colorTo.A - _colorMid.A));
 				}
 
 				return Color.FromArgb(a, r, g, b);

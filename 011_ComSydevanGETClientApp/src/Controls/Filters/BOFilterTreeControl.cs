@@ -602,7 +602,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
 
             foreach (BOEnumDefData bo in td.Enumeration.Values)
             {
-                ComboBoxElement<int> enumElement = new ComboBoxElement<int>((int)bo.Value,
+                ComboBoxElement<int> enumElement = new ComboBoxElement<int>(bo.Value,
                     _T(string.Format("m_{0}_{1}", td.Name, bo.Value)));
 
                 stripCbEnum.Items.Add(enumElement);
