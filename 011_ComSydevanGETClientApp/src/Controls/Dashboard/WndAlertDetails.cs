@@ -365,7 +365,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 // The caption starts its measured width plus 8 pixels to the left of the dot; only
                 // the X and Y of this rectangle are used.
                 var layoutRectangle = new Rectangle(clipRectangle1.Width - (width + 3) - ((int)sizeF.Width + 8), e.ClipRectangle.Y + (e.ClipRectangle.Height - width) / 2, width, width);
-                e.Graphics.DrawString(originalStringValue, labelTotal.Font, (Brush)solidBrush, new PointF((float)layoutRectangle.X, (float)layoutRectangle.Y));
+                e.Graphics.DrawString(originalStringValue, labelTotal.Font, solidBrush, new PointF(layoutRectangle.X, layoutRectangle.Y));
             }
             finally
             {
@@ -548,29 +548,29 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                                         linkLabel2.Text = this._T(string.Format("m_relation_{0}_p", relationDef.Name));
                                     // urls maps each label to "type:value"; lnklbl_LinkClicked
                                     // uses the "get:" prefix to route it.
-                                    urls.Add(linkLabel2, string.Format("{0}:{1}", (object) str1, (object) s));
+                                    urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(lnklbl_LinkClicked);
                                 }
                                 else if (elmt.Task == WndAlertDetails.SupportedTask.BusinessCard)
                                 {
                                     str2 = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_Details");
                                     linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(str2);
-                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", (object) str1, (object) s));
+                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_LinkClicked);
                                 }
                                 else if (elmt.Task == WndAlertDetails.SupportedTask.DirectList)
                                 {
                                     str2 = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_List");
                                     linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(str2);
-                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", (object) str1, (object) s));
+                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_LinkClicked);
                                 }
                                 else
                                     TraceLog.Append(Severity.Error, "Unknown get:{0} operation", new object[1]
                   {
-                    (object) s
+                    s
                   });
-                                this.flPnlReferences.Controls.Add((Control) linkLabel2);
+                                this.flPnlReferences.Controls.Add(linkLabel2);
                                 num += 20;
                                 continue;
                             }
@@ -590,7 +590,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                             string[] strArray2 = str4.Split(chArray2, splitOptions2);
                             if (strArray1.Length != strArray2.Length)
                                 TraceLog.Append(Severity.Warning, "Link elements count does'nt match titles count for reference fragment {0}",
-                  new object[1]{ (object) node.OuterXml });
+                  new object[1]{ node.OuterXml });
                             int count = Math.Min(strArray1.Length, strArray2.Length);
                             for (int index = 0; index < count; ++index)
                             {
@@ -598,9 +598,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                                 LinkLabel linkLabel4 = this.CreateLinkLabel(str1, AlertDetailsTools.TokenizeTranslate(strArray2[index]), str5);
                                 // Both "http" and "url" are stored with the "http:" prefix, the
                                 // only non-get prefix the click handler opens.
-                                this.urls.Add(linkLabel4, string.Format("{0}:{1}", (object) "http", (object) str5));
+                                this.urls.Add(linkLabel4, string.Format("{0}:{1}", "http", str5));
                                 linkLabel4.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_LinkClicked);
-                                this.flPnlReferences.Controls.Add((Control) linkLabel4);
+                                this.flPnlReferences.Controls.Add(linkLabel4);
                                 num += 20;
                             }
                             continue;
@@ -608,16 +608,16 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                             LinkLabel linkLabel3 = this.CreateLinkLabel(str1, str2, s);
                             linkLabel3.Enabled = sameOrbisVersion;
                             linkLabel3.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_PathLinkClicked);
-                            this.flPnlReferences.Controls.Add((Control) linkLabel3);
+                            this.flPnlReferences.Controls.Add(linkLabel3);
                             num += 20;
                             continue;
                         default:
-                            TraceLog.Append(Severity.Error, "Illegal type {0} found in XML field {1}", (object) str1, (object) this.tag.PropertyDef.Name);
+                            TraceLog.Append(Severity.Error, "Illegal type {0} found in XML field {1}", str1, this.tag.PropertyDef.Name);
                             continue;
                     }
                 }
                 else
-                    TraceLog.Append(Severity.Error, "Missing type found in XML field {0}", (object) this.tag.PropertyDef.Name);
+                    TraceLog.Append(Severity.Error, "Missing type found in XML field {0}", this.tag.PropertyDef.Name);
             }
             // The first reference is already covered by the window's height; the rest grow it by
             // up to 200 pixels, e.g. 5 links give 80.
@@ -641,7 +641,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
 
         private void DisplayWorldComplianceArticle(Article2 article)
         {
-            new WndWorldComplianceArticle(article).ShowDialog((IWin32Window) this);
+            new WndWorldComplianceArticle(article).ShowDialog(this);
         }
 
         /// <summary>
@@ -806,12 +806,12 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                             }
                             try
                             {
-                                Messaging.LoadBOs(elements, (ICollection<BOPropertyDef>)UserSettings.DefaultColumnsFor(boDef.Name, null).Values);
+                                Messaging.LoadBOs(elements, UserSettings.DefaultColumnsFor(boDef.Name, null).Values);
                             }
                             catch (MessagingException ex)
                             {
-                                TraceLog.Append(Severity.Error, (Exception)ex);
-                                ManageExceptionDialog((Exception)ex);
+                                TraceLog.Append(Severity.Error, ex);
+                                ManageExceptionDialog(ex);
                             }
                             catch (Exception ex)
                             {
@@ -821,15 +821,15 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                         }
                         else
                         {
-                            var filter1 = new BOFilter(boDef, (BOFilterNode)filterNode);
+                            var filter1 = new BOFilter(boDef, filterNode);
                             try
                             {
-                                elements = Messaging.GetBOsMatchingEx((BOFilter)filter1, (ICollection<BOPropertyDef>)new List<BOPropertyDef>((IEnumerable<BOPropertyDef>)UserSettings.DefaultColumnsFor(boDef.Name, (string)null).Values), true, out error);
+                                elements = Messaging.GetBOsMatchingEx(filter1, new List<BOPropertyDef>(UserSettings.DefaultColumnsFor(boDef.Name, null).Values), true, out error);
                             }
                             catch (MessagingException ex)
                             {
-                                TraceLog.Append(Severity.Error, (Exception)ex);
-                                ManageExceptionDialog((Exception)ex);
+                                TraceLog.Append(Severity.Error, ex);
+                                ManageExceptionDialog(ex);
                             }
                             catch (Exception ex)
                             {
@@ -851,7 +851,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             else
             {
                 elements = new BOList();
-                elements.AddRange((IEnumerable<BO>)entrypoint);
+                elements.AddRange(entrypoint);
             }
             TaskSelectedEventArgs selectedEventArgs;
             if (elements != null && elements.Count > 0)
@@ -861,7 +861,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 selectedEventArgs.CloseSender = true;
             }
             else
-                selectedEventArgs = (TaskSelectedEventArgs)null;
+                selectedEventArgs = null;
             return selectedEventArgs;
         }
 
@@ -877,9 +877,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             BO relatedBo = columnTag.GetRelatedBO(this.item);
             var loadedProperties = new List<BOPropertyDef>();
             loadedProperties.Add(columnTag.PropertyDef);
-            loadedProperties.Add((BOPropertyDef)this.AlertDetails.AlertPropertyDef);
+            loadedProperties.Add(this.AlertDetails.AlertPropertyDef);
             MessagingError error = null;
-            Messaging.LoadBO(relatedBo, (ICollection<BOPropertyDef>)loadedProperties, out error);
+            Messaging.LoadBO(relatedBo, loadedProperties, out error);
             if (columnTag.PropertyDef.TypeDef.IsNumeric || columnTag.PropertyDef.TypeDef.BaseType == BOBaseTypeEnum.Link)
             {
                 object index = relatedBo[columnTag.PropertyDef];
@@ -890,13 +890,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                     nullable = new int?();
                 int? id = nullable;
                 if (id.HasValue)
-                    alertDetailsXml = Messaging.LoadAlertDetails(relatedBo.Type, (BOPropertyDef)columnTag.PropertyDef, id.Value, out error);
+                    alertDetailsXml = Messaging.LoadAlertDetails(relatedBo.Type, columnTag.PropertyDef, id.Value, out error);
                 else
                     TraceLog.Append(Severity.Error, "Failed to load alert ID for {0}.{1}",
             new object[2]
                     {
-            (object) relatedBo.Type.Name,
-            (object) columnTag.PropertyDef.Name
+            relatedBo.Type.Name,
+            columnTag.PropertyDef.Name
                     });
             }
             else
@@ -915,7 +915,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 alert = value;
                 if (AlertDetailsChanged == null)
                     return;
-                AlertDetailsChanged((object)this, new EventArgs());
+                AlertDetailsChanged(this, new EventArgs());
             }
         }
 
@@ -966,7 +966,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
         private void button1_Click(object sender, EventArgs e)
         {
             TaskSelectedEventArgs obj;
-            string neighborsParameters = string.Format("{0}\\{1}", (object)Com.Sydevan.GET.ClientApp.FrameworkWindow.Tasks.RelationNeighbors, (object)"relation=Beneficiary;role=Dest");
+            string neighborsParameters = string.Format("{0}\\{1}", Com.Sydevan.GET.ClientApp.FrameworkWindow.Tasks.RelationNeighbors, "relation=Beneficiary;role=Dest");
             obj = item is BOEntity ? new TaskSelectedEventArgs(neighborsParameters, (BOEntity)item) : new TaskSelectedEventArgs(neighborsParameters, (BORelation)item);
             obj.CloseSender = true;
             RaiseCustomTaskSelected(obj);
@@ -1003,7 +1003,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             string innerText = tag.InnerText;
             lstVwAlertValues.Enabled = false;
             var alertValueDetails = new WndAlertValueDetails(_T(altValueName), innerText);
-            alertValueDetails.ShowDialog((IWin32Window)this);
+            alertValueDetails.ShowDialog(this);
             lstVwAlertValues.Enabled = true;
         }
 
@@ -1024,7 +1024,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             sortOrder = this.lastSortCol2 != e.Column ? SortOrder.Ascending : (this.prevOrder2 != SortOrder.Ascending ? SortOrder.Ascending : SortOrder.Descending);
             this.prevOrder2 = sortOrder;
             this.lastSortCol2 = e.Column;
-            this.lvTableValues.ListViewItemSorter = (System.Collections.IComparer)new WndAlertDetails.AlertSorter(e.Column, sortOrder);
+            this.lvTableValues.ListViewItemSorter = new WndAlertDetails.AlertSorter(e.Column, sortOrder);
             this.lvTableValues.Sort();
         }
 
@@ -1065,7 +1065,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                     stringList.Add(text, selectedItem.SubItems[index].Text);
                 }
             }
-            new WndAlertValueDetails((IDictionary<string, string>)stringList).ShowDialog();
+            new WndAlertValueDetails(stringList).ShowDialog();
             this.lvTableValues.Enabled = true;
         }
 
@@ -1157,7 +1157,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 if (stringList[index].StartsWith("m_"))
                     stringList[index] = TranslationDictionary.TranslateKey(stringList[index]);
             }
-            return string.Join(";", (IEnumerable<string>)stringList);
+            return string.Join(";", stringList);
         }
 
         private bool IsVisibleOnAnyScreen(Rectangle rect)
@@ -1550,7 +1550,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             private TaskElement()
             {
                 this.task = WndAlertDetails.SupportedTask.None;
-                this.parms = (Parameters)null;
+                this.parms = null;
             }
 
             private TaskElement(WndAlertDetails.SupportedTask task, Parameters parms)
@@ -1588,7 +1588,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             {
                 if (!taskExpr.Contains("(") || !taskExpr.Contains(")"))
                 {
-                    elmt = (WndAlertDetails.TaskElement)null;
+                    elmt = null;
                     return false;
                 }
                 int num1 = taskExpr.IndexOf("(") + 1;
@@ -1604,7 +1604,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 }
                 if (supportedTask == WndAlertDetails.SupportedTask.None)
                 {
-                    elmt = (WndAlertDetails.TaskElement)null;
+                    elmt = null;
                     return false;
                 }
                 // Uses the first ')' so parameter values cannot contain a closing parenthesis.
@@ -1624,7 +1624,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
 
             public static WndAlertDetails.TaskElement Parse(string taskExpr)
             {
-                WndAlertDetails.TaskElement elmt = (WndAlertDetails.TaskElement)null;
+                WndAlertDetails.TaskElement elmt = null;
                 if (!WndAlertDetails.TaskElement.TryParse(taskExpr, out elmt))
                     throw new ArgumentException();
                 return elmt;
