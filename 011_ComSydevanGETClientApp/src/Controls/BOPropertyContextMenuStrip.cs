@@ -57,8 +57,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
 		void BuildSubItems() {
 			//Work with Properties
-			BOKPICategory cat = bodef.KPICategoryTree;	//Top-Item ( One BODef can or cannot have subcategories )
-			FillStrip(this, cat);
+			FillStrip(this, bodef.KPICategoryTree);	//Top-Item ( One BODef can or cannot have subcategories )
 
 		}
 

@@ -840,7 +840,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // Both thumbs start at the ends of the range, so a fresh slider adds no condition. The
             // tag is a copy of the descriptor, which is why ProcessApplyFilter cannot break after
             // the first AlarmOperator match.
-            var cops = new RangeSelector(low, high, low, high)
+            return new RangeSelector(low, high, low, high)
             {
                 Tag = new DashboardFilterItemDescriptor(descriptor, null),
                 NumberOfDecimals = 0,
@@ -853,8 +853,6 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 Dock = DockStyle.Top,
                 Height = 25,
             };
-
-            return cops;
         }
 
         public void ApplyFilterAdShowResult()

@@ -542,13 +542,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     }
                     else if (c.LowerNullValue != null)
                     {
-                        BOAtomicFilterNode lowerAtom = new BOAtomicFilterNode(ppc.SelectedProperty, opb, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.LowerNullValue));
-                        node = lowerAtom;
+                        node = new BOAtomicFilterNode(ppc.SelectedProperty, opb, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.LowerNullValue));
                     }
                     else if (c.UpperNullValue != null)
                     {
-                        BOAtomicFilterNode upperAtom = new BOAtomicFilterNode(ppc.SelectedProperty, ope, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.UpperNullValue));
-                        node = upperAtom;
+                        node = new BOAtomicFilterNode(ppc.SelectedProperty, ope, BOBaseTypeInfo.Cast(ppc.SelectedProperty.TypeDef.BaseType, c.UpperNullValue));
                     }
                 }
                 else if (op == AtomicOperatorEnum.IsContainedIn)

@@ -60,13 +60,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
       public Bitmap FullGraphImage
       {
           get {
-              Bitmap returnedImage;
-
               // Renders the whole document bounds at scale 1, not the current viewport or zoom, so
               // the image size follows the diagram's extent.
-              returnedImage = goView1.GetBitmapFromCollection(goView1.Document, goView1.Document.Bounds, 1f, true);
-
-              return returnedImage;
+              return goView1.GetBitmapFromCollection(goView1.Document, goView1.Document.Bounds, 1f, true);
           }
       }
 
@@ -202,8 +198,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                   maxY = Math.Max(maxY, nodeF.Location.Y + nodeF.Height);
 
               }
-              RectangleF bounds = new RectangleF(minX, minY, (maxX - minX), (maxY - minY));
-              return bounds;
+              return new RectangleF(minX, minY, (maxX - minX), (maxY - minY));
           }
       }
 

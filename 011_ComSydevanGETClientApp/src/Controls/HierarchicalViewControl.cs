@@ -54,13 +54,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         public Bitmap FullGraphImage
         {
             get {
-                Bitmap returnedImage;
-
                 // Renders the full document bounds at scale 1, independent of the current scroll
                 // and zoom.
-                returnedImage = this.View.GetBitmapFromCollection(this.View.Document, this.View.Document.Bounds, 1f, true);
-
-                return returnedImage;
+                return this.View.GetBitmapFromCollection(this.View.Document, this.View.Document.Bounds, 1f, true);
             }
         }
       

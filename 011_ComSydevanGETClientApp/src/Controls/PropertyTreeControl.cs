@@ -256,8 +256,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			il.Images.Add(GeneralResources.check_partial);
 			this.treeCategories.StateImageList = il;
 
-			ImageList tl = TypeIconsList;
-			this.treeCategories.ImageList = tl;
+			this.treeCategories.ImageList = TypeIconsList;
 			// Image index 1 is the default icon for any node whose key is not found in the list.
 			this.treeCategories.ImageIndex = 1;
 			this.treeCategories.SelectedImageIndex = 1;

@@ -572,8 +572,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         private decimal RecomputeValue(int xOffset)
         {
             decimal percent = (xOffset - InsideRectangle.X) / (decimal)InsideRectangle.Width;
-            decimal val = min + (max - min) * percent;            
-            return val;
+            return min + (max - min) * percent;
         }
 
         /// <summary>
@@ -649,12 +648,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             Point cen = ComputeCursorCenter(slider);
             int hgt = InsideRectangle.Height + 2;
 
-            Rectangle rect = new Rectangle(1 + cen.X - ThumbWidth / 2,
+            return new Rectangle(1 + cen.X - ThumbWidth / 2,
                                     cen.Y - hgt/2,
                                     ThumbWidth,
                                     hgt);
-
-            return rect;
         }
 
         private Point ComputeCursorCenter(Slider slider)

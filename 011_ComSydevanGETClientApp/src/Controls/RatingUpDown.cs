@@ -85,8 +85,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 			{
 				// Example: 0.63 gives 12.6, rounded to banker's rounding 13; inputs past 0 to 1
 				// leave 0 to 20 and NumericUpDown rejects them.
-				decimal tval = Math.Round((decimal)(value*20));
-				Value = tval;
+				Value = Math.Round((decimal)(value*20));
 			}
 		}
 

@@ -134,9 +134,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
 
       if (locateOperator != null)
       {
-        System.Windows.Forms.Control o = locateOperator(fnode.Property);
-        
-        System.Windows.Forms.ComboBox op = o as System.Windows.Forms.ComboBox;
+        System.Windows.Forms.ComboBox op = locateOperator(fnode.Property) as System.Windows.Forms.ComboBox;
 
         if (op != null)
         {

@@ -503,8 +503,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             int num = 0;
             // The panel is 20 pixels per reference, up to 120, e.g. 4 references give 80 and 10
             // give 120.
-            int panelHeight = Math.Min(120, 20 * nodes.Count);
-            flPnlReferences.Height = panelHeight;
+            flPnlReferences.Height = Math.Min(120, 20 * nodes.Count);
             foreach (XmlNode node in nodes)
             {
                 string str1 = node.Attributes[v2 ? "t" : "type"].Value.ToLower();
@@ -696,8 +695,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
         private void lnklbl_PathLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             var taskSelectedEventArgs = new TaskSelectedEventArgs(Com.Sydevan.GET.ClientApp.FrameworkWindow.Tasks.ShortestPathGraph, new BOList(item));
-            string tag = (sender as Control).Tag as string;
-            taskSelectedEventArgs.TaskParameters = tag;
+            taskSelectedEventArgs.TaskParameters = (sender as Control).Tag as string;
             taskSelectedEventArgs.CloseSender = true;
             RaiseCustomTaskSelected(taskSelectedEventArgs);
         }
@@ -1118,9 +1116,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             // into child elements. Attributes are translated in both cases.
             if (node.HasChildNodes && node.FirstChild.NodeType == XmlNodeType.Text)
             {
-                string innerText = node.InnerText;
-                string str = WndAlertDetails.TranslateString(innerText);
-                node.InnerText = str;
+                node.InnerText = WndAlertDetails.TranslateString(node.InnerText);
             }
             else
             {
@@ -1135,9 +1131,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 return;
             foreach (XmlAttribute attribute in node.Attributes)
             {
-                string inputText = attribute.Value;
-                string str = WndAlertDetails.TranslateString(inputText);
-                attribute.Value = str;
+                attribute.Value = WndAlertDetails.TranslateString(attribute.Value);
             }
         }
 

@@ -171,9 +171,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
             TreeNode root = treeFilter.Nodes[0];
             BOFilterNode node = root.Tag as BOFilterNode;
 
-            BOFilter filter = new BOFilter(Definition, node);
-
-            return filter;
+            return new BOFilter(Definition, node);
         }
 
         /// <summary>
