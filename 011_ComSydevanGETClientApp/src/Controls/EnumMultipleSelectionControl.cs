@@ -177,8 +177,8 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                     _def		= def;
                     // Bit 0x01 selects the short list and bit 0x02 the tree view. Example: a value
                     // of 3 sets both.
-                    _shortlist	= ((byte)functions & 0x01) > 0;
-                    _asTree		= ((byte)functions & 0x02) > 0;
+                    _shortlist	= ((byte)functions & (byte)EnumMultipleSelectionControlFunctions.ShortList) > 0;
+                    _asTree		= ((byte)functions & (byte)EnumMultipleSelectionControlFunctions.AsTree) > 0;
                     stripShortList.Checked	= _shortlist;
                     stripFullList.Checked	= !_shortlist;
                 }
