@@ -162,9 +162,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             name = "field" + pdef.Name;
             // Field controls are named "field" plus the property name when built, so the search
             // recurses into child containers; null means the property has no prompt on this panel.
-            if (Controls.Find(name, true) is Control[] tmp && tmp.Length > 0)
+            if (Controls.Find(name, true) is Control[] found && found.Length > 0)
             {
-                return tmp[0];
+                return found[0];
             }
             return null;
         }
@@ -184,9 +184,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // Both kinds of operator control, the dynamic combo box and the fixed label, are named
             // "operator_" plus the property name, so the caller must check which kind it got.
             string _name = "operator_" + pdef.Name;
-            if (Controls.Find(_name, true) is Control[] tmp2 && tmp2.Length > 0)
+            if (Controls.Find(_name, true) is Control[] found && found.Length > 0)
             {
-                return tmp2[0];
+                return found[0];
             }
             return null;
         }
@@ -341,7 +341,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // locates field lines to be changed
             int row;
             bool shallView;
-            UIFormFilterElement tmp;
+            UIFormFilterElement element;
             // Only the value prompts sit in column 2, or 5 in the right half of a split table; the
             // label and operator in the two columns before it on the same row follow the prompt's
             // visibility.
@@ -351,10 +351,10 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 if (column == 2 || column == 5)
                 {
                     row = GetRow(ctrl);
-                    tmp = (UIFormFilterElement)ctrl.Tag;
+                    element = (UIFormFilterElement)ctrl.Tag;
                     // In advanced mode every row is shown; in standard mode rows whose element is
                     // marked advanced are hidden.
-                    shallView = (IsAdvanced ? true : tmp.IsAdvanced ? false : true);
+                    shallView = (IsAdvanced ? true : element.IsAdvanced ? false : true);
                     ctrl.Visible = shallView;
                     GetControlFromPosition(column - 2, row).Visible = shallView;
                     GetControlFromPosition(column - 1, row).Visible = shallView;
@@ -386,15 +386,15 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         private void OnValueChanged(object sender, EventArgs e)
         {
             Control ctrl = (Control)sender;
-            UIFormFilterElement tmp = (UIFormFilterElement)ctrl.Tag;
-            if (tmp == null)
+            UIFormFilterElement element = (UIFormFilterElement)ctrl.Tag;
+            if (element == null)
             {
                 throw new UserInterfaceException(Resources._uex_ELMTISNULL);
             }
 
             // The prompt's value is copied into its filter element on every change, so the element
             // always holds the current input.
-            UIControlFactory.MapValue(ctrl, tmp);
+            UIControlFactory.MapValue(ctrl, element);
         }
         #endregion
 
@@ -417,11 +417,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             Font bold = new Font(Font, FontStyle.Bold);
 
             RadioButton firstRB = null;
-            foreach (UIFormFilterGroup _tmp in _filter)
+            foreach (UIFormFilterGroup filterGroup in _filter)
             {
                 // A header row is counted per group only when there is more than one group; two
                 // groups of 3 and 4 elements give 2 + 3 + 4 = 9 rows.
-                _nrows += (_filter.Count > 1 ? 1 : 0) + _tmp.Count;
+                _nrows += (_filter.Count > 1 ? 1 : 0) + filterGroup.Count;
             }
             RowCount = _nrows;
             // Tables under 14 rows are never split.
@@ -509,23 +509,23 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                         // property definition.
                         case "OpIdSelector":
                             // we verify if the control was already created
-                            Control[] tmp;
-                            OpIdSelector tmpOpIdSelector;
-                            tmp = Controls.Find("OpIdSelector", false);
-                            if (tmp.Length > 0)
+                            Control[] found;
+                            OpIdSelector opIdSelector;
+                            found = Controls.Find("OpIdSelector", false);
+                            if (found.Length > 0)
                             {
-                                tmpOpIdSelector = tmp[0] as OpIdSelector;
-                                tmpOpIdSelector.BOPropertiesDef.Add(elmt.PropertyDef);
-                                (tmpOpIdSelector.Tag as List<UIFormFilterElement>).Add(elmt);
+                                opIdSelector = found[0] as OpIdSelector;
+                                opIdSelector.BOPropertiesDef.Add(elmt.PropertyDef);
+                                (opIdSelector.Tag as List<UIFormFilterElement>).Add(elmt);
                             }
                             else
                             {
                                 // we create the OpIdSelector
-                                tmpOpIdSelector = new OpIdSelector(false);
-                                tmpOpIdSelector.Tag = new List<UIFormFilterElement>(new UIFormFilterElement[] { elmt });
-                                tmpOpIdSelector.BOPropertiesDef.Add(elmt.PropertyDef);
-                                tmpOpIdSelector.SelectionChanged += OnOpIdSelector_SelectionChanged;
-                                _ctrl = tmpOpIdSelector;
+                                opIdSelector = new OpIdSelector(false);
+                                opIdSelector.Tag = new List<UIFormFilterElement>(new UIFormFilterElement[] { elmt });
+                                opIdSelector.BOPropertiesDef.Add(elmt.PropertyDef);
+                                opIdSelector.SelectionChanged += OnOpIdSelector_SelectionChanged;
+                                _ctrl = opIdSelector;
                                 _ctrl.Name = "OpIdSelector";
                                 // It starts enabled only when there is a single group; otherwise
                                 // it follows the selection of a group holding one of its elements.
@@ -719,13 +719,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         private void OnOpIdSelector_SelectionChanged(object sender, EventArgs e)
         {
 
-            OpIdSelector _CB = sender as OpIdSelector;
+            OpIdSelector selector = sender as OpIdSelector;
             // for each filter element in that control
-            foreach (UIFormFilterElement elmt in _CB.Tag as List<UIFormFilterElement>)
+            foreach (UIFormFilterElement elmt in selector.Tag as List<UIFormFilterElement>)
             {
                 // The element's values are replaced by the selection for its own property; a null
                 // selection leaves them empty.
-                object[] newValues = _CB.SelectedValues(elmt.PropertyDef);
+                object[] newValues = selector.SelectedValues(elmt.PropertyDef);
                 elmt.Values.Clear();
                 if (newValues != null)
                 {

@@ -194,14 +194,14 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         {
             RadDropDownList dd = sender as RadDropDownList;
             if (dd == null) return;
-            Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter lla = (Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter)dd.SelectedItem.Value;
+            Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter preset = (Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter)dd.SelectedItem.Value;
 
             // The form is cleared even when the chosen item has no preset, so picking an empty
             // entry acts as a reset.
             ClearForm();
-            if (lla != null)
+            if (preset != null)
             {
-                var lBOF = Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter.FromUserFilter(lla);
+                var lBOF = Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters.UserFilter.FromUserFilter(preset);
                 if (lBOF != null)
                 {
                     this.dynamicForm.ApplyUserPreset(lBOF);

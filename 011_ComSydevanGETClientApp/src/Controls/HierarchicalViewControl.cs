@@ -264,16 +264,16 @@ namespace Com.Sydevan.GET.ClientApp.Controls
             // The zoom is only changed for more than one selected node. For a single node the view
             // just scrolls to it at the current scale.
             if (selectionCount > 1) {
-                float fromPage = this.View.Width / (maxX - minX);
-                float tomPage = this.View.Height / (maxY - minY);
+                float widthRatio = this.View.Width / (maxX - minX);
+                float heightRatio = this.View.Height / (maxY - minY);
                 // With a zero-sized view and a zero span the ratio is 0/0 = NaN, so the other
                 // axis' ratio is used in its place.
-                if (float.IsNaN(fromPage))
-                    fromPage = tomPage;
-                if (float.IsNaN(tomPage))
-                    tomPage = fromPage;
+                if (float.IsNaN(widthRatio))
+                    widthRatio = heightRatio;
+                if (float.IsNaN(heightRatio))
+                    heightRatio = widthRatio;
 
-                this.View.DocScale = Math.Min(fromPage, tomPage) * 0.95f;
+                this.View.DocScale = Math.Min(widthRatio, heightRatio) * 0.95f;
             }
 
             this.View.DocPosition = new PointF(minX * 0.95f, minY * 0.95f);

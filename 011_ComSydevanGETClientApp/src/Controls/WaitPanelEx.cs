@@ -15,7 +15,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
   {
     // Background WaitPanel
     private bool vertical = false;
-    private Timer t;
+    private Timer timer;
     private Color col1 = Color.LightGreen;
     private Color col2 = Color.White;
     /// <summary>
@@ -104,7 +104,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
       set
       {
         // A running timer is restarted so the new interval takes effect immediately.
-        if (t == null)
+        if (timer == null)
           delay = value;
         else
         {
@@ -128,7 +128,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         // Rejects 0.5 and above, although the description allows 0.5; a step of 0.05 gives 10
         // ticks from the middle to an edge.
         if (value <= 0.0f || value >= 0.5f) throw new ArgumentException();
-        if (t == null)
+        if (timer == null)
           delta = value;
         else
         {
@@ -162,13 +162,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
     /// </summary>
     public void StartEffect()
     {
-      if (t == null)
+      if (timer == null)
       {
-        t = new Timer();
-        t.Tick += new EventHandler(OnTimerElapsed);
+        timer = new Timer();
+        timer.Tick += new EventHandler(OnTimerElapsed);
         // A non-positive delay falls back to 100 ms, since a timer interval must be positive.
-        t.Interval = delay > 0 ? delay : 100;
-        t.Start();
+        timer.Interval = delay > 0 ? delay : 100;
+        timer.Start();
       }
     }
 
@@ -177,13 +177,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
     /// </summary>
     public void StopEffect()
     {
-      if (t != null)
+      if (timer != null)
       {
-        t.Stop();
+        timer.Stop();
         // The timer is disposed and nulled, so IsStarted becomes false and painting falls back to
         // a solid fill.
-        t.Dispose();
-        t = null;
+        timer.Dispose();
+        timer = null;
       }
       this.Invalidate();
     }
@@ -199,9 +199,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
         // Hiding pauses the timer without disposing it, so IsStarted stays true and showing again
         // resumes it.
         if (!value)
-          if (t != null) t.Stop();
+          if (timer != null) timer.Stop();
         if (value)
-          if (t != null) t.Start();
+          if (timer != null) timer.Start();
         base.Visible = value; 
       }
     }
@@ -215,9 +215,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls
       set 
       {
         if (value)
-          if (t != null) t.Start();
+          if (timer != null) timer.Start();
         if (!value)
-          if (t != null) t.Stop();
+          if (timer != null) timer.Stop();
 
         base.Enabled = value; 
       }
@@ -231,7 +231,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
     {
       get
       {
-        return (t != null);
+        return (timer != null);
       }
     }
 
@@ -269,7 +269,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls
       Rectangle r = ClientRectangle;
       if (Enabled)
       {
-        if (t != null)
+        if (timer != null)
         {
           // Equal start and end colors are overridden by the three-stop blend so col2 peaks at
           // evol.
