@@ -117,9 +117,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             {
                 // Minimal HTML shell with the stylesheet for the description fragment; the
                 // fragment is inserted between this head and the closing tags below.
-                string text1 = "<!DOCTYPE htrml>\n<html>\n<head>\n<title></title>\n<style>\n\tdiv.alert_general_description {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: #F0F0F0; padding: 3px;\n\t}\n\tdiv.alert_value_description {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: White; padding: 3px;\n\t}\n\tdiv.additional_details {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: White; padding: 3px;\n\t}\n\tdiv.additional_details div.detail_title {\n\t\tfont-family: sans-serif; font-size: 10pt; font-weight: bold; color: Black; background-color: White; padding: 3px; border-bottom: 1px solid Black; padding-bottom: 5px; margin-bottom: 5px;\n\t}\n\tdiv.ratioDev {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: #F0F0FF; padding: 3px; margin-top: 10px;\n\t}\n\ttable.scoring_table {\n\t\tfont-family: sans-serif; font-size: 9pt; background-color: #E0E4FF; border: 1px solid Black;\n\t}\n\ttable.scoring_table th {\n\t\tbackground-color: #E0E4FF\n\t}\n\ttable.scoring_table td {\n\t\ttext-align: left; vertical-align: top;\n\t}\n</style>\n</head>\n<body>\n";
-                string text2 = "</body>\n</html>";
-                webBrowser1.DocumentText = text1 + alertDescription + text2;
+                string htmlHead = "<!DOCTYPE htrml>\n<html>\n<head>\n<title></title>\n<style>\n\tdiv.alert_general_description {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: #F0F0F0; padding: 3px;\n\t}\n\tdiv.alert_value_description {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: White; padding: 3px;\n\t}\n\tdiv.additional_details {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: White; padding: 3px;\n\t}\n\tdiv.additional_details div.detail_title {\n\t\tfont-family: sans-serif; font-size: 10pt; font-weight: bold; color: Black; background-color: White; padding: 3px; border-bottom: 1px solid Black; padding-bottom: 5px; margin-bottom: 5px;\n\t}\n\tdiv.ratioDev {\n\t\tfont-family: sans-serif; font-size: 9pt; color: Black; background-color: #F0F0FF; padding: 3px; margin-top: 10px;\n\t}\n\ttable.scoring_table {\n\t\tfont-family: sans-serif; font-size: 9pt; background-color: #E0E4FF; border: 1px solid Black;\n\t}\n\ttable.scoring_table th {\n\t\tbackground-color: #E0E4FF\n\t}\n\ttable.scoring_table td {\n\t\ttext-align: left; vertical-align: top;\n\t}\n</style>\n</head>\n<body>\n";
+                string htmlTail = "</body>\n</html>";
+                webBrowser1.DocumentText = htmlHead + alertDescription + htmlTail;
                 lblAlertDesc.Visible = false;
             }
             else
@@ -209,7 +209,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 // loading.
                 xmlDocument.XmlResolver = null;
                 xmlDocument.LoadXml(xmlContent);
-                string attribute1 = xmlDocument.DocumentElement.GetAttribute("version");
+                string formatVersion = xmlDocument.DocumentElement.GetAttribute("version");
                 string versionOfOrbisUsed = xmlDocument.DocumentElement.GetAttribute("orbisversion");
                 // "ov" is the short name used in place of "orbisversion".
                 if (string.IsNullOrEmpty(versionOfOrbisUsed))
@@ -226,7 +226,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 bool v2;
                 // Version 2.0 uses short names: V for Value, mf for multipleFlag, n/t for
                 // name/type, Refs for References.
-                if (string.IsNullOrEmpty(attribute1) || attribute1 == "1.0")
+                if (string.IsNullOrEmpty(formatVersion) || formatVersion == "1.0")
                 {
                     // Single values have no multiple flag or flag 0; flag 1 values go to the table
                     // view.
@@ -238,23 +238,23 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 }
                 else
                 {
-                    if (attribute1 != "2.0")
-                        throw new XmlException(string.Format("Alert details version unsupported: {0}", attribute1));
+                    if (formatVersion != "2.0")
+                        throw new XmlException(string.Format("Alert details version unsupported: {0}", formatVersion));
                     valuesPath = "/Data/Values/V[not(@mf) or @mf=0]";
                     multipleValuesPath = "/Data/Values/V[@mf=1]";
                     referencesPath = "/Data/Refs/Ref";
                     formulaPath = "/Data/Formula";
                     v2 = true;
                 }
-                XmlNodeList xmlNodeList1 = xmlDocument.SelectNodes(valuesPath);
-                XmlNodeList xmlNodeList2 = xmlDocument.SelectNodes(multipleValuesPath);
+                XmlNodeList valueNodes = xmlDocument.SelectNodes(valuesPath);
+                XmlNodeList multipleValueNodes = xmlDocument.SelectNodes(multipleValuesPath);
                 XmlNodeList references = xmlDocument.SelectNodes(referencesPath);
-                if (xmlNodeList1.Count > 0)
-                    ProcessValues(xmlNodeList1, v2, references);
+                if (valueNodes.Count > 0)
+                    ProcessValues(valueNodes, v2, references);
                 else
                     lstVwAlertValues.Visible = false;
-                if (xmlNodeList2.Count > 0)
-                    ProcessTableValues(xmlNodeList2, v2, references);
+                if (multipleValueNodes.Count > 0)
+                    ProcessTableValues(multipleValueNodes, v2, references);
                 else
                     lvTableValues.Visible = false;
                 if (references.Count > 0)
@@ -314,19 +314,19 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 .Where(p => p.Key.ToString() == AlertDetails.AlertPropertyDef.Name)
                 .Select(p => p.Value)
                 .First();
-            double result1;
+            double parsedValue;
             // A value that does not parse as a double leaves the label unpainted.
-            if (!double.TryParse(alertValue.ToString(), out result1))
+            if (!double.TryParse(alertValue.ToString(), out parsedValue))
                 return;
-            double? value1;
+            double? normalizedValue;
             // NaN gives a null value, which is drawn in the null colour.
-            if (double.IsNaN(result1))
-                value1 = new double?();
+            if (double.IsNaN(parsedValue))
+                normalizedValue = new double?();
             else
-                value1 = new double?(AlertDetails.AlertPropertyDef.TypeDef.NormalizeValue(result1));
+                normalizedValue = new double?(AlertDetails.AlertPropertyDef.TypeDef.NormalizeValue(parsedValue));
             string originalStringValue = labelTotal.Tag != null ? labelTotal.Tag.ToString() : _T("m_calculatedScore") + ": " + alertValue;
             this.PaintAlertIndicator(e, 11, new ColorGradient(Color.Green, Color.Yellow, Color.Red), 
-                Color.Silver, value1, originalStringValue, AlertDetails.AlertPropertyDef.TypeDef.ReverseGradient);
+                Color.Silver, normalizedValue, originalStringValue, AlertDetails.AlertPropertyDef.TypeDef.ReverseGradient);
         }
 
         /// <summary>
@@ -389,12 +389,12 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             lvTableValues.Columns.Add(index);
 
             var dictionary = new Dictionary<string, string[]>();
-            bool flag = false;
+            bool cutOff = false;
             foreach (XmlNode node in nodes)
             {
                 // In version 2.0, co="1" on any node shows the cut-off notice.
                 if (v2 && node.Attributes["co"] != null && node.Attributes["co"].Value == "1")
-                    flag = true;
+                    cutOff = true;
                 var columnHeader = new ColumnHeader();
                 string columnNameForNode = node.Attributes[v2 ? "n" : "name"].Value;
                 columnHeader.Text = columnNameForNode.StartsWith("m_")
@@ -412,22 +412,22 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 // Looked up again by name so Index is the real position; duplicate node names
                 // would resolve to the first column of that name.
                 columnHeader = lvTableValues.Columns[columnNameForNode];
-                string[] strArray1 = node.InnerText.Split(new char[1] { ';' });
-                for (int index2 = 0; index2 < strArray1.Length; ++index2)
+                string[] entries = node.InnerText.Split(new char[1] { ';' });
+                for (int entryIndex = 0; entryIndex < entries.Length; ++entryIndex)
                 {
-                    string key = string.Format("item_{0}", index2);
+                    string key = string.Format("item_{0}", entryIndex);
                     if (!dictionary.ContainsKey(key))
                     {
                         // One slot for the index column plus one per node; nodes with fewer
                         // entries leave null cells in that row.
-                        var strArray2 = new string[nodes.Count + 1];
-                        strArray2[0] = index2.ToString();
-                        dictionary.Add(key, strArray2);
+                        var cells = new string[nodes.Count + 1];
+                        cells[0] = entryIndex.ToString();
+                        dictionary.Add(key, cells);
                     }
-                    dictionary[key][columnHeader.Index] = AlertDetailsTools.GetSingleFormattedValue(strArray1[index2], typeForNode);
+                    dictionary[key][columnHeader.Index] = AlertDetailsTools.GetSingleFormattedValue(entries[entryIndex], typeForNode);
                 }
             }
-            if (flag)
+            if (cutOff)
                 lblCutOff.Visible = true;
             foreach (string key in dictionary.Keys)
             {
@@ -506,24 +506,24 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             flPnlReferences.Height = Math.Min(120, 20 * nodes.Count);
             foreach (XmlNode node in nodes)
             {
-                string str1 = node.Attributes[v2 ? "t" : "type"].Value.ToLower();
+                string refType = node.Attributes[v2 ? "t" : "type"].Value.ToLower();
                 // Default title is the translated "m_ref_<type>" key; a non-empty title attribute
                 // overrides it.
-                string str2 = _T("m_ref_{0}", str1);
+                string title = _T("m_ref_{0}", refType);
                 string s = node.InnerText;
                 if (node.Attributes[v2 ? "tl" : "title"] != null && !string.IsNullOrEmpty(node.Attributes[v2 ? "tl" : "title"].Value))
                 {
-                    str2 = node.Attributes[v2 ? "tl" : "title"].Value;
-                    if (str2.StartsWith("m_"))
-                        str2 = AlertDetailsTools.TokenizeTranslate(str2);
+                    title = node.Attributes[v2 ? "tl" : "title"].Value;
+                    if (title.StartsWith("m_"))
+                        title = AlertDetailsTools.TokenizeTranslate(title);
                 }
-                if (!string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(s))
+                if (!string.IsNullOrEmpty(refType) && !string.IsNullOrEmpty(s))
                 {
-                    switch (str1.ToLowerInvariant())
+                    switch (refType.ToLowerInvariant())
                     {
                         case "woco":
                             string str3 = s;
-                            LinkLabel linkLabel1 = CreateLinkLabel(str1, string.Format("{0} #{1}", str2, str3), str3);
+                            LinkLabel linkLabel1 = CreateLinkLabel(refType, string.Format("{0} #{1}", title, str3), str3);
                             linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(OnWorldComplianceLinkClicked);
                             // int.Parse throws on a non-numeric article id, ending the loop for
                             // the remaining references.
@@ -532,7 +532,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                             num += 20;
                             continue;
                         case "get":
-                            LinkLabel linkLabel2 = this.CreateLinkLabel(str1, str2, s);
+                            LinkLabel linkLabel2 = this.CreateLinkLabel(refType, title, s);
                             // Analysis links need the same data version as the XML, otherwise they
                             // stay disabled.
                             linkLabel2.Enabled = sameOrbisVersion;
@@ -547,21 +547,21 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                                         linkLabel2.Text = this._T(string.Format("m_relation_{0}_p", relationDef.Name));
                                     // urls maps each label to "type:value"; lnklbl_LinkClicked
                                     // uses the "get:" prefix to route it.
-                                    urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
+                                    urls.Add(linkLabel2, string.Format("{0}:{1}", refType, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(lnklbl_LinkClicked);
                                 }
                                 else if (elmt.Task == WndAlertDetails.SupportedTask.BusinessCard)
                                 {
-                                    str2 = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_Details");
-                                    linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(str2);
-                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
+                                    title = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_Details");
+                                    linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(title);
+                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", refType, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_LinkClicked);
                                 }
                                 else if (elmt.Task == WndAlertDetails.SupportedTask.DirectList)
                                 {
-                                    str2 = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_List");
-                                    linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(str2);
-                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", str1, s));
+                                    title = node.Attributes[v2 ? "tl" : "title"] != null ? node.Attributes[v2 ? "tl" : "title"].Value : this._T("m_List");
+                                    linkLabel2.Text = AlertDetailsTools.TokenizeTranslate(title);
+                                    this.urls.Add(linkLabel2, string.Format("{0}:{1}", refType, s));
                                     linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_LinkClicked);
                                 }
                                 else
@@ -578,23 +578,23 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                         case "http":
                         case "url":
                             string url = this.FixEncoding(s);
-                            string str4 = str2;
+                            string str4 = title;
                             char[] chArray1 = new char[1] { ';' };
                             StringSplitOptions splitOptions1 = StringSplitOptions.RemoveEmptyEntries;
                             // Empty entries are dropped on both sides and links pair with titles
                             // by position; extra entries on the longer side are ignored.
-                            string[] strArray1 = url.Split(chArray1, splitOptions1);
+                            string[] links = url.Split(chArray1, splitOptions1);
                             char[] chArray2 = new char[1] { ';' };
                             StringSplitOptions splitOptions2 = StringSplitOptions.RemoveEmptyEntries;
-                            string[] strArray2 = str4.Split(chArray2, splitOptions2);
-                            if (strArray1.Length != strArray2.Length)
+                            string[] titles = str4.Split(chArray2, splitOptions2);
+                            if (links.Length != titles.Length)
                                 TraceLog.Append(Severity.Warning, "Link elements count does'nt match titles count for reference fragment {0}",
                   new object[1]{ node.OuterXml });
-                            int count = Math.Min(strArray1.Length, strArray2.Length);
+                            int count = Math.Min(links.Length, titles.Length);
                             for (int index = 0; index < count; ++index)
                             {
-                                string str5 = strArray1[index];
-                                LinkLabel linkLabel4 = this.CreateLinkLabel(str1, AlertDetailsTools.TokenizeTranslate(strArray2[index]), str5);
+                                string str5 = links[index];
+                                LinkLabel linkLabel4 = this.CreateLinkLabel(refType, AlertDetailsTools.TokenizeTranslate(titles[index]), str5);
                                 // Both "http" and "url" are stored with the "http:" prefix, the
                                 // only non-get prefix the click handler opens.
                                 this.urls.Add(linkLabel4, string.Format("{0}:{1}", "http", str5));
@@ -604,14 +604,14 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                             }
                             continue;
                         case "path":
-                            LinkLabel linkLabel3 = this.CreateLinkLabel(str1, str2, s);
+                            LinkLabel linkLabel3 = this.CreateLinkLabel(refType, title, s);
                             linkLabel3.Enabled = sameOrbisVersion;
                             linkLabel3.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnklbl_PathLinkClicked);
                             this.flPnlReferences.Controls.Add(linkLabel3);
                             num += 20;
                             continue;
                         default:
-                            TraceLog.Append(Severity.Error, "Illegal type {0} found in XML field {1}", str1, this.tag.PropertyDef.Name);
+                            TraceLog.Append(Severity.Error, "Illegal type {0} found in XML field {1}", refType, this.tag.PropertyDef.Name);
                             continue;
                     }
                 }
@@ -1587,11 +1587,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
                 }
                 int num1 = taskExpr.IndexOf("(") + 1;
                 int num2 = taskExpr.IndexOf(")");
-                string str1 = taskExpr.Substring(0, num1 - 1);
+                string taskName = taskExpr.Substring(0, num1 - 1);
                 var supportedTask = WndAlertDetails.SupportedTask.None;
                 try
                 {
-                    supportedTask = (WndAlertDetails.SupportedTask)Enum.Parse(typeof(WndAlertDetails.SupportedTask), str1);
+                    supportedTask = (WndAlertDetails.SupportedTask)Enum.Parse(typeof(WndAlertDetails.SupportedTask), taskName);
                 }
                 catch (ArgumentException)
                 {
