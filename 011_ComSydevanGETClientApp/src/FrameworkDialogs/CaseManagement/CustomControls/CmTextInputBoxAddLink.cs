@@ -224,12 +224,6 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
             if (IsInputDescriptionFilled)
             {
                 txtInputErrorProvider.SetError(txtDescription, string.Empty);
-
-                // When the link box is hidden, a valid description alone is enough to enable OK.
-                if (!txtRichInput.Visible)
-                {
-                    btnOk.Enabled = true;
-                }
             }
             else
             {
@@ -240,14 +234,13 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs.CaseManagement.CustomContro
 
         private void txtRichInput_TextChanged(object sender, EventArgs e)
         {
+            // OK follows link validity here, together with the description check.
             btnOk.Enabled = IsInputRichTextCorrectlyFilled && IsInputDescriptionFilled;
             RefreshCharLeftDescription(false, txtRichInput.Name);
 
-            // OK follows link validity here, together with the description check.
             if (IsInputRichTextCorrectlyFilled)
             {
                 txtRichInputErrorProvider.SetError(txtRichInput, string.Empty);
-                btnOk.Enabled = IsInputDescriptionFilled;
             }
             else
             {
