@@ -70,17 +70,14 @@ namespace GoVisualLib.Classes
             }
             var _vertexRef = new Dictionary<int, GoNodeF>();
             // Nodes are matched by the entity hash code, so two entities with equal hash codes
-            // make Add throw.
+            // make Add throw. Old links are collected in the same pass and removed after it, then
+            // every edge of g2 is added again.
+            _toDelete.Clear();
             foreach(GoObject o in goV.Document)
             {
                 if (o is GoNodeF)
                 { _vertexRef.Add(((GoNodeF)o).m.GetHashCode(), (GoNodeF)o); }
-            }
-            // Old links are removed, then every edge of g2 is added again.
-            _toDelete.Clear();
-            foreach (GoObject o in goV.Document)
-            {
-                if (o is GoEdgeF)
+                else if (o is GoEdgeF)
                 { _toDelete.Add(o); }
             }
             foreach (GoObject o in _toDelete)
