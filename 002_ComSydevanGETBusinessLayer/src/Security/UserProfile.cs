@@ -525,6 +525,18 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                 dataRights.ReadXml(reader);
             }
 
+            // Administration function rights follow, in the order WriteXml writes them.
+            if ((type & UserProfileTypeEnum.CUSTOMERADMIN) != 0)
+            {
+                custAdminRights = new FunctionRights<CAFunctionsEnum>();
+                custAdminRights.ReadXml(reader);
+            }
+            if ((type & UserProfileTypeEnum.SYSTEMADMIN) != 0)
+            {
+                sysAdminRights = new FunctionRights<SAFunctionsEnum>();
+                sysAdminRights.ReadXml(reader);
+            }
+
             reader.ReadEndElement();
         }
 
@@ -576,12 +588,17 @@ namespace Com.Sydevan.GET.BusinessLayer.Security
                 writer.WriteEndElement();
             }
 
-            // For end users, both function and data rights must be non-null at this point.
+            // The rights of each type the profile has must be non-null at this point: function and
+            // data rights for end users, and the administration rights of each administrator type.
             if ((type & UserProfileTypeEnum.ENDUSER) != 0)
             {
                 functionRights.WriteXml(writer);
                 dataRights.WriteXml(writer);
             }
+            if ((type & UserProfileTypeEnum.CUSTOMERADMIN) != 0)
+                custAdminRights.WriteXml(writer);
+            if ((type & UserProfileTypeEnum.SYSTEMADMIN) != 0)
+                sysAdminRights.WriteXml(writer);
 
             // Write XML end tag
             writer.WriteEndElement();
