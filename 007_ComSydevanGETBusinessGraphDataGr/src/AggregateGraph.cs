@@ -47,7 +47,7 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
         /// </summary>
         private void selectCandidates()
         {
-            int upperBound;
+            long upperBound;
 
             CandidateNodes.Clear();
             if (AggregateAround)                        // focus mode: aggregation around
@@ -81,10 +81,9 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
                 }
                 else
                 {
-                    // With the default Scope of int.MaxValue this sum overflows to a negative
-                    // number and no level is below it, so the default setup selects no candidates
-                    // on this path.
-                    upperBound = CurrentLevel + Scope;
+                    // Summed as a long, so the default Scope of int.MaxValue takes every level
+                    // above the current one.
+                    upperBound = (long)CurrentLevel + Scope;
                     if (LeavesOnly)
                     {
                         foreach (LVertex v in Graph.Vertices)
@@ -109,10 +108,10 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
                             }
                         }
                     }
-                    // Throws when no node qualified, because index zero is read without a count
-                    // check.
+                    // When no node qualified the level stays, and nothing is aggregated.
                     CandidateNodes.Sort(new CompareVerticesByLevel());
-                    CurrentLevel = CandidateNodes[0].Data.level;
+                    if (CandidateNodes.Count > 0)
+                        CurrentLevel = CandidateNodes[0].Data.level;
                 }
             }
         }
@@ -147,44 +146,37 @@ namespace Com.Sydevan.GET.Business.Graph.DataGraphAlgorithm
         private bool collapse()
         {
             int cur = CurrentGraphSize;
-            bool ok;
             LEdge collapseEdge;
 
-            // Repeats passes because folding a leaf can leave its parent with no visible children,
-            // making the parent collapsible in the next pass.
-            do
+            // One pass: a parent left with no visible children by this pass folds in the next
+            // one, which aggregate runs while the size floor and the iteration cap allow it.
+            foreach (LVertex v in CandidateNodes)
             {
-                ok = false;
-                foreach (LVertex v in CandidateNodes)
+                if (!v.aggregated && !v.frozen && noVisibleChildren(v))
                 {
-                    if (!v.aggregated && !v.frozen && noVisibleChildren(v))
+                    collapseEdge = null;
+                    foreach (LEdge e in v.IncidentEdges)
                     {
-                        collapseEdge = null;
-                        foreach (LEdge e in v.IncidentEdges)
+                        // Only incoming edges are considered; a node with no parent edge is
+                        // never collapsed.
+                        if (e.ToVertex == v)
                         {
-                            // Only incoming edges are considered; a node with no parent edge is
-                            // never collapsed.
-                            if (e.ToVertex == v)
-                            {
-                                // On equal weights the first incoming edge found is kept.
-                                if (collapseEdge == null)
-                                    collapseEdge = e;
-                                else if (e.dataLinkWeight > collapseEdge.dataLinkWeight)
-                                    collapseEdge = e;
-                            }
+                            // On equal weights the first incoming edge found is kept.
+                            if (collapseEdge == null)
+                                collapseEdge = e;
+                            else if (e.dataLinkWeight > collapseEdge.dataLinkWeight)
+                                collapseEdge = e;
                         }
-                        if (collapseEdge != null)
-                        {
-                            // A node with several parents folds into only one of them, the
-                            // heaviest.
-                            v.aggregator = collapseEdge.FromVertex;
-                            CurrentGraphSize--;
-                            ok = true;
-                        }
+                    }
+                    if (collapseEdge != null)
+                    {
+                        // A node with several parents folds into only one of them, the
+                        // heaviest.
+                        v.aggregator = collapseEdge.FromVertex;
+                        CurrentGraphSize--;
                     }
                 }
             }
-            while (ok);
 
             // Reports whether at least one node was folded during this call.
             return (cur == CurrentGraphSize) ? false : true;
