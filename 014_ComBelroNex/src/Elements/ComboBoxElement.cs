@@ -104,9 +104,8 @@ namespace Com.BelroNex.Elements
                 throw new ArgumentException();
             }
 
-            // The argument's key is compared with this one, so the order is reversed: sorting with
-            // this method gives descending keys.
-            return ((ComboBoxElement)obj).Key.CompareTo(Key);
+            // Sorting with this method gives ascending keys.
+            return Key.CompareTo(((ComboBoxElement)obj).Key);
         }
 
         #endregion
