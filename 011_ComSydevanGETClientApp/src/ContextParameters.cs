@@ -23,15 +23,15 @@ namespace Com.Sydevan.GET.ClientApp
 
         private void ParseParameters(string parms)
         {
-            // Every ';'-separated token needs an '=': an empty token, such as one left by a
-            // trailing ';', makes kvp[1] throw, and a repeated key makes Add throw. Text after a
-            // second '=' is dropped.
-            string[] toks = parms.Split(';');
+            // Every non-empty ';'-separated token needs an '=': empty tokens, such as one left by a
+            // trailing ';', are skipped, a value keeps any further '=', and a repeated key keeps
+            // its last value.
+            string[] toks = parms.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string t in toks)
             {
                 // further parse them into key value pairs and save it into dictionary
-                string[] kvp = t.Split('=');
-                this.parms.Add(kvp[0], kvp[1]);
+                string[] kvp = t.Split(new char[] { '=' }, 2);
+                this.parms[kvp[0]] = kvp[1];
             }
         }
 
