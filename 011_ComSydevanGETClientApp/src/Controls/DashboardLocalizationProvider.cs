@@ -224,13 +224,13 @@ namespace Com.Sydevan.GET.ClientApp.Controls
                 case "ExpressionFormTooltipModulo": return _T( "m_rgv_tt_Modulo" );
                 case "ExpressionFormTooltipEqual": return _T( "" );
                 case "ExpressionFormTooltipNotEqual": return _T( "" );
-                case "ExpressionFormTooltipLess": return "m_rgv_tt_Less";
-                case "ExpressionFormTooltipLessOrEqual": return "m_rgv_tt_LessOrEqual";
-                case "ExpressionFormTooltipGreaterOrEqual": return "m_rgv_tt_GreaterOrEqual";
-                case "ExpressionFormTooltipGreater": return "m_rgv_tt_Greater";
-                case "ExpressionFormTooltipAnd": return "m_rgv_tt_LogicalAnd";
-                case "ExpressionFormTooltipOr": return "m_rgv_tt_LogicalOr";
-                case "ExpressionFormTooltipNot": return "m_rgv_tt_LogicalNot";
+                case "ExpressionFormTooltipLess": return _T( "m_rgv_tt_Less" );
+                case "ExpressionFormTooltipLessOrEqual": return _T( "m_rgv_tt_LessOrEqual" );
+                case "ExpressionFormTooltipGreaterOrEqual": return _T( "m_rgv_tt_GreaterOrEqual" );
+                case "ExpressionFormTooltipGreater": return _T( "m_rgv_tt_Greater" );
+                case "ExpressionFormTooltipAnd": return _T( "m_rgv_tt_LogicalAnd" );
+                case "ExpressionFormTooltipOr": return _T( "m_rgv_tt_LogicalOr" );
+                case "ExpressionFormTooltipNot": return _T( "m_rgv_tt_LogicalNot" );
                 // BUTTONS
                 case "ExpressionFormAndButton": return string.Empty;
                 case "ExpressionFormOrButton": return string.Empty;

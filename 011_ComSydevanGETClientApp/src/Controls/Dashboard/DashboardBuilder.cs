@@ -83,7 +83,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
             using( Graphics graphics = Graphics.FromImage( _image ) )
             {
                 var colorMatrix = new ColorMatrix();
-                colorMatrix.Matrix33 = 0.5f;
+                colorMatrix.Matrix33 = alpha / 255f;
 
                 var imageAttributes = new ImageAttributes();
                 imageAttributes.SetColorMatrix( colorMatrix );

@@ -55,9 +55,7 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Dashboard
         /// </summary>
         ~QueryableCellEventArgs()
         {
-            // Clears the list inside the finalizer; any caller still holding Elements sees an
-            // empty list afterwards.
-            this.content.Clear();
+            // The list is only let go, not cleared: a handler may still hold Elements.
             this.content = null;
             this.column = null;
         }

@@ -743,9 +743,9 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
         }
 
         /// <summary>
-        /// Only TreeNode data can be moved, and only onto a group node other than itself, and not
-        /// onto a NOT group that already has its operand. The hovered group is selected to show
-        /// where the node will land.
+        /// Only TreeNode data can be moved, and only onto a group node outside its own branch (so
+        /// the root group never moves), and not onto a NOT group that already has its operand. The
+        /// hovered group is selected to show where the node will land.
         /// </summary>
         private void treeFilter_DragOver(object sender, DragEventArgs e)
         {
@@ -755,8 +755,11 @@ namespace Com.Sydevan.GET.ClientApp.Controls.Filters
                 TreeNode dropping = e.Data.GetData(typeof(TreeNode)) as TreeNode;
                 TreeNode hoverNode = treeFilter.GetNodeAt(destination);
 
-                // non può finire su se stesso
-                if (dropping == hoverNode)
+                // non può finire su se stesso né sotto di sé
+                TreeNode ancestor = hoverNode;
+                while (ancestor != null && ancestor != dropping)
+                    ancestor = ancestor.Parent;
+                if (ancestor == dropping)
                 {
                     e.Effect = DragDropEffects.None;
                     return;
