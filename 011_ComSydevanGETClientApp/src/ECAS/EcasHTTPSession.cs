@@ -130,7 +130,16 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
 
       Socket listenerSocket = session.serverSocket;
 
-      Socket clientSocket = listenerSocket.EndAccept(result);
+      Socket clientSocket;
+      try
+      {
+        clientSocket = listenerSocket.EndAccept(result);
+      }
+      catch (ObjectDisposedException)
+      {
+        // The listening socket was closed while this accept waited: there is no request.
+        return;
+      }
 
       string ticket = ReadServiceTicket(clientSocket);
       if (ticket != null)

@@ -70,8 +70,9 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
                     serverSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     serverSocket.Bind(ep);
                     TraceLog.Append(Severity.Info, "ECAS -- Connection bound to {0}", ep);
-                    EcasHTTPSession session = new EcasHTTPSession(serverSocket);
+                    session = new EcasHTTPSession(serverSocket);
                     session.EventTicketRecieved += httpSessionTicketRecieved;
+                    session.StartListening();
                     found = true;
                 }
                 catch (SocketException se)
@@ -118,11 +119,13 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
 
         public void Stop()
         {
-            serverThread.Abort();
+            session.StopListening();
             serverSocket.Close();
         }
 
         private Thread serverThread;
+
+        private EcasHTTPSession session;
 
         private Socket serverSocket;
 
