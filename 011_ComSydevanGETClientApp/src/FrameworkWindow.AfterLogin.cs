@@ -270,6 +270,13 @@ namespace Com.Sydevan.GET.ClientApp
 
                 _splash.Close();
             }
+            else if (e.Error != null)
+            {
+                // Any other error of the worker is shown: there is no result to read.
+                stripStatus.Text = _T("m_Error");
+                ManageExceptionDialog(e.Error);
+                _splash.Close();
+            }
             else if (e.Result is UserDescriptor)
             {
                 UserDescriptor descriptor = e.Result as UserDescriptor;

@@ -182,9 +182,17 @@ namespace Com.Sydevan.GET.ClientApp
 				pendingNotifs = new Queue<Notification>(10);
 			}
 			Notification notifClone = notif.Clone();
-			if (!pendingNotifs.Contains(notifClone))
+			bool isNew;
+			// Locked as ReinitTicker locks it to read the queue on the UI thread; the lock is let
+			// go before ShowNotification waits for that thread.
+			lock (pendingNotifs)
 			{
-				pendingNotifs.Enqueue(notifClone);
+				isNew = !pendingNotifs.Contains(notifClone);
+				if (isNew)
+					pendingNotifs.Enqueue(notifClone);
+			}
+			if (isNew)
+			{
 				ShowNotification(
 					NotificationImage(notifClone.NotificationType),
 					_T(notifClone.Title),
@@ -349,15 +357,19 @@ namespace Com.Sydevan.GET.ClientApp
 
 		/// <summary>
 		/// Restart waits until every window tracked by WinLister has closed. It polls every 150 ms
-		/// and blocks the calling thread meanwhile, so a window that refuses to close keeps this
-		/// loop running.
+		/// and handles the window messages meanwhile, so a window that refused to close can still
+		/// be closed by the user.
 		/// </summary>
 		private void AutoRestartApplication()
 		{
 			//perform close
 			MenuCloseAllwindowsClicked(this, new EventArgs());
-			// wait close 
-			while (WinLister.Count > 0) Thread.Sleep(150);
+			// wait close: the messages that finish closing the windows are handled meanwhile
+			while (WinLister.Count > 0)
+			{
+				Application.DoEvents();
+				Thread.Sleep(150);
+			}
 			// perform restart
 			Application.Restart();
 		}

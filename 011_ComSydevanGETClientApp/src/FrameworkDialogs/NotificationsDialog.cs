@@ -30,15 +30,19 @@ namespace Com.Sydevan.GET.ClientApp.FrameworkDialogs
 
             ListViewItem item;
 
-            foreach (Notification not in Program.MainWindow.PendingNotifications)
+            // Locked as the main window locks it to queue a notification from another thread.
+            lock (Program.MainWindow.PendingNotifications)
             {
-                item = new ListViewItem(new string[] { not.When.ToString("yyyyMMdd HH:mm"), _T(not.Title) });
-                item.Tag = not;
+                foreach (Notification not in Program.MainWindow.PendingNotifications)
+                {
+                    item = new ListViewItem(new string[] { not.When.ToString("yyyyMMdd HH:mm"), _T(not.Title) });
+                    item.Tag = not;
 
-                // Inserting each item at index 0 reverses the source order, so the last
-                // notification in PendingNotifications ends up first; this relies on that
-                // collection being oldest-first.
-                lvEvents.Items.Insert(0, item);
+                    // Inserting each item at index 0 reverses the source order, so the last
+                    // notification in PendingNotifications ends up first; this relies on that
+                    // collection being oldest-first.
+                    lvEvents.Items.Insert(0, item);
+                }
             }
 
         }
