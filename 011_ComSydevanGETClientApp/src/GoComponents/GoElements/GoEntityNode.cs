@@ -461,9 +461,9 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
 
         public void UpdateKPIChart(BOPropertyDef pdef, IColorManager manager)
         {
-            // When a manager is given, a non-normalizable type gets a full bar in the null colour,
-            // even if a value is present.
-            if (manager != null)
+            // Without a manager, a non-normalizable type gets a full grey bar, even if a value is
+            // present.
+            if (manager == null)
             {
                 if (pdef.TypeDef.IsNormalizable)
                 {
@@ -473,13 +473,12 @@ namespace Com.Sydevan.GET.ClientApp.GoComponents.GoElements
                 else
                 {
                     KPIBarChart.Value = 1f;
-                    KPIBarChart.JaugeBrush = new SolidBrush(manager.NullColor);
+                    KPIBarChart.JaugeBrush = Brushes.LightGray;
                 }
             }
             else
             {
-                // This branch runs only when manager is null, yet it reads manager[...] and
-                // manager.NullColor.
+                // The manager colours the value, and a missing value gets its null colour.
                 if (Entity[pdef.Name] != null)
                 {
                     KPIBarChart.Value =
