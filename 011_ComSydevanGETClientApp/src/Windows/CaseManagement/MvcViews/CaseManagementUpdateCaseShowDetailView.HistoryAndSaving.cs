@@ -219,13 +219,13 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
             {
                 case "commentmodified":
                 case "commentadded":
-                    // Both comment action types are saved as a new ModifyComment entry whose
-                    // description wraps the edited text. The controller then stores it through
-                    // AddComment.
+                    // Both comment action types are saved as a new ModifyComment entry that
+                    // refers to the edited comment's row and whose description wraps the edited
+                    // text. The controller then stores it through AddComment.
                     CaseComment = new CmCaseComment()
                     {
                         CaseId = CmCaseDetail.CaseId,
-                        ModifiedCaseCommentId = CmCaseDetail.CaseId,
+                        ModifiedCaseCommentId = Convert.ToInt32(gridViewRow.Cells[rgHistory.Columns["m_mod_ref_id"].Index].Value),
                         CommentTitle = CmStatusChangeActionEnum.ModifyComment.ToString(),
                         CommentDescription = GenerateCommentXmlDetails("ChangeDetailCommentProperty", textResponse)
                     };
