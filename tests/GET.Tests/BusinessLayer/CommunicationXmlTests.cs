@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
+using Com.Sydevan.GET.BusinessLayer.Security;
 using Xunit;
 
 namespace GET.Tests.BusinessLayer
@@ -42,6 +43,22 @@ namespace GET.Tests.BusinessLayer
 
             Assert.Equal(date, back.CommentDate);
             Assert.Equal(3, back.UserCommentInfo.ID);
+        }
+
+        [Fact]
+        public void AnAdministratorProfileKeepsItsAdministrationRights()
+        {
+            var profile = new UserProfile(UserProfileTypeEnum.EndUser | UserProfileTypeEnum.CustomerAdmin, null);
+            profile.CustomerAdminFunctionRights.SetRight(CAFunctionsEnum.CreateUser, true);
+            var sw = new StringWriter();
+            using (var w = XmlWriter.Create(sw))
+                new UserDescriptor(profile, DataAccessLevel.FullAccess).WriteXml(w);
+            var back = new UserDescriptor();
+            using (var r = XmlReader.Create(new StringReader(sw.ToString())))
+                back.ReadXml(r);
+
+            // Read through a copy, which takes the rights of each type the profile has.
+            Assert.True(new UserProfile(back.Profile).CustomerAdminFunctionRights[CAFunctionsEnum.CreateUser]);
         }
     }
 }

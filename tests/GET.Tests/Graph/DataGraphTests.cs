@@ -58,6 +58,52 @@ namespace GET.Tests.Graph
         }
     }
 
+    public class AggregateGraphTests
+    {
+        // One vertex per letter of names, in that order, and for each pair "xy" an edge from x to y.
+        private static DataGraph Build(string names, out Dictionary<char, LVertex> v, params string[] edges)
+        {
+            var g = new DataGraph();
+            v = new Dictionary<char, LVertex>();
+            foreach (char c in names)
+                g.AddVertex(v[c] = new LVertex(new VEntity(c.ToString(), v.Count + 1)));
+            foreach (var e in edges)
+                g.AddEdge(v[e[0]], v[e[1]], 0.5, null);
+            return g;
+        }
+
+        [Fact]
+        public void PrepareHierarchical_LeavesTheGraphWholeWhenItsOnlyLeafHasTwoParents()
+        {
+            Dictionary<char, LVertex> v;
+            // C owns A and B, which both own D: D alone is on the lowest level and may not fold.
+            var g = Build("CABD", out v, "CA", "CB", "AD", "BD");
+            g.centralNodeId = 1;
+            Assert.Equal(4, new CompactGraph().PrepareHierarchical(g, 1, 1, -1, false, false, true).Vertices.Count);
+        }
+
+        [Fact]
+        public void Aggregate_FoldsALeafWhenEveryLevelIsAboveZero()
+        {
+            Dictionary<char, LVertex> v;
+            var g = Build("RL", out v, "RL");
+            v['R'].Data.level = 1;
+            v['L'].Data.level = 2;
+            new AggregateGraph(g).aggregate();
+            Assert.Same(v['R'], v['L'].aggregator);
+        }
+
+        [Fact]
+        public void Aggregate_FoldsOneLayerOfLeavesPerIteration()
+        {
+            Dictionary<char, LVertex> v;
+            // No levels are assigned, so every node is a candidate; B, the leaf, folds and A stays.
+            var ag = new AggregateGraph(Build("RAB", out v, "RA", "AB")) { iterations = 1 };
+            ag.aggregate();
+            Assert.Equal(2, ag.currentGraphSize);
+        }
+    }
+
     public class MaxCliqueTests
     {
         [Fact]
