@@ -69,6 +69,19 @@ namespace GET.Tests.ClientAppGraph
         }
 
         [Fact]
+        public void AKPIChartWithoutAColourManagerShowsTheNormalizedValueInSteelBlue()
+        {
+            GoEntityNode holding = Node(Convert(null), "Holding");
+            // the turnover on a scale of 0 to 100: Holding's 10 fills a tenth of the bar
+            holding.UpdateKPIChart(new BOPropertyDef("Turnover", new BOTypeDef("Percent", 0d, 100d)), null);
+
+            GoBarChart bar = (GoBarChart)typeof(GoEntityNode).GetProperty("KPIBarChart", Reflect.Any).GetValue(holding);
+            Assert.True(bar.Visible);
+            Assert.Equal(0.1f, bar.Value, 3);
+            Assert.Equal(Color.SteelBlue, ((SolidBrush)bar.JaugeBrush).Color);
+        }
+
+        [Fact]
         public void ColourManagersMapValuesToTheirGradientOrPalette()
         {
             var def = TestDictionary.Company;

@@ -81,6 +81,15 @@ namespace GET.Tests.Frame
         }
 
         [Fact]
+        public void ATasksParametersSkipAnEmptyPartKeepAFurtherEqualsAndTheLastOfARepeatedKey()
+        {
+            // as the groups map and the exploration tasks read the parameters of their menu entries
+            ContextParameters parms = new ContextParameters("relation=Group-to-group;postfilter=NAME=Acme;relation=Owns;");
+            Assert.Equal("Owns", parms["relation"]);
+            Assert.Equal("NAME=Acme", parms["postfilter"]);
+        }
+
+        [Fact]
         public void TheFrameKeepsMaxOpenedTabsDocumentsAndClosesTheNextWithAWarning()
         {
             SignedIn.LoadWindowSettings();

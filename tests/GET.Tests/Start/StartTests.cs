@@ -139,6 +139,24 @@ namespace GET.Tests.Start
         }
 
         [Fact]
+        public void AStartupWorkerErrorOtherThanAMessagingOneIsShownAndClosesTheSplash()
+        {
+            Windows.SignedIn.LoadWindowSettings();
+            using (FrameworkWindow fw = new FrameworkWindow())
+            {
+                // the splash the start shows while its worker runs
+                Form splash = new Com.Sydevan.GET.ClientApp.Windows.SplashScreen();
+                splash.Show();
+                typeof(FrameworkWindow).GetField("_splash", Any).SetValue(fw, splash);
+
+                List<string> shown = Windows.SignedIn.Answering(f => f.Close(), () => Reflect.Call(fw, "bwInit_RunWorkerCompleted", null,
+                    new RunWorkerCompletedEventArgs(null, new IOException("The user settings file is locked"), false)));
+                Assert.Contains(shown, t => t.Contains("The user settings file is locked"));
+                Assert.True(splash.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void AChangeOfPasswordGivenAWrongCurrentOneIsRefusedWithItsReason()
         {
             SignedIn("alice", (fw, file) =>

@@ -1,21 +1,28 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using Com.BelroNex;
 using Com.BelroNex.Helpers;
+using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects.Filters;
+using Com.Sydevan.GET.ClientApp.Controls.Dashboard;
 using Com.Sydevan.GET.ClientApp.Windows;
 using Com.Sydevan.GET.BusinessLayer.Communication;
+using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientComponents;
 using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using Telerik.WinControls.UI;
+using Telerik.WinControls.UI.Localization;
 using Xunit;
 
 namespace GET.Tests.Windows
@@ -83,6 +90,49 @@ namespace GET.Tests.Windows
                 Assert.DoesNotContain(from x in Enumerable.Range(icon.X, icon.Width) from y in Enumerable.Range(icon.Y, icon.Height) select drawn.GetPixel(x, y), p => p.R > 150 && p.G < 100 && p.B < 100);
             }
             window.Dispose();
+        }
+
+        [Fact]
+        public void TheGridsExpressionEditorTranslatesItsOperatorTooltips()
+        {
+            SignedIn.LoadWindowSettings();
+            // the provider the frame gives the grids, internal to the program
+            RadGridLocalizationProvider provider = (RadGridLocalizationProvider)Activator.CreateInstance(
+                typeof(DashboardWindow2).Assembly.GetType("Com.Sydevan.GET.ClientApp.Controls.DashboardLocalizationProvider"), true);
+            Assert.Equal("Less", provider.GetLocalizedString("ExpressionFormTooltipLess"));
+        }
+
+        [Fact]
+        public void TransparentBitmapDrawsAtTheAlphaItIsGiven()
+        {
+            using (Bitmap opaque = new Bitmap(4, 4))
+            {
+                using (Graphics g = Graphics.FromImage(opaque))
+                    g.Clear(Color.Red);
+                using (Bitmap faded = DashboardBuilder.TransparentBitmap(opaque, 51))
+                    Assert.InRange(faded.GetPixel(1, 1).A, 50, 52);
+            }
+        }
+
+        /// <summary>The elements a handler keeps of a cell's click; the args are made on a thread of their own, so that no
+        /// stack left to scan holds them.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static IList<BO> KeptElements()
+        {
+            IList<BO> kept = null;
+            Thread click = new Thread(() => kept = new QueryableCellEventArgs(new BOEntity(new BOEntityDef("Company"), 1), null, Point.Empty).Elements);
+            click.Start();
+            click.Join();
+            return kept;
+        }
+
+        [Fact]
+        public void TheElementsAHandlerKeepsOfACellsClickOutliveItsArgs()
+        {
+            IList<BO> kept = KeptElements();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Single(kept);
         }
 
         /// <summary>How wide the text drawn in this part of a picture is, from its first dark column to its last.</summary>
