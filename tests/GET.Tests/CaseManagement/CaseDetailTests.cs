@@ -141,6 +141,34 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
+        public void EditingOnesCommentInTheHistoryRefersToThatCommentsRowRatherThanToTheCase()
+        {
+            server.SignIn();
+            SignedIn.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(1))
+                {
+                    // a step of the window that asks for a text, answered with that text
+                    Action<string, string> answer = (step, text) => Windows.SignedIn.Answering(box =>
+                    {
+                        Windows.SignedIn.All(box).OfType<TextBox>().First().Text = text;
+                        box.DialogResult = DialogResult.OK;
+                    }, () => Reflect.Call(view, step, null, EventArgs.Empty));
+                    answer("buttonAddComment_Click", "Seen on site");
+                    // the user's latest comment, selected in the history, edited through its menu
+                    RadGridView history = (RadGridView)view.Controls.Find("rgHistory", true).Single();
+                    GridViewRowInfo comment = history.Rows.Where(r => (string)r.Cells["m_action_id"].Value == "CommentAdded").OrderBy(r => (long)r.Cells["m_mod_ref_id"].Value).Last();
+                    history.ClearSelection();
+                    comment.IsSelected = true;
+                    int row = Convert.ToInt32(comment.Cells["m_mod_ref_id"].Value);
+                    Assert.NotEqual(1, row); // the row is not numbered as the case is
+                    answer("radMenuItemHistoryEdit_Click", "Seen on site twice");
+                    Assert.Equal(row, view.CaseComment.ModifiedCaseCommentId.Value);
+                }
+            });
+        }
+
+        [Fact]
         public void TheAssignActionAssignsTheCaseToTheUserPickedInTheAssignDialog()
         {
             server.SignIn();

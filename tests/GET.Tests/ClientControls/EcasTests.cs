@@ -68,6 +68,32 @@ namespace GET.Tests.ClientControls
         }
 
         [Fact]
+        public void TheProxyWebServerHandsOnTheTicketABrowserBringsBackAndStops()
+        {
+            Windows.SignedIn.LoadWindowSettings();
+            Type type = typeof(EcasHTTPSession).Assembly.GetType("Com.Sydevan.GET.ClientApp.ECAS.EcasProxyWebServer");
+            // twice, so that the first server's accept, ended as it stops, comes back while the second one runs
+            for (int run = 0; run < 2; run++)
+            {
+                object web = Activator.CreateInstance(type, 7001);
+                string ticket = null;
+                ManualResetEvent received = new ManualResetEvent(false);
+                type.GetEvent("EventTicketRecieved").AddEventHandler(web, new EventHandler<ProxyTicketEventArgs>((s, e) => { ticket = e.Ticket; received.Set(); }));
+                Assert.Equal("Success", Reflect.Call(web, "Start").ToString());
+                using (TcpClient browser = new TcpClient())
+                {
+                    browser.Connect((string)type.GetProperty("HostName").GetValue(web), (int)type.GetProperty("Port").GetValue(web));
+                    byte[] request = Encoding.ASCII.GetBytes("GET /?ticket=ST-1 HTTP/1.1\r\nHost: x\r\n\r\n");
+                    browser.GetStream().Write(request, 0, request.Length);
+                    Assert.True(received.WaitOne(10000));
+                }
+                Assert.Equal("ST-1", ticket);
+                Reflect.Call(web, "Stop");
+                ((IDisposable)web).Dispose();
+            }
+        }
+
+        [Fact]
         public void ASignInThroughEcasGivesAnEcasProfile()
         {
             Windows.SignedIn.LoadWindowSettings();
