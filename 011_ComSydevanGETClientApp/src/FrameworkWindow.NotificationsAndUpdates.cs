@@ -358,10 +358,13 @@ namespace Com.Sydevan.GET.ClientApp
 		/// <summary>
 		/// Restart waits until every window tracked by WinLister has closed. It polls every 150 ms
 		/// and handles the window messages meanwhile, so a window that refused to close can still
-		/// be closed by the user.
+		/// be closed by the user; a restart asked again meanwhile is the one already waiting.
 		/// </summary>
 		private void AutoRestartApplication()
 		{
+			if (restartWaiting)
+				return;
+			restartWaiting = true;
 			//perform close
 			MenuCloseAllwindowsClicked(this, new EventArgs());
 			// wait close: the messages that finish closing the windows are handled meanwhile
@@ -372,7 +375,10 @@ namespace Com.Sydevan.GET.ClientApp
 			}
 			// perform restart
 			Application.Restart();
+			restartWaiting = false;
 		}
+
+		private bool restartWaiting;
 
 		private bool NotificationsMenuEnabled { get { return menuWindowsNotifications.Enabled; } set { menuWindowsNotifications.Enabled = value; } }
 		private void menuWindowsNotifications_Click(object sender, EventArgs e)
