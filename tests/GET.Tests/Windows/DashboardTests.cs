@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Windows.Forms;
 using Com.BelroNex;
 using Com.BelroNex.Helpers;
@@ -114,24 +112,13 @@ namespace GET.Tests.Windows
             }
         }
 
-        /// <summary>The elements a handler keeps of a cell's click; the args are made on a thread of their own, so that no
-        /// stack left to scan holds them.</summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        static IList<BO> KeptElements()
-        {
-            IList<BO> kept = null;
-            Thread click = new Thread(() => kept = new QueryableCellEventArgs(new BOEntity(new BOEntityDef("Company"), 1), null, Point.Empty).Elements);
-            click.Start();
-            click.Join();
-            return kept;
-        }
-
         [Fact]
         public void TheElementsAHandlerKeepsOfACellsClickOutliveItsArgs()
         {
-            IList<BO> kept = KeptElements();
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            QueryableCellEventArgs args = new QueryableCellEventArgs(new BOEntity(new BOEntityDef("Company"), 1), null, Point.Empty);
+            IList<BO> kept = args.Elements;
+            // the args finalized, as the collector does once nothing holds them
+            typeof(QueryableCellEventArgs).GetMethod("Finalize", Reflect.Any).Invoke(args, null);
             Assert.Single(kept);
         }
 
