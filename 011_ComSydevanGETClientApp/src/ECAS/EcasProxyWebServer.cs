@@ -4,7 +4,6 @@ using Com.Sydevan.GET.AdminLayer;
 using Com.BelroNex.Helpers;
 using System.Net.Sockets;
 using System.Net;
-using System.Threading;
 
 namespace Com.Sydevan.GET.ClientApp.ECAS
 {
@@ -122,8 +121,6 @@ namespace Com.Sydevan.GET.ClientApp.ECAS
             session.StopListening();
             serverSocket.Close();
         }
-
-        private Thread serverThread;
 
         private EcasHTTPSession session;
 
