@@ -167,8 +167,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
         public static string GetCountryTranslatedFromBoEntity(CmCase cmCase)
         {
             string _country = string.Empty; 
-            // Unlike GetCountryCaseTranslated, this reads the property definition of the type
-            // rather than the entity's stored value.
+            // Like GetCountryCaseTranslated, this reads the entity's stored value, but formats it
+            // through the type definition of its property.
             BusinessLayer.Dictionary.BOPropertyDef prop = null;
             // validate BOEntity
             if (cmCase.TargetBoEntity == null || cmCase.TargetBoEntity.Properties == null ||
@@ -181,20 +181,20 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Common
             switch (cmCase.TargetBoEntity.Type.Name)
             {
                 case "Project": // if Project
-                    if (cmCase.TargetBoEntity.Type.Properties.HasProperty("MS"))
+                    if (cmCase.TargetBoEntity.Properties.ContainsKey("MS"))
                     {
                         prop = cmCase.TargetBoEntity.Type.Properties["MS"];
-                        // The formatted property text, using the program's number format, is
-                        // itself used as the translation key.
-                        _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
+                        // The formatted value, using the program's number format, is itself used
+                        // as the translation key.
+                        _country = _T(prop.TypeDef.FormatValue(cmCase.TargetBoEntity.Properties["MS"], Program.NumberFormat));
                     }
                     break;
 
                 case "Contract":// if Contract
-                    if (cmCase.TargetBoEntity.Type.Properties.HasProperty("CCT_MemberStates"))
+                    if (cmCase.TargetBoEntity.Properties.ContainsKey("CCT_MemberStates"))
                     {
                         prop = cmCase.TargetBoEntity.Type.Properties["CCT_MemberStates"];
-                        _country = _T(prop.TypeDef.FormatValue(prop, Program.NumberFormat));
+                        _country = _T(prop.TypeDef.FormatValue(cmCase.TargetBoEntity.Properties["CCT_MemberStates"], Program.NumberFormat));
                     }
                     break;
 

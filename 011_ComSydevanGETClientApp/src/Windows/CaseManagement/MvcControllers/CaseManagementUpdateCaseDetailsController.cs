@@ -369,7 +369,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers
             var caseComment = _cmUpdateCaseDetailsView.CaseComment;
             if (caseComment != null)
             {
-                var result = Messaging.CreateCmCaseComment(caseComment.CaseId, caseComment.CommentTitle, caseComment.CommentDescription);
+                var result = Messaging.UpdateCaseComment(caseComment.CaseId, caseComment.CommentTitle, caseComment.CommentDescription);
                 if (result)
                 {
                     GetCaseElementsHistory();

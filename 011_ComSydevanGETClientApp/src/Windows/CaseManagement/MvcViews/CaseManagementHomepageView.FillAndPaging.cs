@@ -432,6 +432,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
         private void customMenuDisplayCase_Click(object sender, EventArgs e)
         {
+            if (rgUnassignedEntries.SelectedRows.FirstOrDefault() == null) return;
             var caseid = GetCaseIDRowSelected(rgUnassignedEntries, "m_caseid");
 
             SetFilterFromSearchFields(true);
@@ -440,6 +441,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
         private void customMenuDisplayFromMyOutstandingCases_Click(object sender, EventArgs e)
         {
+            if (rgMyOutstandingCases.SelectedRows.FirstOrDefault() == null) return;
             var caseid = GetCaseIDRowSelected(rgMyOutstandingCases, "m_caseid");
 
             SetFilterFromSearchFields(true);
@@ -448,6 +450,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
 
         private void customMenuDisplayFromResultCase_Click(object sender, EventArgs e)
         {
+            if (rgCases.SelectedRows.FirstOrDefault() == null) return;
             var caseid = GetCaseIDRowSelected(rgCases, "m_caseid");
 
             SetFilterFromSearchFields(true);

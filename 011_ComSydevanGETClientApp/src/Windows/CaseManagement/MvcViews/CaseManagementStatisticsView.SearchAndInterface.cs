@@ -171,12 +171,16 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 worker.WorkerSupportsCancellation = false;
                 worker.DoWork += (a, b) =>
                     {
-                        this.SetFilter();
                         this._controller.Search(out errList);
                     };
                 worker.RunWorkerCompleted += (a, b) =>
                     {
-                        if (Messaging.UserConnected)
+                        if (b.Error != null)
+                        {
+                            CloseWaitWindow();
+                            if (ErrorDialog.ShowException(this, b.Error) == DialogResult.Abort) Application.Exit();
+                        }
+                        else if (Messaging.UserConnected)
                         {
                             this._controller.DisplayData();
                             CloseWaitWindow();
@@ -190,6 +194,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                         }
                     };
 
+                // The filter reads the controls, so it is set here on the UI thread.
+                this.SetFilter();
                 worker.RunWorkerAsync();
             }
         }
@@ -427,12 +433,16 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 worker.WorkerSupportsCancellation = false;
                 worker.DoWork += (a, b) =>
                 {
-                    this.SetFilter();
                     this._controller.Load(out errList);
                 };
                 worker.RunWorkerCompleted += (a, b) =>
                 {
-                    if (Messaging.UserConnected)
+                    if (b.Error != null)
+                    {
+                        CloseWaitWindow();
+                        if (ErrorDialog.ShowException(this, b.Error) == DialogResult.Abort) Application.Exit();
+                    }
+                    else if (Messaging.UserConnected)
                     {
                         this._controller.DisplayData();
                         CloseWaitWindow();
@@ -447,6 +457,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                     }
                 };
 
+                this.SetFilter();
                 worker.RunWorkerAsync();
             }
 
@@ -521,12 +532,16 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                 worker.WorkerSupportsCancellation = false;
                 worker.DoWork += (a, b) =>
                 {
-                    this.SetFilter();
                     this._controller.Search(out errList);
                 };
                 worker.RunWorkerCompleted += (a, b) =>
                 {
-                    if (Messaging.UserConnected)
+                    if (b.Error != null)
+                    {
+                        CloseWaitWindow();
+                        if (ErrorDialog.ShowException(this, b.Error) == DialogResult.Abort) Application.Exit();
+                    }
+                    else if (Messaging.UserConnected)
                     {
                         this._controller.DisplayData();
                         CloseWaitWindow();
@@ -541,6 +556,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews
                     }
                 };
 
+                this.SetFilter();
                 worker.RunWorkerAsync();
             }
         }
