@@ -1134,7 +1134,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
         /// </summary>
         /// <param name="table">Control</param>
         /// <param name="role">Role requested</param>
-        /// <param name="top">sorting based on column header</param>
+        /// <param name="top">Most neighbours shown, after sorting; -1 shows them all</param>
         /// <param name="sortTarget">Sorting on x value</param>
         /// <param name="sortPDef">On y value</param>
         /// <param name="sortDirection">ASC or DESC</param>
@@ -1180,7 +1180,7 @@ namespace Com.Sydevan.GET.ClientApp.Windows
                     // used as a List<BORelation> here.
                     rels.Sort(new BORelationComparer(table.DisplayType as BORelationDef, sortTarget, sortPDef, sortDirection));
                 }
-                table.AddRange(result.Elements);
+                table.AddRange(top < 0 ? result.Elements : result.Elements.Take(top));
             }
             // The count is 0 when no result came back. The error and count travel together so
             // GetNeighbors can decide which failures to report.
