@@ -220,6 +220,8 @@ namespace Com.Sydevan.GET.ClientApp
 
                 bw.RunWorkerAsync(new StartupParameters(true, dlg.UserName, dlg.Password, false, ""));
             }
+            else
+                _splash.Close();
         }
 
         private void bwInit_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -248,8 +250,9 @@ namespace Com.Sydevan.GET.ClientApp
                         {
                             case HttpStatusCode.ProxyAuthenticationRequired:
                                 {
+                                    // The retry's worker reports its progress on the splash, and closes it.
                                     RetryConnectionWithProxy(response);
-                                    break;
+                                    return;
                                 }
                             default:
                                 {
