@@ -78,10 +78,11 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
             this.uploadCtrlTransfer.OnWaitThread += new Action(this.uploadCtrlTransfer_OnWaitThread);
             this.uploadCtrlTransfer.OnRefreshProgressBarDG += new Action<DataUpload>(this.uploadCtrlTransfer_OnRefreshProgressBarDG);
             this.boldFont = new Font(this.dgViewTransfer.Font, FontStyle.Bold);
-            // This is a static event, so the handler is held for as long as DataUpload lives; the
-            // window hides on close rather than being disposed, so it keeps receiving status
-            // changes while hidden.
+            // This is a static event, so the handler is held until the window is disposed (at
+            // sign-out); the window hides on close rather than being disposed, so it keeps
+            // receiving status changes while hidden.
             DataUpload.DataUploadStatusChanged += new EventHandler<DataUploadEventArgs>(this.DataUpload_DataUploadStatusChanged);
+            this.Disposed += (sender, e) => DataUpload.DataUploadStatusChanged -= this.DataUpload_DataUploadStatusChanged;
 
         }
 
@@ -659,6 +660,8 @@ namespace Com.Sydevan.GET.ClientApp.Windows.UploadXML
         /// <param name="e">The <see cref="System.Windows.Forms.DataGridViewCellFormattingEventArgs"/> instance containing the event data.</param>
         private void dgViewTransfer_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            // Header cells (index -1) keep their own text.
+            if (e.ColumnIndex < 0 || e.RowIndex < 0) return;
             switch (this.dgViewTransfer.Columns[e.ColumnIndex].Name)
             {
                 case "TransferStatus":
