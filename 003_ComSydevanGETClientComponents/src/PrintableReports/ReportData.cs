@@ -208,12 +208,11 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                 
                 string strdashboard;
                 // Dashboard descriptors come from the user settings store when the server supports
-                // it. The dashboards file is used only when file use is forced or settings are
-                // unsupported.
-                if (!ClientSettings.ForceDashboardFileUse && Messaging.SupportsUserSettings)
+                // it and the user's settings hold them. Otherwise the dashboards file is used.
+                if (!ClientSettings.ForceDashboardFileUse && Messaging.SupportsUserSettings && Messaging.SettingsData.HasKey("Files.Dashboards"))
                 {
                     
-                    strdashboard = Messaging.SettingsData.GetValueOrDefault<string>("Files.DashboardsFile", null);
+                    strdashboard = Messaging.SettingsData.GetValueOrDefault<string>("Files.Dashboards", null);
                     XmlDocument doc = new XmlDocument();
                     // With no resolver, LoadXml does not fetch external DTDs or entities named in
                     // the settings XML.
@@ -305,10 +304,10 @@ namespace Com.Sydevan.GET.ClientComponents.PrintableReports
                 DashboardLoadError error;
 
                 string strdashboard;
-                if (!ClientSettings.ForceDashboardFileUse && Messaging.SupportsUserSettings)
+                if (!ClientSettings.ForceDashboardFileUse && Messaging.SupportsUserSettings && Messaging.SettingsData.HasKey("Files.Dashboards"))
                 {
 
-                    strdashboard = Messaging.SettingsData.GetValueOrDefault<string>("Files.DashboardsFile", null);
+                    strdashboard = Messaging.SettingsData.GetValueOrDefault<string>("Files.Dashboards", null);
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
 
