@@ -169,6 +169,27 @@ namespace GET.Tests.CaseManagement
         }
 
         [Fact]
+        public void UpdatingOnesCommentChangesItRatherThanAddingAnother()
+        {
+            server.SignIn();
+            Messaging.CreateCmCaseComment(1, "Visit", "Seen on site");
+            MessagingError err;
+            int comments = Messaging.GetCaseInformation(1, out err).CaseCommentList.Count;
+            SignedIn.OnUIThread(() =>
+            {
+                using (CaseManagementUpdateCaseShowDetailView view = Open(1))
+                {
+                    view.CaseComment = new CmCaseComment { CaseId = 1, CommentTitle = "Visit", CommentDescription = "Seen on site twice" };
+                    ((CaseManagementUpdateCaseDetailsController)typeof(CaseManagementUpdateCaseShowDetailView).GetField("_caseManagementController", Reflect.Any).GetValue(view)).UpdateCaseComment();
+                }
+            });
+
+            CmCase updated = Messaging.GetCaseInformation(1, out err);
+            Assert.Equal(comments, updated.CaseCommentList.Count);
+            Assert.Equal("Seen on site twice", updated.CaseCommentList.Last().CommentDescription);
+        }
+
+        [Fact]
         public void TheAssignActionAssignsTheCaseToTheUserPickedInTheAssignDialog()
         {
             server.SignIn();

@@ -250,6 +250,23 @@ namespace GET.Tests.CaseManagement
             });
         }
 
+        [Fact]
+        public void DisplayingACaseWithNoRowSelectedOpensNothing()
+        {
+            server.SignIn();
+            InFrame(panel =>
+            {
+                CaseManagementHomepageView view = Open(panel);
+                RadGridView grid = (RadGridView)view.Controls.Find("rgCases", true).Single();
+                Assert.NotEmpty(grid.Rows);
+                // the user unselects the row, then asks the grid's menu to display the case
+                grid.ClearSelection();
+                Reflect.Call(view, "customMenuDisplayFromResultCase_Click", null, EventArgs.Empty);
+
+                Assert.Empty(Application.OpenForms.OfType<CaseManagementUpdateCaseShowDetailView>());
+            });
+        }
+
         /// <summary>Runs a test in a frame's dock panel, the workers reporting back through the UI thread's context.</summary>
         static void InFrame(Action<DockPanel> test)
         {

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
+using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Entities;
 using Com.Sydevan.GET.BusinessLayer.CaseManagement.BusinessEntities.Filter;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.BusinessLayer.Helpers;
@@ -13,6 +14,7 @@ using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Interfaces;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcControllers;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.MvcViews;
 using Com.Sydevan.GET.ClientApp.Windows.CaseManagement.Validators;
+using Com.Sydevan.GET.ConfigurationLayer;
 using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.GETServer;
 using GET.Tests.Windows;
@@ -73,6 +75,16 @@ namespace GET.Tests.CaseManagement
             // a second case for the same entity is refused
             controller.Save();
             Assert.StartsWith("m_caseAlreadyCreated:", view.Messages[1]);
+        }
+
+        [Fact]
+        public void TheCountryOfAContractsCaseIsTranslatedFromTheContractsMemberState()
+        {
+            server.SignIn();
+            BOEntity contract = new BOEntity(BODictionary.GetEntityDef("Contract"), 16);
+            contract.Properties["CCT_MemberStates"] = 2;
+            // the member state's value, formatted as its property's type formats it
+            Assert.Equal(TranslationDictionary.TranslateKey("2"), CaseManagementCommon.GetCountryTranslatedFromBoEntity(new CmCase { TargetBoEntity = contract }));
         }
 
         [Fact]

@@ -4,10 +4,12 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Com.Sydevan.GET.BusinessLayer.BusinessObjects;
 using Com.Sydevan.GET.BusinessLayer.Dictionary;
 using Com.Sydevan.GET.ClientApp.Config;
 using Com.Sydevan.GET.ClientComponents.PrintableReports;
+using Com.Sydevan.GET.MessagingLayer;
 using GET.Tests.BusinessLayer;
 using GET.Tests.GETServer;
 using Telerik.Reporting;
@@ -131,6 +133,15 @@ namespace GET.Tests.ClientComponents
 
             DataRow overall = data.Localdataset.Tables["MainAlerts"].Rows[0];
             Assert.Equal(0.42, double.Parse((string)overall["alertNorm"]), 3);
+            // the same alerts as the dashboards relate them, from the dashboards file: the user's settings hold none
+            MessagingError err;
+            Assert.True(Messaging.GetUserSettings(out err));
+            Directory.CreateDirectory(Path.GetDirectoryName(ClientSettings.DashboardsFile));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Dashboards.xml"), ClientSettings.DashboardsFile, true);
+            DataSet fromDashboards = new DataSet();
+            typeof(ReportData).GetMethod("DataSetAlert", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(DataSet), typeof(BOEntity), typeof(NumberFormatInfo) }, null)
+                .Invoke(data, new object[] { fromDashboards, project, NumberFormatInfo.InvariantInfo });
+            Assert.Contains(fromDashboards.Tables["MainAlerts"].Rows.Cast<DataRow>(), r => Math.Abs(double.Parse((string)r["alertNorm"]) - 0.42) < 0.001);
 
             // and its details, with the scores per category, its beneficiaries and its contract, on the report the program makes
             Report report = new EnhancePrintable { NumberFormat = NumberFormatInfo.InvariantInfo }.GenerateReport(null, project, "Project", new List<optReportSection>

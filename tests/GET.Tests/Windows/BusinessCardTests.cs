@@ -76,6 +76,32 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
+        public void ARelationsTopInTheLayoutLimitsTheNeighboursShown()
+        {
+            server.SignIn();
+            SignedIn.LoadWindowSettings();
+            // the group's shipped layout, its members limited to two
+            string layout = Path.Combine(ClientSettings.ReportsPath, ClientSettings.ReportsFileFormat.Replace("*", "Group"));
+            Directory.CreateDirectory(ClientSettings.ReportsPath);
+            File.WriteAllText(layout, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", Path.GetFileName(layout)))
+                .Replace("<Relation type=\"MEMBERSHIP\" role=\"Dest\">", "<Relation type=\"MEMBERSHIP\" role=\"Dest\" top=\"2\">"));
+            try
+            {
+                using (Form frame = new Form())
+                {
+                    // Arbelo Group (11) has three members
+                    EntityBusinessCardWindow2 card = ShowCard(frame, "Group", 11, true);
+                    Control members = SignedIn.All(card).OfType<BOTableControlEx>().Single(t => t.DisplayType.Name == "MEMBERSHIP");
+                    Assert.Equal(2, SignedIn.All(members).OfType<DataGridView>().Single().Rows.Count);
+                }
+            }
+            finally
+            {
+                File.Delete(layout);
+            }
+        }
+
+        [Fact]
         public void CardsCloseWithoutError()
         {
             server.SignIn();

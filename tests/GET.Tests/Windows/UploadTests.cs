@@ -123,6 +123,48 @@ namespace GET.Tests.Windows
         }
 
         [Fact]
+        public void AFileIsProcessedAfterTheStatusWindowOfAnEarlierSignInIsDisposed()
+        {
+            server.SignIn();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            DataUpload du = WriteFile(dir, "list.xml", 3);
+            SignedIn.OnUIThread(() =>
+            {
+                // the status window of the earlier sign-in, closed and disposed at its sign-out
+                UploadTransferXMLWindow earlier = new UploadTransferXMLWindow(false);
+                earlier.Show();
+                earlier.Close();
+                earlier.Dispose();
+                UploadCtrlTransfer transfer = new UploadCtrlTransfer { Data = new List<DataUpload> { du } };
+                bool done = false;
+                transfer.OnTaskCompleted += e => done = true;
+                transfer.CreateBackgroundWorker();
+                SignedIn.PumpUntil(() => done, 60);
+            });
+            Assert.Equal(UploadStatus.Processed, du.Status);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void TheStatusColumnsHeaderKeepsItsTextAsTheGridFormatsIt()
+        {
+            server.SignIn();
+            SignedIn.OnUIThread(() =>
+            {
+                using (UploadTransferXMLWindow status = new UploadTransferXMLWindow(false))
+                {
+                    status.Show();
+                    DataGridView grid = (DataGridView)Field(status, "dgViewTransfer");
+                    // a header cell is formatted with the row index -1
+                    DataGridViewCellFormattingEventArgs header = new DataGridViewCellFormattingEventArgs(grid.Columns["TransferStatus"].Index, -1, "Status", typeof(string), new DataGridViewCellStyle());
+                    Reflect.Call(status, "dgViewTransfer_CellFormatting", grid, header);
+                    Assert.Equal("Status", header.Value);
+                }
+            });
+        }
+
+        [Fact]
         public void CancellingTheSelectedUploadsLeavesTheOnesAlreadyProcessed()
         {
             server.SignIn();
